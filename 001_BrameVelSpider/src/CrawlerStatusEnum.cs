@@ -1,0 +1,16 @@
+/* enum that indicates the status of the crawler */
+
+namespace BrameVel.Spider
+{
+    /// <summary>
+    /// ISiteCrawler reports this through CrawlerStatus, next to its Stop, Pause and Resume
+    /// commands.
+    /// </summary>
+    public enum CrawlerStatusEnum
+    {
+        Crawling,
+        Paused,
+        Stopped,
+        Completed
+    }
+}

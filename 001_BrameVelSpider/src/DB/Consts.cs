@@ -1,0 +1,15 @@
+namespace BrameVel.Spider.DB
+{
+    public sealed class Consts
+    {
+        /// <summary>
+        /// Folder names used as fixed directory name parts.
+        /// </summary>
+        public const string ProducerDir = "Contoso"; 
+        public const string ApplicationDir = "BrameVel"; 
+
+        private Consts()
+        {
+        }
+    }
+}

@@ -1,0 +1,22 @@
+/*
+ * Why a crawling session ended. Unknown is the zero default, NotYetCompleted marks a session still
+ * running, and the rest cover user stops, limits, errors and robots.txt failures.
+ */
+namespace BrameVel.Spider.DB.Entities
+{
+    public enum CompletionReason 
+    {
+        Unknown,
+        NotYetCompleted,
+        BlockedByRobotsTxt,
+        StoppedByUser,
+        QueueCompleted,
+        MaximumPagesLimitReached,
+        MaximumTimeLimitReached,
+        RepeatedServerError,
+        UnexpectedException,
+        InsufficientMemoryDetected,
+        UnexpectedRobotsTxtStatusCode,
+        UnexpectedRobotsTxtDownloadError
+    }
+}

@@ -1,0 +1,12 @@
+namespace BrameVel.Spider.DB.Entities
+{
+    /// <summary>
+    /// Binary operators need a value to compare with; Unary ones need none.
+    /// </summary>
+    public enum ExpressionOperatorType
+    {
+        Binary,
+
+        Unary,
+    }
+}

@@ -1,0 +1,12 @@
+/*
+ * Puts the current time behind GetNowTime, so any implementation can supply it.
+ */
+namespace BrameVel.Spider
+{
+    using System;
+
+    public interface ITimeProvider
+    {
+        DateTime GetNowTime();
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace BrameVel.Spider
+{
+    public class TimeProvider : ITimeProvider
+    {
+        public DateTime GetNowTime()
+        {
+            // Returns local time, not UTC, as the interface promises.
+            return DateTime.Now;
+        }
+    }
+}

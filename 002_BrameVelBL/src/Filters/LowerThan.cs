@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+
+namespace BrameVel.BL.Filters
+{
+	class LowerThan : QuantityEvaluator, IQuantityEvaluator
+	{
+		public bool Evaluate(BrameVel.Spider.DB.Entities.ExpressionRow exprRow, IEnumerable<string> actualValues)
+		{
+			foreach (var actualVal in actualValues)
+			{
+				if (actualVal != null)
+					if (!this.IsGreaterThan(exprRow, actualVal) && !this.IsEqualTo(exprRow, actualVal))
+						return true;
+			}
+			return false;
+		}
+	}
+}

@@ -1,0 +1,13 @@
+namespace BrameVel.BL.Filters
+{
+    /// <summary>
+    /// Value types a queryable property may have in filters.
+    /// </summary>
+    public enum QuerablePropertyType
+    {
+        String,
+        Long,
+        Int,
+        Bool
+    }
+}

@@ -1,0 +1,7 @@
+namespace BrameVel.BL.Readability.SyllableCounters
+{
+    public partial class SyllablesCounterIT : ISyllablesCounter
+    {
+        
+    }
+}

@@ -1,0 +1,10 @@
+namespace BrameVel.BL.Readability.SyllableCounters
+{
+  public partial class SyllablesCounterIT : ISyllablesCounter
+  {
+    /// <summary>Constructor.</summary>
+    public SyllablesCounterIT()
+    {
+    }
+  }
+}

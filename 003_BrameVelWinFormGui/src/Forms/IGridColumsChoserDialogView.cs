@@ -1,0 +1,13 @@
+/*
+ * Defines a view with one method that binds a grid view as the source of the column list.
+ */
+using System.Windows.Forms;
+using BrameVel.WinFormGui.Controls;
+
+namespace BrameVel.WinFormGui.Forms
+{
+    public interface IGridColumsChoserDialogView
+    {
+        void BindSource(IDataGridViewExView colGrid);
+    }
+}

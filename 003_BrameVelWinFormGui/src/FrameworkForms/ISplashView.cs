@@ -1,0 +1,18 @@
+namespace BrameVel.WinFormGui.FrameworkForms
+{
+    public interface ISplash
+    {
+        void SetVersionType(string versionType);
+        void SetCopyright(string copyright);
+        void SetFeedback(string feedback);
+        void SetVersion(string version);
+    }
+    public interface ISplashView
+    {
+        void SetVersionType(string versionType);
+        void SetCopyright(string copyright);
+        void SetFeedback(string feedback);
+        void SetVersion(string version);
+        void CloseForm();
+    }
+}

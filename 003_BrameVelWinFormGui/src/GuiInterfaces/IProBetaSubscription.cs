@@ -1,0 +1,23 @@
+/*
+ * Combines the code-check and expiration contracts with edition, licensee, serial number and a
+ * mailing-list flag for a subscription.
+ */
+using BrameVel.BL;
+using BrameVel.Common;
+using BrameVel.Common.Crypto;
+using BrameVel.Redistribute;
+using BrameVel.Redistribute.Activation;
+using BrameVel.WinFormGui.AppServiceReference;
+
+namespace BrameVel.WinFormGui.GuiInterfaces
+{
+    public interface IProBetaSubscription : ICheckCodeManager, IExpirationManager
+    {
+        Edition Edition { get; set; }
+        Licensee Licensee { get; set; }
+        string LicenseSerialNumber { get; set; }
+
+        bool MailingListSubscription { get; set; }
+        bool IsValid();
+    }
+}

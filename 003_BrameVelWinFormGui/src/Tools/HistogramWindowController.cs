@@ -1,0 +1,7 @@
+using BrameVel.BL.Histogram;
+using BrameVel.WinFormGui.Forms;
+using BrameVel.WinFormGui.Resources;
+
+namespace BrameVel.WinFormGui.Tools
+{
+}

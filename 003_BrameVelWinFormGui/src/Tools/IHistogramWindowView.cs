@@ -1,0 +1,20 @@
+/*
+ * Draws a bucket collection of crawled pages and shows its mean and median as doubles and its
+ * element count as an int; ClearAll empties the view.
+ */
+using BrameVel.BL.Histogram;
+using BrameVel.Spider.DB.Entities;
+using BrameVel.WinFormGui.Tools.DistributionGraphDescriptors;
+
+namespace BrameVel.WinFormGui.Tools
+{
+    public interface IHistogramWindowView 
+    {
+        bool IsToolVisible();
+        void DisplayGraph(HistoBucketCollection<CrawledPage> histoBucketCollection);
+        void DisplayElementsMean(double mean);
+        void DisplayElementsMedian(double median);
+        void DisplayElementsCount(int elCount);
+        void ClearAll();
+    }
+}

@@ -1,0 +1,12 @@
+/*
+ * Appends a batch of output messages, passing an int topLines with each batch.
+ */
+using BrameVel.WinFormGui.GuiInterfaces;
+
+namespace BrameVel.WinFormGui.Tools
+{
+    public interface IOutputWindowView 
+    {
+        void AppendText(OutputMessages rows, int topLines);
+    }
+}

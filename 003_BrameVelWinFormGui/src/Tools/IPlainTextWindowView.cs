@@ -1,0 +1,17 @@
+/*
+ * Shows a resource's plain text with letter, word and sentence counters; ClearUICounters resets
+ * the counters.
+ */
+using BrameVel.BL.PlainText;
+
+namespace BrameVel.WinFormGui.Tools
+{
+    public interface IPlainTextWindowView 
+    {
+        bool IsSomethingDisposed();
+        bool IsToolVisible();
+        void DisplayUICounters(int letters, int words, int sentences);
+        void ClearUICounters();
+        void DisplayPlainText(string resourceUrl, string text);
+    }
+}

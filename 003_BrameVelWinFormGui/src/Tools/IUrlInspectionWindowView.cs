@@ -1,0 +1,15 @@
+/*
+ * Shows a URL and its content text, and tells whether it is disposed or visible.
+ */
+using BrameVel.BL.Helpers;
+
+namespace BrameVel.WinFormGui.Tools
+{
+    public interface IUrlInspectionWindowView 
+    {
+        bool IsSomethingDisposed();
+        bool IsToolVisible();
+        void DisplayContentUrl(string resourceUrl);
+        void DisplayContentText(string html);
+    }
+}

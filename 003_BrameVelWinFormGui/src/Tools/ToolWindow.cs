@@ -1,0 +1,105 @@
+/*
+ * Base for the docked tool windows: it sets the shared docking defaults, keeps a reference to the
+ * tab orchestrator and a help-page id, and re-applies the UI language whenever the application
+ * raises LanguageChanged. Subclasses can override RefreshLocalizedContent to add their own text
+ * updates.
+ */
+using System;
+using System.Windows.Forms;
+using WeifenLuo.WinFormsUI.Docking;
+using BrameVel.WinFormGui.Forms;
+using BrameVel.WinFormGui.Helpers;
+using BrameVel.WinFormGui.ObjectModel;
+
+namespace BrameVel.WinFormGui.Tools
+{
+    /// <summary>
+    /// Base class for all tool windows
+    /// </summary>
+    public class ToolWindow : DockContent
+    {
+        public ToolWindow()
+        {
+            InitializeComponent();
+            // The application instance holds this subscription, so it must be removed when the
+            // window closes, or the closed window would stay reachable and keep reacting to
+            // language switches.
+            TheApp.Instance.LanguageChanged += Instance_LanguageChanged;
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            base.OnFormClosed(e);
+            TheApp.Instance.LanguageChanged -= Instance_LanguageChanged;
+        }
+
+        private void Instance_LanguageChanged(object sender, EventArgs e)
+        {
+            RefreshLocalizedContent();
+        }
+
+        /// <summary>
+        /// The default reapplies localized resources to this form. Overrides should call the base
+        /// so the form's own texts still change.
+        /// </summary>
+        protected virtual void RefreshLocalizedContent()
+        {
+            FormLanguageSwitchSingleton.Instance.ChangeLanguage(this);
+        }
+
+        /// <summary>
+        /// Gets or sets the tools orchestrator
+        /// </summary>
+        public ITabToolsOrchestrator TabToolsOrchestrator { get; set; }
+
+        #region VSSHelp
+
+        /// <summary>
+        /// The Identifier of the help page resource associated with this tool window.
+        /// </summary>
+        public string VSSHelpId { get; set; }
+
+        #endregion
+
+        #region Windows Form Designer generated code
+
+        /// <summary> 
+        /// Clean up any resources being used.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            // 
+            // ToolWindow
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(284, 262);
+            this.CloseButton = false;
+            this.CloseButtonVisible = false;
+            this.DockAreas = ((WeifenLuo.WinFormsUI.Docking.DockAreas)((WeifenLuo.WinFormsUI.Docking.DockAreas.DockRight | WeifenLuo.WinFormsUI.Docking.DockAreas.DockBottom)));
+            this.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.HideOnClose = true;
+            this.Name = "ToolWindow";
+            this.Text = "ToolWindow";
+            this.ResumeLayout(false);
+
+        }
+        #endregion
+
+        private System.ComponentModel.IContainer components = null;
+    }
+}

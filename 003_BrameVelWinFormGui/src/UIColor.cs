@@ -1,0 +1,19 @@
+/*
+ * Named colours for the user interface, used for example as per-key pie slice colours in
+ * PieChartParameters.
+ */
+namespace BrameVel.WinFormGui
+{
+  public enum UIColor
+  {
+    Transparent,
+    Red,
+    Orange,
+    Blue,
+    DarkBlue,
+    Gray,
+    LightGray,
+    Green,
+    Yellow
+  }
+}

@@ -1,0 +1,31 @@
+using System;
+using BrameVel.WinFormGui.AppServiceReference;
+
+namespace BrameVel.WinFormGui.Helpers
+{
+    /// <summary>
+    /// Arguments for an application event
+    /// </summary>
+    public class AppEventArgs : EventArgs
+    {
+        /// <summary>
+        /// HitType selects which of the following fields apply; exception fields describe exception
+        /// hits, ScreenName screen views.
+        /// </summary>
+        public HitType HitType { get; set; }
+
+        public EventCategory Category { get; set; }
+
+        public EventAction Action { get; set; }
+
+        public string EventLabel { get; set; }
+
+        public string DocumentPath { get; set; }
+
+        public string ScreenName { get; set; }
+
+        public string ExceptionDescription { get; set; }
+
+        public bool IsExceptionFatal { get; set; }
+    }
+}
