@@ -7,12 +7,4 @@ namespace BrameVel.WinFormGui.FrameworkForms
         void SetFeedback(string feedback);
         void SetVersion(string version);
     }
-    public interface ISplashView
-    {
-        void SetVersionType(string versionType);
-        void SetCopyright(string copyright);
-        void SetFeedback(string feedback);
-        void SetVersion(string version);
-        void CloseForm();
-    }
 }

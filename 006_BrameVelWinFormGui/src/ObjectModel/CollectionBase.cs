@@ -133,32 +133,6 @@ namespace BrameVel.WinFormGui.ObjectModel
         }
 
         /// <summary>
-        /// Types of change relating to a collection item.
-        /// </summary>
-        public enum ChangeType
-        {
-            /// <summary>
-            /// The item has been added to the collection.
-            /// </summary>
-            Added, 
-
-            /// <summary>
-            /// The item has been removed from the collection.
-            /// </summary>
-            Removed, 
-
-            /// <summary>
-            /// The item has been replaced within the collection.
-            /// </summary>
-            Replaced, 
-
-            /// <summary>
-            /// The collection has been cleared.
-            /// </summary>
-            Cleared
-        };
-
-        /// <summary>
         /// Event that occurs whenever a collection item is changing.
         /// </summary>
         public event EventHandler<ItemChangingEventArgs<T>> ItemChanging;
@@ -354,6 +328,8 @@ namespace BrameVel.WinFormGui.ObjectModel
 		}
 
 
+    }
+
         /// <summary>
         /// Provides data for the ObjectModel.CollectionBase change events.
         /// </summary>
@@ -400,5 +376,4 @@ namespace BrameVel.WinFormGui.ObjectModel
             /// </summary>
             public ItemChangingEventArgs(ChangeType change, TItem item, TItem replacement = default(TItem)) : base(change, item, replacement) { }
         }
-    }
 }
