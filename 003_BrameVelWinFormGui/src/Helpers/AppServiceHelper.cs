@@ -225,10 +225,10 @@ namespace BrameVel.WinFormGui.Helpers
             {
                 HWSignature = HWHelper.GetHWSignature(hwSignatureElements),
 
-                OSDescription = BrameVel.Spider.Helper.OSInfo.OSDescription,
-                OSPlatform = BrameVel.Spider.Helper.OSInfo.OSPlatform,
-                OSVersion = BrameVel.Spider.Helper.OSInfo.OSVersion,
-                OSServicePack = BrameVel.Spider.Helper.OSInfo.OSServicePack,
+                OSDescription = OSInfo.OSDescription,
+                OSPlatform = OSInfo.OSPlatform,
+                OSVersion = OSInfo.OSVersion,
+                OSServicePack = OSInfo.OSServicePack,
                 OSLanguage = System.Globalization.CultureInfo.InstalledUICulture.Name,
                 ClrVersion = Environment.Version.ToString(),
                 IEVersion = HWHelper.GetInstalledIEVersion(),

@@ -9,7 +9,6 @@ using System;
 using System.ServiceModel;
 using System.Threading;
 using BrameVel.WinFormGui.AppServiceReference;
-using BrameVel.WinFormGui.Client;
 using BrameVel.WinFormGui.ObjectModel;
 using BrameVel.WinFormGui.Persistence;
 

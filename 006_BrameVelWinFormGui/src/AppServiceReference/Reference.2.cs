@@ -474,73 +474,10 @@ namespace BrameVel.WinFormGui.AppServiceReference {
         }
     }
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    public interface AppServiceSoap {
-        
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        [System.ServiceModel.OperationContractAttribute(Action="http://bramevel.com/GetLatestUpdate", ReplyAction="*")]
-        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true)]
-        BrameVel.WinFormGui.AppServiceReference.GetLatestUpdateResponse GetLatestUpdate(BrameVel.WinFormGui.AppServiceReference.GetLatestUpdateRequest request);
-        
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        [System.ServiceModel.OperationContractAttribute(Action="http://bramevel.com/SubmitCrashInfo", ReplyAction="*")]
-        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true)]
-        BrameVel.WinFormGui.AppServiceReference.SubmitCrashInfoResponse SubmitCrashInfo(BrameVel.WinFormGui.AppServiceReference.SubmitCrashInfoRequest request);
-        
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        [System.ServiceModel.OperationContractAttribute(Action="http://bramevel.com/SendMessage", ReplyAction="*")]
-        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true)]
-        BrameVel.WinFormGui.AppServiceReference.SendMessageResponse SendMessage(BrameVel.WinFormGui.AppServiceReference.SendMessageRequest request);
-        
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        [System.ServiceModel.OperationContractAttribute(Action="http://bramevel.com/SetMaintenanceState", ReplyAction="*")]
-        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true)]
-        BrameVel.WinFormGui.AppServiceReference.SetMaintenanceStateResponse SetMaintenanceState(BrameVel.WinFormGui.AppServiceReference.SetMaintenanceStateRequest request);
-        
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        [System.ServiceModel.OperationContractAttribute(Action="http://bramevel.com/SendSetupTelemetry", ReplyAction="*")]
-        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true)]
-        BrameVel.WinFormGui.AppServiceReference.SendSetupTelemetryResponse SendSetupTelemetry(BrameVel.WinFormGui.AppServiceReference.SendSetupTelemetryRequest request);
-        
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        [System.ServiceModel.OperationContractAttribute(Action="http://bramevel.com/GetActivationCode", ReplyAction="*")]
-        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true)]
-        BrameVel.WinFormGui.AppServiceReference.GetActivationCodeResponse GetActivationCode(BrameVel.WinFormGui.AppServiceReference.GetActivationCodeRequest request);
-        
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        [System.ServiceModel.OperationContractAttribute(Action="http://bramevel.com/GetProTrialSubscription", ReplyAction="*")]
-        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true)]
-        BrameVel.WinFormGui.AppServiceReference.GetProTrialSubscriptionResponse GetProTrialSubscription(BrameVel.WinFormGui.AppServiceReference.GetProTrialSubscriptionRequest request);
-        
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        [System.ServiceModel.OperationContractAttribute(Action="http://bramevel.com/CheckSubscription", ReplyAction="*")]
-        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true)]
-        BrameVel.WinFormGui.AppServiceReference.CheckSubscriptionResponse CheckSubscription(BrameVel.WinFormGui.AppServiceReference.CheckSubscriptionRequest request);
-        
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        [System.ServiceModel.OperationContractAttribute(Action="http://bramevel.com/GetSubscription", ReplyAction="*")]
-        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true)]
-        BrameVel.WinFormGui.AppServiceReference.GetSubscriptionResponse GetSubscription(BrameVel.WinFormGui.AppServiceReference.GetSubscriptionRequest request);
-        
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        [System.ServiceModel.OperationContractAttribute(Action="http://bramevel.com/SendAppTelemetry", ReplyAction="*")]
-        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true)]
-        BrameVel.WinFormGui.AppServiceReference.SendAppTelemetryResponse SendAppTelemetry(BrameVel.WinFormGui.AppServiceReference.SendAppTelemetryRequest request);
-    }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    public class AppServiceSoapClient : System.ServiceModel.ClientBase<BrameVel.WinFormGui.AppServiceReference.AppServiceSoap>, BrameVel.WinFormGui.AppServiceReference.AppServiceSoap {
+    public partial class AppServiceSoapClient : System.ServiceModel.ClientBase<BrameVel.WinFormGui.AppServiceReference.AppServiceSoap>, BrameVel.WinFormGui.AppServiceReference.AppServiceSoap {
         
         public AppServiceSoapClient() {
         }
