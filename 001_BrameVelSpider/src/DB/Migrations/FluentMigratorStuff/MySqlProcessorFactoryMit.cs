@@ -1,6 +1,6 @@
 /*
- * Builds a FluentMigrator processor for MySQL that pairs the MySQL 5 SQL generator with a database
- * factory that finds the MySqlConnector client factory by reflection. Create builds that factory,
+ * Builds a FluentMigrator processor for MySQL that pairs the MySQL SQL generator with a database
+ * factory that hands out the MySqlConnector client factory. Create builds that factory,
  * gets a connection from it, and passes both to the processor.
  */
 using System;
@@ -22,7 +22,7 @@ namespace BrameVel.Spider.DB.Migrations.FluentMigratorStuff
         {
             var dbFactory = new MySqlDbFactoryMit();
             var connection = dbFactory.CreateConnection(connectionString);
-            return new MySqlProcessor(connection, new MySql5Generator(), announcer, options, dbFactory);
+            return new MySqlProcessor(connection, new MySqlGenerator(), announcer, options, dbFactory);
         }
     }
 
@@ -33,8 +33,17 @@ namespace BrameVel.Spider.DB.Migrations.FluentMigratorStuff
         /// two strings must match.
         /// </summary>
         public MySqlDbFactoryMit()
-            : base("MySqlConnector", "MySql.Data.MySqlClient.MySqlClientFactory")
+            : base("MySqlConnector", "MySqlConnector.MySqlConnectorFactory")
         {
+        }
+
+        /// <summary>
+        /// That factory has no public constructor for the base class to call: its one instance is
+        /// returned instead.
+        /// </summary>
+        protected override System.Data.Common.DbProviderFactory CreateFactory()
+        {
+            return MySqlConnector.MySqlConnectorFactory.Instance;
         }
     }
 }
