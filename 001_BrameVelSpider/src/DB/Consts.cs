@@ -5,7 +5,7 @@ namespace BrameVel.Spider.DB
         /// <summary>
         /// Folder names used as fixed directory name parts.
         /// </summary>
-        public const string ProducerDir = "Contoso"; 
+        public const string ProducerDir = "aStonish"; 
         public const string ApplicationDir = "BrameVel"; 
 
         private Consts()

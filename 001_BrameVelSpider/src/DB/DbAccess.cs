@@ -10,7 +10,11 @@ namespace BrameVel.Spider.DB
     public enum DbAccessType
     {
         LocalStore,
-        DbServer
+        DbServer,
+        /// <summary>
+        /// The local store under the name of the engine it uses; settings files keep LocalStore.
+        /// </summary>
+        Sqlite = LocalStore
     }
 
     /// <summary>
