@@ -62,6 +62,8 @@ namespace BrameVel.Spider.DB.Mappings
             Map(x => x.Width).Nullable();
             Map(x => x.Height).Nullable();
             Map(x => x.ImgBytes).Nullable();
+            Map(x => x.UrlInspection).Nullable().Length(65535);
+            Map(x => x.IndexingAPI).Nullable().Length(65535);
             // The session is loaded eagerly and saving a page never saves or updates its session,
             // so the session row must already exist. The named index supports lookups of pages by
             // session.

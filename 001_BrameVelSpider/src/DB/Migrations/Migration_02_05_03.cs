@@ -1,5 +1,5 @@
 /*
- * Adds nullable text columns UrlInspection and IndexingAPI to CrawledPage, as the schema step
+ * Adds nullable long text columns UrlInspection and IndexingAPI to CrawledPage, as the schema step
  * tagged 2.5.3.0.
  */
 using System;
@@ -16,8 +16,8 @@ public class Migration_02_05_03 : Migration
     // Only UrlInspection is checked; when it is present, IndexingAPI is not added either.
     if (Schema.Table("CrawledPage").Column("UrlInspection").Exists()) return;
 
-    Alter.Table("CrawledPage").AddColumn("UrlInspection").AsString().Nullable();
-    Alter.Table("CrawledPage").AddColumn("IndexingAPI").AsString().Nullable();
+    Alter.Table("CrawledPage").AddColumn("UrlInspection").AsString(65535).Nullable();
+    Alter.Table("CrawledPage").AddColumn("IndexingAPI").AsString(65535).Nullable();
   }
 
   public override void Down()
