@@ -374,8 +374,17 @@ namespace BrameVel.Spider.DB
                         if (session != null)
                         {
                             s.SaveOrUpdate(session);
-                            foreach (CrawledPage p in session.CrawledPages.ToList())
-                                SavePage(s, p, session, written);
+                            List<CrawledPage> pages = session.CrawledPages.ToList();
+                            for (int i = 0; i < pages.Count; i++)
+                            {
+                                SavePage(s, pages[i], session, written);
+                                // A large crawl is written in slices, so the unit of work stays small.
+                                if (i % 500 == 499)
+                                {
+                                    s.Flush();
+                                    s.Clear();
+                                }
+                            }
                         }
                         else if (page != null)
                             SavePage(s, page, page.Session, written);
@@ -408,10 +417,16 @@ namespace BrameVel.Spider.DB
             byte[] compressed = Compression.Compress(page.CompressedContentTemp);
             if (compressed != null)
                 page.BytesCompressed = compressed.Length;
+            bool isNew = page.Id == 0;
             s.SaveOrUpdate(page);
             if (compressed == null)
                 return;
-            s.SaveOrUpdate(new CrawledPageContent { Id = page.Id, Session_id = page.Session.Id, CompressedContent = compressed });
+            var content = new CrawledPageContent { Id = page.Id, Session_id = page.Session.Id, CompressedContent = compressed };
+            // The content's id is the page's, so only a page stored before may have one already.
+            if (isNew)
+                s.Save(content);
+            else
+                s.SaveOrUpdate(content);
             written.Add(page);
         }
 
