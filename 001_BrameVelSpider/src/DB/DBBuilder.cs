@@ -193,6 +193,27 @@ namespace BrameVel.Spider.DB
         }
 
         /// <summary>
+        /// All the session's pages, in the order they were stored.
+        /// </summary>
+        public List<CrawledPage> GetCrawledPages(CrawlingSession session)
+        {
+            using (ISession s = OpenSession())
+                return s.Query<CrawledPage>().Where(p => p.Session.Id == session.Id).OrderBy(p => p.Id).ToList();
+        }
+
+        public List<ExpressionsSet> GetAllExpressionsSets()
+        {
+            using (ISession s = OpenSession())
+                return s.Query<ExpressionsSet>().OrderBy(x => x.Id).ToList();
+        }
+
+        public List<PageScreenshot> GetAllScreenshots()
+        {
+            using (ISession s = OpenSession())
+                return s.Query<PageScreenshot>().OrderBy(x => x.Id).ToList();
+        }
+
+        /// <summary>
         /// The session's robots.txt pages, in the order they were stored.
         /// </summary>
         public List<CrawledPage> GetSessionBotPages(CrawlingSession session)
@@ -358,7 +379,8 @@ namespace BrameVel.Spider.DB
         /// <summary>
         /// Save writes a session with all its pages, or a single page, and each page's content held
         /// in CompressedContentTemp, which is dropped once written. UpdateFreeParams writes only
-        /// what the user may change after the crawl: the session name.
+        /// what the user may change after the crawl: the session name. Deleting a session deletes
+        /// its pages and their contents too.
         /// </summary>
         private static void Store(StorableItem item)
         {
@@ -393,6 +415,17 @@ namespace BrameVel.Spider.DB
                         break;
                     case StorableItem.StoreOp.Update:
                         s.Update(item.Entity);
+                        break;
+                    case StorableItem.StoreOp.Delete:
+                        if (session != null)
+                        {
+                            // Contents have no key to their session row, so they go by its id.
+                            s.CreateQuery("delete CrawledPageContent where Session_id = :id").SetParameter("id", session.Id).ExecuteUpdate();
+                            s.CreateQuery("delete CrawledPage where Session.Id = :id").SetParameter("id", session.Id).ExecuteUpdate();
+                            s.CreateQuery("delete CrawlingSession where Id = :id").SetParameter("id", session.Id).ExecuteUpdate();
+                        }
+                        else
+                            s.Delete(item.Entity);
                         break;
                     case StorableItem.StoreOp.UpdateFreeParams:
                         s.CreateQuery("update CrawlingSession set SessionName = :name where Id = :id")
@@ -439,7 +472,8 @@ namespace BrameVel.Spider.DB
             {
                 Save,
                 Update,
-                UpdateFreeParams
+                UpdateFreeParams,
+                Delete
             }
 
             public StorableItem(object entity, StoreOp op)
