@@ -8,6 +8,18 @@ namespace BrameVel.Spider
         Explore,
         BySitemap,
         ByRobotsTxt,
-        ByList
+        ByList,
+        /// <summary>
+        /// An explore crawl of a WordPress site.
+        /// </summary>
+        WordPress,
+
+        /* other names callers use for the values above */
+
+        SingleSiteIndex = Explore,
+        Sitemap = BySitemap,
+        SitemapRobotTxt = ByRobotsTxt,
+        UrlList = ByList,
+        CrawlList = ByList
     }
 }

@@ -53,6 +53,11 @@ namespace BrameVel.Spider
         /// <summary>
         /// Lies past the mapped range, so it is not derived from WebExceptionStatus.
         /// </summary>
-        RedirectToExternalUrl = -31
+        RedirectToExternalUrl = -31,
+
+        /* other names callers use for the values above */
+
+        OutOfSiteMap = OutOfSitemapAuthority,
+        ExternalLink = RedirectToExternalUrl
     }
 }

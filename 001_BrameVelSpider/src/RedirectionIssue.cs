@@ -13,6 +13,7 @@ namespace BrameVel.Spider
         BlockedByRobotsTxt,
         AlreadyVisited,
         AlreadyVisiting,
-        AlreadyQueued
+        AlreadyQueued,
+        NotRedirected = NoRedirection
     }
 }

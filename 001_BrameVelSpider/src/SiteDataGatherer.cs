@@ -10,7 +10,6 @@
  */
 using BrameVel.Spider.Links;
 using BrameVel.Spider.Helper;
-using BrameVel.Spider.Links.ContentMatching;
 using System;
 using System.Linq;
 using System.Net;
@@ -22,7 +21,6 @@ using HtmlAgilityPack;
 namespace BrameVel.Spider
 {
 	using BrameVel.Spider.DataStructures;
-	using static BrameVel.Spider.SuperDebugLogger;
 
 	public class SiteDataGatherer : ISiteDataGatherer
 	{
@@ -181,7 +179,7 @@ namespace BrameVel.Spider
 
 			// In WordPress crawls that also crawl external links, a fetch that lands outside the
 			// queued URL's site, as judged by LinkedUriIsInternal, is relabelled ExternalLink.
-			if (CrawlParams.CrawlType == EnumCrawlOption.WordPress && queuedUri.Url != responseUri)
+			if (CrawlParams.CrawlType == EnumCrawlType.WordPress && queuedUri.Url != responseUri)
 			{
 				if (CrawlParams.CrawlExternalLinks && !LinkHelper.LinkedUriIsInternal(this.MultiSubDomainCrawling, queuedUri.Url, responseUri, this.CrawlParams.CrossProtocol))
 				{
@@ -288,7 +286,7 @@ namespace BrameVel.Spider
 
 					var link = linkTag.GetAttributeValue("href", String.Empty).Trim();
 
-					if (LinkDescriptor.IsLinkToSkip(link, considerJavascriptToSkip: true))
+					if (LinkDescriptor.IsLinkToSkip(link, skipOtherMedia: true))
 					{
 						continue;
 					}
@@ -362,7 +360,7 @@ namespace BrameVel.Spider
 					{
 						var link = imgTag.GetAttributeValue("src", String.Empty).Trim();
 
-						if (LinkDescriptor.IsLinkToSkip(link, considerJavascriptToSkip: true))
+						if (LinkDescriptor.IsLinkToSkip(link, skipOtherMedia: true))
 						{
 							continue;
 						}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BrameVel.Spider.DB.Entities;
-using BrameVel.Spider.ReportComponents;
 
 namespace BrameVel.Spider.DB
 {

@@ -9,6 +9,7 @@ namespace BrameVel.Spider.DB.Entities
         Page,
         XmlSitemap, 
         RobotsTxt,
-        Image
+        Image,
+        NA = Unknown
     }
 }

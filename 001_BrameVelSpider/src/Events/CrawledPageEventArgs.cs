@@ -1,9 +1,10 @@
 #region Using Directives
 using System;
 using BrameVel.Spider.DB.Entities;
+using BrameVel.Spider.Folder;
 #endregion
 
-namespace BrameVel.WinFormGui.Controls
+namespace BrameVel.Spider.Events
 {
     /// <summary>
     /// Event data for a single page selection; the page may be null when no data row is selected.

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using BrameVel.Spider.DB.Entities;
 #endregion
 
-namespace BrameVel.WinFormGui.Controls
+namespace BrameVel.Spider.Folder
 {
     public class FolderDescriptor
     {

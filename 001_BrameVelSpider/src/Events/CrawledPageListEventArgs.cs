@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using BrameVel.Spider.DB.Entities;
 #endregion
 
-namespace BrameVel.WinFormGui.Controls
+namespace BrameVel.Spider.Events
 {
     /// <summary>
     /// Event data carrying a list of crawled pages; the list is passed through as given.
