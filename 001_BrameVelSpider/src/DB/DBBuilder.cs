@@ -201,6 +201,12 @@ namespace BrameVel.Spider.DB
                 return s.Query<CrawledPage>().Where(p => p.Session.Id == session.Id).OrderBy(p => p.Id).ToList();
         }
 
+        public List<CustomFilter> GetAllCustomFilters()
+        {
+            using (ISession s = OpenSession())
+                return s.Query<CustomFilter>().OrderBy(x => x.Id).ToList();
+        }
+
         public List<ExpressionsSet> GetAllExpressionsSets()
         {
             using (ISession s = OpenSession())

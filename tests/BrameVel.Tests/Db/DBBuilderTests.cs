@@ -1,0 +1,183 @@
+/*
+ * The project database on both storages, the local SQLite file and MariaDB on loopback (login from
+ * BRAMEVEL_TEST_MYSQL_SERVER, _USER and _PASSWORD, by default the one .ci/run makes): a project is
+ * created, a crawl session with its pages and contents is stored, read back and deleted, and the
+ * project is renamed and deleted; a project at the older schema is refused without an update and
+ * migrated, after a backup, with one.
+ */
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading;
+using BrameVel.Spider;
+using BrameVel.Spider.DB;
+using BrameVel.Spider.DB.Entities;
+using BrameVel.Spider.DB.ProjectsManagers;
+using FluentNHibernate.Cfg;
+using NHibernate;
+using Xunit;
+
+namespace BrameVel.Tests.Db
+{
+    [Collection("DBBuilder")]
+    public class DBBuilderTests : IDisposable
+    {
+        readonly string folder = Path.Combine(Path.GetTempPath(), "bv-db-" + Guid.NewGuid().ToString("N"));
+        readonly string prefix = "bvtest_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        readonly DBBuilder db = new DBBuilder();
+
+        void UseStorage(string storage)
+        {
+            Directory.CreateDirectory(folder);
+            DBBuilder.ProjectsPath = folder;
+            DBBuilder.Storage = storage == "local" ? null : new DbAccessConfig
+            {
+                DbType = DbAccessType.DbServer,
+                ServerConfig = new DbAccessServerConfig
+                {
+                    ServerType = DbAccessServer.MySql,
+                    AccessDescriptor = new DbAccessDescriptor
+                    {
+                        Server = Environment.GetEnvironmentVariable("BRAMEVEL_TEST_MYSQL_SERVER") ?? "127.0.0.1",
+                        UserName = Environment.GetEnvironmentVariable("BRAMEVEL_TEST_MYSQL_USER") ?? "bramevel_test",
+                        Password = Environment.GetEnvironmentVariable("BRAMEVEL_TEST_MYSQL_PASSWORD") ?? "bramevel_test"
+                    }
+                }
+            };
+        }
+
+        public void Dispose()
+        {
+            IProjectsManager pm = db.ProjectsManager;
+            foreach (string name in pm.GetProjects().Select(p => p.Name).Where(n => n.StartsWith(prefix)).Concat(new[] { prefix }))
+            {
+                pm.ProjectName = name;
+                pm.Delete();
+            }
+            if (Directory.Exists(folder))
+                Directory.Delete(folder, true);
+        }
+
+        static CrawledPage NewPage(CrawlingSession session, string path, EnumPageType type, string content)
+        {
+            byte[] bytes = Encoding.UTF8.GetBytes(content);
+            var page = new CrawledPage
+            {
+                Session = session,
+                Path = path,
+                StatusCode = HttpStatusCode.OK,
+                ContentType = "text/plain",
+                CharacterSet = "utf-8",
+                FetchDate = DateTime.Now,
+                PageType = type,
+                Bytes = bytes.Length,
+                ContentLength = bytes.Length,
+                CompressedContentTemp = bytes
+            };
+            session.CrawledPages.Add(page);
+            return page;
+        }
+
+        void StoreAndWait(object entity, DBBuilder.StorableItem.StoreOp op)
+        {
+            var item = new DBBuilder.StorableItem(entity, op);
+            var stored = new ManualResetEventSlim();
+            item.Stored += (s, e) => stored.Set();
+            db.StoreItem(item);
+            Assert.True(stored.Wait(TimeSpan.FromSeconds(30)), "the item was not stored");
+            SpinWait.SpinUntil(() => DBBuilder.UnsavedItems == 0, TimeSpan.FromSeconds(5));
+        }
+
+        [Theory]
+        [InlineData("local")]
+        [InlineData("mysql")]
+        public void Project_StoresSessionPagesAndContents_ThenIsRenamedAndDeleted(string storage)
+        {
+            UseStorage(storage);
+            var events = new List<string>();
+            db.ProjectCreated += (s, e) => events.Add("created");
+            db.ProjectLoaded += (s, e) => events.Add("loaded");
+
+            Assert.True(db.Init(prefix, false));
+            Assert.Equal(new[] { "created", "loaded" }, events);
+
+            var session = new CrawlingSession
+            {
+                StartDate = DateTime.Now,
+                BaseUri = "http://site.test/",
+                Domain = "site.test",
+                SessionName = "first",
+                MaxThreads = 1
+            };
+            CrawledPage robots = NewPage(session, "/robots.txt", EnumPageType.RobotsTxt, "User-agent: *\nDisallow: /private/");
+            CrawledPage home = NewPage(session, "/", EnumPageType.Page, "<html><title>Home</title></html>");
+            StoreAndWait(session, DBBuilder.StorableItem.StoreOp.Save);
+            Assert.Null(home.CompressedContentTemp);
+
+            session.SessionName = "renamed";
+            StoreAndWait(session, DBBuilder.StorableItem.StoreOp.UpdateFreeParams);
+
+            CrawlingSession read = Assert.Single(db.GetAllCrawlingSessions());
+            Assert.Equal("renamed", read.SessionName);
+            Assert.Equal(new[] { "/robots.txt", "/" }, db.GetCrawledPages(read).Select(p => p.Path));
+            CrawledPage bot = Assert.Single(db.GetSessionBotPages(read));
+            Assert.Equal("/robots.txt", bot.Path);
+            Assert.Equal("User-agent: *\nDisallow: /private/", bot.GetContentText());
+            Dictionary<int, CrawledPageContent> contents = db.FetchPageContents(robots.Id, 10, read.Id);
+            Assert.Equal(new[] { robots.Id, home.Id }, contents.Keys.OrderBy(k => k));
+            Assert.Equal("<html><title>Home</title></html>", Encoding.UTF8.GetString(contents[home.Id].GetUncompressedBytes()));
+
+            IProjectsManager pm = db.ProjectsManager;
+            Assert.True(pm.Rename(prefix + "b"));
+            Assert.Contains(pm.GetProjects(), p => p.Name == prefix + "b");
+            Assert.True(db.Init(prefix + "b", false));
+            read = Assert.Single(db.GetAllCrawlingSessions());
+            Assert.Equal("renamed", read.SessionName);
+            StoreAndWait(read, DBBuilder.StorableItem.StoreOp.Delete);
+            Assert.Empty(db.GetAllCrawlingSessions());
+            Assert.Empty(db.FetchPageContents(0, 10, read.Id));
+            Assert.True(pm.Delete());
+            Assert.False(pm.Exists());
+            Assert.DoesNotContain(pm.GetProjects(), p => p.Name.StartsWith(prefix));
+        }
+
+        /// <summary>
+        /// The older schema is this one less what migration 2.5.3.0 adds.
+        /// </summary>
+        [Theory]
+        [InlineData("local")]
+        [InlineData("mysql")]
+        public void OldProject_IsRefusedWithoutUpdate_AndMigratedAfterBackupWithIt(string storage)
+        {
+            UseStorage(storage);
+            Assert.True(db.Init(prefix, false));
+            IProjectsManager pm = db.ProjectsManager;
+            using (ISessionFactory factory = Fluently.Configure().Database(pm.GetNHibernateConfigurer()).BuildSessionFactory())
+            using (ISession s = factory.OpenSession())
+            {
+                s.CreateSQLQuery("ALTER TABLE CrawledPage DROP COLUMN UrlInspection").ExecuteUpdate();
+                s.CreateSQLQuery("ALTER TABLE CrawledPage DROP COLUMN IndexingAPI").ExecuteUpdate();
+                s.CreateSQLQuery("DELETE FROM VersionInfo WHERE Version = 2050300").ExecuteUpdate();
+            }
+            var events = new List<string>();
+            db.ProjectBackedUp += (s, e) => events.Add("backedup");
+            db.ProjectUpdated += (s, e) => events.Add("updated");
+
+            Assert.False(db.Init(prefix, false));
+            Assert.Empty(events);
+
+            Assert.True(db.Init(prefix, true));
+            Assert.Equal(new[] { "backedup", "updated" }, events);
+            Assert.Contains(pm.GetProjects().Select(p => p.Name).Concat(Directory.GetFiles(folder, "*.bak")), n => n.Contains(prefix + "_"));
+            var session = new CrawlingSession { StartDate = DateTime.Now, BaseUri = "http://site.test/", Domain = "site.test", MaxThreads = 1 };
+            CrawledPage robots = NewPage(session, "/robots.txt", EnumPageType.RobotsTxt, "User-agent: *");
+            StoreAndWait(session, DBBuilder.StorableItem.StoreOp.Save);
+            robots.UrlInspection = new string('j', 2000);
+            StoreAndWait(robots, DBBuilder.StorableItem.StoreOp.Update);
+            Assert.Equal(robots.UrlInspection, Assert.Single(db.GetSessionBotPages(session)).UrlInspection);
+        }
+    }
+}
