@@ -91,9 +91,13 @@ namespace BrameVel.Spider.DB.ProjectsManagers
             File.Copy(FilePath, Path.Combine(projectsFolder, ProjectName + "_" + stamp + ".bak"), true);
         }
 
+        /// <summary>
+        /// A missing file is an error rather than a new empty database, so a project renamed or
+        /// deleted while loaded does not come back empty.
+        /// </summary>
         public string GetConnectionStringForMigration()
         {
-            var builder = new SqliteConnectionStringBuilder { DataSource = FilePath, Version = 3 };
+            var builder = new SqliteConnectionStringBuilder { DataSource = FilePath, Version = 3, FailIfMissing = true };
             return builder.ConnectionString;
         }
 
