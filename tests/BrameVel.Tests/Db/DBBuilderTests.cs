@@ -15,6 +15,7 @@ using System.Threading;
 using BrameVel.Spider;
 using BrameVel.Spider.DB;
 using BrameVel.Spider.DB.Entities;
+using BrameVel.Spider.DB.ProjectNames;
 using BrameVel.Spider.DB.ProjectsManagers;
 using FluentNHibernate.Cfg;
 using NHibernate;
@@ -142,6 +143,23 @@ namespace BrameVel.Tests.Db
             Assert.True(pm.Delete());
             Assert.False(pm.Exists());
             Assert.DoesNotContain(pm.GetProjects(), p => p.Name.StartsWith(prefix));
+        }
+
+        [Fact]
+        public void ProjectNames_AreCheckedByTheRulesOfEachStorage()
+        {
+            IProjectsManager local = new LocalStoreProjectsManager(folder);
+            Assert.Equal(NameValidationResult.Valid, local.ValidateName("My site (2)"));
+            Assert.Equal(NameValidationResult.Blank, local.ValidateName("  "));
+            Assert.Equal(NameValidationResult.InvalidChars, local.ValidateName("a/b"));
+            Assert.Equal(NameValidationResult.InvalidChars, local.ValidateName("site."));
+            Assert.Equal(NameValidationResult.ReservedWord, local.ValidateName("lpt1"));
+            Assert.Equal(NameValidationResult.TooLong, local.ValidateName(new string('a', 101)));
+
+            IProjectsManager server = new MySqlProjectsManager(new DbAccessDescriptor());
+            Assert.Equal(NameValidationResult.InvalidChars, server.ValidateName("My site (2)"));
+            Assert.Equal(NameValidationResult.ReservedWord, server.ValidateName("MySQL"));
+            Assert.Equal(NameValidationResult.TooLong, server.ValidateName(new string('a', 65)));
         }
 
         /// <summary>
