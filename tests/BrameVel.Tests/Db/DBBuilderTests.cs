@@ -146,6 +146,33 @@ namespace BrameVel.Tests.Db
         }
 
         [Fact]
+        public void Screenshots_AreStoredUnderTheirPage_AndTheLatestIsFetched()
+        {
+            UseStorage("local");
+            Assert.True(db.Init(prefix, false));
+            // The test project does not reference System.Drawing: bitmaps and sizes are made by name.
+            const string drawing = ", System.Drawing, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a";
+            Type bitmap = Type.GetType("System.Drawing.Bitmap" + drawing), size = Type.GetType("System.Drawing.Size" + drawing);
+            var page = new Uri("http://site.test/a?b=1");
+            Func<int, PageScreenshot> shoot = width => (PageScreenshot)typeof(DBBuilder).GetMethod("StoreBitmap").Invoke(db, new[]
+            {
+                Activator.CreateInstance(bitmap, width, 10), Activator.CreateInstance(size, width, 10),
+                Activator.CreateInstance(size, 2 * width, 20), page, TimeSpan.FromSeconds(1)
+            });
+
+            shoot(4);
+            PageScreenshot latest = shoot(8);
+
+            PageScreenshot fetched = db.FetchScreenshot(page);
+            Assert.Equal(latest.Id, fetched.Id);
+            Assert.Equal(new object[] { 8, 16, 50, "/a?b=1", "http://site.test" },
+                new object[] { fetched.ScreenshotWidth, fetched.OriginalWidth, fetched.ZoomPercentage, fetched.Path, fetched.Authority });
+            Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, fetched.BitmapData.Take(4));
+            Assert.Equal(2, db.GetAllScreenshots().Count);
+            Assert.Null(db.FetchScreenshot(new Uri("http://site.test/a")));
+        }
+
+        [Fact]
         public void ProjectNames_AreCheckedByTheRulesOfEachStorage()
         {
             IProjectsManager local = new LocalStoreProjectsManager(folder);
