@@ -11,6 +11,14 @@ namespace BrameVel.Spider
         Crawling,
         Paused,
         Stopped,
-        Completed
+        Completed,
+        /// <summary>
+        /// Before CrawlSite has run.
+        /// </summary>
+        NotStarted,
+
+        /* other names callers use for the values above */
+
+        Running = Crawling
     }
 }

@@ -38,7 +38,7 @@ namespace BrameVel.Spider
         private Dictionary<string, string> admHosts = new Dictionary<string, string>(StringComparer.InvariantCultureIgnoreCase);
         private DBBuilder dbBuilder;
         private volatile bool stopRequested;
-        private volatile CrawlerStatusEnum status = CrawlerStatusEnum.Stopped;
+        private volatile CrawlerStatusEnum status = CrawlerStatusEnum.NotStarted;
         private CompletionReason completionReason;
         private int fetchedPages;
         private int fetchedImages;

@@ -17,6 +17,17 @@ namespace BrameVel.Spider.DB.Entities
         UnexpectedException,
         InsufficientMemoryDetected,
         UnexpectedRobotsTxtStatusCode,
-        UnexpectedRobotsTxtDownloadError
+        UnexpectedRobotsTxtDownloadError,
+
+        /* other names callers use for the values above */
+
+        Stopped = StoppedByUser,
+        UserStopped = StoppedByUser,
+        UrlQueueRanDry = QueueCompleted,
+        LimitedOnUrlNumber = MaximumPagesLimitReached,
+        Faulted = UnexpectedException,
+        InsufficientMemory = InsufficientMemoryDetected,
+        RobotTxtUnexpectedStatusCode = UnexpectedRobotsTxtStatusCode,
+        RobotTxtUnexpectedDownloadError = UnexpectedRobotsTxtDownloadError
     }
 }

@@ -1,0 +1,152 @@
+/*
+ * Crawls of a small site served by the test on 127.0.0.1: pages, statuses, depths, referrers,
+ * the robots.txt verdict, a redirect, a missing page, an image and an external link; a crawl cut
+ * off by its URL limit; and a crawl stopped by the user.
+ */
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using BrameVel.Spider;
+using BrameVel.Spider.DB.Entities;
+using Xunit;
+
+namespace BrameVel.Tests.Spider
+{
+    public sealed class SiteCrawlerTests : IDisposable
+    {
+        private readonly HttpListener listener = new HttpListener();
+        private readonly ConcurrentBag<string> requested = new ConcurrentBag<string>();
+        private readonly Uri root;
+
+        public SiteCrawlerTests()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            root = new Uri("http://127.0.0.1:" + port + "/");
+            listener.Prefixes.Add(root.ToString());
+            listener.Start();
+            new Thread(Serve) { IsBackground = true }.Start();
+        }
+
+        public void Dispose()
+        {
+            listener.Close();
+        }
+
+        private void Serve()
+        {
+            while (listener.IsListening)
+            {
+                HttpListenerContext context;
+                try { context = listener.GetContext(); }
+                catch (Exception) { return; }
+                string path = context.Request.Url.AbsolutePath;
+                requested.Add(path);
+                var response = context.Response;
+                string type = "text/html; charset=utf-8", body = null;
+                byte[] bytes = null;
+                switch (path)
+                {
+                    case "/robots.txt": type = "text/plain"; body = "User-agent: *\nDisallow: /private\n"; break;
+                    case "/":
+                        body = "<html><head><title>Home</title></head><body><a href=\"/a\">a</a> <a href=\"/private\">p</a> " +
+                               "<a href=\"/old\">old</a> <a href=\"/missing\">m</a> <a href=\"http://localhost:" + root.Port + "/ext\">ext</a> " +
+                               "<img src=\"/img.png\"></body></html>";
+                        break;
+                    case "/a": body = "<html><body><a href=\"/b\">b</a> <a href=\"/\">home</a></body></html>"; break;
+                    case "/b": case "/new": body = "<html><body>leaf</body></html>"; break;
+                    case "/old": response.StatusCode = 301; response.RedirectLocation = "/new"; break;
+                    case "/img.png": type = "image/png"; bytes = new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }; break;
+                    default:
+                        if (path.StartsWith("/n/", StringComparison.Ordinal))
+                        {
+                            int n = int.Parse(path.Substring(3));
+                            Thread.Sleep(50);
+                            body = "<html><body><a href=\"/n/" + (n + 1) + "\">next</a> <a href=\"/n/" + (n + 1000) + "\">other</a></body></html>";
+                        }
+                        else { response.StatusCode = 404; body = "<html><body>not here</body></html>"; }
+                        break;
+                }
+                bytes = bytes ?? (body != null ? Encoding.UTF8.GetBytes(body) : new byte[0]);
+                response.ContentType = type;
+                response.ContentLength64 = bytes.Length;
+                response.OutputStream.Write(bytes, 0, bytes.Length);
+                response.Close();
+            }
+        }
+
+        private CrawlingSessionParameters Params(string start)
+        {
+            var p = CrawlingSessionParameters.CreateGeneric(new Uri(root, start));
+            p.CrawlImages = true;
+            p.UseCompression = false;
+            return p;
+        }
+
+        [Fact]
+        public void CrawlSite_RecordsPagesStatusesDepthsAndTheRobotsVerdict()
+        {
+            var crawler = IocContainer.GetSiteCrawler();
+            CrawlSessionSummary summary = null;
+            crawler.Completed += (s, e) => summary = e.Item;
+
+            crawler.CrawlSite(Params("/"));
+
+            var pages = crawler.CrawlingSession.CrawledPages.ToDictionary(p => p.Path);
+            Assert.Equal(new[] { "/", "/a", "/b", "/img.png", "/missing", "/new", "/old", "/private" }, pages.Keys.OrderBy(k => k, StringComparer.Ordinal));
+            Assert.Equal(HttpStatusCode.OK, pages["/"].StatusCode);
+            Assert.Equal("Home", pages["/"].Title);
+            Assert.Equal(new[] { 1, 2, 3 }, new[] { "/", "/a", "/b" }.Select(p => pages[p].CrawlingDepth));
+            Assert.Equal("/a", pages["/b"].ReferrerPath);
+            Assert.Equal((HttpStatusCode)NonExploredReason.BlockedByRobotsTxt, pages["/private"].StatusCode);
+            Assert.DoesNotContain("/private", requested);
+            Assert.Equal(HttpStatusCode.MovedPermanently, pages["/old"].StatusCode);
+            Assert.Equal("/new", pages["/old"].Location);
+            Assert.Equal(HttpStatusCode.OK, pages["/new"].StatusCode);
+            Assert.Equal(HttpStatusCode.NotFound, pages["/missing"].StatusCode);
+            Assert.Equal(EnumPageType.Image, pages["/img.png"].PageType);
+            Assert.DoesNotContain("/ext", requested);
+            Assert.Equal(CompletionReason.QueueCompleted, summary.CompletionReason);
+            Assert.Equal(5, summary.CrawledPages);
+            Assert.Equal(1, summary.CrawledImages);
+            Assert.Equal(CompletionReason.QueueCompleted, crawler.CrawlingSession.CompletionReason);
+        }
+
+        [Fact]
+        public void CrawlSite_EndsAtTheUrlLimit()
+        {
+            var crawler = IocContainer.GetSiteCrawler();
+            var p = Params("/n/1");
+            p.MaximumNumberOfUrls = 3;
+
+            crawler.CrawlSite(p);
+
+            Assert.Equal(3, crawler.FetchedItemsConsumingLimit);
+            Assert.Equal(3, crawler.CrawlingSession.CrawledPages.Count);
+            Assert.Equal(CompletionReason.MaximumPagesLimitReached, crawler.CrawlingSession.CompletionReason);
+        }
+
+        [Fact]
+        public void Stop_EndsTheCrawlAsStoppedByTheUser()
+        {
+            var crawler = IocContainer.GetSiteCrawler();
+            bool stopped = false;
+            crawler.Stopped += (s, e) => stopped = true;
+            crawler.FetchedList += (s, e) => crawler.Stop();
+
+            crawler.CrawlSite(Params("/n/1"));
+
+            Assert.True(stopped);
+            Assert.Equal(CrawlerStatusEnum.Stopped, crawler.CrawlerStatus);
+            Assert.Equal(1, crawler.FetchedPages);
+            Assert.Equal(CompletionReason.StoppedByUser, crawler.CrawlingSession.CompletionReason);
+        }
+    }
+}
