@@ -54,17 +54,17 @@ namespace BrameVel.WinFormGui.Helpers
 
         public IAdministeredSiteCollection<AdministeredSite> AdministeredSiteCollectionFactory()
         {
-            return IocContainer.GetAdministeredSiteCollection();
+            return WinFormGui.IocContainer.GetAdministeredSiteCollection();
         }
 
         public IExpressionsSetCollection<ExpressionsSet> ExpressionsSetCollectionFactory()
         {
-            return IocContainer.GetExpressionsSetCollection();
+            return WinFormGui.IocContainer.GetExpressionsSetCollection();
         }
 
         public ICustomFilterCollection<CustomFilter> CustomFilterCollectionFactory()
         {
-            return IocContainer.GetCustomFilterCollection();
+            return WinFormGui.IocContainer.GetCustomFilterCollection();
         }
 
 

@@ -613,6 +613,22 @@ namespace BrameVel.WinFormGui.Persistence {
         public bool OpenStartPage { get; set; }
 
         /// <summary>
+        /// Gets or sets a value indicating whether the help window opens at startup
+        /// </summary>
+        public bool ShowHelpAtStartup { get; set; }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether the user has been asked, on closing with help
+        /// open, whether help should open at startup
+        /// </summary>
+        public bool HelpClosingShown { get; set; }
+
+        /// <summary>
+        /// Gets or sets the help window theme, "Modern" or "Vintage"
+        /// </summary>
+        public string HelpTheme { get; set; }
+
+        /// <summary>
         /// Gets or sets the language that the application is saved in.
         /// </summary>
         /// <value>The language.</value>

@@ -1,6 +1,9 @@
 using System.Linq;
 using System.ComponentModel;
 using System.Globalization;
+using BrameVel.BL.BWT;
+using BrameVel.BL.GWT;
+using BrameVel.BL.Mozscape;
 
 namespace BrameVel.WinFormGui.ObjectModel
 {
@@ -9,9 +12,50 @@ namespace BrameVel.WinFormGui.ObjectModel
         public ApiKeyHolder()
         {            
             GscTokens = new BindingList<GscTokenHolder>();
+            BwtCredentials = new BwtKeyHolder();
+            GCPCredentials = new GcpCredentialsHolder();
         }
 
         public BindingList<GscTokenHolder> GscTokens { get; set; }
+
+        public BwtKeyHolder BwtCredentials { get; set; }
+
+        public GcpCredentialsHolder GCPCredentials { get; set; }
+
+        /// <summary>
+        /// Null until the user has entered Moz credentials.
+        /// </summary>
+        public MozCredentialsHolder MozCredentials { get; set; }
+
+        public void CreateNewCollection()
+        {
+            GscTokens = new BindingList<GscTokenHolder>();
+        }
+
+        public void InsertGscToken(int index, GscTokenHolder token)
+        {
+            GscTokens.Insert(index, token);
+        }
+
+        /// <summary>
+        /// Called after the holder is read back: a file without accounts gets an empty list, and
+        /// one account is flagged as selected.
+        /// </summary>
+        public void LoadCollection()
+        {
+            if (GscTokens == null)
+                CreateNewCollection();
+            GetSelectedToken();
+        }
+
+        /// <summary>
+        /// Called before the holder is written: at most one account stays flagged as selected.
+        /// </summary>
+        public void SaveCollection()
+        {
+            if (GscTokens != null)
+                SetSelectedToken(GscTokens.FirstOrDefault(x => x.Selected));
+        }
         /// <summary>
         /// Returns null for a null or empty list. If no token is flagged, the first one becomes the
         /// selected token as a side effect.
