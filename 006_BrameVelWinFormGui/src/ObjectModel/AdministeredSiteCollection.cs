@@ -3,7 +3,7 @@ using BrameVel.BL.Sites;
 
 namespace BrameVel.WinFormGui.ObjectModel
 {
-    public class AdministeredSiteCollection : CollectionBase<AdministeredSite>
+    public class AdministeredSiteCollection : CollectionBase<AdministeredSite>, IAdministeredSiteCollection<AdministeredSite>
     {
         /// <summary>
         /// Each stored site goes through InsertItem, so the adding events fire per site and any one
@@ -20,6 +20,11 @@ namespace BrameVel.WinFormGui.ObjectModel
             {
                 InsertItem(i, administeredSites[i]);
             }
+        }
+
+        public AdministeredSite ElementAt(int index)
+        {
+            return this[index];
         }
 
         public void Save()
