@@ -3,7 +3,8 @@
  * BRAMEVEL_TEST_MYSQL_SERVER, _USER and _PASSWORD, by default the one .ci/run makes): a project is
  * created, a crawl session with its pages and contents is stored, read back and deleted, and the
  * project is renamed and deleted; a project at the older schema is refused without an update and
- * migrated, after a backup, with one.
+ * migrated, after a backup, with one. Custom filters and screenshots are stored and read back, and
+ * project names are checked by the rules of each storage.
  */
 using System;
 using System.Collections.Generic;
@@ -143,6 +144,27 @@ namespace BrameVel.Tests.Db
             Assert.True(pm.Delete());
             Assert.False(pm.Exists());
             Assert.DoesNotContain(pm.GetProjects(), p => p.Name.StartsWith(prefix));
+        }
+
+        [Theory]
+        [InlineData("local")]
+        [InlineData("mysql")]
+        public void CustomFilter_IsStoredWithItsLongRows_AndDeleted(string storage)
+        {
+            UseStorage(storage);
+            Assert.True(db.Init(prefix, false));
+            var filter = new CustomFilter { Name = "titles", Description = string.Empty, IsAnd = true };
+            filter.ExpressionList.Add(new ExpressionRow
+            {
+                Property = QuerableProperty.Title, Operator = ExpressionOperator.Contains, Value = new string('v', 3000), CustomFilter = filter
+            });
+
+            StoreAndWait(filter, DBBuilder.StorableItem.StoreOp.Save);
+            CustomFilter read = Assert.Single(db.GetAllCustomFilters());
+            Assert.Equal(3000, Assert.Single(read.ExpressionList).Value.Length);
+
+            StoreAndWait(read, DBBuilder.StorableItem.StoreOp.Delete);
+            Assert.Empty(db.GetAllCustomFilters());
         }
 
         [Fact]

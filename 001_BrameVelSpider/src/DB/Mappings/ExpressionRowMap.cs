@@ -15,7 +15,7 @@ namespace BrameVel.Spider.DB.Mappings
             Id(x => x.RowId).GeneratedBy.Identity();
             Map(x => x.Property);
             Map(x => x.Operator);
-            Map(x => x.Value).Not.Nullable().Default(string.Empty);
+            Map(x => x.Value).Not.Nullable().Length(65535).Default(string.Empty);
             Map(x => x.CaseSensitive).Not.Nullable();
             // Saving a row never saves its filter, so the filter must already be persisted.
             References(x => x.CustomFilter).Cascade.None();
