@@ -51,6 +51,14 @@ namespace BrameVel.Spider
 
         public BotIdentifier BotIdentifier { get; set; }
 
+        /// <summary>
+        /// The User-Agent the bot sends, as a session stores it.
+        /// </summary>
+        public string UserAgent
+        {
+            get { return BotIdentifier != null ? BotIdentifier.BotAgent : null; }
+        }
+
         public bool OverrideCrawlDelay { get; set; }
 
         /// <summary>
@@ -186,7 +194,7 @@ namespace BrameVel.Spider
             session.DomainLinkedTo = crawlParams.DomainLinkedTo != null ? crawlParams.DomainLinkedTo.ToString() : null;
             session.SessionName = crawlParams.SessionName;
             session.CrawlType = crawlParams.CrawlType;
-            session.UserAgent = crawlParams.BotIdentifier != null ? crawlParams.BotIdentifier.BotAgent : null;
+            session.UserAgent = crawlParams.UserAgent;
             session.OverrideCrawlDelay = crawlParams.OverrideCrawlDelay;
             session.ForcedCrawlDelay = crawlParams.ForcedCrawlDelay;
             session.MaxThreads = crawlParams.MaxThreads;

@@ -172,6 +172,9 @@ namespace BrameVel.Spider
                 CrawlingSession = new CrawlingSession();
                 CrawlingSessionParameters.DecorateCrawlSessionWithCrawlParameters(CrawlingSession, crawlParams);
             }
+            CrawlingSession.IgnoreDisallow = crawlParams.IgnoreDisallow;
+            CrawlingSession.IgnoreMetaNoFollow = crawlParams.IgnoreMetaNoFollow;
+            CrawlingSession.IgnoreRelNoFollow = crawlParams.IgnoreRelNoFollow;
             CrawlingSession.StartDate = timeProvider.GetNowTime();
             CrawlingSession.CompletionReason = CompletionReason.NotYetCompleted;
             queue = new QueueFastContains(u => GetUriKey(u, ParamsToSkip, true));

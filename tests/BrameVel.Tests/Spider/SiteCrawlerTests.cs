@@ -1,7 +1,7 @@
 /*
  * Crawls of a small site served by the test on 127.0.0.1: pages, statuses, depths, referrers,
- * the robots.txt verdict, a redirect, a missing page, an image and an external link; a crawl cut
- * off by its URL limit; and a crawl stopped by the user.
+ * the robots.txt verdict, a redirect, a missing page, an image and an external link; a crawl of
+ * the sitemap robots.txt names; a crawl cut off by its URL limit; and a crawl stopped by the user.
  */
 using System;
 using System.Collections.Concurrent;
@@ -54,7 +54,11 @@ namespace BrameVel.Tests.Spider
                 byte[] bytes = null;
                 switch (path)
                 {
-                    case "/robots.txt": type = "text/plain"; body = "User-agent: *\nDisallow: /private\n"; break;
+                    case "/robots.txt": type = "text/plain"; body = "User-agent: *\nDisallow: /private\nSitemap: " + root + "sitemap.xml\n"; break;
+                    case "/sitemap.xml":
+                        type = "application/xml";
+                        body = "<urlset xmlns=\"http://www.sitemaps.org/schemas/sitemap/0.9\"><url><loc>" + root + "a</loc></url><url><loc>" + root + "private</loc></url></urlset>";
+                        break;
                     case "/":
                         body = "<html><head><title>Home</title></head><body><a href=\"/a\">a</a> <a href=\"/private\">p</a> " +
                                "<a href=\"/old\">old</a> <a href=\"/missing\">m</a> <a href=\"http://localhost:" + root.Port + "/ext\">ext</a> " +
@@ -117,6 +121,22 @@ namespace BrameVel.Tests.Spider
             Assert.Equal(5, summary.CrawledPages);
             Assert.Equal(1, summary.CrawledImages);
             Assert.Equal(CompletionReason.QueueCompleted, crawler.CrawlingSession.CompletionReason);
+        }
+
+        [Fact]
+        public void CrawlSite_ByRobotsTxt_CrawlsTheSitemapsUrlsWithoutFollowingLinks()
+        {
+            var crawler = IocContainer.GetSiteCrawler();
+            var p = Params("/");
+            p.CrawlType = EnumCrawlType.ByRobotsTxt;
+
+            crawler.CrawlSite(p);
+
+            var pages = crawler.CrawlingSession.CrawledPages.ToDictionary(x => x.Path);
+            Assert.Equal(new[] { "/a", "/private", "/sitemap.xml" }, pages.Keys.OrderBy(k => k, StringComparer.Ordinal));
+            Assert.Equal(EnumPageType.XmlSitemap, pages["/sitemap.xml"].PageType);
+            Assert.Equal(2, pages["/a"].CrawlingDepth);
+            Assert.Equal((HttpStatusCode)NonExploredReason.BlockedByRobotsTxt, pages["/private"].StatusCode);
         }
 
         [Fact]
