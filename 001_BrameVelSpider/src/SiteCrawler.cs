@@ -226,11 +226,6 @@ namespace BrameVel.Spider
 
         public event EventHandler<ItemEventArgs<List<FetchEventArgs>>> FetchedList;
 
-        /// <summary>
-        /// Raised after URLs have joined the queue.
-        /// </summary>
-        public event EventHandler Enqueued;
-
         private void Raise(EventHandler handler, EventArgs e)
         {
             if (handler != null) handler(this, e);
@@ -305,7 +300,6 @@ namespace BrameVel.Spider
                     queue.Enqueue(new QueuedUri(crawlParams.BaseUri, null, 1, 0, EnumExplorationReason.LinkExploration));
                     break;
             }
-            Raise(Enqueued, EventArgs.Empty);
         }
 
         /// <summary>
@@ -473,7 +467,6 @@ namespace BrameVel.Spider
                     Enqueue(link, pageData.Url, item.Depth + 1, false);
                 foreach (Uri image in pageData.LinkedImgUrlsToCrawl ?? new List<Uri>())
                     Enqueue(image, pageData.Url, item.Depth + 1, true);
-                Raise(Enqueued, EventArgs.Empty);
             }
             Announce(fetched);
         }
