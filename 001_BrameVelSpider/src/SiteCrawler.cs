@@ -38,7 +38,7 @@ namespace BrameVel.Spider
         private Dictionary<string, string> admHosts = new Dictionary<string, string>(StringComparer.InvariantCultureIgnoreCase);
         private DBBuilder dbBuilder;
         private volatile bool stopRequested;
-        private volatile CrawlerStatusEnum status = CrawlerStatusEnum.Stopped;
+        private volatile CrawlerStatusEnum status = CrawlerStatusEnum.NotStarted;
         private CompletionReason completionReason;
         private int fetchedPages;
         private int fetchedImages;
@@ -172,6 +172,9 @@ namespace BrameVel.Spider
                 CrawlingSession = new CrawlingSession();
                 CrawlingSessionParameters.DecorateCrawlSessionWithCrawlParameters(CrawlingSession, crawlParams);
             }
+            CrawlingSession.IgnoreDisallow = crawlParams.IgnoreDisallow;
+            CrawlingSession.IgnoreMetaNoFollow = crawlParams.IgnoreMetaNoFollow;
+            CrawlingSession.IgnoreRelNoFollow = crawlParams.IgnoreRelNoFollow;
             CrawlingSession.StartDate = timeProvider.GetNowTime();
             CrawlingSession.CompletionReason = CompletionReason.NotYetCompleted;
             queue = new QueueFastContains(u => GetUriKey(u, ParamsToSkip, true));
@@ -222,11 +225,6 @@ namespace BrameVel.Spider
         public event EventHandler<MessageEventArgs> Messaged;
 
         public event EventHandler<ItemEventArgs<List<FetchEventArgs>>> FetchedList;
-
-        /// <summary>
-        /// Raised after URLs have joined the queue.
-        /// </summary>
-        public event EventHandler Enqueued;
 
         private void Raise(EventHandler handler, EventArgs e)
         {
@@ -302,7 +300,6 @@ namespace BrameVel.Spider
                     queue.Enqueue(new QueuedUri(crawlParams.BaseUri, null, 1, 0, EnumExplorationReason.LinkExploration));
                     break;
             }
-            Raise(Enqueued, EventArgs.Empty);
         }
 
         /// <summary>
@@ -470,7 +467,6 @@ namespace BrameVel.Spider
                     Enqueue(link, pageData.Url, item.Depth + 1, false);
                 foreach (Uri image in pageData.LinkedImgUrlsToCrawl ?? new List<Uri>())
                     Enqueue(image, pageData.Url, item.Depth + 1, true);
-                Raise(Enqueued, EventArgs.Empty);
             }
             Announce(fetched);
         }
