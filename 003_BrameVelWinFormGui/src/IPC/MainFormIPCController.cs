@@ -90,14 +90,17 @@ namespace BrameVel.WinFormGui.IPC
         }
 
         /// <summary>
-        /// Matches by process name only, so any process with that name on the machine counts as
-        /// help being on.
+        /// Matches by process name, so any process with that name on the machine counts as help
+        /// being on; under Mono the process takes the runtime's name, so the help process started
+        /// here counts too while it runs.
         /// </summary>
         public bool IsHelpOn()
         {
             Process[] processes = System.Diagnostics.Process.GetProcessesByName("BrameVelHelp");
-            return (processes.Length > 0);
+            return (processes.Length > 0) || (helpProcess != null && !helpProcess.HasExited);
         }
+
+        Process helpProcess;
 
         /// <summary>
         /// Does nothing when help is already running. The arguments form eight semicolon-separated
@@ -110,10 +113,10 @@ namespace BrameVel.WinFormGui.IPC
             if (!IsHelpOn()) {
                 try
                 {
-                    Process p = new Process();
+                    Process p = helpProcess = new Process();
                     p.StartInfo.CreateNoWindow = true;
                     p.StartInfo.UseShellExecute = false;
-                    p.StartInfo.FileName = "BrameVelHelp.exe";
+                    p.StartInfo.FileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BrameVelHelp.exe");
                     p.StartInfo.Arguments = string.Format("{0};{1};{2};{3};{4};{5};{6};{7}", x, y, w, h, language, theme, helpClosingShown, helpId);
                     p.Start();
                 }
