@@ -1,0 +1,151 @@
+/*
+ * The help program: its start argument and the file exchange with the main program. Each test
+ * starts its own help form on a thread of its own, as each run of the program does; the main side
+ * is played by writing one-line *.tmp files the way MainFormIPCController writes them, and its
+ * answers are read back from the *.tmph files.
+ */
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using BrameVel.BrameVelHelp.Winforms.Forms;
+using BrameVelHelp;
+using Xunit;
+
+namespace BrameVel.Tests.Help
+{
+    public class HelpProgramTests
+    {
+        public HelpProgramTests()
+        {
+            // The IPC controller is one per process: drop the one an earlier test left behind.
+            HelpFormIPCController.Instance?.StopIPC();
+            typeof(HelpFormIPCController).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+
+        [Fact]
+        public void StartArgument_SetsBoundsLanguageThemeClosingFlagAndTopic()
+        {
+            RunOnOwnThread(() =>
+            {
+                var form = new HelpForm();
+                typeof(HelpForm).Assembly.GetType("BrameVelHelp.Program")
+                    .GetMethod("ApplyStartArgument", BindingFlags.NonPublic | BindingFlags.Static)
+                    .Invoke(null, new object[] { form, "10;20;640;480;it;Vintage;True;Tools_Crawl" });
+
+                Assert.Equal(new Rectangle(10, 20, 640, 480), form.Bounds);
+                Assert.Equal("Guida di BrameVel", form.Text);
+                Assert.Equal("it", HelpFormIPCController.Instance.CurrentLanguage);
+                Assert.Equal("Vintage", HelpFormIPCController.Instance.CurrentTheme);
+                Assert.True(HelpFormIPCController.Instance.HelpClosingShown);
+                Assert.Equal("Tools_Crawl", CurrentId(form));
+                form.Dispose();
+            });
+        }
+
+        [Fact]
+        public void MainSideCommands_ReachTheForm_AndClosingIsReportedBack()
+        {
+            HelpForm form = null;
+            var shown = new ManualResetEventSlim();
+            var ui = new Thread(() =>
+            {
+                // Mono's WinForms context sends to the first thread that made a control in this
+                // process, which may be another test's; this one sends to the form's own thread.
+                var context = new FormContext();
+                WindowsFormsSynchronizationContext.AutoInstall = false;
+                SynchronizationContext.SetSynchronizationContext(context);
+                context.Form = form = new HelpForm();
+                WindowsFormsSynchronizationContext.AutoInstall = true;
+                form.Shown += (s, e) => shown.Set();
+                Application.Run(form);
+            });
+            ui.IsBackground = true;
+            ui.Start();
+            Assert.True(shown.Wait(20000));
+            string dir = Path.Combine(HelpFormIPCController.Instance.GetUserAppDataApplicationPath(), "IPC");
+            foreach (string old in Directory.GetFiles(dir, "*.tmph"))
+                File.Delete(old);
+
+            Send(dir, "Size", "MOVE:30;40;500;300");
+            WaitFor(() => form.Bounds == new Rectangle(30, 40, 500, 300));
+            Send(dir, "HelpId", "ID:Tools_Crawl");
+            WaitFor(() => CurrentId(form) == "Tools_Crawl");
+            Send(dir, "Language", "LANG:it");
+            WaitFor(() => form.Text == "Guida di BrameVel");
+
+            // The first close asks once whether help opens at startup; the test answers by closing
+            // the question box.
+            string closed = Path.Combine(dir, "HelpFormClosed.tmph");
+            Send(dir, "System", "CLOSE");
+            WaitFor(() =>
+            {
+                if (File.Exists(closed))
+                    return true;
+                try
+                {
+                    form.BeginInvoke(new Action(() =>
+                    {
+                        foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != form && !f.InvokeRequired).ToList())
+                            box.Close();
+                    }));
+                }
+                catch (InvalidOperationException)
+                {
+                    // The form is gone once it has closed.
+                }
+                return File.Exists(closed);
+            });
+            Assert.True(ui.Join(20000));
+
+            Assert.Equal("SHOWN:True", File.ReadAllLines(Path.Combine(dir, "HelpClosingShown.tmph"))[0]);
+            Assert.StartsWith("CLOSED:500;", File.ReadAllLines(closed)[0]);
+        }
+
+        class FormContext : SynchronizationContext
+        {
+            public Form Form;
+
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                Form.Invoke(d, state);
+            }
+        }
+
+        static string CurrentId(HelpForm form)
+        {
+            var controller = (HelpFormController)typeof(HelpForm)
+                .GetField("controller", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            return controller.CurrentId;
+        }
+
+        static void Send(string dir, string name, string message)
+        {
+            File.WriteAllText(Path.Combine(dir, name + ".tmp"), message + Environment.NewLine);
+        }
+
+        static void WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 100 && !condition(); i++)
+                Thread.Sleep(200);
+            Assert.True(condition());
+        }
+
+        static void RunOnOwnThread(Action action)
+        {
+            Exception error = null;
+            var thread = new Thread(() =>
+            {
+                try { action(); }
+                catch (Exception ex) { error = ex; }
+            });
+            thread.Start();
+            thread.Join();
+            if (error != null)
+                throw error;
+        }
+    }
+}
