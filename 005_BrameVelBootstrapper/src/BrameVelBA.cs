@@ -26,11 +26,6 @@ namespace BrameVel.Bootstrapper
 	public class BrameVelBA : BootstrapperApplication
 	{
 		/// <summary>
-		/// The URL of the service we call to post telemetry.
-		/// </summary>
-		private const string TelemetryUrl = "http://appservice.example/AppService.asmx";
-
-		/// <summary>
 		/// The name of the ZIP file containing the setup log.
 		/// </summary>
 		private const string BrameVelStudioSetupLogZipFileName = "BrameVelStudioSetupLog.zip";
@@ -306,9 +301,8 @@ namespace BrameVel.Bootstrapper
 					}
 				}
 
+				// The proxy constructor reads the service address from the settings.
 				AppService appService = new AppService();
-				// Overrides the address the proxy constructor read from settings.
-				appService.Url = TelemetryUrl;
 				appService.SendSetupTelemetry(ststi);
 			}
 			catch (Exception)

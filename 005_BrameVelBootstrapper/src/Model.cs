@@ -1,7 +1,69 @@
 using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
+using System;
+using System.Collections.Generic;
 
 namespace BrameVel.Bootstrapper
 {
+  /// <summary>
+  /// The state the bootstrapper application shares with its views: the engine and its command,
+  /// the planned action, the user's choices and the result the engine quits with. The install and
+  /// layout folders live in the engine's variables, so the engine's own FormatString sees them.
+  /// </summary>
+  public class Model
+  {
+    private const string InstallFolderVariable = "InstallFolder";
+    private const string LayoutDirectoryVariable = "WixBundleLayoutDirectory";
+    private const string BundleVersionVariable = "WixBundleVersion";
+
+    public Model(BootstrapperApplication bootstrapper)
+    {
+      this.Bootstrapper = bootstrapper;
+      this.Telemetry = new List<KeyValuePair<string, string>>();
+    }
+
+    public BootstrapperApplication Bootstrapper { get; private set; }
+
+    public Engine Engine { get { return this.Bootstrapper.Engine; } }
+
+    public Command Command { get { return this.Bootstrapper.Command; } }
+
+    public LaunchAction PlannedAction { get; set; }
+
+    /// <summary>
+    /// The exit code handed to Engine.Quit; an Error value or a Windows error code.
+    /// </summary>
+    public int Result { get; set; }
+
+    public bool CreateDesktopShortcut { get; set; }
+
+    public string InstallDirectory
+    {
+      get { return this.GetStringVariable(InstallFolderVariable); }
+      set { this.Engine.StringVariables[InstallFolderVariable] = value; }
+    }
+
+    public string LayoutDirectory
+    {
+      get { return this.GetStringVariable(LayoutDirectoryVariable); }
+      set { this.Engine.StringVariables[LayoutDirectoryVariable] = value; }
+    }
+
+    /// <summary>
+    /// Key and value pairs sent with the setup telemetry.
+    /// </summary>
+    public List<KeyValuePair<string, string>> Telemetry { get; private set; }
+
+    public string HWSignature { get; set; }
+
+    public Version Version { get { return this.Engine.VersionVariables[BundleVersionVariable]; } }
+
+    private string GetStringVariable(string name)
+    {
+      // An unset variable reads as null rather than failing.
+      return this.Engine.StringVariables.Contains(name) ? this.Engine.StringVariables[name] : null;
+    }
+  }
+
   /// <summary>
   /// Represents the possible states of the detection phase.
   /// </summary>
