@@ -66,7 +66,8 @@ namespace BrameVel.Tests.Help
             ui.IsBackground = true;
             ui.Start();
             Assert.True(shown.Wait(20000));
-            string dir = Path.Combine(HelpFormIPCController.Instance.GetUserAppDataApplicationPath(), "IPC");
+            // The folder the main side writes to, as MainFormIPCController finds it.
+            string dir = Path.Combine(BrameVel.Spider.DB.DBBuilder.GetUserAppDataApplicationPath(), "IPC");
             foreach (string old in Directory.GetFiles(dir, "*.tmph"))
                 File.Delete(old);
 
