@@ -1,6 +1,7 @@
 using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
 using System;
 using System.Collections.Generic;
+using BrameVel.WinFormGui.Helpers;
 
 namespace BrameVel.Bootstrapper
 {
@@ -53,7 +54,10 @@ namespace BrameVel.Bootstrapper
     /// </summary>
     public List<KeyValuePair<string, string>> Telemetry { get; private set; }
 
-    public string HWSignature { get; set; }
+    /// <summary>
+    /// This machine's signature, the same the main program sends.
+    /// </summary>
+    public string HWSignature { get { return HWHelper.GetHWSignature(); } }
 
     public Version Version { get { return this.Engine.VersionVariables[BundleVersionVariable]; } }
 
