@@ -15,13 +15,16 @@ namespace BrameVel.Spider
 {
     public class CrawlingSessionParameters
     {
+        /// <summary>
+        /// The defaults of the new-crawl form, with the URL limit of the smallest edition.
+        /// </summary>
         public CrawlingSessionParameters()
         {
             CrawlType = EnumCrawlType.Explore;
             BotIdentifier = BotIdentifier.Pigafetta;
-            MaximumCrawlDepth = 10;
+            MaximumCrawlDepth = 5;
             MaximumNumberOfUrls = 500;
-            MaximumDownloadSizePerUrl = 1024;
+            MaximumDownloadSizePerUrl = 512;
             MaximumNumberOfRedirectsToFollow = 5;
             MaxThreads = 1;
             AddReferrer = true;
@@ -29,7 +32,9 @@ namespace BrameVel.Spider
             TreatRobotsTxtRedCrossAs404 = true;
             UseCompression = true;
             UseCookies = true;
-            SkipSubDomains = true;
+            CrossProtocol = true;
+            CrawlExternalLinks = true;
+            CrawlImages = true;
             AdditionalDisallowPaths = new string[0];
         }
 

@@ -89,7 +89,7 @@ namespace BrameVel.Tests.Spider
         private CrawlingSessionParameters Params(string start)
         {
             var p = CrawlingSessionParameters.CreateGeneric(new Uri(root, start));
-            p.CrawlImages = true;
+            p.CrawlExternalLinks = false;
             p.UseCompression = false;
             return p;
         }
