@@ -160,21 +160,11 @@ namespace BrameVel.Spider
                 throw new CrawlingException("Nothing to crawl: there is neither a start URL nor a URL list.");
 
             this.crawlParams = crawlParams;
-            if (ItsRobotsTxtBag == null)
-            {
-                string domain = crawlParams.BaseUri != null ? LinkHelper.GetDomainFromUri(crawlParams.BaseUri) : null;
-                ItsRobotsTxtBag = new RobotsTxtBag(domain, crawlParams, ParamsToSkip);
-            }
-            ItsRobotsTxtBag.RobotsTxtFetched += RobotsTxtFetched;
-            RestrictToAdministeredSites();
             if (CrawlingSession == null)
             {
                 CrawlingSession = new CrawlingSession();
                 CrawlingSessionParameters.DecorateCrawlSessionWithCrawlParameters(CrawlingSession, crawlParams);
             }
-            CrawlingSession.IgnoreDisallow = crawlParams.IgnoreDisallow;
-            CrawlingSession.IgnoreMetaNoFollow = crawlParams.IgnoreMetaNoFollow;
-            CrawlingSession.IgnoreRelNoFollow = crawlParams.IgnoreRelNoFollow;
             CrawlingSession.StartDate = timeProvider.GetNowTime();
             CrawlingSession.CompletionReason = CompletionReason.NotYetCompleted;
             queue = new QueueFastContains(u => GetUriKey(u, ParamsToSkip, true));
@@ -183,8 +173,18 @@ namespace BrameVel.Spider
             completionReason = CompletionReason.QueueCompleted;
             status = CrawlerStatusEnum.Crawling;
             stopwatch.Restart();
+            if (ItsRobotsTxtBag == null)
+            {
+                string domain = crawlParams.BaseUri != null ? LinkHelper.GetDomainFromUri(crawlParams.BaseUri) : null;
+                ItsRobotsTxtBag = new RobotsTxtBag(domain, crawlParams, ParamsToSkip);
+            }
+            ItsRobotsTxtBag.RobotsTxtFetched += RobotsTxtFetched;
             try
             {
+                RestrictToAdministeredSites();
+                CrawlingSession.IgnoreDisallow = crawlParams.IgnoreDisallow;
+                CrawlingSession.IgnoreMetaNoFollow = crawlParams.IgnoreMetaNoFollow;
+                CrawlingSession.IgnoreRelNoFollow = crawlParams.IgnoreRelNoFollow;
                 Seed();
                 var workers = new List<Thread>();
                 for (int i = 0; i < Math.Max(1, crawlParams.MaxThreads); i++)
@@ -237,9 +237,38 @@ namespace BrameVel.Spider
             if (handler != null) handler(this, new MessageEventArgs(message, level));
         }
 
+        /// <summary>
+        /// Each robots.txt read is a page of the session too, which later views rebuild the file
+        /// from.
+        /// </summary>
         private void RobotsTxtFetched(object sender, ItemEventArgs<IRobotsTxt> e)
         {
             Interlocked.Increment(ref totalHttpRequests);
+            IRobotsTxt robotsTxt = e.Item;
+            if (robotsTxt.Uri == null)
+                return;
+            visitedUrls.TryAdd(GetUriKey(robotsTxt.Uri, ParamsToSkip, true), null);
+            var fetched = new List<FetchEventArgs>();
+            Record(new PageData
+            {
+                Url = robotsTxt.Uri,
+                StatusCode = robotsTxt.StatusCode,
+                ContentType = robotsTxt.ContentType,
+                CharacterSet = robotsTxt.CharacterSet,
+                CharacterSetBom = robotsTxt.CharacterSetBom,
+                CharacterSetHttp = robotsTxt.CharacterSetHttp,
+                Headers = robotsTxt.Headers,
+                Location = robotsTxt.Location,
+                FetchDate = robotsTxt.FetchDate,
+                FetchTime = robotsTxt.FetchTime,
+                TTFB = robotsTxt.TTFB,
+                ContentLength = robotsTxt.ContentLength,
+                Truncated = robotsTxt.Truncated,
+                Content = robotsTxt.Content,
+                PageType = EnumPageType.RobotsTxt,
+                ExplorationReason = EnumExplorationReason.RobotsTxt
+            }, fetched);
+            Announce(fetched);
         }
 
         #endregion

@@ -104,13 +104,14 @@ namespace BrameVel.Tests.Spider
             crawler.CrawlSite(Params("/"));
 
             var pages = crawler.CrawlingSession.CrawledPages.ToDictionary(p => p.Path);
-            Assert.Equal(new[] { "/", "/a", "/b", "/img.png", "/missing", "/new", "/old", "/private" }, pages.Keys.OrderBy(k => k, StringComparer.Ordinal));
+            Assert.Equal(new[] { "/", "/a", "/b", "/img.png", "/missing", "/new", "/old", "/private", "/robots.txt" }, pages.Keys.OrderBy(k => k, StringComparer.Ordinal));
             Assert.Equal(HttpStatusCode.OK, pages["/"].StatusCode);
             Assert.Equal("Home", pages["/"].Title);
             Assert.Equal(new[] { 1, 2, 3 }, new[] { "/", "/a", "/b" }.Select(p => pages[p].CrawlingDepth));
             Assert.Equal("/a", pages["/b"].ReferrerPath);
             Assert.Equal((HttpStatusCode)NonExploredReason.BlockedByRobotsTxt, pages["/private"].StatusCode);
             Assert.DoesNotContain("/private", requested);
+            Assert.Equal(EnumPageType.RobotsTxt, pages["/robots.txt"].PageType);
             Assert.Equal(HttpStatusCode.MovedPermanently, pages["/old"].StatusCode);
             Assert.Equal("/new", pages["/old"].Location);
             Assert.Equal(HttpStatusCode.OK, pages["/new"].StatusCode);
@@ -133,7 +134,7 @@ namespace BrameVel.Tests.Spider
             crawler.CrawlSite(p);
 
             var pages = crawler.CrawlingSession.CrawledPages.ToDictionary(x => x.Path);
-            Assert.Equal(new[] { "/a", "/private", "/sitemap.xml" }, pages.Keys.OrderBy(k => k, StringComparer.Ordinal));
+            Assert.Equal(new[] { "/a", "/private", "/robots.txt", "/sitemap.xml" }, pages.Keys.OrderBy(k => k, StringComparer.Ordinal));
             Assert.Equal(EnumPageType.XmlSitemap, pages["/sitemap.xml"].PageType);
             Assert.Equal(2, pages["/a"].CrawlingDepth);
             Assert.Equal((HttpStatusCode)NonExploredReason.BlockedByRobotsTxt, pages["/private"].StatusCode);
@@ -149,7 +150,7 @@ namespace BrameVel.Tests.Spider
             crawler.CrawlSite(p);
 
             Assert.Equal(3, crawler.FetchedItemsConsumingLimit);
-            Assert.Equal(3, crawler.CrawlingSession.CrawledPages.Count);
+            Assert.Equal(3, crawler.CrawlingSession.CrawledPages.Count(x => x.PageType != EnumPageType.RobotsTxt));
             Assert.Equal(CompletionReason.MaximumPagesLimitReached, crawler.CrawlingSession.CompletionReason);
         }
 
@@ -159,7 +160,7 @@ namespace BrameVel.Tests.Spider
             var crawler = IocContainer.GetSiteCrawler();
             bool stopped = false;
             crawler.Stopped += (s, e) => stopped = true;
-            crawler.FetchedList += (s, e) => crawler.Stop();
+            crawler.FetchedList += (s, e) => { if (e.Item.Any(f => f.CrawledPage.PageType != EnumPageType.RobotsTxt)) crawler.Stop(); };
 
             crawler.CrawlSite(Params("/n/1"));
 
