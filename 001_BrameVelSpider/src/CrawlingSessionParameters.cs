@@ -15,13 +15,16 @@ namespace BrameVel.Spider
 {
     public class CrawlingSessionParameters
     {
+        /// <summary>
+        /// The defaults of the new-crawl form, with the URL limit of the smallest edition.
+        /// </summary>
         public CrawlingSessionParameters()
         {
             CrawlType = EnumCrawlType.Explore;
             BotIdentifier = BotIdentifier.Pigafetta;
-            MaximumCrawlDepth = 10;
+            MaximumCrawlDepth = 5;
             MaximumNumberOfUrls = 500;
-            MaximumDownloadSizePerUrl = 1024;
+            MaximumDownloadSizePerUrl = 512;
             MaximumNumberOfRedirectsToFollow = 5;
             MaxThreads = 1;
             AddReferrer = true;
@@ -29,7 +32,9 @@ namespace BrameVel.Spider
             TreatRobotsTxtRedCrossAs404 = true;
             UseCompression = true;
             UseCookies = true;
-            SkipSubDomains = true;
+            CrossProtocol = true;
+            CrawlExternalLinks = true;
+            CrawlImages = true;
             AdditionalDisallowPaths = new string[0];
         }
 
@@ -50,6 +55,14 @@ namespace BrameVel.Spider
         public EnumCrawlType CrawlType { get; set; }
 
         public BotIdentifier BotIdentifier { get; set; }
+
+        /// <summary>
+        /// The User-Agent the bot sends, as a session stores it.
+        /// </summary>
+        public string UserAgent
+        {
+            get { return BotIdentifier != null ? BotIdentifier.BotAgent : null; }
+        }
 
         public bool OverrideCrawlDelay { get; set; }
 
@@ -186,7 +199,7 @@ namespace BrameVel.Spider
             session.DomainLinkedTo = crawlParams.DomainLinkedTo != null ? crawlParams.DomainLinkedTo.ToString() : null;
             session.SessionName = crawlParams.SessionName;
             session.CrawlType = crawlParams.CrawlType;
-            session.UserAgent = crawlParams.BotIdentifier != null ? crawlParams.BotIdentifier.BotAgent : null;
+            session.UserAgent = crawlParams.UserAgent;
             session.OverrideCrawlDelay = crawlParams.OverrideCrawlDelay;
             session.ForcedCrawlDelay = crawlParams.ForcedCrawlDelay;
             session.MaxThreads = crawlParams.MaxThreads;

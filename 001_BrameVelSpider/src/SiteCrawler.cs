@@ -160,13 +160,6 @@ namespace BrameVel.Spider
                 throw new CrawlingException("Nothing to crawl: there is neither a start URL nor a URL list.");
 
             this.crawlParams = crawlParams;
-            if (ItsRobotsTxtBag == null)
-            {
-                string domain = crawlParams.BaseUri != null ? LinkHelper.GetDomainFromUri(crawlParams.BaseUri) : null;
-                ItsRobotsTxtBag = new RobotsTxtBag(domain, crawlParams, ParamsToSkip);
-            }
-            ItsRobotsTxtBag.RobotsTxtFetched += RobotsTxtFetched;
-            RestrictToAdministeredSites();
             if (CrawlingSession == null)
             {
                 CrawlingSession = new CrawlingSession();
@@ -180,8 +173,18 @@ namespace BrameVel.Spider
             completionReason = CompletionReason.QueueCompleted;
             status = CrawlerStatusEnum.Crawling;
             stopwatch.Restart();
+            if (ItsRobotsTxtBag == null)
+            {
+                string domain = crawlParams.BaseUri != null ? LinkHelper.GetDomainFromUri(crawlParams.BaseUri) : null;
+                ItsRobotsTxtBag = new RobotsTxtBag(domain, crawlParams, ParamsToSkip);
+            }
+            ItsRobotsTxtBag.RobotsTxtFetched += RobotsTxtFetched;
             try
             {
+                RestrictToAdministeredSites();
+                CrawlingSession.IgnoreDisallow = crawlParams.IgnoreDisallow;
+                CrawlingSession.IgnoreMetaNoFollow = crawlParams.IgnoreMetaNoFollow;
+                CrawlingSession.IgnoreRelNoFollow = crawlParams.IgnoreRelNoFollow;
                 Seed();
                 var workers = new List<Thread>();
                 for (int i = 0; i < Math.Max(1, crawlParams.MaxThreads); i++)
@@ -223,11 +226,6 @@ namespace BrameVel.Spider
 
         public event EventHandler<ItemEventArgs<List<FetchEventArgs>>> FetchedList;
 
-        /// <summary>
-        /// Raised after URLs have joined the queue.
-        /// </summary>
-        public event EventHandler Enqueued;
-
         private void Raise(EventHandler handler, EventArgs e)
         {
             if (handler != null) handler(this, e);
@@ -239,9 +237,38 @@ namespace BrameVel.Spider
             if (handler != null) handler(this, new MessageEventArgs(message, level));
         }
 
+        /// <summary>
+        /// Each robots.txt read is a page of the session too, which later views rebuild the file
+        /// from.
+        /// </summary>
         private void RobotsTxtFetched(object sender, ItemEventArgs<IRobotsTxt> e)
         {
             Interlocked.Increment(ref totalHttpRequests);
+            IRobotsTxt robotsTxt = e.Item;
+            if (robotsTxt.Uri == null)
+                return;
+            visitedUrls.TryAdd(GetUriKey(robotsTxt.Uri, ParamsToSkip, true), null);
+            var fetched = new List<FetchEventArgs>();
+            Record(new PageData
+            {
+                Url = robotsTxt.Uri,
+                StatusCode = robotsTxt.StatusCode,
+                ContentType = robotsTxt.ContentType,
+                CharacterSet = robotsTxt.CharacterSet,
+                CharacterSetBom = robotsTxt.CharacterSetBom,
+                CharacterSetHttp = robotsTxt.CharacterSetHttp,
+                Headers = robotsTxt.Headers,
+                Location = robotsTxt.Location,
+                FetchDate = robotsTxt.FetchDate,
+                FetchTime = robotsTxt.FetchTime,
+                TTFB = robotsTxt.TTFB,
+                ContentLength = robotsTxt.ContentLength,
+                Truncated = robotsTxt.Truncated,
+                Content = robotsTxt.Content,
+                PageType = EnumPageType.RobotsTxt,
+                ExplorationReason = EnumExplorationReason.RobotsTxt
+            }, fetched);
+            Announce(fetched);
         }
 
         #endregion
@@ -302,7 +329,6 @@ namespace BrameVel.Spider
                     queue.Enqueue(new QueuedUri(crawlParams.BaseUri, null, 1, 0, EnumExplorationReason.LinkExploration));
                     break;
             }
-            Raise(Enqueued, EventArgs.Empty);
         }
 
         /// <summary>
@@ -470,7 +496,6 @@ namespace BrameVel.Spider
                     Enqueue(link, pageData.Url, item.Depth + 1, false);
                 foreach (Uri image in pageData.LinkedImgUrlsToCrawl ?? new List<Uri>())
                     Enqueue(image, pageData.Url, item.Depth + 1, true);
-                Raise(Enqueued, EventArgs.Empty);
             }
             Announce(fetched);
         }

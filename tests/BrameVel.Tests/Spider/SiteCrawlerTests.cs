@@ -1,7 +1,7 @@
 /*
  * Crawls of a small site served by the test on 127.0.0.1: pages, statuses, depths, referrers,
- * the robots.txt verdict, a redirect, a missing page, an image and an external link; a crawl cut
- * off by its URL limit; and a crawl stopped by the user.
+ * the robots.txt verdict, a redirect, a missing page, an image and an external link; a crawl of
+ * the sitemap robots.txt names; a crawl cut off by its URL limit; and a crawl stopped by the user.
  */
 using System;
 using System.Collections.Concurrent;
@@ -54,7 +54,11 @@ namespace BrameVel.Tests.Spider
                 byte[] bytes = null;
                 switch (path)
                 {
-                    case "/robots.txt": type = "text/plain"; body = "User-agent: *\nDisallow: /private\n"; break;
+                    case "/robots.txt": type = "text/plain"; body = "User-agent: *\nDisallow: /private\nSitemap: " + root + "sitemap.xml\n"; break;
+                    case "/sitemap.xml":
+                        type = "application/xml";
+                        body = "<urlset xmlns=\"http://www.sitemaps.org/schemas/sitemap/0.9\"><url><loc>" + root + "a</loc></url><url><loc>" + root + "private</loc></url></urlset>";
+                        break;
                     case "/":
                         body = "<html><head><title>Home</title></head><body><a href=\"/a\">a</a> <a href=\"/private\">p</a> " +
                                "<a href=\"/old\">old</a> <a href=\"/missing\">m</a> <a href=\"http://localhost:" + root.Port + "/ext\">ext</a> " +
@@ -85,7 +89,7 @@ namespace BrameVel.Tests.Spider
         private CrawlingSessionParameters Params(string start)
         {
             var p = CrawlingSessionParameters.CreateGeneric(new Uri(root, start));
-            p.CrawlImages = true;
+            p.CrawlExternalLinks = false;
             p.UseCompression = false;
             return p;
         }
@@ -100,13 +104,14 @@ namespace BrameVel.Tests.Spider
             crawler.CrawlSite(Params("/"));
 
             var pages = crawler.CrawlingSession.CrawledPages.ToDictionary(p => p.Path);
-            Assert.Equal(new[] { "/", "/a", "/b", "/img.png", "/missing", "/new", "/old", "/private" }, pages.Keys.OrderBy(k => k, StringComparer.Ordinal));
+            Assert.Equal(new[] { "/", "/a", "/b", "/img.png", "/missing", "/new", "/old", "/private", "/robots.txt" }, pages.Keys.OrderBy(k => k, StringComparer.Ordinal));
             Assert.Equal(HttpStatusCode.OK, pages["/"].StatusCode);
             Assert.Equal("Home", pages["/"].Title);
             Assert.Equal(new[] { 1, 2, 3 }, new[] { "/", "/a", "/b" }.Select(p => pages[p].CrawlingDepth));
             Assert.Equal("/a", pages["/b"].ReferrerPath);
             Assert.Equal((HttpStatusCode)NonExploredReason.BlockedByRobotsTxt, pages["/private"].StatusCode);
             Assert.DoesNotContain("/private", requested);
+            Assert.Equal(EnumPageType.RobotsTxt, pages["/robots.txt"].PageType);
             Assert.Equal(HttpStatusCode.MovedPermanently, pages["/old"].StatusCode);
             Assert.Equal("/new", pages["/old"].Location);
             Assert.Equal(HttpStatusCode.OK, pages["/new"].StatusCode);
@@ -120,6 +125,22 @@ namespace BrameVel.Tests.Spider
         }
 
         [Fact]
+        public void CrawlSite_ByRobotsTxt_CrawlsTheSitemapsUrlsWithoutFollowingLinks()
+        {
+            var crawler = IocContainer.GetSiteCrawler();
+            var p = Params("/");
+            p.CrawlType = EnumCrawlType.ByRobotsTxt;
+
+            crawler.CrawlSite(p);
+
+            var pages = crawler.CrawlingSession.CrawledPages.ToDictionary(x => x.Path);
+            Assert.Equal(new[] { "/a", "/private", "/robots.txt", "/sitemap.xml" }, pages.Keys.OrderBy(k => k, StringComparer.Ordinal));
+            Assert.Equal(EnumPageType.XmlSitemap, pages["/sitemap.xml"].PageType);
+            Assert.Equal(2, pages["/a"].CrawlingDepth);
+            Assert.Equal((HttpStatusCode)NonExploredReason.BlockedByRobotsTxt, pages["/private"].StatusCode);
+        }
+
+        [Fact]
         public void CrawlSite_EndsAtTheUrlLimit()
         {
             var crawler = IocContainer.GetSiteCrawler();
@@ -129,7 +150,7 @@ namespace BrameVel.Tests.Spider
             crawler.CrawlSite(p);
 
             Assert.Equal(3, crawler.FetchedItemsConsumingLimit);
-            Assert.Equal(3, crawler.CrawlingSession.CrawledPages.Count);
+            Assert.Equal(3, crawler.CrawlingSession.CrawledPages.Count(x => x.PageType != EnumPageType.RobotsTxt));
             Assert.Equal(CompletionReason.MaximumPagesLimitReached, crawler.CrawlingSession.CompletionReason);
         }
 
@@ -139,7 +160,7 @@ namespace BrameVel.Tests.Spider
             var crawler = IocContainer.GetSiteCrawler();
             bool stopped = false;
             crawler.Stopped += (s, e) => stopped = true;
-            crawler.FetchedList += (s, e) => crawler.Stop();
+            crawler.FetchedList += (s, e) => { if (e.Item.Any(f => f.CrawledPage.PageType != EnumPageType.RobotsTxt)) crawler.Stop(); };
 
             crawler.CrawlSite(Params("/n/1"));
 
