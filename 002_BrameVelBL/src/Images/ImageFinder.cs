@@ -416,8 +416,8 @@ namespace BrameVel.BL.Images
     }
 
     // A status is used only when a crawled image page exists, so data URIs and uncrawled images
-    // fall under NonExplored. The whole occurrence list is added, so a 404 image used on three
-    // pages adds three tags to ScBadRequest.
+    // fall under NonCrawled. The whole occurrence list is added, so a 404 image used on three
+    // pages adds three tags to Status4xx.
     if (imgPage != null && imgRes.StatusCodeInt != null)
     {
       int statusCodeInt = imgRes.StatusCodeInt.Value;
@@ -426,7 +426,7 @@ namespace BrameVel.BL.Images
     }
     else
     {
-      AddByStatusCode(dicImagesByStatusCode, imgHoldLst, PageStatusCounters.StatusCodeEnum.NonExplored);
+      AddByStatusCode(dicImagesByStatusCode, imgHoldLst, PageStatusCounters.StatusCodeEnum.NonCrawled);
     }
 
     // Sizes round up: 1500 bytes gives 1500/1024 ≈ 1.46, so 2 KB. Exactly 1024 bytes gives 1 KB.
@@ -551,30 +551,30 @@ namespace BrameVel.BL.Images
 
     /// <summary>
     /// Maps a code to its hundreds range, checking from the top down. For example 302 gives
-    /// ScRedirect, 404 gives ScBadRequest, 150 or 700 give Other, and 0 or below gives NonExplored.
+    /// Status3xx, 404 gives Status4xx, 150 or 700 give Other, and 0 or below gives NonCrawled.
     /// </summary>
     static PageStatusCounters.StatusCodeEnum GetStatusEnum(int code)
     {
-      var result = PageStatusCounters.StatusCodeEnum.NonExplored;
+      var result = PageStatusCounters.StatusCodeEnum.NonCrawled;
       if (code >= 600)
       {
     result = PageStatusCounters.StatusCodeEnum.Other;
       }
       else if (code >= 500)
       {
-    result = PageStatusCounters.StatusCodeEnum.ScError;
+    result = PageStatusCounters.StatusCodeEnum.Status5xx;
       }
       else if (code >= 400)
       {
-    result = PageStatusCounters.StatusCodeEnum.ScBadRequest;
+    result = PageStatusCounters.StatusCodeEnum.Status4xx;
       }
       else if (code >= 300)
       {
-    result = PageStatusCounters.StatusCodeEnum.ScRedirect;
+    result = PageStatusCounters.StatusCodeEnum.Status3xx;
       }
       else if (code >= 200)
       {
-    result = PageStatusCounters.StatusCodeEnum.ScOK;
+    result = PageStatusCounters.StatusCodeEnum.Status2xx;
       }
       else if (code > 0)
       {
@@ -582,7 +582,7 @@ namespace BrameVel.BL.Images
       }
       else if (code <= 0)
       {
-    result = PageStatusCounters.StatusCodeEnum.NonExplored;
+    result = PageStatusCounters.StatusCodeEnum.NonCrawled;
       }
       return result;
     }

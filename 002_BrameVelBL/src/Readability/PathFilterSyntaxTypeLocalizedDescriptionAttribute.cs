@@ -9,7 +9,7 @@ namespace BrameVel.BL.Readability
 {
     public class PathFilterSyntaxTypeLocalizedDescriptionAttribute : LocalizedDescriptionAttribute
     {
-        public PathFilterSyntaxTypeLocalizedDescriptionAttribute(BrameVel.Spider.Helper.PathFilterSyntaxType syntaxType) : base("PathFilterSyntaxType" + syntaxType.ToString(), typeof(BLStrings))
+        public PathFilterSyntaxTypeLocalizedDescriptionAttribute(PathFilterSyntaxType syntaxType) : base("PathFilterSyntaxType" + syntaxType.ToString(), typeof(BLStrings))
         {
         }
     }

@@ -13,7 +13,7 @@ namespace BrameVel.BL.Readability
         public string TextLanguage { get; set; }
         public string XPath { get; set; }
         public string PathFilter { get; set; }
-        public BrameVel.Spider.Helper.PathFilterSyntaxType PathFilterSyntax { get; set; }
+        public PathFilterSyntaxType PathFilterSyntax { get; set; }
         public bool SkipNonCanonicalUrls { get; set; }
         public bool SkipNoIndexPages { get; set; }
         public bool SkipEmptyElements { get; set; }

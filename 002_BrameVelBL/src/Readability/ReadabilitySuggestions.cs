@@ -105,7 +105,7 @@ namespace BrameVel.BL.Readability
             List<IScoreSystem> scoreSystems = langHandler.ScoreSystems;
             // The regular expression is built once per call and is used only when the syntax is
             // RegEx and a filter is set.
-            Regex pathFiltererRegex = Options.PathFilterSyntax == PathFilterSyntaxType.RegEx && !String.IsNullOrEmpty(Options.PathFilter) ? new Regex(Options.PathFilter) : null;
+            Regex pathFiltererRegex = Options.PathFilterSyntax == PathFilterSyntaxType.Regex && !String.IsNullOrEmpty(Options.PathFilter) ? new Regex(Options.PathFilter) : null;
             var robotsTxBotPages = new List<CrawledPage>();
             var robotsTxBotPagesDic = new Dictionary<string, CrawledPage>(StringComparer.InvariantCulture);
             PageContentsBuffer buffer = new PageContentsBuffer(null);

@@ -4,7 +4,7 @@
  * whatever their directive or Allowed value. The hash follows the same URL, so hashed collections
  * keep one result per URL.
  */
-using BrameVel.Spider.RobotsTxt;
+using PathDirectiveItem = BrameVel.Spider.RobotsTxt.PathDirectiveItem;
 
 namespace BrameVel.BL.RobotsTxtStuff
 {

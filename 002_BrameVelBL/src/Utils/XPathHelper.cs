@@ -11,7 +11,7 @@ using System.Text;
 using System.Xml;
 using System.Xml.XPath;
 
-namespace BrameVel.BL
+namespace BrameVel.BL.Utils
 {
     public static class XPathHelper
     {

@@ -1,7 +1,4 @@
-using System.Linq;
-using BrameVel.Spider.Localization;
-
-namespace BrameVel.WinFormGui.Forms
+namespace BrameVel.BL.Links
 {
     /// <summary>
     /// Each member carries an attribute naming its own value, so the localized description is found
@@ -17,7 +14,11 @@ namespace BrameVel.WinFormGui.Forms
         DoNotReceivePR,
         [LinksFilterEnumLocalizedDescription(LinksFilterEnum.WastePR)]
         WastePR,
-        [LinksFilterEnumLocalizedDescription(LinksFilterEnum.BrokenLink)]        
-        BrokenLink
+        [LinksFilterEnumLocalizedDescription(LinksFilterEnum.BrokenLinks)]        
+        BrokenLinks,
+        [LinksFilterEnumLocalizedDescription(LinksFilterEnum.RedirectChains)]
+        RedirectChains,
+        [LinksFilterEnumLocalizedDescription(LinksFilterEnum.UnsafeBlank)]
+        UnsafeBlank
     }
 }

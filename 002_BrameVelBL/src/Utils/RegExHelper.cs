@@ -2,7 +2,7 @@
  * Tests a pattern by matching it against an empty string; any exception counts as invalid.
  */
 using System.Text.RegularExpressions;
-namespace BrameVel.BL
+namespace BrameVel.BL.Utils
 {
     public class RegExHelper
     {

@@ -1,0 +1,25 @@
+/*
+ * How the link finder picks links by their target: the domain exactly or with its subdomains, the
+ * URL exactly or partly, every link except those to a domain (exactly or with subdomains), or all
+ * links.
+ */
+namespace BrameVel.BL.Links
+{
+    public enum EnumMatchType
+    {
+        [LinkFinderEnumMatchTypeLocalizedDescription(EnumMatchType.DomainExact)]
+        DomainExact,
+        [LinkFinderEnumMatchTypeLocalizedDescription(EnumMatchType.Domain)]
+        Domain,
+        [LinkFinderEnumMatchTypeLocalizedDescription(EnumMatchType.UrlExact)]
+        UrlExact,
+        [LinkFinderEnumMatchTypeLocalizedDescription(EnumMatchType.UrlPartial)]
+        UrlPartial,
+        [LinkFinderEnumMatchTypeLocalizedDescription(EnumMatchType.ExcludeDomain)]
+        ExcludeDomain,
+        [LinkFinderEnumMatchTypeLocalizedDescription(EnumMatchType.ExcludeDomainExact)]
+        ExcludeDomainExact,
+        [LinkFinderEnumMatchTypeLocalizedDescription(EnumMatchType.AllLinks)]
+        AllLinks
+    }
+}

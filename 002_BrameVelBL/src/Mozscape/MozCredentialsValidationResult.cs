@@ -1,0 +1,15 @@
+/*
+ * What checking a pair of Moz credentials found: not checked yet, a paid or a free account, refused
+ * credentials, or an error that left the answer unknown.
+ */
+namespace BrameVel.BL.Mozscape
+{
+    public enum MozCredentialsValidationResult
+    {
+        NotValidated,
+        Paid,
+        Free,
+        InvalidCredentials,
+        ErrorOnValidation
+    }
+}

@@ -1,0 +1,40 @@
+/*
+ * Names each readability formula, one member per score system class. The short names that the
+ * readability views use for their columns (EN_FleschReadingEase, ARI, Fog, ...) stand for the
+ * same values.
+ */
+namespace BrameVel.BL.Readability
+{
+    public enum EnumScoreSystem
+    {
+        Unknown = 0,
+        FleschReadingEase,
+        FleschKincaid,
+        AutomatedReadabilityIndex,
+        ColemanLiauIndex,
+        GunningFogIndex,
+        Smog,
+        AverageReadingLevel,
+        FleschVaccaFranchina1972,
+        FleschVaccaFranchina1986,
+        Gulpease,
+        KandelMoles,
+        SzigrisztFR,
+        Huerta,
+        SzigrisztES,
+
+        EN_FleschReadingEase = FleschReadingEase,
+        EN_FleschKincaid = FleschKincaid,
+        ARI = AutomatedReadabilityIndex,
+        CLI = ColemanLiauIndex,
+        Fog = GunningFogIndex,
+        AvgReadLev = AverageReadingLevel,
+        IT_FleschVaccaFranchina1972 = FleschVaccaFranchina1972,
+        IT_FleschVaccaFranchina1986 = FleschVaccaFranchina1986,
+        IT_Gulpease = Gulpease,
+        FR_KandelMoles = KandelMoles,
+        FR_Szigriszt = SzigrisztFR,
+        ES_Huerta = Huerta,
+        ES_Szigriszt = SzigrisztES
+    }
+}
