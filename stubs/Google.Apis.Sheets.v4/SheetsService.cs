@@ -10,6 +10,7 @@ using Google.Apis.Discovery;
 using Google.Apis.Requests;
 using Google.Apis.Services;
 using Google.Apis.Sheets.v4.Data;
+using Google.Apis.Util;
 
 namespace Google.Apis.Sheets.v4
 {
