@@ -41,8 +41,8 @@ namespace BrameVel.WinFormGui.FrameworkForms
             view.CopyrightText = this.AssemblyCopyright;
 
             view.WebSiteText =  SiteURL.GetPageUrl(SiteURL.SitePage.HomePage);
-            view.TbEulaRtf = Resources.license;
-            view.TbCreditsRtf = Resources.credits;
+            view.TbEulaRtf = Properties.Resources.license;
+            view.TbCreditsRtf = Properties.Resources.credits;
 
         }
 

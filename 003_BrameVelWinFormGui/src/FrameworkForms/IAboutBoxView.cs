@@ -7,7 +7,7 @@ using BrameVel.WinFormGui.Controls.DataGridViewExStuff;
 
 namespace BrameVel.WinFormGui.FrameworkForms
 {
-    public interface IAboutBoxView
+    public interface IAboutBoxView : Forms.IView
     {
         /// <summary>
         /// The title is the only member that can also be read back.
