@@ -14,37 +14,15 @@ using Microsoft.Win32;
 using log4net;
 
 using BrameVel.WinFormGui.Resources;
-using BrameVel.WinFormGui.Constants;
-using BrameVel.WinFormGui.DataAccess;
 using BrameVel.WinFormGui.ObjectModel;
 using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.Images;
 using BrameVel.BL;
-using BrameVel.BL.Serialization;
 
 using System.ComponentModel;
 
 namespace BrameVel.WinFormGui.FrameworkForms
 {
-	public interface IExceptionBoxView : Forms.IView
-	{
-		string EMailText { get; set; }
-		bool EMailEnabled { set; }
-		bool EmailChecked { get; }
-		void EMailSelect(int pos, int length);
-		void EMailSetError(string errorMsg);
-		void EMailCancelError();
-		
-		string DescriptionText { get; }
-		void DescriptionSetError(string errorMsg);
-		void DescriptionCancelError();
-
-		bool ShowMessageBoxRetry(string body, string title);
-		void ShowMessageBoxError(string body, string title);
-
-		void SetDialogResult(bool canSurvive);
-	}
-
 	public class ExceptionBox : Form, IExceptionBoxView
 	{
 		#region Private fields and controls

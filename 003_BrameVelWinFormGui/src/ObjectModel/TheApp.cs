@@ -31,7 +31,7 @@ namespace BrameVel.WinFormGui.ObjectModel
         private readonly Commands commands = new Commands();
         private AppState appState;
         private CultureInfo currentLanguage;
-        private Form mainForm;
+        private MainForm mainForm;
         private DBBuilder dbBuilder;
         private ProjectCollection projects;
         private SessionCollection sessions;
@@ -126,7 +126,7 @@ namespace BrameVel.WinFormGui.ObjectModel
         /// <summary>
         /// The main window, created on first use.
         /// </summary>
-        public Form MainForm
+        public MainForm MainForm
         {
             get
             {
