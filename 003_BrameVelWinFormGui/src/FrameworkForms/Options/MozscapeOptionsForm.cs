@@ -9,7 +9,7 @@ using BrameVel.WinFormGui.Persistence;
 
 namespace BrameVel.WinFormGui.FrameworkForms.Options
 {
-    public partial class MozscapeOptionsForm : Form, IMozscapeOptionsFormView
+    public partial class MozscapeOptionsForm : Form, IMozscapeOptionsFormView, IOptionsForm
     {
         private MozscapeOptionsFormController controller;
 

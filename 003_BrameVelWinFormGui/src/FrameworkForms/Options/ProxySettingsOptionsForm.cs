@@ -14,7 +14,7 @@ using BrameVel.WinFormGui.Resources;
 
 namespace BrameVel.WinFormGui.FrameworkForms.Options
 {
-    public partial class ProxySettingsOptionsForm : Form, IProxySettingsOptionsFormView
+    public partial class ProxySettingsOptionsForm : Form, IProxySettingsOptionsFormView, IOptionsForm
     {
         private ProxySettingsOptionsFormController controller;
 
