@@ -9,7 +9,8 @@ runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.
 xvfb=""
 [ -z "${DISPLAY:-}" ] && xvfb="xvfb-run -a"
 status=0
-$xvfb mono "$runner" bin/Release/BrameVel.Tests.dll -noshadow -xml bin/Release/test-results.xml || status=$?
+rm -f bin/Release/test-results.xml
+$xvfb mono "$runner" bin/Release/BrameVel.Tests.dll -noshadow -parallel none -xml bin/Release/test-results.xml || status=$?
 python3 - <<'PY'
 import xml.etree.ElementTree as ET
 a = ET.parse("bin/Release/test-results.xml").getroot().find("assembly")
