@@ -33,7 +33,7 @@ namespace Salamander.Windows.Forms
         /// <summary>
         /// Folded: only the title shows. The unfolded height is kept for the way back.
         /// </summary>
-        public bool Collapsed
+        private bool Collapsed
         {
             get { return collapsed; }
             set

@@ -16,7 +16,6 @@ namespace Google.Apis.Sheets.v4.Data
 
     public class Spreadsheet : SheetsData
     {
-        [JsonProperty("spreadsheetId")] public virtual string SpreadsheetId { get; set; }
         [JsonProperty("sheets")] public virtual IList<Sheet> Sheets { get; set; }
     }
 
@@ -28,12 +27,10 @@ namespace Google.Apis.Sheets.v4.Data
     public class SheetProperties : SheetsData
     {
         [JsonProperty("sheetId")] public virtual int? SheetId { get; set; }
-        [JsonProperty("title")] public virtual string Title { get; set; }
     }
 
     public class ValueRange : SheetsData
     {
-        [JsonProperty("range")] public virtual string Range { get; set; }
         [JsonProperty("values")] public virtual IList<IList<object>> Values { get; set; }
     }
 
@@ -44,7 +41,6 @@ namespace Google.Apis.Sheets.v4.Data
 
     public class BatchUpdateSpreadsheetResponse : SheetsData
     {
-        [JsonProperty("spreadsheetId")] public virtual string SpreadsheetId { get; set; }
     }
 
     public class Request : SheetsData

@@ -39,7 +39,7 @@ namespace Aga.Controls.Tree
 
     public class TreeColumnEventArgs : EventArgs
     {
-        public TreeColumnEventArgs(TreeColumn column)
+        internal TreeColumnEventArgs(TreeColumn column)
         {
             Column = column;
         }
@@ -49,7 +49,7 @@ namespace Aga.Controls.Tree
 
     public class TreeNodeAdvMouseEventArgs : MouseEventArgs
     {
-        public TreeNodeAdvMouseEventArgs(MouseEventArgs e, TreeNodeAdv node, NodeControl control)
+        internal TreeNodeAdvMouseEventArgs(MouseEventArgs e, TreeNodeAdv node, NodeControl control)
             : base(e.Button, e.Clicks, e.X, e.Y, e.Delta)
         {
             Node = node;

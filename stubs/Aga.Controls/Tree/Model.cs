@@ -98,8 +98,8 @@ namespace Aga.Controls.Tree
         public Collection<Node> Nodes => Root.Nodes;
 
         public event EventHandler<TreeModelEventArgs> NodesInserted;
-        public event EventHandler<TreeModelEventArgs> NodesRemoved;
-        public event EventHandler<TreeModelEventArgs> StructureChanged;
+        internal event EventHandler<TreeModelEventArgs> NodesRemoved;
+        internal event EventHandler<TreeModelEventArgs> StructureChanged;
 
         /// <summary>
         /// The path from the root down to node; empty for the root, null for a node that is not
@@ -135,20 +135,20 @@ namespace Aga.Controls.Tree
 
     public class TreePath
     {
-        public TreePath(object[] fullPath)
+        internal TreePath(object[] fullPath)
         {
             FullPath = fullPath;
         }
 
         /// <summary>The nodes from the top level down; empty for the root.</summary>
-        public object[] FullPath { get; }
+        internal object[] FullPath { get; }
 
-        public object LastNode => FullPath.Length > 0 ? FullPath[FullPath.Length - 1] : null;
+        internal object LastNode => FullPath.Length > 0 ? FullPath[FullPath.Length - 1] : null;
     }
 
     public class TreeModelEventArgs : EventArgs
     {
-        public TreeModelEventArgs(TreePath path, object[] children)
+        internal TreeModelEventArgs(TreePath path, object[] children)
         {
             Path = path;
             Children = children;
@@ -157,6 +157,6 @@ namespace Aga.Controls.Tree
         /// <summary>The path of the parent whose children changed.</summary>
         public TreePath Path { get; }
 
-        public object[] Children { get; }
+        internal object[] Children { get; }
     }
 }

@@ -24,7 +24,7 @@ namespace Aga.Controls.Tree
 
         public TreeViewAdv Tree { get; }
 
-        public TreeNodeAdv Parent { get; internal set; }
+        internal TreeNodeAdv Parent { get; set; }
 
         public ReadOnlyCollection<TreeNodeAdv> Children { get; }
 
@@ -38,7 +38,7 @@ namespace Aga.Controls.Tree
         public bool IsExpanded
         {
             get { return isExpanded; }
-            set
+            internal set
             {
                 if (isExpanded == value)
                     return;
@@ -63,9 +63,5 @@ namespace Aga.Controls.Tree
                     child.Expand(false);
         }
 
-        public void Collapse()
-        {
-            IsExpanded = false;
-        }
     }
 }

@@ -28,17 +28,14 @@ namespace ICSharpCode.TextEditor.Document
     /// <summary>One line: Length leaves out the line break, TotalLength counts it.</summary>
     public class LineSegment : AbstractSegment
     {
-        internal LineSegment(int lineNumber, int offset, int length, int delimiterLength)
+        internal LineSegment(int offset, int length, int delimiterLength)
         {
-            LineNumber = lineNumber;
             this.offset = offset;
             this.length = length;
             DelimiterLength = delimiterLength;
         }
 
-        public int LineNumber { get; }
-
-        public int DelimiterLength { get; }
+        internal int DelimiterLength { get; }
 
         public int TotalLength => length + DelimiterLength;
     }
@@ -46,12 +43,8 @@ namespace ICSharpCode.TextEditor.Document
     public interface IDocument
     {
         string TextContent { get; set; }
-        int TextLength { get; }
-        int TotalNumberOfLines { get; }
         LineSegment GetLineSegment(int lineNumber);
-        string GetText(int offset, int length);
         TextLocation OffsetToPosition(int offset);
-        int PositionToOffset(TextLocation position);
     }
 
     internal class DefaultDocument : IDocument
@@ -120,11 +113,11 @@ namespace ICSharpCode.TextEditor.Document
                 if (c != '\n' && c != '\r')
                     continue;
                 int delimiter = c == '\r' && i + 1 < text.Length && text[i + 1] == '\n' ? 2 : 1;
-                lines.Add(new LineSegment(lines.Count, start, i - start, delimiter));
+                lines.Add(new LineSegment(start, i - start, delimiter));
                 i += delimiter - 1;
                 start = i + 1;
             }
-            lines.Add(new LineSegment(lines.Count, start, text.Length - start, 0));
+            lines.Add(new LineSegment(start, text.Length - start, 0));
         }
     }
 
@@ -133,10 +126,10 @@ namespace ICSharpCode.TextEditor.Document
     /// </summary>
     public class SelectionManager
     {
-        private readonly IDocument document;
+        private readonly DefaultDocument document;
         private readonly Action changed;
 
-        internal SelectionManager(IDocument document, Action changed)
+        internal SelectionManager(DefaultDocument document, Action changed)
         {
             this.document = document;
             this.changed = changed;
@@ -146,9 +139,9 @@ namespace ICSharpCode.TextEditor.Document
 
         internal int End { get; private set; }
 
-        public bool HasSomethingSelected => End > Start;
+        internal bool HasSomethingSelected => End > Start;
 
-        public string SelectedText => HasSomethingSelected ? document.GetText(Start, End - Start) : string.Empty;
+        internal string SelectedText => HasSomethingSelected ? document.GetText(Start, End - Start) : string.Empty;
 
         public void SetSelection(TextLocation startPosition, TextLocation endPosition)
         {

@@ -1,6 +1,6 @@
 /*
  * Stands in for the syntax highlighting of ICSharpCode.TextEditor, which no package registry
- * serves. Providers list syntax modes (SyntaxModes.xml: <Mode file name extensions/>) and open
+ * serves. Providers list syntax modes (SyntaxModes.xml: <Mode file name/>) and open
  * their definitions (.xshd: a SyntaxDefinition with Digits and a main RuleSet of Spans, with Begin
  * and End, and KeyWords). HighlightingManager finds a mode by name and reads it into a
  * HighlightingStrategy, which splits each line into coloured runs. Nested rule sets are not
@@ -24,18 +24,15 @@ namespace ICSharpCode.TextEditor.Document
 
     public class SyntaxMode
     {
-        public SyntaxMode(string fileName, string name, string[] extensions)
+        internal SyntaxMode(string fileName, string name)
         {
             FileName = fileName;
             Name = name;
-            Extensions = extensions;
         }
 
         public string FileName { get; }
 
-        public string Name { get; }
-
-        public string[] Extensions { get; }
+        internal string Name { get; }
 
         /// <summary>Reads the Mode entries of a SyntaxModes.xml index.</summary>
         public static List<SyntaxMode> GetSyntaxModes(Stream xmlSyntaxModeStream)
@@ -44,8 +41,7 @@ namespace ICSharpCode.TextEditor.Document
             var doc = new XmlDocument();
             doc.Load(xmlSyntaxModeStream);
             foreach (XmlElement mode in doc.GetElementsByTagName("Mode"))
-                modes.Add(new SyntaxMode(mode.GetAttribute("file"), mode.GetAttribute("name"),
-                    mode.GetAttribute("extensions").Split(new[] { ';', '|' }, StringSplitOptions.RemoveEmptyEntries)));
+                modes.Add(new SyntaxMode(mode.GetAttribute("file"), mode.GetAttribute("name")));
             return modes;
         }
     }

@@ -54,7 +54,7 @@ namespace Aga.Controls.Tree.NodeControls
         public event EventHandler<NodeControlValueEventArgs> ValueNeeded;
         public event EventHandler<NodeControlValueEventArgs> ValuePushed;
 
-        public virtual object GetValue(TreeNodeAdv node)
+        internal object GetValue(TreeNodeAdv node)
         {
             if (VirtualMode)
             {
@@ -66,7 +66,7 @@ namespace Aga.Controls.Tree.NodeControls
             return pi == null ? null : pi.GetValue(node.Tag, null);
         }
 
-        public virtual void SetValue(TreeNodeAdv node, object value)
+        internal void SetValue(TreeNodeAdv node, object value)
         {
             if (VirtualMode)
             {
@@ -223,7 +223,7 @@ namespace Aga.Controls.Tree.NodeControls
 
     public class DrawEventArgs : EventArgs
     {
-        public DrawEventArgs(TreeNodeAdv node, Font font, Color textColor)
+        internal DrawEventArgs(TreeNodeAdv node, Font font, Color textColor)
         {
             Node = node;
             Font = font;
@@ -239,7 +239,7 @@ namespace Aga.Controls.Tree.NodeControls
 
     public class NodeControlValueEventArgs : EventArgs
     {
-        public NodeControlValueEventArgs(TreeNodeAdv node)
+        internal NodeControlValueEventArgs(TreeNodeAdv node)
         {
             Node = node;
         }
