@@ -2,7 +2,6 @@
  * Plain holder of six settable page counts; it computes nothing, and nothing here keeps the pairs
  * summing to TotalItems.
  */
-using BrameVel.Spider.Core.Enums;
 using BrameVel.Spider.DB.Entities;
 
 namespace BrameVel.BL

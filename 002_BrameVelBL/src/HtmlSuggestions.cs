@@ -15,7 +15,6 @@ using BrameVel.Spider.DB.Entities;
 using System.Collections;
 using BrameVel.Spider;
 using BrameVel.Spider.Helper;
-using BrameVel.Spider.Controls;
 using BrameVel.BL.Histogram;
 
 namespace BrameVel.BL

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using BrameVel.BL.HeatMaps;
 using BrameVel.Spider;
 using BrameVel.Spider.DB.Entities;
-using BrameVel.Spider.Finalization;
 
 namespace BrameVel.BL
 {

@@ -2,7 +2,6 @@ using BrameVel.BL.WebmasterApi;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BrameVel.Spider.Collections;
 
 namespace BrameVel.BL.BWT
 {

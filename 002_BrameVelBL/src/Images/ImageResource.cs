@@ -7,7 +7,6 @@
 using System;
 using BrameVel.BL.Descriptors;
 using BrameVel.BL.Filters;
-using BrameVel.BL.Images.BW;
 using BrameVel.Spider;
 using BrameVel.Spider.DB;
 using BrameVel.Spider.DB.Entities;

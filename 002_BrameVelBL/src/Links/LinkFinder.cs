@@ -10,7 +10,6 @@
 using BrameVel.BL.Filters;
 using BrameVel.Spider;
 using BrameVel.Spider.DB.Entities;
-using BrameVel.Spider.HgoStore;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;

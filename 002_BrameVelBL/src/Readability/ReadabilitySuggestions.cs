@@ -19,8 +19,6 @@ using BrameVel.BL.Readability.ScoreSystems.FR;
 using BrameVel.BL.Readability.ScoreSystems.IT;
 using BrameVel.Spider;
 using BrameVel.Spider.DB.Entities;
-using BrameVel.Spider.RobotsTxt;
-using BrameVel.Spider.RobotsTxt.Common;
 
 namespace BrameVel.BL.Readability
 {

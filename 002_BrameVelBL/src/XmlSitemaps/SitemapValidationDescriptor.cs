@@ -9,7 +9,6 @@ using System.Globalization;
 using System.Web;
 using BrameVel.Spider.Links;
 using BrameVel.Spider;
-using BrameVel.Spider.Clients;
 
 namespace BrameVel.BL.XmlSitemaps
 {

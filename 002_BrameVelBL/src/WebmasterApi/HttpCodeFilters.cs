@@ -1,0 +1,15 @@
+#pragma warning disable 1591
+
+namespace BrameVel.BL.WebmasterApi {
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.FlagsAttribute()]
+    [System.Runtime.Serialization.DataContractAttribute(Name="HttpCodeFilters", Namespace="http://schemas.datacontract.org/2004/07/Microsoft.Bing.Webmaster.Api")]
+    public enum HttpCodeFilters : int {
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Any = 0,
+    }
+}
