@@ -382,10 +382,10 @@ namespace BrameVel.BL
 					OnPercentageChanged(progEvArg);
 				}
 
-				if (page.PageType == EnumPageType.BrokenLink || 
-					page.EunumCrawlStatus != NonExploredReason.None ||
-					page.ExplorationReason == EnumExplorationReason.GoogleSpreadsheetLink ||
-					page.ExplorationReason == EnumExplorationReason.GoogleSpreadsheetFormula) // formulas not crawled.... 
+				if (page.PageType == EnumPageType.RobotsTxt || 
+					page.EunumCrawlStatus != NonExploredReason.Crawled ||
+					page.ExplorationReason == EnumExplorationReason.ExternalLink ||
+					page.ExplorationReason == EnumExplorationReason.ExternalImage)
 				{
 					// Broken if was linked from somewhere.
 					// Or didn't get crawled at all for some reason.
@@ -511,7 +511,7 @@ namespace BrameVel.BL
 							CrawledPage targetPage;
 							if(dicFileUrls.TryGetValue(canUriB, out targetPage))
 							{
-                                if (targetPage.EunumCrawlStatus != NonExploredReason.None)
+                                if (targetPage.EunumCrawlStatus != NonExploredReason.Crawled)
                                 {
                                     // Not crawled
                                     CanonicalizedToNonCrawledUrls.Add(page);

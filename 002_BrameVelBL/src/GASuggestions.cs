@@ -8,6 +8,7 @@
  * between pages, so they take effect when called while Compute runs.
  */
 using BrameVel.Spider.DB.Entities;
+using BrameVel.BL.Filters;
 using System.Collections.Generic;
 using BrameVel.Spider;
 using System;
@@ -148,10 +149,10 @@ namespace BrameVel.BL
                 
 
                 // Skip external and unexplored pages
-                if (page.PageType == Spider.DB.Entities.EnumPageType.External ||
-                    page.EunumCrawlStatus != NonExploredReason.Absent ||
-                    page.ExplorationReason == EnumExplorationReason.FileNotFound ||
-                     page.ExplorationReason == EnumExplorationReason.FileNotFoundDone)
+                if (page.PageType == Spider.DB.Entities.EnumPageType.Image ||
+                    page.EunumCrawlStatus != NonExploredReason.Crawled ||
+                    page.ExplorationReason == EnumExplorationReason.ExternalLink ||
+                     page.ExplorationReason == EnumExplorationReason.ExternalImage)
                 {
                     // Only these pages are subtracted from the total; pages dropped by the later
                     // filters stay in TotalItems and fall under NonHtmlItems.

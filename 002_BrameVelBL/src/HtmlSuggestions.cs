@@ -212,10 +212,10 @@ namespace BrameVel.BL
                 if (args != null) OnPercentageChanged(args); 
                 // The checks are ordered so that each skipped page falls into exactly one counter
                 // bucket, or none for the plain continue branches.
-                if (p2exa.PageType == EnumPageType.Downloadable ||
-                    p2exa.EunumCrawlStatus != NonExploredReason.None ||
-                    p2exa.ExplorationReason == EnumExplorationReason.InnerExlusionForDuplicates ||
-                    p2exa.ExplorationReason == EnumExplorationReason.ExternalCrawlerMode)
+                if (p2exa.PageType == EnumPageType.Image ||
+                    p2exa.EunumCrawlStatus != NonExploredReason.Crawled ||
+                    p2exa.ExplorationReason == EnumExplorationReason.ExternalImage ||
+                    p2exa.ExplorationReason == EnumExplorationReason.ExternalLink)
                 {
                     nonHtmof++;
                     continue;

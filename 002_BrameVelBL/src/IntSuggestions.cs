@@ -174,8 +174,8 @@ namespace BrameVel.BL
 
                 // Error pages and external pages or resources are never put into urlDic, so
                 // alternates pointing to them are later flagged as out of session.
-                if (page.PageType == EnumPageType.Error || page.ExplorationReason == EnumExplorationReason.ExternalPage
-                    || page.ExplorationReason == EnumExplorationReason.ExternalResource)
+                if (!HttpFetcher.IsOKLikeResponse(page.StatusCode) || page.ExplorationReason == EnumExplorationReason.ExternalLink
+                    || page.ExplorationReason == EnumExplorationReason.ExternalImage)
                 {
                     excludedItems++;
                     continue;
@@ -196,7 +196,7 @@ namespace BrameVel.BL
 
                 // This runs after the page was registered, so a target that was never fetched is
                 // reported as non-crawled rather than out of session.
-                if (page.StatusCode < 0 || page.EunumCrawlStatus != EnumCrawlStatus.After)
+                if (page.StatusCode < 0 || page.EunumCrawlStatus != NonExploredReason.Crawled)
                 {
                     excludedItems++;
                     continue;
@@ -275,7 +275,7 @@ namespace BrameVel.BL
                 issues4 = SuggestionsHelper.AddToListIfMatch(holder, noindexHRefLang, x => x.HRefLangs != null && x.HRefLangs.HasHrefLang && x.Page.Index.HasValue && !x.Page.Index.Value);
                 // Trailing-slash differences are ignored, so a canonical of /fr when /fr/ was
                 // crawled does not flag the page.
-                issues5 = SuggestionsHelper.AddToListIfMatch(holder, nonCanonicalWithHRefLang, x => x.HRefLangs != null && x.HRefLangs.HasHrefLang && x.Page.PageHasCanonicalDifferentFromCrawledUrl(excludeTrailingSlash: true));
+                issues5 = SuggestionsHelper.AddToListIfMatch(holder, nonCanonicalWithHRefLang, x => x.HRefLangs != null && x.HRefLangs.HasHrefLang && x.Page.PageHasCanonicalDifferentFromCrawledUrl(true));
                 issues6 = SuggestionsHelper.AddToListIfMatch(holder, missingGenericHRefLang, x => x.HRefLangs != null && x.HRefLangs.MissingSomeGenericHRefLang);
                 issues7 = SuggestionsHelper.AddToListIfMatch(holder, missingXDefaultHRefLang, x => x.HRefLangs != null && x.HRefLangs.MissingXDefaultHRefLang);
                 issues8 = SuggestionsHelper.AddToListIfMatch(holder, withUnknownLanguageCodes, x => x.HRefLangs != null && x.HRefLangs.HasUnknownLanguageCodes);
@@ -425,7 +425,7 @@ namespace BrameVel.BL
                     var descriptorPage = descriptorPageWrapper.Page;
                     // Checks run in a fixed order and each failing one ends processing of that
                     // alternate, so a descriptor records only its first problem.
-                    if (descriptorPage.EunumCrawlStatus != EnumCrawlStatus.After)
+                    if (descriptorPage.EunumCrawlStatus != NonExploredReason.Crawled)
                     {
                         descriptors.PointsToNonCrawledUrls = true;
                         pointsToNonCrawledUrls = true;
@@ -465,7 +465,7 @@ namespace BrameVel.BL
                     }
                     // Same trailing-slash rule as the first-pass canonical check, applied to the
                     // target page.
-                    if (descriptorPage.PageHasCanonicalDifferentFromCrawledUrl(excludeTrailingSlash: true))
+                    if (descriptorPage.PageHasCanonicalDifferentFromCrawledUrl(true))
                     {
                         descriptors.PointsToNonCanonicalPages = true;
                         pointsToNonCanonicalPages = true;
@@ -551,7 +551,7 @@ namespace BrameVel.BL
             {
                 // Only fetched XML pages with content, an OK-like status and an XML content type
                 // are parsed.
-                if (page.PageType != EnumPageType.XmlWithContent)
+                if (page.PageType != EnumPageType.XmlSitemap)
                 {
                     continue;
                 }

@@ -260,11 +260,11 @@ namespace BrameVel.BL
 
                 // Pages of this type, pages whose crawl status is not Allowed and external pages
                 // are counted as uncheckable and skipped without any metric.
-                const BrameVel.Spider.DB.Entities.EnumPageType excludedPageType = BrameVel.Spider.DB.Entities.EnumPageType.OtherResource;
+                const BrameVel.Spider.DB.Entities.EnumPageType excludedPageType = BrameVel.Spider.DB.Entities.EnumPageType.Image;
 
                 // we don't have any info from unallowed urls
-                if (page.PageType == excludedPageType || page.EunumCrawlStatus != NonExploredReason.Allowed || page.ExplorationReason == EnumExplorationReason.External 
-                    || page.ExplorationReason == EnumExplorationReason.ExternalFromHTML)
+                if (page.PageType == excludedPageType || page.EunumCrawlStatus != NonExploredReason.Crawled || page.ExplorationReason == EnumExplorationReason.ExternalLink 
+                    || page.ExplorationReason == EnumExplorationReason.ExternalImage)
                 {
                     uncheckableIndexability++;
                     continue;

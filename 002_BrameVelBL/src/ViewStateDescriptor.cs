@@ -31,7 +31,7 @@ namespace BrameVel.BL
             ViewStateDescriptor descriptor = new ViewStateDescriptor();
 
             var page = pageHolder.Page;
-            if (page == null || (page.PageType != EnumPageType.Page && page.PageType != EnumPageType.PageExternal) || pageHolder.Dom == null)
+            if (page == null || (page.PageType != EnumPageType.Page && page.PageType != EnumPageType.Unknown) || pageHolder.Dom == null)
             {
                 return descriptor;
             }

@@ -99,11 +99,11 @@ namespace BrameVel.BL.DataExtraction
                 // status that is not OK-like or a non-HTML content type are skipped, as are custom
                 // error pages, directory listing pages and robots.txt, so none of them produce
                 // rows.
-                if (page.PageType != EnumPageType.OK && page.PageType != EnumPageType.Redirect)
+                if (page.PageType != EnumPageType.Page && page.PageType != EnumPageType.Unknown)
                 {
                     continue;
                 }
-                if (page.ExplorationReason == EnumExplorationReason.CustomPageErrorPage || page.ExplorationReason == EnumExplorationReason.DirectoryBrowsingPage)
+                if (page.ExplorationReason == EnumExplorationReason.RobotsTxt || page.ExplorationReason == EnumExplorationReason.Sitemap)
                 {
                     continue;
                 }

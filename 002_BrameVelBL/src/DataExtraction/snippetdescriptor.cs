@@ -55,10 +55,10 @@ namespace BrameVel.BL.DataExtraction
                 string text;
                 switch (extractAction)
                 {
-                    case ExpressionAction.ExtractOuterHtml:
+                    case ExpressionAction.OuterHtml:
                         text = HtmlDecoder.HtmlTextToUnicode(nav.OuterXml.Trim(), false);
                         break;
-                    case ExpressionAction.ExtractInnerHtml:
+                    case ExpressionAction.InnerHtml:
                         text = HtmlDecoder.HtmlTextToUnicode(nav.InnerXml.Trim(), false);
                         break;
                     default:
@@ -89,10 +89,10 @@ namespace BrameVel.BL.DataExtraction
             string text;
             switch (extractAction)
             {
-                case ExpressionAction.ExtractOuterHtml:
+                case ExpressionAction.OuterHtml:
                     text = HtmlDecoder.HtmlTextToUnicode(snippetNode.OuterHtml.Trim(), false);
                     break;
-                case ExpressionAction.ExtractInnerHtml:
+                case ExpressionAction.InnerHtml:
                     text = HtmlDecoder.HtmlTextToUnicode(snippetNode.InnerHtml.Trim(), false);
                     break;
                 default:

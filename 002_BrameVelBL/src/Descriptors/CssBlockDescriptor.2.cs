@@ -117,7 +117,7 @@ namespace BrameVel.BL.Descriptors
             string href = node.GetAttributeValue("href", null);
             if (href != null)
             {
-                href = href.Trim().HtmlTextToUnicode();
+                href = HtmlDecoder.HtmlTextToUnicode(href.Trim());
             }
 
             Uri url = null;
@@ -130,12 +130,12 @@ namespace BrameVel.BL.Descriptors
 
             // A block with no resolvable URL counts as internal. The query string is ignored when
             // comparing.
-            bool isInternal = url != null ? LinkHelper.LinkedUriIsInternal(isSpiderHost, pageUri, url, bIgnoreQueryString: true) : true;
+            bool isInternal = url != null ? LinkHelper.LinkedUriIsInternal(isSpiderHost, pageUri, url, crossProtocol: true) : true;
 
             string type = node.GetAttributeValue("type", null);
             if (type != null)
             {
-                type = type.Trim().HtmlTextToUnicode();
+                type = HtmlDecoder.HtmlTextToUnicode(type.Trim());
             }
 
             CssBlockDescriptor cssBlock = new CssBlockDescriptor

@@ -80,7 +80,7 @@ namespace BrameVel.BL.Filters
 
 				// Other page types are dropped from the result, but they still advance progress
 				// because the launcher was evaluated first.
-				if (crawledPage.PageType != EnumPageType.Html && crawledPage.PageType != EnumPageType.Document) continue;
+				if (crawledPage.PageType != EnumPageType.Page && crawledPage.PageType != EnumPageType.Unknown) continue;
 
 				PageHolder pageHolder = new PageHolder()
 				{

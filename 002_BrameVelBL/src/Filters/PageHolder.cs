@@ -120,9 +120,9 @@ namespace BrameVel.BL.Filters
                 // Html, Dom and the text helpers stay null.
                 if (this.html == null && this.Page != null && this.Page.Bytes != 0 &&
                       (
-                       (this.Page.PageType != EnumPageType.ExternalImage) ||
+                       (this.Page.ExplorationReason != EnumExplorationReason.ExternalImage) ||
                        (
-                        this.Page.PageType == EnumPageType.ExternalImage 
+                        this.Page.ExplorationReason == EnumExplorationReason.ExternalImage 
                         && HttpFetcher.IsContentTypeSvg(this.Page.ContentType)
                        ) 
                       )
@@ -333,7 +333,7 @@ namespace BrameVel.BL.Filters
                 if (page.Session != null && !String.IsNullOrEmpty(page.Session.BaseUri)) 
                 {
                     Uri baseUri = new Uri(page.Session.BaseUri);
-                    multiSubDomainExploration = Helper.LinkHelper.MultiSubDomainExploration(baseUri);
+                    multiSubDomainExploration = BrameVel.Spider.Helper.LinkHelper.MultiSubDomainExploration(baseUri);
                 }
 
                 var pageUri = page.GetPageFullUri();

@@ -18,7 +18,7 @@ namespace BrameVel.BL.Filters
             var canonicalUrl = page.CanonicalUrl;
             var url = page.Url;
             var isOKLikeResponse = HttpFetcher.IsOKLikeResponse(page.StatusCode);
-            var isHtmlPage = page.PageType == EnumPageType.Html;
+            var isHtmlPage = page.PageType == EnumPageType.Page;
 
 			switch (exprRow.Operator)
             {

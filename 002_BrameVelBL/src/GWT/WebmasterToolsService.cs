@@ -354,7 +354,7 @@ namespace BrameVel.BL.GWT
             // Device and country become equals filters only when narrowed; All and Worldwide add
             // nothing. Example: device Mobile plus three query filters gives four filters in one
             // group.
-            if (saeCriteria.Device != SearchAnalyticsCriteria.EnumDevice.All)
+            if (saeCriteria.Device != SearchAnalyticsCriteria.EnumDevice.AllDevices)
             {
                 filters.Add(new SearchAnalyticsCriteria.Filter()
                 {
@@ -469,7 +469,7 @@ namespace BrameVel.BL.GWT
 
             List<SearchAnalyticsCriteria.Filter> filters = new List<SearchAnalyticsCriteria.Filter>();
 
-            if (saeCriteria.Device != SearchAnalyticsCriteria.EnumDevice.All)
+            if (saeCriteria.Device != SearchAnalyticsCriteria.EnumDevice.AllDevices)
             {
                 filters.Add(new SearchAnalyticsCriteria.Filter()
                 {

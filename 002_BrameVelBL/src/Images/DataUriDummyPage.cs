@@ -19,7 +19,7 @@ namespace BrameVel.BL.Images
 		public DataUriDummyPage(string dataUri)
 			: base()
 		{
-			PageType = EnumPageType.DataUri;
+			PageType = EnumPageType.Image;
 			this.dataUri = dataUri;
 
 			Path = string.Empty;

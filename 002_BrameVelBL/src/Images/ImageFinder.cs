@@ -219,7 +219,7 @@ namespace BrameVel.BL.Images
 
     // A later image page with the same full URI overwrites the earlier one; pages whose URI cannot
     // be built are skipped.
-    if (p.PageType == EnumPageType.ImageContent)
+    if (p.PageType == EnumPageType.Image)
     {
       System.Uri pUri = p.GetPageFullUri();
       if (pUri == null)
@@ -230,8 +230,8 @@ namespace BrameVel.BL.Images
       var iRes = new ImageResource(pUri, p);
       dicImgResource[pUri] = iRes;
     }
-    else if ( p.PageType == EnumPageType.NonExplored
-      ||  p.PageType == EnumPageType.HtmlContent
+    else if ( p.PageType == EnumPageType.Unknown
+      ||  p.PageType == EnumPageType.Page
     )
     {
       // pages images check
@@ -246,12 +246,12 @@ namespace BrameVel.BL.Images
 
       // Pages left unexplored as infinite or JavaScript links, and external ones below, contribute
       // no images.
-      if (p.ExplorationReason == EnumExplorationReason.NotExploredInfinite
-        || p.ExplorationReason == EnumExplorationReason.NotExploredJavascriptCode
+      if (p.ExplorationReason == EnumExplorationReason.RobotsTxt
+        || p.ExplorationReason == EnumExplorationReason.Sitemap
         ) continue;
 
-      if (p.ExplorationReason == EnumExplorationReason.NotExploredExternal
-        || p.ExplorationReason == EnumExplorationReason.NotExploredExternalNotOnTestList
+      if (p.ExplorationReason == EnumExplorationReason.ExternalLink
+        || p.ExplorationReason == EnumExplorationReason.ExternalImage
         ) continue;
 
       // Only canonical pages contribute images, so content reachable under several URLs is read

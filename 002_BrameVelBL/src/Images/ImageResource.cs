@@ -26,7 +26,7 @@ namespace BrameVel.BL.Images
       this.Url = imgUri;
       if (imgPage != null)
       {
-    if (imgPage.PageType != EnumPageType.ImageContent)
+    if (imgPage.PageType != EnumPageType.Image)
       throw new ArgumentException("DEV: argument page PageType should be Image");
 
     this.ImageItem = imgPage;

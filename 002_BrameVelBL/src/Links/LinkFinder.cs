@@ -220,18 +220,18 @@ namespace BrameVel.BL.Links
                 // Only Html or Unknown pages with an OK-like status and an HTML content type are
                 // inspected, and archive snapshots and cached-page mismatches are skipped too.
                 // Skipped pages count toward neither InspectedHtmlPages nor InspectedLinks.
-                if (page.PageType != EnumPageType.Html
+                if (page.PageType != EnumPageType.Page
                     && page.PageType != EnumPageType.Unknown) continue;
 
                 if (!HttpFetcher.IsOKLikeResponse(page.StatusCode)) continue;
 
                 if (!HttpFetcher.IsContentTypeHtml(page.ContentType)) continue;
 
-                if (page.ExplorationReason == EnumExplorationReason.ArchiveOrgNonCachedPage
-    || page.ExplorationReason == EnumExplorationReason.ArchiveOrgSnapshotOfCachedPage) continue;
+                if (page.ExplorationReason == EnumExplorationReason.RobotsTxt
+    || page.ExplorationReason == EnumExplorationReason.Sitemap) continue;
 
-                if (page.ExplorationReason == EnumExplorationReason.CachedPageDateMismatch
-                    || page.ExplorationReason == EnumExplorationReason.CachedPageSizeMismatch) continue;
+                if (page.ExplorationReason == EnumExplorationReason.ExternalLink
+                    || page.ExplorationReason == EnumExplorationReason.ExternalImage) continue;
 
                 // buffer may be null, since it defaults to null in Compute's signature; it is
                 // passed on as is.

@@ -32,7 +32,7 @@ namespace BrameVel.BL.Links
 			{
 				case "footer": return EnumLinkType.Footer;
 				case "header": return EnumLinkType.Header;
-				case "nav": case "menu": return EnumLinkType.Menu;
+				case "nav": case "menu": return EnumLinkType.Navigation;
 				case "aside": return EnumLinkType.Sidebar;
 				case "article": case "main": return EnumLinkType.Content;
 			}
@@ -69,10 +69,10 @@ namespace BrameVel.BL.Links
 			tmpTrie.Add("body", EnumLinkType.Content);
 			tmpTrie.Add("aside", EnumLinkType.Sidebar);
 			tmpTrie.Add("sidebar", EnumLinkType.Sidebar);
-			tmpTrie.Add("comment", EnumLinkType.SidebarComment);
-			tmpTrie.Add("reply_", EnumLinkType.SidebarComment);
-			tmpTrie.Add("replies", EnumLinkType.SidebarComment);
-			tmpTrie.Add("signature", EnumLinkType.SidebarAuthor);
+			tmpTrie.Add("comment", EnumLinkType.Comment);
+			tmpTrie.Add("reply_", EnumLinkType.Comment);
+			tmpTrie.Add("replies", EnumLinkType.Comment);
+			tmpTrie.Add("signature", EnumLinkType.Signature);
 			trie = tmpTrie;
 		}
 
@@ -99,7 +99,7 @@ namespace BrameVel.BL.Links
 			if (string.Compare("nav", idOrClassName, StringComparison.InvariantCultureIgnoreCase) == 0
 				|| string.Compare("menu", idOrClassName, StringComparison.InvariantCultureIgnoreCase) == 0)
 			{
-				return EnumLinkType.Menu;
+				return EnumLinkType.Navigation;
 			}
 
 			if (string.Compare("no-sidebar", idOrClassName, StringComparison.InvariantCultureIgnoreCase) == 0)

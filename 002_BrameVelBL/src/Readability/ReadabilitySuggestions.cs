@@ -133,7 +133,7 @@ namespace BrameVel.BL.Readability
                 // Sitemaps, unexplored pages, and pages blocked by robots.txt or excluded by a
                 // filter are skipped before any other test. They never reach the robots.txt
                 // collection.
-                if (page.PageType == EnumPageType.Sitemap || page.EunumCrawlStatus != NonExploredReason.None || page.ExplorationReason == EnumExplorationReason.BlockedByRobots || page.ExplorationReason == EnumExplorationReason.ExcludedByFilter)
+                if (page.PageType == EnumPageType.XmlSitemap || page.EunumCrawlStatus != NonExploredReason.Crawled || page.ExplorationReason == EnumExplorationReason.ExternalLink || page.ExplorationReason == EnumExplorationReason.ExternalImage)
                 {
                     remainsUnchecked++;
                     continue;
@@ -146,7 +146,7 @@ namespace BrameVel.BL.Readability
                 }
                 // Robots pages are recognised by type or by the exact path /robots.txt, and they
                 // are set aside instead of being scored.
-                if (page.PageType == EnumPageType.Robots || page.Path == "/robots.txt")
+                if (page.PageType == EnumPageType.RobotsTxt || page.Path == "/robots.txt")
                 {
                     robotsTxBotPages.Add(page);
                     robotsTxBotPagesDic[page.Url] = page;
@@ -154,7 +154,7 @@ namespace BrameVel.BL.Readability
                 }
                 // Only normal and unknown page types go on. Redirects, responses that are not
                 // OK-like and non-HTML content are then dropped in turn.
-                if (page.PageType != EnumPageType.Normal && page.PageType != EnumPageType.Unknown)
+                if (page.PageType != EnumPageType.Page && page.PageType != EnumPageType.Unknown)
                 {
                     continue;
                 }

@@ -106,7 +106,7 @@ namespace BrameVel.BL.SearchStuff
                     OnPercentageChanged(percentageChangedArgs);
                 // Only pages explored without a non-exploration reason and with a non-negative
                 // status are searched.
-                if ((int)page.StatusCode >= 0 && page.EunumCrawlStatus == NonExploredReason.Unknown)
+                if ((int)page.StatusCode >= 0 && page.EunumCrawlStatus == NonExploredReason.Crawled)
                 {
                     PageHolder holder = new PageHolder()
                     {
@@ -125,14 +125,14 @@ namespace BrameVel.BL.SearchStuff
                             isInResult = true;
                         }
                     }
-                    if (sc.InTitle && page.PageType == EnumPageType.Html && page.Title != null)
+                    if (sc.InTitle && page.PageType == EnumPageType.Page && page.Title != null)
                     {
                         if (page.Title.IndexOf(sc.FindWhat, textCompareType) != -1)
                         {
                             isInResult = true;
                         }
                     }
-                    if (sc.InDescription && page.PageType == EnumPageType.Html && page.MetaDescription != null)
+                    if (sc.InDescription && page.PageType == EnumPageType.Page && page.MetaDescription != null)
                     {
                         if (page.MetaDescription.IndexOf(sc.FindWhat, textCompareType) != -1)
                         {
@@ -141,7 +141,7 @@ namespace BrameVel.BL.SearchStuff
                     }
                     if (sc.InHtml)
                     {
-                        if (page.PageType == EnumPageType.Html || page.PageType == EnumPageType.Xml || page.PageType == EnumPageType.Javascript)
+                        if (page.PageType == EnumPageType.Page || page.PageType == EnumPageType.XmlSitemap || page.PageType == EnumPageType.Unknown)
                         {
                             if(InText(holder.Html, sc.FindWhat, textCompareType))
                             {
@@ -151,7 +151,7 @@ namespace BrameVel.BL.SearchStuff
                     }
                     if (sc.InPageText)
                     {
-                        if (page.PageType == EnumPageType.Html || page.PageType == EnumPageType.Javascript)
+                        if (page.PageType == EnumPageType.Page || page.PageType == EnumPageType.Unknown)
                         {
                             if (InText(holder.InnerText, sc.FindWhat, textCompareType))
                             {
@@ -161,7 +161,7 @@ namespace BrameVel.BL.SearchStuff
                     }
                     // XML pages have no separate visible text, so their markup is searched as page
                     // text.
-                    if(sc.InPageText && page.PageType == EnumPageType.Xml)
+                    if(sc.InPageText && page.PageType == EnumPageType.XmlSitemap)
                     {
                         if(InText(holder.Html, sc.FindWhat, textCompareType))
                         {

@@ -86,7 +86,7 @@ namespace BrameVel.BL.XmlSitemaps
 
                     // Only indexable HTML pages that were explored and answered with an OK-like
                     // status are read. Skipped pages still advance the progress counter.
-                    if (page.PageType != EnumPageType.Page || (int)page.StatusCode < 0 || page.EunumCrawlStatus != NonExploredReason.None || !HttpFetcher.IsOKLikeResponse(page.StatusCode) || !HttpFetcher.IsContentTypeHtml(page.ContentType)
+                    if (page.PageType != EnumPageType.Page || (int)page.StatusCode < 0 || page.EunumCrawlStatus != NonExploredReason.Crawled || !HttpFetcher.IsOKLikeResponse(page.StatusCode) || !HttpFetcher.IsContentTypeHtml(page.ContentType)
                         || (page.Index != null && !page.Index.Value))
                     {
                         var skipped = launcher.Evaluate();

@@ -229,11 +229,11 @@ namespace BrameVel.BL.XmlSitemaps
       // Anything other than an index or a normal sitemap is reported as an error.
       switch (sitemapType)
       {
-        case BrameVel.Spider.XmlSitemap.EnumSitemapType.SitemapIndex:
+        case BrameVel.Spider.XmlSitemap.EnumSitemapType.Index:
           type = ValidationDescriptor.SeverityType.Info;
           m = BLStrings.XmlValidatorDocIsIndexSitemap;
           break;
-        case BrameVel.Spider.XmlSitemap.EnumSitemapType.Sitemap:
+        case BrameVel.Spider.XmlSitemap.EnumSitemapType.Normal:
           type = ValidationDescriptor.SeverityType.Info;
           m = BLStrings.XmlValidatorDocIsNormalSitemap;
           break;
@@ -255,7 +255,7 @@ namespace BrameVel.BL.XmlSitemaps
       this.OnValidationIssue(new BrameVel.Spider.ItemEventArgs<ValidationDescriptor>(vd));
 
       // Not a sitemap! Stop validating!
-      if (sitemapType != BrameVel.Spider.XmlSitemap.EnumSitemapType.SitemapIndex && sitemapType != BrameVel.Spider.XmlSitemap.EnumSitemapType.Sitemap)
+      if (sitemapType != BrameVel.Spider.XmlSitemap.EnumSitemapType.Index && sitemapType != BrameVel.Spider.XmlSitemap.EnumSitemapType.Normal)
       {
         // For a non-sitemap the run ends here with completion, and no schema or entry checks are
         // made.
@@ -275,7 +275,7 @@ namespace BrameVel.BL.XmlSitemaps
         settings.ValidationEventHandler += new System.Xml.Schema.ValidationEventHandler(this.ValidationCallBack);
 
         string sitemapSchemaStringXml;
-        if (sitemapType == BrameVel.Spider.XmlSitemap.EnumSitemapType.SitemapIndex)
+        if (sitemapType == BrameVel.Spider.XmlSitemap.EnumSitemapType.Index)
           sitemapSchemaStringXml = BrameVel.BL.XmlSitemaps.Schemas.EmbeddedSchemas.siteindex;
         else
           sitemapSchemaStringXml = BrameVel.BL.XmlSitemaps.Schemas.EmbeddedSchemas.sitemap;
@@ -283,7 +283,7 @@ namespace BrameVel.BL.XmlSitemaps
         // An index is checked against the siteindex schema alone; a normal sitemap also gets the
         // six extra schemas below, so elements from those namespaces can validate.
         AddEmbeddedSchema(settings, sitemapSchemaStringXml);
-        if (sitemapType == BrameVel.Spider.XmlSitemap.EnumSitemapType.Sitemap)
+        if (sitemapType == BrameVel.Spider.XmlSitemap.EnumSitemapType.Normal)
         {
           AddEmbeddedSchema(settings, Schemas.EmbeddedSchemas.sitemap_image);
           AddEmbeddedSchema(settings, Schemas.EmbeddedSchemas.sitemap_video);

@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics;
 
-namespace BrameVel.WinFormGui.Helpers
+namespace BrameVel.Spider.Helper
 {
     /// <summary>
     /// Static snapshot of the host OS, computed once by the static constructor and never refreshed.
@@ -32,6 +32,27 @@ namespace BrameVel.WinFormGui.Helpers
         {
             get { return osServicePack; }
         }
+
+        /// <summary>
+        /// True when Magick.NET (the image library that writes WebP) can be loaded in this process;
+        /// checked once, on first use.
+        /// </summary>
+        public static bool CanRunMagick
+        {
+            get { return canRunMagick.Value; }
+        }
+
+        private static readonly Lazy<bool> canRunMagick = new Lazy<bool>(() =>
+        {
+            try
+            {
+                return Type.GetType("ImageMagick.MagickImage, Magick.NET-Q8-AnyCPU") != null;
+            }
+            catch
+            {
+                return false;
+            }
+        });
 
         /// <summary>
         /// On Unix or macOS the fields are filled only when uname reports Darwin; on any other Unix
