@@ -61,7 +61,7 @@ namespace BrameVel.WinFormGui.Forms
 
       this.SetLinkOptionsText();
 
-      var editionMediator = IocContainer.GetEditionMediator();
+      var editionMediator = WinFormGui.IocContainer.GetEditionMediator();
       // The maximum is set before the value so the value fits; the thread count starts at the
       // non-ADM limit until starting parameters or an address change adjust it.
       this.view.MaxThreadsMaximum = editionMediator.MaxThreadsNonAdmSites;
@@ -170,7 +170,7 @@ namespace BrameVel.WinFormGui.Forms
         isAdmSite = AdmSiteHelper.IsAdmSite(uri);
       }
 
-      var editionMediator = IocContainer.GetEditionMediator();
+      var editionMediator = WinFormGui.IocContainer.GetEditionMediator();
 
       var maxThreads = crawlParams.MaxThreads;
       // Passes the saved thread count, so it is capped to the limit for the saved address; a saved
@@ -242,7 +242,7 @@ namespace BrameVel.WinFormGui.Forms
 
       // Keeps the user's current thread count, capped to the new limit.
       var maxThreads = this.view.MaxThreadsValue;
-      var editionMediator = IocContainer.GetEditionMediator();
+      var editionMediator = WinFormGui.IocContainer.GetEditionMediator();
       this.HandleMaxThreadValues(isAdmSite, maxThreads, editionMediator);
     }
   }

@@ -1406,7 +1406,7 @@ namespace BrameVel.WinFormGui.Forms
                     if (page.Session != null && !String.IsNullOrEmpty(page.Session.UserAgent))
                         bot = CrawlingSessionParameters.BotIdentifierFromUserAgent(page.Session.UserAgent);
                     else
-                        bot = IocContainer.CreateBotIdentifier();
+                        bot = Spider.IocContainer.CreateBotIdentifier();
 
                     // The robots text is supplied through a factory that calls
                     // RobotsTxtUtils.GetRobotsTxt with the chosen bot.

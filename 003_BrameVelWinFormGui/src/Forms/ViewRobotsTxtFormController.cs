@@ -75,7 +75,7 @@ namespace BrameVel.WinFormGui.Forms
                 if (!string.IsNullOrEmpty(crawlSession.UserAgent))
                     this.botIdentifier = CrawlingSessionParameters.BotIdentifierFromUserAgent(crawlSession.UserAgent);
                 else
-                    this.botIdentifier = IocContainer.CreateBotIdentifier();
+                    this.botIdentifier = Spider.IocContainer.CreateBotIdentifier();
 
                 var dbBuilder = ObjectModel.TheApp.Instance.TheDbBuilder;
                 // The lambda reads the botIdentifier field, so it always uses the identifier
