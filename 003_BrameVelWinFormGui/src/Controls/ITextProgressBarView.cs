@@ -3,7 +3,6 @@
  * text, a read-only percentage-only flag and a disposed check.
  */
 using System;
-using BrameVel.Controller;
 
 namespace BrameVel.WinFormGui.Controls
 {

@@ -7,7 +7,7 @@ using BrameVel.BL;
 
 namespace BrameVel.WinFormGui.Controls
 {
-    public class TextProgressBarView : ProgressBar, ITextProgressBarView
+    public class TextProgressBar : ProgressBar, ITextProgressBarView
     {
         private TextProgressBarController controller;
         public TextProgressBarController Controller { get { return controller; } set { controller = value; } }
