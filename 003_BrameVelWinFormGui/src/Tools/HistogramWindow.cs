@@ -13,7 +13,6 @@ using BrameVel.WinFormGui.Forms;
 using BrameVel.WinFormGui.ObjectModel;
 using System.Globalization;
 using BrameVel.WinFormGui.Resources;
-using BrameVel.WinFormGui.Docks;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.WinFormGui.Controls;
 using BrameVel.WinFormGui.Images;
