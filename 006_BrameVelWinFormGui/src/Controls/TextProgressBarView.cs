@@ -7,9 +7,10 @@ using BrameVel.BL;
 
 namespace BrameVel.WinFormGui.Controls
 {
-    public class TextProgressBarView : ProgressBar, ITextProgressBarView
+    public class TextProgressBar : ProgressBar, ITextProgressBarView
     {
         private TextProgressBarController controller;
+        public TextProgressBar() { controller = new TextProgressBarController(this); }
         public TextProgressBarController Controller { get { return controller; } set { controller = value; } }
 
         // to prevent flickering
@@ -85,6 +86,8 @@ namespace BrameVel.WinFormGui.Controls
         {
             return SafeGui.ProgressBarGetValue(this);
         }
+        public void ProgressBarSetMaximum(int max) { SetMaximum(max); }
+        public void ProgressBarSetValue(int value) { SetValue(value); }
 
         [Browsable(true), EditorBrowsable(EditorBrowsableState.Always)]
         public string TextMask
