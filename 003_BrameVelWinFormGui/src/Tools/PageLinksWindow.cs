@@ -35,7 +35,7 @@ namespace BrameVel.WinFormGui.Tools
     using BrameVel.BL.Types;
     using BrameVel.BL.RobotsTxtStuff;
 
-    public partial class PageLinksWindow : BrameVel.WinFormGui.Forms.ToolWindow, BrameVel.WinFormGui.Tools.IPageLinksWindow, BrameVel.WinFormGui.GuiInterfaces.ICloseView, BrameVel.WinFormGui.Forms.IView
+    public partial class PageLinksWindow : BrameVel.WinFormGui.Tools.ToolWindow, BrameVel.WinFormGui.Tools.IPageLinksWindow, BrameVel.WinFormGui.GuiInterfaces.ICloseView, BrameVel.WinFormGui.Forms.IView
     {
         /// <summary>
         /// Shared blank 16x16 bitmap used for "follow" and "allowed", so false flags and unblocked
