@@ -1,10 +1,8 @@
 /*
- * Marks a report, grid or tree whose content can be exported. ExportableMixin extends it with the
- * export file name built from the crawl session; each implementer has its own export methods.
+ * A view whose content can be exported to a file; ExportableMixin names the export after the crawl
+ * session it comes from.
  */
 namespace BrameVel.WinFormGui
 {
-    public interface IExportable
-    {
-    }
+    public interface IExportable { }
 }
