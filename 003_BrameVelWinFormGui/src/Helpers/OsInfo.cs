@@ -6,7 +6,7 @@ namespace BrameVel.WinFormGui.Helpers
     /// <summary>
     /// Static snapshot of the host OS, computed once by the static constructor and never refreshed.
     /// </summary>
-    public static class OSInfo
+    public static partial class OSInfo
     {
         private static readonly string osDescription;
         private static readonly string osPlatform;
