@@ -1,10 +1,10 @@
 /*
  * The Preferences dialog: the list of options pages on the left and the chosen page on the right.
- * Each page is a form shown inside the dialog; OptionsDialogController collects them, and on OK
- * writes the changed ones into the application state. InitialForm names the page to open first.
+ * Each page is a form shown inside the dialog; OptionsDialogController creates them through this
+ * view and, on OK, writes the changed ones into the application state. InitialForm names the page
+ * to open first.
  */
 using System;
-using System.Collections.Generic;
 using System.Windows.Forms;
 using BrameVel.WinFormGui.FrameworkForms.Options;
 using BrameVel.WinFormGui.Images;
@@ -15,6 +15,7 @@ namespace BrameVel.WinFormGui.FrameworkForms
     {
         private readonly OptionsDialogController controller;
         private Form currentPage;
+        private bool perfSuggRemoved;
 
         public OptionsDialog()
         {
@@ -28,11 +29,19 @@ namespace BrameVel.WinFormGui.FrameworkForms
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            controller.OnFormLoad();
-            foreach (KeyValuePair<OptionsDialogController.PnlForms, IOptionsForm> page in controller.Pages)
-                lstPages.Items.Add(new PageItem(page.Value));
-            if (lstPages.Items.Count > 0)
-                lstPages.SelectedIndex = controller.IndexOf(InitialForm);
+            foreach (OptionsDialogController.PnlForms key in Enum.GetValues(typeof(OptionsDialogController.PnlForms)))
+            {
+                if (key == OptionsDialogController.PnlForms.ThresholdsPerfSugg && perfSuggRemoved)
+                    continue;
+                IOptionsForm page = controller.GetPage(key);
+                if (page == null)
+                    continue;
+                lstPages.Items.Add(new PageItem(page));
+                if (key == InitialForm)
+                    lstPages.SelectedIndex = lstPages.Items.Count - 1;
+            }
+            if (lstPages.SelectedIndex < 0 && lstPages.Items.Count > 0)
+                lstPages.SelectedIndex = 0;
         }
 
         private void lstPages_SelectedIndexChanged(object sender, EventArgs e)
@@ -56,7 +65,8 @@ namespace BrameVel.WinFormGui.FrameworkForms
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            controller.Save();
+            if (controller.IsDirty)
+                controller.Save();
             DialogResult = DialogResult.OK;
             Close();
         }
@@ -64,14 +74,15 @@ namespace BrameVel.WinFormGui.FrameworkForms
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             base.OnFormClosed(e);
-            controller.DisposePages();
+            controller.Dispose();
         }
 
         /// <summary>
-        /// Nothing to hide here: the controller leaves that page out of the list.
+        /// Leaves the performance thresholds page out of the list.
         /// </summary>
         public void RemoveLaunchPerfSugg()
         {
+            perfSuggRemoved = true;
         }
 
         public IOptionsForm GetProjectsForm() { return null; }

@@ -1,8 +1,7 @@
 /*
- * Drives the Preferences dialog. It asks the view for each options page, keeps them in a fixed
- * order under their PnlForms key, drops the performance thresholds page where the edition cannot
- * launch performance suggestions, and on OK writes every changed page into the application state
- * and saves it once. The pages are disposed with the dialog.
+ * Drives the options dialog: it names the option pages, creates each page through the view the
+ * first time it is shown, and on OK writes every changed page into the application state and saves
+ * it once. Editions that cannot run performance suggestions do not offer their thresholds page.
  */
 using System;
 using System.Collections.Generic;
@@ -13,114 +12,111 @@ using BrameVel.WinFormGui.Persistence;
 
 namespace BrameVel.WinFormGui.FrameworkForms
 {
-    public class OptionsDialogController
+    public class OptionsDialogController : IDisposable
     {
         /// <summary>
-        /// The options pages, in the order the dialog lists them; the first is the default page.
+        /// The option pages; Projects, the first, opens when no page is asked for.
         /// </summary>
         public enum PnlForms
         {
-            Projects = 0,
+            Projects,
             RecentUrls,
-            Screenshots,
+            ScreenshotOptions,
             IgnoreParameters,
             IgnoreExtensions,
             InterractiveCrawlView,
+            ProxySettings,
             Credentials,
             GAPIIntegration,
+            Mozscape,
+            BwtKey,
             ThresholdsHtmlSugg,
             ThresholdsUrlSugg,
             ThresholdsPerfSugg,
             GridCustomization,
             Telemetry,
-            HelpPreferences,
-            ProxySettings,
-            Mozscape,
-            BwtKey,
+            HelpPreferences
         }
 
         private readonly IOptionsDialogView view;
-        private readonly List<KeyValuePair<PnlForms, IOptionsForm>> pages = new List<KeyValuePair<PnlForms, IOptionsForm>>();
+        private readonly Dictionary<PnlForms, IOptionsForm> pages = new Dictionary<PnlForms, IOptionsForm>();
 
         public OptionsDialogController(IOptionsDialogView view)
         {
             this.view = view;
-        }
-
-        /// <summary>
-        /// The pages the view returned, in list order; a page the view cannot build is left out.
-        /// </summary>
-        public IList<KeyValuePair<PnlForms, IOptionsForm>> Pages
-        {
-            get { return pages; }
-        }
-
-        public void OnFormLoad()
-        {
-            Add(PnlForms.Projects, view.GetProjectsForm);
-            Add(PnlForms.RecentUrls, view.GetRecentUrlsForm);
-            Add(PnlForms.Screenshots, view.GetScreenshotOptionsForm);
-            Add(PnlForms.IgnoreParameters, view.GetIgnoreParametersForm);
-            Add(PnlForms.IgnoreExtensions, view.GetIgnoreExtensionsForm);
-            Add(PnlForms.InterractiveCrawlView, view.GetInterractiveCrawlViewForm);
-            Add(PnlForms.Credentials, view.GetCredentialsForm);
-            Add(PnlForms.GAPIIntegration, view.GetGAPIIntegrationForm);
-            Add(PnlForms.ThresholdsHtmlSugg, view.GetThresholdsHtmlSuggForm);
-            Add(PnlForms.ThresholdsUrlSugg, view.GetThresholdsUrlSuggForm);
-            if (IocContainer.GetEditionMediator().CanLaunchPerfSugg)
-                Add(PnlForms.ThresholdsPerfSugg, view.GetThresholdsPerfSuggForm);
-            else
+            if (!IocContainer.GetEditionMediator().CanLaunchPerfSugg)
+            {
                 view.RemoveLaunchPerfSugg();
-            Add(PnlForms.GridCustomization, view.GetGridCustomizationForm);
-            Add(PnlForms.Telemetry, view.GetTelemetryForm);
-            Add(PnlForms.HelpPreferences, view.GetHelpPreferencesForm);
-            Add(PnlForms.ProxySettings, view.GetProxySettingsOptionsForm);
-            Add(PnlForms.Mozscape, view.GetMozscapeOptionsForm);
-            Add(PnlForms.BwtKey, view.GetBwtOptionsForm);
-        }
-
-        private void Add(PnlForms key, Func<IOptionsForm> create)
-        {
-            IOptionsForm page = create();
-            if (page != null)
-                pages.Add(new KeyValuePair<PnlForms, IOptionsForm>(key, page));
+            }
         }
 
         /// <summary>
-        /// The position of the page to open first: the one asked for, or the first page when it is
-        /// not in the list.
+        /// The page, created the first time it is asked for.
         /// </summary>
-        public int IndexOf(PnlForms key)
+        public IOptionsForm GetPage(PnlForms pnlForm)
         {
-            int index = pages.FindIndex(p => p.Key == key);
-            return index < 0 ? 0 : index;
+            IOptionsForm page;
+            if (!pages.TryGetValue(pnlForm, out page))
+            {
+                page = CreatePage(pnlForm);
+                pages.Add(pnlForm, page);
+            }
+            return page;
         }
 
         /// <summary>
-        /// Writes every changed page into the application state; the state is saved only when a
-        /// page changed.
+        /// True when some page shown so far has changes.
+        /// </summary>
+        public bool IsDirty
+        {
+            get { return pages.Values.Any(p => p.IsDirty); }
+        }
+
+        /// <summary>
+        /// Writes the changed pages into the application state and saves it.
         /// </summary>
         public void Save()
         {
             AppState appState = TheApp.Instance.AppState;
-            bool changed = false;
-            foreach (IOptionsForm page in pages.Select(p => p.Value))
+            foreach (IOptionsForm page in pages.Values.Where(p => p.IsDirty))
             {
-                if (page.IsDirty)
-                {
-                    page.UpdateState(appState);
-                    changed = true;
-                }
+                page.UpdateState(appState);
             }
-            if (changed)
-                appState.Save();
+            appState.Save();
         }
 
-        public void DisposePages()
+        public void Dispose()
         {
-            foreach (var page in pages)
-                page.Value.Dispose();
+            foreach (IOptionsForm page in pages.Values)
+            {
+                page.Dispose();
+            }
             pages.Clear();
+        }
+
+        private IOptionsForm CreatePage(PnlForms pnlForm)
+        {
+            switch (pnlForm)
+            {
+                case PnlForms.Projects: return view.GetProjectsForm();
+                case PnlForms.RecentUrls: return view.GetRecentUrlsForm();
+                case PnlForms.ScreenshotOptions: return view.GetScreenshotOptionsForm();
+                case PnlForms.IgnoreParameters: return view.GetIgnoreParametersForm();
+                case PnlForms.IgnoreExtensions: return view.GetIgnoreExtensionsForm();
+                case PnlForms.InterractiveCrawlView: return view.GetInterractiveCrawlViewForm();
+                case PnlForms.ProxySettings: return view.GetProxySettingsOptionsForm();
+                case PnlForms.Credentials: return view.GetCredentialsForm();
+                case PnlForms.GAPIIntegration: return view.GetGAPIIntegrationForm();
+                case PnlForms.Mozscape: return view.GetMozscapeOptionsForm();
+                case PnlForms.BwtKey: return view.GetBwtOptionsForm();
+                case PnlForms.ThresholdsHtmlSugg: return view.GetThresholdsHtmlSuggForm();
+                case PnlForms.ThresholdsUrlSugg: return view.GetThresholdsUrlSuggForm();
+                case PnlForms.ThresholdsPerfSugg: return view.GetThresholdsPerfSuggForm();
+                case PnlForms.GridCustomization: return view.GetGridCustomizationForm();
+                case PnlForms.Telemetry: return view.GetTelemetryForm();
+                case PnlForms.HelpPreferences: return view.GetHelpPreferencesForm();
+                default: throw new ArgumentOutOfRangeException("pnlForm");
+            }
         }
     }
 }
