@@ -1,9 +1,9 @@
 /*
- * Lets the user choose whose screenshots to show: a whole domain or one of its hosts (domain
- * authorities), among those the project holds screenshots of.
+ * Lets the user choose whose screenshots to browse: a domain, or one host (domain authority)
+ * under it. The tree lists the domains and hosts of the stored screenshots; OK is enabled once a
+ * node is chosen, and exactly one of SelectedDomain and SelectedAuthority is then set.
  */
 using System;
-using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using BrameVel.Spider.DB.Entities;
@@ -12,89 +12,58 @@ using BrameVel.WinFormGui.ObjectModel;
 
 namespace BrameVel.WinFormGui.Forms
 {
-    public class DomainPicker : Form
+    public partial class DomainPicker : Form
     {
-        private readonly TreeView treeDomains = new TreeView();
-        private readonly Button btnOk = new Button();
-        private readonly Button btnCancel = new Button();
-
         public DomainPicker()
         {
             InitializeComponent();
+            Icon = ImgResources.BrameVelChameleon;
         }
 
-        /// <summary>
-        /// The host chosen, or null when a whole domain is chosen.
-        /// </summary>
-        public WebDomainAuthority SelectedAuthority
-        {
-            get { return treeDomains.SelectedNode == null ? null : treeDomains.SelectedNode.Tag as WebDomainAuthority; }
-        }
+        public WebDomainAuthority SelectedAuthority { get; private set; }
 
-        /// <summary>
-        /// The domain chosen, or the domain of the host chosen.
-        /// </summary>
-        public WebDomain SelectedDomain
-        {
-            get
-            {
-                TreeNode node = treeDomains.SelectedNode;
-                if (node == null)
-                    return null;
-                return node.Tag as WebDomain ?? (node.Parent == null ? null : node.Parent.Tag as WebDomain);
-            }
-        }
+        public WebDomain SelectedDomain { get; private set; }
 
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
             var authorities = TheApp.Instance.TheDbBuilder.GetAllScreenshots()
-                .Where(s => s.PageLocator != null && s.PageLocator.DomainAuthority != null && s.PageLocator.DomainAuthority.Domain != null)
+                .Where(s => s.PageLocator != null && s.PageLocator.DomainAuthority != null)
                 .Select(s => s.PageLocator.DomainAuthority)
-                .GroupBy(a => a.Id).Select(g => g.First());
-            foreach (var byDomain in authorities.GroupBy(a => a.Domain.Id).OrderBy(g => g.First().Domain.DisplayName))
+                .Where(a => a.Domain != null)
+                .GroupBy(a => a.Name).Select(g => g.First())
+                .OrderBy(a => a.Name);
+
+            treeDomains.BeginUpdate();
+            foreach (WebDomainAuthority authority in authorities)
             {
-                WebDomain domain = byDomain.First().Domain;
-                TreeNode domainNode = treeDomains.Nodes.Add(domain.DisplayName);
-                domainNode.Tag = domain;
-                foreach (WebDomainAuthority authority in byDomain.OrderBy(a => a.Name))
+                string domainName = authority.Domain.Name;
+                TreeNode domainNode = treeDomains.Nodes[domainName];
+                if (domainNode == null)
                 {
-                    domainNode.Nodes.Add(new TreeNode(authority.Name) { Tag = authority });
+                    domainNode = treeDomains.Nodes.Add(domainName, domainName);
+                    domainNode.Tag = authority.Domain;
                 }
+                domainNode.Nodes.Add(authority.Name, authority.Name).Tag = authority;
             }
             treeDomains.ExpandAll();
+            treeDomains.EndUpdate();
         }
 
-        private void InitializeComponent()
+        private void treeDomains_AfterSelect(object sender, TreeViewEventArgs e)
         {
-            SuspendLayout();
-            Text = "Choose a domain";
-            Icon = ImgResources.BrameVelChameleon;
-            FormBorderStyle = FormBorderStyle.Sizable;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(380, 360);
+            SelectedAuthority = e.Node.Tag as WebDomainAuthority;
+            SelectedDomain = SelectedAuthority == null ? e.Node.Tag as WebDomain : null;
+            btnOK.Enabled = SelectedAuthority != null || SelectedDomain != null;
+        }
 
-            treeDomains.SetBounds(12, 12, 356, 300);
-            treeDomains.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            treeDomains.HideSelection = false;
-            treeDomains.AfterSelect += (sender, e) => btnOk.Enabled = true;
-            treeDomains.NodeMouseDoubleClick += (sender, e) => { DialogResult = DialogResult.OK; };
-            btnOk.SetBounds(208, 322, 76, 26);
-            btnOk.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            btnOk.Text = "OK";
-            btnOk.Enabled = false;
-            btnOk.DialogResult = DialogResult.OK;
-            btnCancel.SetBounds(292, 322, 76, 26);
-            btnCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            btnCancel.Text = "Cancel";
-            btnCancel.DialogResult = DialogResult.Cancel;
-            AcceptButton = btnOk;
-            CancelButton = btnCancel;
-
-            Controls.AddRange(new Control[] { treeDomains, btnOk, btnCancel });
-            ResumeLayout(false);
+        private void treeDomains_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
+        {
+            if (btnOK.Enabled)
+            {
+                DialogResult = DialogResult.OK;
+                Close();
+            }
         }
     }
 }
