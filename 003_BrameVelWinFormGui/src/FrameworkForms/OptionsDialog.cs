@@ -34,8 +34,6 @@ namespace BrameVel.WinFormGui.FrameworkForms
                 if (key == OptionsDialogController.PnlForms.ThresholdsPerfSugg && perfSuggRemoved)
                     continue;
                 IOptionsForm page = controller.GetPage(key);
-                if (page == null)
-                    continue;
                 lstPages.Items.Add(new PageItem(page));
                 if (key == InitialForm)
                     lstPages.SelectedIndex = lstPages.Items.Count - 1;
@@ -85,23 +83,23 @@ namespace BrameVel.WinFormGui.FrameworkForms
             perfSuggRemoved = true;
         }
 
-        public IOptionsForm GetProjectsForm() { return null; }
-        public IOptionsForm GetRecentUrlsForm() { return null; }
-        public IOptionsForm GetScreenshotOptionsForm() { return null; }
+        public IOptionsForm GetProjectsForm() { return new ProjectsForm(); }
+        public IOptionsForm GetRecentUrlsForm() { return new RecentUrlsForm(); }
+        public IOptionsForm GetScreenshotOptionsForm() { return new ScreenshotOptionsForm(); }
         public IOptionsForm GetIgnoreParametersForm() { return new IgnoreParametersForm(); }
-        public IOptionsForm GetIgnoreExtensionsForm() { return null; }
+        public IOptionsForm GetIgnoreExtensionsForm() { return new IgnoreExtensionsForm(); }
         public IOptionsForm GetInterractiveCrawlViewForm() { return new InterractiveCrawlViewForm(); }
         public IOptionsForm GetCredentialsForm() { return new CredentialsForm(); }
         public IOptionsForm GetGAPIIntegrationForm() { return new GAPIIntegrationForm(); }
         public IOptionsForm GetThresholdsHtmlSuggForm() { return new ThresholdsHtmlSuggForm(); }
         public IOptionsForm GetThresholdsUrlSuggForm() { return new ThresholdsUrlSuggForm(); }
-        public IOptionsForm GetThresholdsPerfSuggForm() { return null; }
+        public IOptionsForm GetThresholdsPerfSuggForm() { return new ThresholdsPerfSuggForm(); }
         public IOptionsForm GetGridCustomizationForm() { return new GridCustomizationForm(); }
         public IOptionsForm GetTelemetryForm() { return new TelemetryForm(); }
         public IOptionsForm GetHelpPreferencesForm() { return new HelpPreferencesForm(); }
         public IOptionsForm GetProxySettingsOptionsForm() { return new ProxySettingsPage(); }
         public IOptionsForm GetMozscapeOptionsForm() { return new MozscapePage(); }
-        public IOptionsForm GetBwtOptionsForm() { return null; }
+        public IOptionsForm GetBwtOptionsForm() { return new BwtApiKeyForm(); }
 
         /// <summary>
         /// These two pages have the members of an options page without naming the interface.
