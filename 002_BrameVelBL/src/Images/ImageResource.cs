@@ -7,7 +7,6 @@
 using System;
 using BrameVel.BL.Descriptors;
 using BrameVel.BL.Filters;
-using BrameVel.BL.Images.BW;
 using BrameVel.Spider;
 using BrameVel.Spider.DB;
 using BrameVel.Spider.DB.Entities;
@@ -27,7 +26,7 @@ namespace BrameVel.BL.Images
       this.Url = imgUri;
       if (imgPage != null)
       {
-    if (imgPage.PageType != EnumPageType.ImageContent)
+    if (imgPage.PageType != EnumPageType.Image)
       throw new ArgumentException("DEV: argument page PageType should be Image");
 
     this.ImageItem = imgPage;

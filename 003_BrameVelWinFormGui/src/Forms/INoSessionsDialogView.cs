@@ -1,6 +1,5 @@
 /*
- * The view of the dialog shown when a command needs a crawl session and the project has none; its
- * controller asks nothing of it, the answer is the dialog result.
+ * The dialog shown when a command needs a crawl session and the project has none.
  */
 namespace BrameVel.WinFormGui.Forms
 {

@@ -1,13 +1,13 @@
 /*
- * Drives the update dialog. A release handed in through LastUpdate (as at startup) is shown as
- * it is, with the notice that the program will close; otherwise the app service is asked for the
- * latest release, with retry or cancel when the network or the service fails. A downloadable
- * release shows its version and a link to the download page.
+ * Drives the update check window. With no answer handed over it asks the app service, offering to
+ * retry when the service cannot be reached. It then shows the installed and the offered version:
+ * when a newer release can be downloaded it asks the user to download and install it, and links
+ * to the download page; otherwise it says there is no update.
  */
 using System;
 using System.Globalization;
-using System.Net.NetworkInformation;
 using BrameVel.WinFormGui.AppServiceReference;
+using BrameVel.WinFormGui.Forms;
 using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.Resources;
 
@@ -23,30 +23,39 @@ namespace BrameVel.WinFormGui.FrameworkForms
         }
 
         /// <summary>
-        /// Set by a caller that already holds the latest release; the dialog then shows it without
-        /// asking the service and announces the forced update.
+        /// The answer of an update check made before the window opened; null makes the window ask.
         /// </summary>
         public ProductReleaseDownloadable LastUpdate { get; set; }
 
-        public void OnFormShown()
+        public void OnLoad()
         {
-            view.CurrentVersionText = AboutBoxController.AssemblyVersion.ToString();
-            bool forced = LastUpdate != null;
-            if (!forced && !AskLatestRelease())
+            // Set before the window opens only at startup, when the program closes after it.
+            bool programWillClose = LastUpdate != null;
+            while (LastUpdate == null)
             {
-                view.CloseIt();
-                return;
+                Exception ex;
+                ProductReleaseDownloadable update = new AppServiceHelper().CheckForUpdates(out ex);
+                if (ex == null)
+                {
+                    LastUpdate = update;
+                    break;
+                }
+                string message = ex is TimeoutException
+                    ? Strings.CheckForUpdatesTimeout
+                    : string.Format(CultureInfo.CurrentCulture, Strings.CheckForUpdatesExceptionOccurredMask, ex.Message);
+                if (!view.ShowRetryCancelMessageBox(Strings.CheckForUpdates, message))
+                {
+                    view.CloseIt();
+                    return;
+                }
             }
 
-            ProductReleaseDownloadable release = LastUpdate;
-            view.UpdateVersionText = release.ProductVersion ?? string.Empty;
-            if (release.IsReleaseDownloadable)
+            view.CurrentVersionText = AppServiceHelper.GetInstalledProductInfo().Version.ToString();
+            view.UpdateVersionText = LastUpdate.ProductVersion ?? string.Empty;
+            if (LastUpdate.IsReleaseDownloadable)
             {
-                string advice = forced
-                    ? Strings.CheckForUpdatesUpdateWillBeForced + Environment.NewLine + Strings.CheckForUpdatesProgramWillClose
-                    : Strings.CheckForUpdatesUpdateIsRecommended;
-                view.MessageText = Strings.CheckForUpdatesNewVersionAvailable + Environment.NewLine + advice
-                    + Environment.NewLine + Strings.CheckForUpdatesPleaseDownloadAndInstall;
+                view.MessageText = Strings.CheckForUpdatesNewVersionAvailable + Environment.NewLine + Strings.CheckForUpdatesPleaseDownloadAndInstall
+                    + (programWillClose ? Environment.NewLine + Strings.CheckForUpdatesProgramWillClose : string.Empty);
                 view.LinkDownloadPageText = SiteURL.GetPageUrl(SiteURL.SitePage.HomePage);
                 view.LinkDownloadPageVisible = true;
             }
@@ -57,38 +66,7 @@ namespace BrameVel.WinFormGui.FrameworkForms
             }
         }
 
-        /// <summary>
-        /// Returns false when the user gives up after a failure.
-        /// </summary>
-        private bool AskLatestRelease()
-        {
-            while (true)
-            {
-                if (!NetworkInterface.GetIsNetworkAvailable())
-                {
-                    if (view.ShowRetryCancelMessageBox(Strings.MessageTitleNoNetworkConnection, Strings.MessageBodyNoNetworkConnectionCheck4Updates))
-                        continue;
-                    return false;
-                }
-
-                Exception occurredException;
-                ProductReleaseDownloadable release = new AppServiceHelper().CheckForUpdates(out occurredException);
-                if (occurredException == null && release != null)
-                {
-                    LastUpdate = release;
-                    return true;
-                }
-
-                string message = occurredException is TimeoutException
-                    ? Strings.CheckForUpdatesTimeout
-                    : string.Format(CultureInfo.CurrentCulture, Strings.CheckForUpdatesExceptionOccurredMask,
-                        occurredException != null ? occurredException.Message : string.Empty);
-                if (!view.ShowRetryCancelMessageBox(Strings.CheckForUpdates, message))
-                    return false;
-            }
-        }
-
-        public void LinkDownloadPageClicked()
+        public void OpenDownloadPage()
         {
             BrowserLauncher.LaunchTaggedUrl(SiteURL.GetPageUrl(SiteURL.SitePage.HomePage), CampaignTag.CheckForUpdates, view.GetHandle());
         }

@@ -1,12 +1,14 @@
 /*
- * Holds the logic of the error-report dialog. It checks the optional reply e-mail and the
- * description, sends the exception with them to the crash server (offering a retry when the
- * server cannot be reached), and then closes the dialog through SetDialogResult, telling the
- * caller whether the program can go on running. Links in the explanation open in the browser.
+ * Drives the error-report dialog: it checks the reply address when the user wants an answer, sends
+ * the report with the exception to the app service (offering to retry when that fails), thanks the
+ * user, and ends the dialog telling whether the program can go on. Only a controlled exception
+ * lets the program go on; after any other the program shuts down.
  */
 using System;
 using System.Net.Mail;
 using System.Net.NetworkInformation;
+using System.ServiceModel;
+using BrameVel.Spider.Exceptions;
 using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.Resources;
 
@@ -17,87 +19,41 @@ namespace BrameVel.WinFormGui.FrameworkForms
         private readonly IExceptionBoxView view;
         private readonly Exception exception;
 
-        /// <summary>
-        /// Called by the view before its controls exist, so nothing here touches the view.
-        /// </summary>
         public ExceptionBoxController(IExceptionBoxView view, Exception exception)
         {
             this.view = view;
             this.exception = exception;
         }
 
-        /// <summary>
-        /// Sends the report and closes the dialog. A bad e-mail keeps the dialog open; a failed
-        /// send that the user does not retry closes it with the report not submitted.
-        /// </summary>
-        public void Send()
+        private bool CanSurvive
         {
-            if (EMail_Validating())
-                return;
+            get { return exception == null || exception is ControlledException; }
+        }
 
-            if (exception != null)
+        public static bool IsValidEmailAddress(string eMail)
+        {
+            if (string.IsNullOrWhiteSpace(eMail))
+                return false;
+            try
             {
-                string eMail = view.EmailChecked ? view.EMailText.Trim() : null;
-                string description = view.DescriptionText;
-                bool retry = true;
-                while (retry)
-                {
-                    retry = false;
-                    if (!NetworkInterface.GetIsNetworkAvailable())
-                    {
-                        retry = view.ShowMessageBoxRetry(Strings.MessageBodyNoNetworkConnectionCrashReport, Strings.MessageTitleNoNetworkConnection);
-                        if (!retry)
-                            view.ShowMessageBoxError(Strings.ExceptionBoxNoCrashReportSubmitted, Strings.MessageTitleSorry4TheInconvenience);
-                        continue;
-                    }
-                    try
-                    {
-                        new AppServiceHelper().SubmitExceptionToCrashServer(exception, eMail, description);
-                    }
-                    catch (Exception ex)
-                    {
-                        retry = view.ShowMessageBoxRetry(
-                            string.Format(Strings.MessageErrorOccurredMask, ex.Message) + Environment.NewLine + Strings.RetryOrContactSoftwareProducer,
-                            Strings.MessageTitleOpsss);
-                        if (!retry)
-                            view.ShowMessageBoxError(Strings.ExceptionBoxNoCrashReportSubmitted, Strings.MessageTitleSorry4TheInconvenience);
-                    }
-                }
+                return new MailAddress(eMail).Address == eMail.Trim();
             }
-
-            view.SetDialogResult(CanSurvive(exception));
+            catch (FormatException)
+            {
+                return false;
+            }
         }
 
         /// <summary>
-        /// After running out of memory the program is left in no state to go on.
-        /// </summary>
-        private static bool CanSurvive(Exception exception)
-        {
-            return !(exception is OutOfMemoryException);
-        }
-
-        /// <summary>
-        /// Returns true when the reply address is wanted but empty or malformed; the error is then
-        /// shown on the box and its text selected.
+        /// True when the reply address is wanted and is not valid, which keeps the focus there.
         /// </summary>
         public bool EMail_Validating()
         {
-            if (!view.EmailChecked)
+            if (!view.EmailChecked || IsValidEmailAddress(view.EMailText))
                 return false;
-
-            string eMail = view.EMailText.Trim();
-            if (eMail.Length == 0)
-            {
-                view.EMailSetError(Strings.EmptyEMailAddress);
-                return true;
-            }
-            if (!IsValidEmailAddress(eMail))
-            {
-                view.EMailSetError(Strings.InvalidEMailAddress);
-                view.EMailSelect(0, view.EMailText.Length);
-                return true;
-            }
-            return false;
+            view.EMailSetError(string.IsNullOrWhiteSpace(view.EMailText) ? Strings.EmptyEMailAddress : Strings.InvalidEMailAddress);
+            view.EMailSelect(0, (view.EMailText ?? string.Empty).Length);
+            return true;
         }
 
         public void EMail_Validated()
@@ -106,7 +62,7 @@ namespace BrameVel.WinFormGui.FrameworkForms
         }
 
         /// <summary>
-        /// An empty description is only flagged; the report can still be sent.
+        /// An empty description is pointed out, but does not stop the report.
         /// </summary>
         public void Description_Validating()
         {
@@ -120,10 +76,6 @@ namespace BrameVel.WinFormGui.FrameworkForms
                 view.DescriptionCancelError();
         }
 
-        /// <summary>
-        /// The e-mail box is usable only while the reply box is ticked; unticking it drops its
-        /// error.
-        /// </summary>
         public void Email_CheckedChanged()
         {
             view.EMailEnabled = view.EmailChecked;
@@ -131,31 +83,49 @@ namespace BrameVel.WinFormGui.FrameworkForms
                 view.EMailCancelError();
         }
 
-        public void TxtExplanation_LinkClicked(string linkText, IntPtr handle)
+        public void TxtExplanation_LinkClicked(string link, IntPtr handle)
         {
-            BrowserLauncher.Start(linkText, handle);
+            BrowserLauncher.Start(link, handle);
         }
 
-        /// <summary>
-        /// A well-formed address whose domain has a dot followed by at least two characters.
-        /// </summary>
-        public static bool IsValidEmailAddress(string eMail)
+        public void Send()
         {
-            if (string.IsNullOrWhiteSpace(eMail))
-                return false;
-            try
+            if (EMail_Validating())
+                return;
+            string title = Strings.MessageTitleError;
+            string eMail = view.EmailChecked ? view.EMailText : null;
+            if (!NetworkInterface.GetIsNetworkAvailable())
             {
-                var address = new MailAddress(eMail);
-                if (address.Address != eMail.Trim())
-                    return false;
+                view.ShowMessageBoxError(Strings.MessageBodyNoNetworkConnectionCrashReport, title);
+                Finish(false);
+                return;
             }
-            catch (FormatException)
+            while (true)
             {
-                return false;
+                try
+                {
+                    new AppServiceHelper().SubmitExceptionToCrashServer(exception ?? new Exception(), eMail, view.DescriptionText);
+                    Finish(true);
+                    return;
+                }
+                catch (Exception ex) when (ex is CommunicationException || ex is TimeoutException)
+                {
+                    if (!view.ShowMessageBoxRetry(Strings.ExceptionBoxEvenMoreEmbarassing, title))
+                    {
+                        Finish(false);
+                        return;
+                    }
+                }
             }
-            string domain = eMail.Substring(eMail.LastIndexOf('@') + 1);
-            int dot = domain.LastIndexOf('.');
-            return dot > 0 && dot <= domain.Length - 3;
+        }
+
+        private void Finish(bool submitted)
+        {
+            string message = submitted ? Strings.ExceptionBoxThanks4Helping : Strings.ExceptionBoxNoCrashReportSubmitted;
+            if (!CanSurvive)
+                message += Environment.NewLine + Strings.ExceptionBoxProgramWillShutDown;
+            view.ShowMessageBoxInfo(message, Strings.MessageTitleInformation);
+            view.SetDialogResult(CanSurvive);
         }
     }
 }

@@ -1,7 +1,7 @@
 /*
- * The error-report dialog for failures raised by a broken or missing font on the machine: the
- * report is sent as for any other error, and the explanation tells the user that repairing the
- * fonts, not the program, cures it.
+ * The error-report dialog for the failure a damaged or missing system font causes in Windows Forms
+ * ("Font '...' does not support style ..."): besides the report it explains how to repair the
+ * fonts, since the program itself cannot.
  */
 using System;
 
@@ -12,23 +12,18 @@ namespace BrameVel.WinFormGui.FrameworkForms
         public FontExceptionBox(Exception exception)
             : base(exception)
         {
-            Explanation = "A font installed on this computer cannot be used (" + exception.Message + ")."
-                + Environment.NewLine + Environment.NewLine
-                + "Please repair or reinstall that font, or the system fonts, and start the program again."
-                + Environment.NewLine + Environment.NewLine
-                + "You can send this report to help us understand what happened.";
+            Explanation = Resources.Strings.FontExceptionWorkaround + Environment.NewLine + Environment.NewLine + Explanation;
         }
 
         /// <summary>
-        /// True for an argument error thrown while a font or font family was being created, at any
-        /// depth of inner exceptions.
+        /// True when the exception, or one inside it, is the font failure that GDI+ raises while
+        /// building a font.
         /// </summary>
         public static bool IsAFontException(Exception exception)
         {
-            for (Exception e = exception; e != null; e = e.InnerException)
+            for (Exception ex = exception; ex != null; ex = ex.InnerException)
             {
-                if (e is ArgumentException && e.StackTrace != null
-                    && (e.StackTrace.Contains("System.Drawing.Font..ctor") || e.StackTrace.Contains("System.Drawing.FontFamily")))
+                if (ex is ArgumentException && ex.StackTrace != null && ex.StackTrace.Contains("System.Drawing.Font"))
                     return true;
             }
             return false;

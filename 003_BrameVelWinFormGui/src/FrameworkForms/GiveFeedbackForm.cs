@@ -1,35 +1,29 @@
 /*
- * The feedback form: a message, and an optional e-mail for a reply. Sending is left to
- * GiveFeedbackFormController, which reports field errors and the outcome back through
- * IGiveFeedbackFormView.
+ * The feedback window: a message to the program's makers and, when an answer is wanted, the
+ * address to answer to. GiveFeedbackFormController checks and sends it.
  */
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 using BrameVel.WinFormGui.Images;
 
 namespace BrameVel.WinFormGui.FrameworkForms
 {
-    public partial class GiveFeedbackForm : Form, IGiveFeedbackFormView
+    public class GiveFeedbackForm : Form, IGiveFeedbackFormView
     {
         private readonly GiveFeedbackFormController controller;
+        private readonly Label lblDescription = new Label();
+        private readonly TextBox txtDescription = new TextBox();
+        private readonly CheckBox chkEMail = new CheckBox();
+        private readonly TextBox txtEMail = new TextBox();
+        private readonly Button btnSend = new Button();
+        private readonly Button btnCancel = new Button();
+        private readonly ErrorProvider errorProvider = new ErrorProvider();
 
         public GiveFeedbackForm()
         {
             InitializeComponent();
-            Icon = ImgResources.BrameVelChameleon;
             controller = new GiveFeedbackFormController(this);
-        }
-
-        private void btnSend_Click(object sender, EventArgs e)
-        {
-            controller.Send();
-        }
-
-        private void cbEmail_CheckedChanged(object sender, EventArgs e)
-        {
-            txtEMail.Enabled = cbEmail.Checked;
-            if (!cbEmail.Checked)
-                errorProvider.SetError(txtEMail, string.Empty);
         }
 
         public string EMailText
@@ -39,7 +33,7 @@ namespace BrameVel.WinFormGui.FrameworkForms
 
         public bool EmailChecked
         {
-            get { return cbEmail.Checked; }
+            get { return chkEMail.Checked; }
         }
 
         public void EMailError(string message)
@@ -87,6 +81,43 @@ namespace BrameVel.WinFormGui.FrameworkForms
         {
             DialogResult = DialogResult.OK;
             Close();
+        }
+
+        private void InitializeComponent()
+        {
+            SuspendLayout();
+            Text = "Send feedback";
+            Icon = ImgResources.BrameVelChameleon;
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterParent;
+            ClientSize = new Size(460, 300);
+
+            lblDescription.SetBounds(12, 12, 430, 20);
+            lblDescription.Text = "Your message:";
+            txtDescription.SetBounds(12, 36, 420, 170);
+            txtDescription.Multiline = true;
+            txtDescription.ScrollBars = ScrollBars.Vertical;
+            txtDescription.TextChanged += (sender, e) => errorProvider.SetError(txtDescription, string.Empty);
+            chkEMail.SetBounds(12, 214, 200, 22);
+            chkEMail.Text = "Answer me at this address:";
+            chkEMail.CheckedChanged += (sender, e) => { txtEMail.Enabled = chkEMail.Checked; errorProvider.SetError(txtEMail, string.Empty); };
+            txtEMail.SetBounds(216, 214, 216, 22);
+            txtEMail.Enabled = false;
+            txtEMail.TextChanged += (sender, e) => errorProvider.SetError(txtEMail, string.Empty);
+            btnSend.SetBounds(272, 262, 80, 26);
+            btnSend.Text = "Send";
+            btnSend.Click += (sender, e) => controller.Send();
+            btnCancel.SetBounds(360, 262, 80, 26);
+            btnCancel.Text = "Cancel";
+            btnCancel.DialogResult = DialogResult.Cancel;
+            AcceptButton = btnSend;
+            CancelButton = btnCancel;
+
+            Controls.AddRange(new Control[] { lblDescription, txtDescription, chkEMail, txtEMail, btnSend, btnCancel });
+            ResumeLayout(false);
         }
     }
 }

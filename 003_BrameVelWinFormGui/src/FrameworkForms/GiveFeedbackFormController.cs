@@ -1,12 +1,12 @@
 /*
- * Sends the user's feedback to the app service. The message must not be empty and, when a reply
- * is wanted, the e-mail must be well formed; a missing network, a timeout or a web error is told
- * to the user, who may try again after a timeout. The form closes once the message is delivered.
+ * Drives the feedback window: it checks that there is a message and, when the user wants an
+ * answer, a valid reply address; then it sends the message to the app service, offering to retry
+ * after a time-out, thanks the user and closes the window.
  */
 using System;
 using System.Globalization;
-using System.Net;
 using System.Net.NetworkInformation;
+using System.ServiceModel;
 using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.Resources;
 
@@ -26,64 +26,44 @@ namespace BrameVel.WinFormGui.FrameworkForms
             string replyTo = null;
             if (view.EmailChecked)
             {
-                replyTo = view.EMailText.Trim();
-                if (replyTo.Length == 0)
-                {
-                    view.EMailError(Strings.EmptyEMailAddress);
-                    return;
-                }
+                replyTo = view.EMailText;
                 if (!ExceptionBoxController.IsValidEmailAddress(replyTo))
                 {
-                    view.EMailError(Strings.InvalidEMailAddress);
-                    view.EMailSelect(0, view.EMailText.Length);
+                    view.EMailError(string.IsNullOrWhiteSpace(replyTo) ? Strings.EmptyEMailAddress : Strings.InvalidEMailAddress);
+                    view.EMailSelect(0, (replyTo ?? string.Empty).Length);
                     return;
                 }
             }
-            view.EMailError(string.Empty);
-
-            string message = view.DescriptionText;
-            if (string.IsNullOrWhiteSpace(message))
+            if (string.IsNullOrWhiteSpace(view.DescriptionText))
             {
                 view.DescriptionError(Strings.EmptyFeedbackMessage);
                 return;
             }
-            view.DescriptionError(string.Empty);
-
             if (!NetworkInterface.GetIsNetworkAvailable())
             {
-                view.ShowMessageBoxWarning(Strings.GiveFeedbackCannotSendNotInternet, Strings.MessageTitleNoNetworkConnection);
+                view.ShowMessageBoxWarning(Strings.GiveFeedbackCannotSendNotInternet, Strings.MessageTitleWarning);
                 return;
             }
-
             while (true)
             {
                 try
                 {
-                    new AppServiceHelper().SendMessage(message, replyTo);
-                    view.ShowMessageBoxInfo(Strings.GiveFeedbackThankYou, Strings.MessageTitleThankYou);
+                    new AppServiceHelper().SendMessage(view.DescriptionText, replyTo);
+                    view.ShowMessageBoxInfo(Strings.GiveFeedbackThankYou, Strings.MessageTitleInformation);
                     view.CloseForm();
                     return;
                 }
                 catch (TimeoutException)
                 {
-                    if (!view.ShowMessageBoxTryCancel(Strings.GiveFeedbackTimeoutNotDeliveredMayBe, Strings.MessageTitleOpsss))
+                    if (!view.ShowMessageBoxTryCancel(Strings.GiveFeedbackTimeoutNotDeliveredMayBe, Strings.MessageTitleWarning))
                     {
-                        view.ShowMessageBoxWarning(Strings.GiveFeedbackTimeoutNotDelivered, Strings.MessageTitleSorry4TheInconvenience);
+                        view.ShowMessageBoxWarning(Strings.GiveFeedbackTimeoutNotDelivered, Strings.MessageTitleWarning);
                         return;
                     }
                 }
-                catch (WebException we)
+                catch (CommunicationException ex)
                 {
-                    var response = we.Response as HttpWebResponse;
-                    string text = response != null
-                        ? string.Format(CultureInfo.CurrentCulture, Strings.GiveFeedbackErrorWebHttp, (int)response.StatusCode, response.StatusDescription)
-                        : string.Format(CultureInfo.CurrentCulture, Strings.GiveFeedbackErrorWeb, we.Message);
-                    view.ShowMessageBoxError(text, Strings.MessageTitleOpsss);
-                    return;
-                }
-                catch (Exception ex)
-                {
-                    view.ShowMessageBoxError(string.Format(CultureInfo.CurrentCulture, Strings.MessageErrorOccurredMask, ex.Message), Strings.MessageTitleOpsss);
+                    view.ShowMessageBoxError(string.Format(CultureInfo.CurrentCulture, Strings.GiveFeedbackErrorWeb, ex.Message), Strings.MessageTitleError);
                     return;
                 }
             }

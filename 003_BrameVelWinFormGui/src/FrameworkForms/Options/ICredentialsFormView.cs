@@ -1,5 +1,5 @@
 /*
- * The view of the credentials options page; its controller keeps no state and asks nothing of it.
+ * The options page that holds the credentials of the outside services.
  */
 namespace BrameVel.WinFormGui.FrameworkForms.Options
 {

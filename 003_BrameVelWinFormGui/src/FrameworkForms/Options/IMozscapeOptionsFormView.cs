@@ -1,6 +1,5 @@
 /*
- * The view of the Moz options page; its controller only keeps it, the page's credentials panel
- * does the work.
+ * The options page that holds the Moz credentials panel.
  */
 namespace BrameVel.WinFormGui.FrameworkForms.Options
 {

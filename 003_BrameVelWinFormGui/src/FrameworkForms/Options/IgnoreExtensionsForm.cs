@@ -1,26 +1,28 @@
 /*
- * Options page for the file extensions the crawler does not download: the built-in ones, shown
- * for reference, and the user's own, which can be added and removed. Only the user's extensions
- * are saved, by IgnoreExtensionsFormController.
+ * Options page for the file extensions a crawl does not fetch: the built-in ones, which stay, and
+ * the user's own, which can be added and removed. IgnoreExtensionsFormController loads the list and
+ * saves the user's extensions.
  */
 using System;
 using System.ComponentModel;
-using System.Linq;
+using System.Drawing;
 using System.Windows.Forms;
 using BrameVel.WinFormGui.Persistence;
 
 namespace BrameVel.WinFormGui.FrameworkForms.Options
 {
-    public partial class IgnoreExtensionsForm : Form, IIgnoreExtensionsFormView, IOptionsForm
+    public class IgnoreExtensionsForm : Form, IIgnoreExtensionsFormView, IOptionsForm
     {
         private readonly IgnoreExtensionsFormController controller;
-        private readonly BindingList<IgnoreExtensionsFormController.ExtensionDescriptor> extensions =
-            new BindingList<IgnoreExtensionsFormController.ExtensionDescriptor>();
+        private readonly BindingList<IgnoreExtensionsFormController.ExtensionDescriptor> extensions = new BindingList<IgnoreExtensionsFormController.ExtensionDescriptor>();
+        private readonly ListBox lstExtensions = new ListBox();
+        private readonly TextBox txtExtension = new TextBox();
+        private readonly Button btnAdd = new Button();
+        private readonly Button btnRemove = new Button();
 
         public IgnoreExtensionsForm()
         {
             InitializeComponent();
-            gridExtensions.AutoGenerateColumns = false;
             controller = new IgnoreExtensionsFormController(this);
         }
 
@@ -28,34 +30,6 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options
         {
             base.OnLoad(e);
             controller.OnLoad();
-        }
-
-        /// <summary>
-        /// A new extension is taken without its leading dot and only once.
-        /// </summary>
-        private void btnAdd_Click(object sender, EventArgs e)
-        {
-            string extension = txtNewExtension.Text.Trim().TrimStart('.');
-            if (extension.Length == 0) return;
-            if (!extensions.Any(x => string.Equals(x.Extension, extension, StringComparison.OrdinalIgnoreCase)))
-            {
-                extensions.Add(new IgnoreExtensionsFormController.ExtensionDescriptor(extension, true));
-                controller.IsDirty = true;
-            }
-            txtNewExtension.Clear();
-        }
-
-        /// <summary>
-        /// Only the user's own extensions can be removed.
-        /// </summary>
-        private void btnRemove_Click(object sender, EventArgs e)
-        {
-            var row = gridExtensions.CurrentRow;
-            if (row == null) return;
-            var descriptor = (IgnoreExtensionsFormController.ExtensionDescriptor)row.DataBoundItem;
-            if (descriptor == null || !descriptor.IsUserExtension) return;
-            extensions.Remove(descriptor);
-            controller.IsDirty = true;
         }
 
         public bool IsDirty
@@ -85,7 +59,55 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options
 
         public void BindData()
         {
-            gridExtensions.DataSource = extensions;
+            lstExtensions.DataSource = extensions;
+            lstExtensions.DisplayMember = "Extension";
+        }
+
+        /// <summary>
+        /// A new extension is kept without its leading dot; one already listed is not added twice.
+        /// </summary>
+        private void AddExtension()
+        {
+            string text = txtExtension.Text.Trim().TrimStart('.');
+            if (text.Length == 0)
+                return;
+            var descriptor = new IgnoreExtensionsFormController.ExtensionDescriptor(text, true);
+            if (extensions.Contains(descriptor))
+                return;
+            extensions.Add(descriptor);
+            txtExtension.Clear();
+            controller.IsDirty = true;
+        }
+
+        /// <summary>
+        /// Only the user's own extensions can be removed.
+        /// </summary>
+        private void RemoveExtension()
+        {
+            var descriptor = lstExtensions.SelectedItem as IgnoreExtensionsFormController.ExtensionDescriptor;
+            if (descriptor == null || !descriptor.IsUserExtension)
+                return;
+            extensions.Remove(descriptor);
+            controller.IsDirty = true;
+        }
+
+        private void InitializeComponent()
+        {
+            SuspendLayout();
+            Text = "Ignored extensions";
+            ClientSize = new Size(460, 300);
+
+            lstExtensions.SetBounds(12, 12, 300, 276);
+            txtExtension.SetBounds(324, 12, 124, 22);
+            btnAdd.SetBounds(324, 40, 124, 26);
+            btnAdd.Text = "Add";
+            btnAdd.Click += (sender, e) => AddExtension();
+            btnRemove.SetBounds(324, 72, 124, 26);
+            btnRemove.Text = "Remove";
+            btnRemove.Click += (sender, e) => RemoveExtension();
+
+            Controls.AddRange(new Control[] { lstExtensions, txtExtension, btnAdd, btnRemove });
+            ResumeLayout(false);
         }
     }
 }

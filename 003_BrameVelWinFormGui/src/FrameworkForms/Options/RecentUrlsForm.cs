@@ -1,17 +1,21 @@
 /*
- * Options page for the recently crawled addresses: how many are kept, and which to forget. Removed
- * addresses are queued in RecentUrlsFormController and leave the application state only when the
- * options are saved.
+ * Options page for the recent start addresses: how many are kept, and which of the kept ones to
+ * forget. RecentUrlsFormController loads them and saves the changes.
  */
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 using BrameVel.WinFormGui.Persistence;
 
 namespace BrameVel.WinFormGui.FrameworkForms.Options
 {
-    public partial class RecentUrlsForm : Form, IRecentUrlsFormView, IOptionsForm
+    public class RecentUrlsForm : Form, IRecentUrlsFormView, IOptionsForm
     {
         private readonly RecentUrlsFormController controller;
+        private readonly Label lblListLength = new Label();
+        private readonly NumericUpDown nudListLength = new NumericUpDown();
+        private readonly ListBox lstRecentUrls = new ListBox();
+        private readonly Button btnDeleteUrl = new Button();
 
         public RecentUrlsForm()
         {
@@ -23,21 +27,11 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options
         {
             base.OnLoad(e);
             controller.OnLoad();
-            listBoxRecentUrls.Items.AddRange(controller.GetRecentUrls().ToArray());
-            controller.ListBoxRecentUrls_SelectedIndexChanged();
-        }
-
-        private void listBoxRecentUrls_SelectedIndexChanged(object sender, EventArgs e)
-        {
-            controller.ListBoxRecentUrls_SelectedIndexChanged();
-        }
-
-        private void btnDeleteUrl_Click(object sender, EventArgs e)
-        {
-            int index = listBoxRecentUrls.SelectedIndex;
-            if (index < 0) return;
-            controller.Add2DeletedUrls((string)listBoxRecentUrls.Items[index]);
-            listBoxRecentUrls.Items.RemoveAt(index);
+            lstRecentUrls.Items.Clear();
+            foreach (string url in controller.GetRecentUrls())
+            {
+                lstRecentUrls.Items.Add(url);
+            }
             controller.ListBoxRecentUrls_SelectedIndexChanged();
         }
 
@@ -70,12 +64,41 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options
 
         public int ListBoxRecentUrlsSelectedIndex
         {
-            get { return listBoxRecentUrls.SelectedIndex; }
+            get { return lstRecentUrls.SelectedIndex; }
         }
 
         public bool ButtonDeleteUrlEnabled
         {
             set { btnDeleteUrl.Enabled = value; }
+        }
+
+        private void DeleteSelectedUrl()
+        {
+            int index = lstRecentUrls.SelectedIndex;
+            if (index < 0)
+                return;
+            controller.Add2DeletedUrls((string)lstRecentUrls.Items[index]);
+            lstRecentUrls.Items.RemoveAt(index);
+            controller.ListBoxRecentUrls_SelectedIndexChanged();
+        }
+
+        private void InitializeComponent()
+        {
+            SuspendLayout();
+            Text = "Recent addresses";
+            ClientSize = new Size(460, 300);
+
+            lblListLength.SetBounds(12, 14, 250, 20);
+            lblListLength.Text = "Number of addresses to keep:";
+            nudListLength.SetBounds(270, 12, 80, 22);
+            lstRecentUrls.SetBounds(12, 44, 436, 210);
+            lstRecentUrls.SelectedIndexChanged += (sender, e) => controller.ListBoxRecentUrls_SelectedIndexChanged();
+            btnDeleteUrl.SetBounds(348, 262, 100, 26);
+            btnDeleteUrl.Text = "Delete";
+            btnDeleteUrl.Click += (sender, e) => DeleteSelectedUrl();
+
+            Controls.AddRange(new Control[] { lblListLength, nudListLength, lstRecentUrls, btnDeleteUrl });
+            ResumeLayout(false);
         }
     }
 }
