@@ -21,7 +21,7 @@ namespace BrameVel.WinFormGui.Forms
         IPageNodesFinder, IRobotsTxtFounder, IPageLinksFeeder,
         IPageImgsFeeder, IPageAssetsFeeder, IHeadingsFeeder, IPageSingleSerpPreviewFeeder,
         IValidationOwner, IPagePropertiesFeeder, IPageHtmlFeeder,
-        IPageDomFeeder, IPageShotViewer
+        IPageDomFeeder, IPageShotViewer, IViewSessionFormView, IView, ICloseView
  
     {
         // Fields
@@ -34,7 +34,22 @@ namespace BrameVel.WinFormGui.Forms
         public ViewSessionForm()
         {
             InitializeComponent();
+            Controller = new ViewSessionFormController(this);
         }
+
+        /// <summary>
+        /// The ViewSessionFormController that drives this view.
+        /// </summary>
+        public IController Controller { get; set; }
+
+        public ISessionHeadDescriptorView GetSessionHeadDescriptorView() { return sessionHeadDescriptor; }
+        public ISiteTreeView GetSiteTreeView() { return siteTree; }
+        public IViewSwitcher GetViewSwitcherView() { return viewSwitcher; }
+
+        public void CloseForm() { }
+        public void DisposeForm() { }
+        public bool IsFormDisposed { get { return IsDisposed; } }
+        public bool IsSomethingDisposed() { return siteTree.IsDisposed || sessionHeadDescriptor.IsDisposed; }
 
         /// <summary>
         /// Session to be visualized
@@ -337,6 +352,7 @@ namespace BrameVel.WinFormGui.Forms
         IContainer components = null;
         SiteTree siteTree = null;
         SessionHeadDescriptor sessionHeadDescriptor;
+        ViewSwitcher viewSwitcher;
 
         // Methods        
         /// <summary>
@@ -348,6 +364,7 @@ namespace BrameVel.WinFormGui.Forms
             ComponentResourceManager resources = new ComponentResourceManager(typeof(ViewSessionForm));
             this.siteTree = new BrameVel.WinFormGui.Controls.SiteTree();
             this.sessionHeadDescriptor = new BrameVel.WinFormGui.Controls.SessionHeadDescriptor();
+            this.viewSwitcher = new BrameVel.WinFormGui.Controls.ViewSwitcher();
             base.SuspendLayout();
             // 
             // siteTree
@@ -374,12 +391,20 @@ namespace BrameVel.WinFormGui.Forms
             this.sessionHeadDescriptor.AutoScaleDimensions = new SizeF(6f, 13f);
             this.sessionHeadDescriptor.AutoScaleMode = AutoScaleMode.Font;
             #endregion SessionHeadDescriptor
+            // 
+            // viewSwitcher
+            // 
+            this.viewSwitcher.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            this.viewSwitcher.Location = new Point(0x25D, 4);
+            this.viewSwitcher.Name = "viewSwitcher";
+            this.viewSwitcher.View = BrameVel.WinFormGui.Controls.ViewSwitcherController.Views.Crawl;
          
             base.AutoScaleDimensions = new SizeF(6f, 13f);
             base.AutoScaleMode = AutoScaleMode.Font;
             base.ClientSize = new Size(0x35D, 0x27d);
             base.Controls.Add(this.sessionHeadDescriptor);
             base.Controls.Add(this.siteTree);
+            base.Controls.Add(this.viewSwitcher);
             base.Icon = (Icon)resources.GetObject("$this.Icon");
             base.Name = "ViewSessionForm";
             this.Text = "ViewSessionForm";
