@@ -1,4 +1,4 @@
-namespace BrameVel.WinFormGui
+namespace BrameVel.WinFormGui.Forms
 {
     partial class SiteFetcherDialog
     {
