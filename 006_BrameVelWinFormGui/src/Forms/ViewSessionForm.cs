@@ -14,22 +14,12 @@ using BrameVel.WinFormGui.Resources;
 namespace BrameVel.WinFormGui.Forms
 {
     /// <summary>
-    /// Displays <see cref="CrawlingSession">crawl sessions</see> as a tree
+    /// Displays <see cref="CrawlingSession">crawl sessions</see> as a tree. ViewSessionFormController
+    /// loads the session and drives the header, the tree and the view switcher; the tool panes take
+    /// their feeds from that controller.
     /// </summary>
-    public class ViewSessionForm : TabForm, IPageNodeSelector, 
-        INonCrawlableOwner, IViewStateOwner, ICrawlSessionViewer, IIssueOwner,
-        IPageNodesFinder, IRobotsTxtFounder, IPageLinksFeeder,
-        IPageImgsFeeder, IPageAssetsFeeder, IHeadingsFeeder, IPageSingleSerpPreviewFeeder,
-        IValidationOwner, IPagePropertiesFeeder, IPageHtmlFeeder,
-        IPageDomFeeder, IPageShotViewer, IViewSessionFormView, IView, ICloseView
- 
+    public class ViewSessionForm : TabForm, IViewSessionFormView, IView, ICloseView
     {
-        // Fields
-        private CrawlingSession crawlSession;
-        private ICollection<CrawledPage> pagesList;
-        private int totItems = 0;
-        private int totHttpRequests = 0;
-
         // Constructors
         public ViewSessionForm()
         {
@@ -42,6 +32,11 @@ namespace BrameVel.WinFormGui.Forms
         /// </summary>
         public IController Controller { get; set; }
 
+        public override bool ShouldIBeActivated(object parameter)
+        {
+            return ((ViewSessionFormController)Controller).ShouldIBeActivated(parameter);
+        }
+
         public ISessionHeadDescriptorView GetSessionHeadDescriptorView() { return sessionHeadDescriptor; }
         public ISiteTreeView GetSiteTreeView() { return siteTree; }
         public IViewSwitcher GetViewSwitcherView() { return viewSwitcher; }
@@ -51,96 +46,6 @@ namespace BrameVel.WinFormGui.Forms
         public bool IsFormDisposed { get { return IsDisposed; } }
         public bool IsSomethingDisposed() { return siteTree.IsDisposed || sessionHeadDescriptor.IsDisposed; }
 
-        /// <summary>
-        /// Session to be visualized
-        /// </summary>
-        /// <value></value>
-        /// <returns>The session to be visualized</returns>
-        public CrawlingSession CrawlSession
-        {
-            get { return crawlSession; }
-        }
-
-        /// <summary>
-        /// The spider that has produced the session. 
-        /// <value>Always <b>null</b></value>
-        /// </summary>
-        public ISiteCrawler Crawler
-        {
-            // Not defined!
-            get { return null; }
-        }
-
-        #region Events
-        /// <summary>
-        /// Event raised when current session changes.
-        /// </summary>
-        public event EventHandler<ItemEventArgs<CrawlingSession>> SessionChanged;
-        /// <summary>
-        /// Called when <see cref="SessionChanged"/> event is raised   
-        /// </summary>
-        /// <param name="e"></param>
-        protected void OnSessionChanged(ItemEventArgs<CrawlingSession> e)
-        {
-            EventHandler<ItemEventArgs<CrawlingSession>> handler = this.SessionChanged;
-            if (handler != null)
-                handler.BeginInvoke(this, e, null, null);
-        }
-
-        /// <summary>
-        /// Event raised when items, HTTP requests and visited pages counts have been computed.
-        /// </summary>
-        public event EventHandler<CrawlCountsEventArgs> CountsComputed;
-        /// <summary>
-        /// Called when <see cref="CountsComputed"/> event is raised   
-        /// </summary>
-        /// <param name="e"></param>
-        protected void OnCountsComputed(CrawlCountsEventArgs e)
-        {
-            EventHandler<CrawlCountsEventArgs> handler = this.CountsComputed;
-            if (handler != null)
-                handler.BeginInvoke(this, e, null, null);
-        }
-
-        #endregion 
-  
-
-        /// <summary>
-        /// See <see cref="IUseFormStartingData.SetStartingData"/>   
-        /// In ViewSessionForm it must receive a <see cref="CrawlingSession"/>.
-        /// </summary>
-        /// <param name="data"></param>
-        public override void SetStartingData(object data)
-        {
-            // The cast throws InvalidCastException for any other type; a null argument passes the
-            // cast and leaves crawlSession null.
-            this.crawlSession = (CrawlingSession)data;
-        
-            // Ok to call no here, since now session is normally set!
-            this.SetSpecializedLocalText();
-
-            base.SetStartingData(data);
-        }
-        
-        /// <summary>
-        /// See <see cref="TabForm.SetSpecializedLocalText"/>
-        /// </summary>
-        protected override void SetSpecializedLocalText()
-        {
-            // Title
-            string name = ViewSessionForm.GetSessionNameForUI(crawlSession.SessionName);
-
-            string titleMask = Strings.TitleCrawlViewMask;
-            // The mask receives three arguments in order: domain, start date and session name,
-            // formatted with the current culture.
-            string title = string.Format(CultureInfo.CurrentCulture, titleMask, 
-                                          crawlSession.Domain, crawlSession.StartDate, name);
-            this.Text = title;
-          
-            // Call base
-            base.SetSpecializedLocalText();
-        }
-      
         /// <summary>
         ///   Gets the session name for UI.
         /// </summary>
@@ -153,184 +58,6 @@ namespace BrameVel.WinFormGui.Forms
                 return sessionName;
             return Strings.NoSessionName;
         }
-
-        /// <summary>
-        /// Load data on <see cref="Form.Shown"/> event. See <see cref="SingleExecutionBackgroundOperationUIShower.PrepareData"/>.   
-        /// </summary>    
-        protected override void PrepareData()
-        {
-            // With no session set, nothing is loaded and the fields keep their defaults, but
-            // base.PrepareData still runs.
-            if (this.crawlSession != null)
-            {
-                // Here we hav to load pages...
-                this.pagesList = LoadSessionPagesFromDB(this.crawlSession);
-
-                // Switches processing reports to the computed-event mode before the first
-                // OnDataProcessing, so progress raised by the tree load is reported through it.
-                this.UseComputedProcessingEvents = true; 
-                this.OnDataProcessing(EventArgs.Empty);
-                
-                // Always called here, to maintain data valid while showing in DetailReports
-                this.totItems = this.pagesList.Count;
-                // Counts only pages whose crawl status is ExploredPage, so totHttpRequests never
-                // exceeds totItems; for 120 loaded pages of which 95 were explored, the header
-                // shows 120 items and 95 requests.
-                this.totHttpRequests = this.pagesList.Count(x => x.EunumCrawlStatus == NonExploredReason.ExploredPage);
-
-                // Here we have to fill SiteTree...
-                this.siteTree.SetPagesList(pagesList);
-                // Subscribed on every call; if PrepareData ran more than once the handler would be
-                // attached once per run.
-                this.siteTree.PercentageChanged += Processing_PercentageChanged;
-                // Builds the tree model here in the background step; binding to the controls is
-                // left to LoadUIOnDataReady on the UI side.
-                this.siteTree.LoadAsCrawlView();
-              
-                // Signals the end of processing only after the tree has finished loading.
-                this.OnDataProcessed(EventArgs.Empty);
-            }
-
-            // End
-            base.PrepareData();
-        }     
-       
-        /// <summary>
-        /// Load data in UI. See <see cref="SingleExecutionBackgroundOperationUIShower.LoadUIOnDataReady"/>.      
-        /// </summary>     
-        protected override void LoadUIOnDataReady()
-        {
-            // Data preparation finishes asynchronously, so the form may already be closed by the
-            // time this runs.
-            if (this.IsDisposed) { return; }
-
-            // Prepare SiteTree
-            this.siteTree.BindModelInUI();            
-
-            // Set Riepilogue
-            this.sessionHeadDescriptor.SetSessionName(this.crawlSession.SessionName);
-
-            // An empty BaseUri means the crawl started from a list, not a single address, so a
-            // parenthesised crawl-by-list label is shown instead.
-            string startURL = (!string.IsNullOrEmpty(this.crawlSession.BaseUri))
-                              ? this.crawlSession.BaseUri.ToString()
-                              : "(" + Strings.EnumCrawlTypeByList + ")";
-            this.sessionHeadDescriptor.SetStartURL(startURL);
-
-            this.sessionHeadDescriptor.SetTotItems(this.totItems);
-            this.sessionHeadDescriptor.SetHttpRequests(this.totHttpRequests);                       
-            // Visited pages come from the session's FetchedUrls, not from the loaded page list, so
-            // it can differ from the item and request counts.
-            this.sessionHeadDescriptor.SetVisitedPages(this.crawlSession.FetchedUrls);
-
-            this.sessionHeadDescriptor.SetSessionStart(this.crawlSession.StartDate);
-            this.sessionHeadDescriptor.SetSessionEnd(this.crawlSession.EndDate);
-            this.sessionHeadDescriptor.SetEndReason(this.crawlSession.CompletionReason);
-
-            // Riepilogue Data Raised            
-            this.OnCountsComputed(new CrawlCountsEventArgs()
-            {
-                Items = totItems,
-                Requests = totHttpRequests,
-                Pages = this.crawlSession.FetchedUrls
-            });
-
-            // Call base
-            base.LoadUIOnDataReady();
-        }
-
-        #region IPageNodeSelector interface
-
-        /// <summary>
-        /// Selects a node given the represented <see cref="CrawledPage">CrawledPage</see> 
-        /// </summary>
-        /// <param name="page">The <see cref="CrawledPage">page</see> corresponding to the 
-        /// <see cref="VisualTreeNode">node</see> we are going to select</param>
-        public void SelectNode(CrawledPage page)
-        {
-            this.siteTree.SelectNode(page);
-        }
-
-        /// <summary>
-        /// Selects a node given the corresponding <see cref="Uri"/> 
-        /// </summary>
-        /// <param name="uri">The <see cref="Uri"/> corresponding to the 
-        /// <see cref="VisualTreeNode"/> we are going to select</param>
-        public void SelectNode(Uri uri)
-        {
-            this.siteTree.SelectNode(uri);
-        }
-        #endregion IPageNodeSelector interface
-
-        #region IPageNodeSelector Events
-
-        // Events
-        public event EventHandler<CrawledPageEventArgs> PageNodeSelected
-        {
-            // Subscriptions are forwarded straight to siteTree, so handlers see siteTree, not this
-            // form, as sender.
-            add
-            {
-                this.siteTree.PageNodeSelected += value;
-            }
-            remove
-            {
-                this.siteTree.PageNodeSelected -= value;
-            }
-        }
-
-        /// <summary>
-        /// <see cref="SiteTree.PageNodesFound"/>
-        /// </summary>
-        public event EventHandler<CrawledPagesFoundEventArgs> PageNodesFound
-        {
-            add
-            {
-                this.siteTree.PageNodesFound += value;
-            }
-            remove
-            {
-                this.siteTree.PageNodesFound -= value;
-            }
-        }
-
-        public event EventHandler<CrawledPageListEventArgs> IssuesFound
-        {
-            add
-            {
-                this.siteTree.IssuesFound += value;
-            }
-            remove
-            {
-                this.siteTree.IssuesFound -= value;
-            }
-        }
-
-        public event EventHandler<CrawledPageListEventArgs> NonCrawlablesFound
-        {
-            add
-            {
-                this.siteTree.NonCrawlablesFound += value;
-            }
-            remove
-            {
-                this.siteTree.NonCrawlablesFound -= value;
-            }
-        }
-
-        public event EventHandler<CrawledPageListEventArgs> BotPageFound
-        {
-            add
-            {
-                this.siteTree.BotPageFound += value;
-            }
-            remove
-            {
-                this.siteTree.BotPageFound -= value;
-            }
-        }
-
-        #endregion IPageNodeSelector events
 
         // Clean up any resources being used.
         /// <summary>
