@@ -8,7 +8,7 @@ using System.Linq;
 using BrameVel.BL;
 using BrameVel.Spider;
 using BrameVel.Spider.DB.Entities;
-using BrameVel.Spider.Exceptions;
+using BrameVel.Spider.Events;
 using BrameVel.WinFormGui.Controls;
 using BrameVel.WinFormGui.GuiInterfaces;
 using BrameVel.WinFormGui.Images;
@@ -16,18 +16,19 @@ using BrameVel.WinFormGui.ObjectModel;
 using BrameVel.WinFormGui.Resources;
 using BrameVel.WinFormGui.Persistence;
 using BrameVel.BL.Histogram;
+using BrameVel.WinFormGui.Controls.DataGridViewExStuff;
+using BrameVel.WinFormGui.Helpers;
 
 namespace BrameVel.WinFormGui.Forms
 {
 	/// <summary>
-    /// Summary description for PerfSuggestionsForm.
+    /// The performance suggestions tab: a summary of the checks and one grid per check.
+    /// PerfSuggestionsFormController computes them and drives this view; the tool panes take their
+    /// feeds from that controller.
 	/// </summary>
-	public class PerfSuggestionsForm :  TabForm, IRobotsTxtFounder, 
-        IHistogramSource, IPageNodeSelector, 
-        IPageSingleSerpPreviewFeeder, IValidationOwner,	
-        IViewStateOwner, IPageImgsFeeder, IPageAssetsFeeder, ICrawlSessionViewer,
-        IPagePropertiesFeeder, IPageDomFeeder, IPageHtmlFeeder, IExportable
+	public class PerfSuggestionsForm : TabForm, IPerfSuggestionsFormView, IView, ICloseView
 	{
+        private readonly PerfSuggestionsFormController controller;
 
         #region CTor
         public PerfSuggestionsForm()
@@ -37,82 +38,36 @@ namespace BrameVel.WinFormGui.Forms
 			//
 			InitializeComponent();
             this.Icon = ImgResources._1522_stop_watch_48x48;
+            controller = new PerfSuggestionsFormController(this);
+            Controller = controller;
+		}
+        #endregion
 
-            // Each tab page's grid forwards its page selection to this form, which raises
-            // PageNodeSelected on behalf of the whole window.
-            UrlSuggestionsForm.RegisterPageSelectors(this.tabControl.TabPages,
+        public IController Controller { get; set; }
+
+        /// <summary>
+        /// Each tab's grid reports its page selection to the controller, once per grid.
+        /// </summary>
+        public void RegisterPageSelectors()
+        {
+            UISuggestionsHelper.RegisterPageSelectors(this.tabControl.TabPages,
                 x =>
                 {
-                    //make sure we force only one binding
-                    x.PageNodeSelected -= OnPageNodeSelected;
-                    x.PageNodeSelected += OnPageNodeSelected;
+                    x.PageNodeSelected -= controller.OnPageNodeSelected;
+                    x.PageNodeSelected += controller.OnPageNodeSelected;
                 });
-
-            // Stopping from the host window is forwarded to the analyzer. Before PrepareData runs,
-            // perfSugg is still null and there is nothing to stop.
-            this.ProcessingStopped += (s, e) =>
-            {
-                if (this.perfSugg != null)
-                {
-                    this.perfSugg.StopProcessing();
-                }
-            };
-
-		}
-
-        #endregion
-
-
-        public CrawlingSession CrawlSession { get { return this.crawlSession; } }
-        /// <summary>
-        /// This form only views a finished session, so there is no live crawler to expose.
-        /// </summary>
-        public ISiteCrawler Crawler { get { return null; } }
-
-        #region ICrawlSessionViewer
-        CrawlingSession ICrawlSessionViewer.CrawlSession
-        {
-            get { return this.CrawlSession; }
         }
 
-        ISiteCrawler ICrawlSessionViewer.Crawler
+        public override bool ShouldIBeActivated(object parameter)
         {
-            get { return this.Crawler; }
+            return controller.ShouldIBeActivated(parameter);
         }
-        #endregion
 
-        #region SessionChanged
-        public event EventHandler<ItemEventArgs<CrawlingSession>> SessionChanged;
-
-        protected void OnSessionChanged(ItemEventArgs<CrawlingSession> e)
+        public override void Abort()
         {
-            EventHandler<ItemEventArgs<CrawlingSession>> h = this.SessionChanged;
-            if (h != null)
-            {
-                // BeginInvoke runs the handlers on a thread-pool thread, so handlers must marshal
-                // back to the UI thread before touching controls. No EndInvoke is ever called, so
-                // an exception thrown by a handler is never seen here.
-                h.BeginInvoke(this, e, null, null);
-            }
+            controller.Abort();
+            base.Abort();
         }
-        #endregion
-
-
-        #region CountsComputed
-        public event EventHandler<CrawlCountsEventArgs> CountsComputed;
-
-        protected void OnCountsComputed(CrawlCountsEventArgs e)
-        {
-            EventHandler<CrawlCountsEventArgs> h = this.CountsComputed;
-            if (h != null)
-            {
-                //fire & forget
-                h.BeginInvoke(this, e, null, null);
-            }
-        }
-        #endregion
-
-
 
 		#region Windows Form Designer generated code
 
@@ -569,342 +524,77 @@ namespace BrameVel.WinFormGui.Forms
         }
 		#endregion
 
-        private CrawlingSession crawlSession = null;
-        private PerfSuggestions perfSugg = null;
-        private int totItems;
-        private int totHttpRequests;
-        private List<RepDescr<PerfSuggEnum>> reports = new List<RepDescr<PerfSuggEnum>>();
+        #region IPerfSuggestionsFormView Members
 
-        #region SessionCrawling and Computing counts
-        public override void SetStartingData(object data)
+        public ITabPageAdapter GetTabWrapper(PerfSuggEnum suggEnum)
         {
-            // A direct cast: any starting data that is not a CrawlingSession throws
-            // InvalidCastException here. The session is stored before the base call so that later
-            // steps can read it.
-            crawlSession = (CrawlingSession)data;
-            SetSpecializedLocalText();
-            base.SetStartingData(data);
+            return new TabPageAdapterWinForms(GetTabPage(suggEnum));
         }
 
-        protected override void SetSpecializedLocalText()
+        private TabPage GetTabPage(PerfSuggEnum suggEnum)
         {
-            base.SetSpecializedLocalText();
-        }
-
-        protected override void PrepareData()
-        {
-            if (this.crawlSession != null)
+            switch (suggEnum)
             {
-                ICollection<CrawledPage> pages = LoadSessionPagesFromDB(this.crawlSession);
-                totItems = pages.Count;
-                // Only pages with no non-explored reason count as HTTP requests. For example, 120
-                // pages with 20 skipped give totItems 120 and totHttpRequests 100.
-                totHttpRequests = pages.Count(x=>x.EunumCrawlStatus== NonExploredReason.None);
-
-                //we create the site analyzer object
-                perfSugg = new PerfSuggestions();
-
-                TheApp theApp = TheApp.Instance;
-                AppState appState = theApp.AppState;
-
-                // The limits are copied from the application state once per PrepareData. Changing
-                // a setting afterwards does not affect this computation until the data is prepared
-                // again.
-                perfSugg.CriteriaPageSizeLimit = appState.PerfCriteriaMaxPageSize;
-                perfSugg.CriteriaFetchTimeLimit = appState.PerfCriteriaMaxDownloadTime;
-                perfSugg.CriteriaTTFBLimit = appState.PerfCriteriaMaxTtfb;
-                perfSugg.CriteriaViewStateSizeLimit = appState.PerfCriteriaMaxViewStateSize;
-                perfSugg.CriteriaImgNrLimit = appState.PerfCriteriaImgNrLimit;
-
-                perfSugg.CriteriaNestedTablesLimit = appState.PerfCriteriaNestedTablesLimit;
-                perfSugg.CriteriaDomDepthLimit = appState.PerfCriteriaDomDepthLimit;
-                perfSugg.CriteriaDomElementLimit = appState.PerfCriteriaDomElementLimit;
-
-                perfSugg.CriteriaScriptsMoreThanLimit = appState.PerfCriteriaScriptsMoreThanLimit;
-                perfSugg.CriteriaBlockingScriptsLimit = appState.PerfCriteriaBlockingScriptsLimit;
-                perfSugg.CriteriaDuplicateScriptsLimit = appState.PerfCriteriaDuplicateScriptsLimit;
-
-                perfSugg.CriteriaStylesMoreThanLimit = appState.PerfCriteriaStylesMoreThanLimit;
-                perfSugg.CriteriaBlockingStylesLimit = appState.PerfCriteriaBlockingStylesLimit;
-                perfSugg.CriteriaDuplicateStylesLimit = appState.PerfCriteriaDuplicateStylesLimit;
-
-                // Progress from the analyzer drives the form's percentage display. Subscribe
-                // before Compute, or early progress is lost.
-                perfSugg.PercentageChanged += Processing_PercentageChanged;
-
-                //we start counting for real now
-                UseComputedProcessingEvents = true;
-                try
-                {
-                    this.OnDataProcessing(EventArgs.Empty);
-
-                    perfSugg.Compute(pages);
-                }
-                catch (Exception ex)
-                {
-                    // Any failure is rethrown as a ComputeReportException carrying the site base
-                    // URI and the page count, so the error can name the crawl that failed.
-                    throw new ComputeReportException(ex) { BaseUri = this.crawlSession.BaseUri, TotPages = this.totItems };
-                }
-                finally
-                {
-                    // This runs in a finally block, so the processed notification is raised even
-                    // when Compute throws or is aborted. Listeners are never left waiting in the
-                    // processing state.
-                    this.OnDataProcessed(EventArgs.Empty);
-                }
-
-                //alert bot presence
-                if (perfSugg.BotPages != null && perfSugg.BotPages.Count != 0)
-                {
-                    OnRobotsTxtsFound(new CrawledPageListEventArgs(perfSugg.BotPages));
-                }
+                case PerfSuggEnum.PagesBiggerThan: return tabPageSize;
+                case PerfSuggEnum.FetchTimeGreaterThan: return tabFetchTime;
+                case PerfSuggEnum.TTFBGreaterThan: return tabTTFB;
+                case PerfSuggEnum.MetaCharset: return tabMetaCharset;
+                case PerfSuggEnum.ViewStateSize: return tabViewStateSize;
+                case PerfSuggEnum.UniqueImgsNr: return tabPageImages;
+                case PerfSuggEnum.NestedTables: return tabNestedTables;
+                case PerfSuggEnum.DomDepth: return tabDomDepth;
+                case PerfSuggEnum.DomElements: return tabDomElements;
+                case PerfSuggEnum.ScriptsMoreThan: return tabScriptsMoreThan;
+                case PerfSuggEnum.BlockingScripts: return tabBlockingScripts;
+                case PerfSuggEnum.DuplicateScripts: return tabDuplicateScripts;
+                case PerfSuggEnum.StylesMoreThan: return tabStylesMoreThan;
+                case PerfSuggEnum.BlockingStyles: return tabBlockingStyles;
+                case PerfSuggEnum.DuplicateStyles: return tabDuplicateStyles;
+                default: throw new ArgumentOutOfRangeException("suggEnum");
             }
-            // The base step runs even when no session was set, in which case perfSugg stays null.
-            base.PrepareData();
         }
 
-        /// <summary>
-        /// The analyzer is aborted before the base abort. LoadUIOnDataReady then checks Aborted and
-        /// builds nothing.
-        /// </summary>
-        public override void Abort()
+        public SuggestionGridController GetSuggGridPageSize() { return (SuggestionGridController)suggGridPageSize.Controller; }
+        public SuggestionGridController GetSuggGridFetchTime() { return (SuggestionGridController)suggGridFetchTime.Controller; }
+        public SuggestionGridController GetSuggGridTTFB() { return (SuggestionGridController)suggGridTTFB.Controller; }
+        public SuggestionGridPController GetSuggGridMetaCharset() { return suggGridMetaCharset.ItsController; }
+        public SuggestionGridController GetSuggGridViewStateSize() { return (SuggestionGridController)suggGridViewStateSize.Controller; }
+        public SuggestionGridController GetSuggGridPageImages() { return (SuggestionGridController)suggGridPageImages.Controller; }
+        public SuggestionGridController GetSuggGridNestedTables() { return (SuggestionGridController)suggGridNestedTables.Controller; }
+        public SuggestionGridController GetSuggGridDomDepth() { return (SuggestionGridController)suggGridDomDepth.Controller; }
+        public SuggestionGridController GetSuggGridDomElements() { return (SuggestionGridController)suggGridDomElements.Controller; }
+        public SuggestionGridController GetSuggGridScriptsMoreThan() { return (SuggestionGridController)suggGridScriptsMoreThan.Controller; }
+        public SuggestionGridController GetSuggGridBlockingScripts() { return (SuggestionGridController)suggGridBlockingScripts.Controller; }
+        public SuggestionGridController GetSuggGridDuplicateScripts() { return (SuggestionGridController)suggGridDuplicateScripts.Controller; }
+        public SuggestionGridController GetSuggGridStylesMoreThan() { return (SuggestionGridController)suggGridStylesMoreThan.Controller; }
+        public SuggestionGridController GetSuggGridBlockingStyles() { return (SuggestionGridController)suggGridBlockingStyles.Controller; }
+        public SuggestionGridController GetSuggGridDuplicateStyles() { return (SuggestionGridController)suggGridDuplicateStyles.Controller; }
+
+        public ISuggestionSummaryItemBuilder GetSummaryItemBuilder()
         {
-            if (perfSugg != null)
-            {
-                perfSugg.Abort();
-            }
-            base.Abort();
+            return new SuggestionSummaryItemBuilderWinForms();
         }
 
-        protected override void LoadUIOnDataReady()
+        public void BindSummary(ExportContext context, List<ISuggestionSummaryItem> iSummaryList)
         {
-            // Loading can finish after the window was closed or the run aborted. Binding grids
-            // then would touch disposed controls or show partial results.
-            if (this.IsDisposed) { return; }
-            if (this.Aborted) { return; }
-
-            //Summary lnks
-            this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.PagesBiggerThan,
-                tabPageSize,
-                SuggestionSummaryItem.EnumAlertLevel.Warning,
-                perfSugg.PagesBiggerThan,
-                null)
-            {
-                HistoBucket = perfSugg.BucketsCollByte,
-                CountName = Strings.Bytes,
-                SuggGrid = this.suggGridPageSize,
-                Text = Strings.PerfSuggestionsPagesBiggerThan,
-                CriteriaText = Strings.PerfSuggestionsCriteriaPageSizeGreaterThan,
-                CriteriaLimit = perfSugg.CriteriaPageSizeLimit
-            });
-
-            this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.FetchTimeGreaterThan,
-                tabFetchTime,
-                SuggestionSummaryItem.EnumAlertLevel.Warning,
-                perfSugg.FetchTimeGreaterThan,
-                null)
-            {
-                HistoBucket = perfSugg.BucketsCollTime,
-                CountName = Strings.MillSecs,
-                SuggGrid = this.suggGridFetchTime,
-                Text = Strings.PerfSuggestionsHighFetchTimePages,
-                CriteriaText = Strings.PerfSuggestionsCriteriaTTFBGreaterThan,
-                CriteriaLimit = perfSugg.CriteriaFetchTimeLimit
-            });
-
-
-            this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.TTFBGreaterThan,
-                tabTTFB,
-                SuggestionSummaryItem.EnumAlertLevel.Warning,
-                perfSugg.TTFBGreaterThan,
-                null)
-            {
-                HistoBucket = perfSugg.BucketsCollTTFB,
-                CountName = Strings.MillSecs,
-                SuggGrid = this.suggGridTTFB,
-                Text = Strings.PerfSuggestionsHighTTFBPages,
-                CriteriaText = Strings.PerfSuggestionsCriteriaTTFBGreaterThan,
-                CriteriaLimit = perfSugg.CriteriaTTFBLimit
-            });
-
-            // The charset check has no limit and no histogram, and it uses the paged grid variant.
-            this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.MetaCharset,
-                tabMetaCharset,
-                SuggestionSummaryItem.EnumAlertLevel.Warning,
-                perfSugg.MetaCharset,
-                null)
-            {
-                HistoBucket = null,
-                SuggGridP = this.suggGridMetaCharset,
-                Text = Strings.PerfSuggestionsMetaCharset,
-            });
-
-            this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.ViewStateSize,
-                tabViewStateSize,
-                SuggestionSummaryItem.EnumAlertLevel.Warning,
-                perfSugg.ViewStateBiggerThan,
-                null)
-            {
-                HistoBucket = perfSugg.BucketsCollViewStateSize,
-                CountName = Strings.Bytes,
-                SuggGrid = this.suggGridViewStateSize,
-                Text = Strings.PerfSuggestionsViewStateSize,
-                CriteriaText = Strings.PerfSuggestionsCriteriaPageSizeGreaterThan,
-                CriteriaLimit = perfSugg.CriteriaViewStateSizeLimit
-            });
-
-            this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.UniqueImgsNr,
-                tabPageImages,
-                SuggestionSummaryItem.EnumAlertLevel.Warning,
-                perfSugg.MoreUniqueImgsThan,
-                null)
-            {
-                HistoBucket = perfSugg.BucketsCollImgNr,
-                SuggGrid = this.suggGridPageImages,
-                Text = Strings.PerfSuggestionsUniqueImage,
-                CriteriaText = Strings.PerfSuggestionsCriteriaImgNrLimit,
-                CriteriaLimit = perfSugg.CriteriaImgNrLimit
-            });
-
-            this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.NestedTables,
-                tabNestedTables,
-                SuggestionSummaryItem.EnumAlertLevel.Error,
-                perfSugg.NestedTables,
-                null)
-            {
-                HistoBucket = perfSugg.BucketsCollNestedTables,
-                SuggGrid = this.suggGridNestedTables,
-                CriteriaText = Strings.PerfSuggestionsCriteriaImgNrLimit,
-                CriteriaLimit = perfSugg.CriteriaNestedTablesLimit
-            });
-
-            this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.DomDepth,
-                tabDomDepth,
-                SuggestionSummaryItem.EnumAlertLevel.Warning,
-                perfSugg.DomDepth,
-                null)
-            {
-                HistoBucket = perfSugg.BucketsCollDomDepth,
-                SuggGrid = this.suggGridDomDepth,
-                CriteriaText = Strings.PerfSuggestionsCriteriaImgNrLimit,
-                CriteriaLimit = perfSugg.CriteriaDomDepthLimit
-            });
-
-            this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.DomElements,
-                tabDomElements,
-                SuggestionSummaryItem.EnumAlertLevel.Warning,
-                perfSugg.DomElements,
-                null)
-            {
-                HistoBucket = perfSugg.BucketsCollDomElements,
-                SuggGrid = this.suggGridDomElements,
-                CriteriaText = Strings.PerfSuggestionsCriteriaImgNrLimit,
-                CriteriaLimit = perfSugg.CriteriaDomElementLimit
-            });
-
-            this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.ScriptsMoreThan,
-                tabScriptsMoreThan,
-                SuggestionSummaryItem.EnumAlertLevel.Warning,
-                perfSugg.ScriptsMoreThan,
-                null)
-            {
-                HistoBucket = perfSugg.BucketsCollScriptsMoreThan,
-                SuggGrid = this.suggGridScriptsMoreThan,
-                CriteriaText = Strings.PerfSuggestionsCriteriaImgNrLimit,
-                CriteriaLimit = perfSugg.CriteriaScriptsMoreThanLimit
-            });
-
-
-            this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.BlockingScripts,
-                tabBlockingScripts,
-                SuggestionSummaryItem.EnumAlertLevel.Warning,
-                perfSugg.BlockingScripts,
-                null)
-            {
-                HistoBucket = perfSugg.BucketsCollBlockingScripts,
-                SuggGrid = this.suggGridBlockingScripts,
-                CriteriaText = Strings.PerfSuggestionsCriteriaImgNrLimit,
-                CriteriaLimit = perfSugg.CriteriaBlockingScriptsLimit
-            });
-
-            this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.DuplicateScripts,
-                tabDuplicateScripts,
-                SuggestionSummaryItem.EnumAlertLevel.Error,
-                perfSugg.DuplicateScripts,
-                null)
-            {
-                HistoBucket = perfSugg.BucketsCollDuplicateScripts,
-                SuggGrid = this.suggGridDuplicateScripts,
-                CriteriaText = Strings.PerfSuggestionsCriteriaImgNrLimit,
-                CriteriaLimit = perfSugg.CriteriaDuplicateScriptsLimit
-            });
-
-
-            this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.StylesMoreThan,
-                tabStylesMoreThan,
-                SuggestionSummaryItem.EnumAlertLevel.Warning,
-                perfSugg.StylesMoreThan,
-                null)
-            {
-                HistoBucket = perfSugg.BucketsCollStylesMoreThan,
-                SuggGrid = this.suggGridStylesMoreThan,
-                CriteriaText = Strings.PerfSuggestionsCriteriaImgNrLimit,
-                CriteriaLimit = perfSugg.CriteriaStylesMoreThanLimit
-            });
-
-            this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.BlockingStyles,
-                tabBlockingStyles,
-                SuggestionSummaryItem.EnumAlertLevel.Warning,
-                perfSugg.BlockingStyles,
-                null)
-            {
-                HistoBucket = perfSugg.BucketsCollBlockingStyles,
-                SuggGrid = this.suggGridBlockingStyles,
-                CriteriaText = Strings.PerfSuggestionsCriteriaImgNrLimit,
-                CriteriaLimit = perfSugg.CriteriaBlockingStylesLimit
-            });
-
-            this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.DuplicateStyles,
-                tabDuplicateStyles,
-                SuggestionSummaryItem.EnumAlertLevel.Error,
-                perfSugg.DuplicateStyles,
-                null)
-            {
-                HistoBucket = perfSugg.BucketsCollDuplicateStyles,
-                SuggGrid = this.suggGridDuplicateStyles,
-                CriteriaText = Strings.PerfSuggestionsCriteriaImgNrLimit,
-                CriteriaLimit = perfSugg.CriteriaDuplicateStylesLimit
-            });
-
-            // The export name is derived from the report title and the crawl session, so exported
-            // files identify their crawl.
-            DataGridViewEx.ExportContext context = new DataGridViewEx.ExportContext()
-            {
-                ReportName = ExportableMixin.CalculateExportName(this, Strings.ExportPerfSuggestions, crawlSession)
-            };
-
-            // Percentages are based on valid pages, not on all items. The Percentage column uses
-            // the format 0.##%, so 0.1234 is shown as 12.34%.
-            int totCrawled = this.perfSugg.ValidPages;
-            List<SuggestionSummaryItem> summaryList = RepDescr<PerfSuggEnum>.GetSummaryList(this.reports, totCrawled, totItems, this.crawlSession);
-
-            this.gridSummary.SortableBind<SuggestionSummaryItem>(summaryList, context);
-
-            // For example, with 90 valid pages out of 120 items, the text reads "90" out of "120".
-            string tmpCountText = string.Format(CultureInfo.CurrentCulture, Strings.PerfSuggestionsAnalyzedXOutOfY, perfSugg.ValidPages, totItems);
-            this.OnCountsComputed(new CrawlCountsEventArgs()
-            {
-                Items = this.totItems,
-                Requests = this.totHttpRequests,
-                Pages = crawlSession.FetchedUrls,
-                FilterText = tmpCountText
-            });
-
-            base.LoadUIOnDataReady();
+            gridSummary.SortableBind(iSummaryList.Cast<SuggestionSummaryItem>().ToList(), context);
         }
+
+        public void InvokeAsync(Action action)
+        {
+            BeginInvoke(action);
+        }
+
         #endregion
 
+        #region ICloseView Members
+
+        public void CloseForm() { }
+        public void DisposeForm() { }
+        public bool IsFormDisposed { get { return IsDisposed; } }
+        public bool IsSomethingDisposed() { return tabControl.IsDisposed || gridSummary.IsDisposed; }
+
+        #endregion
 
         #region UI Events
         private void lnkShowSummary_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -914,143 +604,50 @@ namespace BrameVel.WinFormGui.Forms
 
         private void gridSummary_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            // Clicks are ignored while the form is not the active view, for header rows (index
-            // below 0), and for any column other than the description link.
-            if (!this.IsActivated) { return; }//we work only if we are visible
-            if (e.RowIndex < 0) { return; }//skip header rows
-            if (e.ColumnIndex != this.colSummaryDescription.Index) { return; }//skip all columns but description
-            SuggestionSummaryItem dataRow = gridSummary.Rows[e.RowIndex].DataBoundItem as SuggestionSummaryItem;
-            // Rows not bound to a SuggestionSummaryItem are ignored instead of throwing.
+            // Clicks are ignored while the form is not the active view, for header rows and for
+            // any column other than the description link.
+            if (!this.IsActivated) { return; }
+            if (e.RowIndex < 0) { return; }
+            if (e.ColumnIndex != this.colSummaryDescription.Index) { return; }
+            var dataRow = gridSummary.Rows[e.RowIndex].DataBoundItem as SuggestionSummaryItem;
             if (dataRow == null) { return; }
             this.tabControl.SelectTab(dataRow.TabPage);
         }
 
-        private void tabControl_Selected(object sender, TabControlEventArgs e)
+        private void gridSummary_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
-            // Switching tabs publishes the page selected in the new tab, possibly null, so that
-            // dependent panes follow the visible list.
-            CrawledPage page1 = UrlSuggestionsForm.GetSelectedPage(e.TabPage);
-            this.OnPageNodeSelected(sender, new CrawledPageEventArgs(page1, null));
-
-            HistoBucketCollection<CrawledPage> histoBucketCollection1 = GetSelectedTabHistoBucket(e.TabPage);
-            ItemEventArgs<HistoBucketCollection<CrawledPage>> ee = new ItemEventArgs<HistoBucketCollection<CrawledPage>>(
-                histoBucketCollection1);
-
-            //if we 'dont fire' the event histograp will be always enabled
-            this.OnHistographSourceChanged(sender, ee);
+            var linkColumn = this.gridSummary.Columns[e.ColumnIndex] as DataGridViewLinkColumn;
+            if (linkColumn != null)
+            {
+                var linkCell = (DataGridViewLinkCell)this.gridSummary.Rows[e.RowIndex].Cells[e.ColumnIndex];
+                linkCell.LinkColor = linkCell.Selected ? SystemColors.HighlightText : linkColumn.LinkColor;
+                linkCell.VisitedLinkColor = linkCell.LinkColor;
+            }
         }
 
+        /// <summary>
+        /// Switching tabs tells the controller which page and which histogram the new tab shows.
+        /// </summary>
+        private void tabControl_Selected(object sender, TabControlEventArgs e)
+        {
+            CrawledPage page = UISuggestionsHelper.GetSelectedPage(e.TabPage);
+            controller.OnPageNodeSelected(sender, new CrawledPageEventArgs(page, null));
+
+            HistoBucketCollection<CrawledPage> histoBucket = null;
+            object tag = e.TabPage != null ? e.TabPage.Tag : null;
+            if (tag is PerfSuggEnum)
+            {
+                RepDescr<PerfSuggEnum> rep = controller.Reports.Find(x => x.SuggEnum == (PerfSuggEnum)tag);
+                if (rep != null) histoBucket = rep.HistoBucket;
+            }
+            controller.OnHistographSourceChanged(sender, new ItemEventArgs<HistoBucketCollection<CrawledPage>>(histoBucket));
+        }
 
         private void tabControl_Selecting(object sender, TabControlCancelEventArgs e)
         {
-            // Tab changes are blocked while data loads, because the grids and reports are not yet
-            // populated.
-            e.Cancel = LoadingData;
+            // Tab changes are blocked while data loads, because the grids are not yet filled.
+            e.Cancel = controller.LoadingData;
         }
         #endregion
-
-
-        #region Page node selection
-
-        #region PageNodeSelected
-        public event EventHandler<CrawledPageEventArgs> PageNodeSelected;
-
-        protected void OnPageNodeSelected(object sender, CrawledPageEventArgs e)
-        {
-            EventHandler<CrawledPageEventArgs> h = this.PageNodeSelected;
-            if (h != null) { h(sender, e); }
-        }
-
-        #endregion
-
-        /// <summary>
-        /// Selection by page object is accepted but has no effect in this form.
-        /// </summary>
-        public void SelectNode(CrawledPage page)
-        {
-        }
-
-        public void SelectNode(Uri uri)
-        {
-            // Only bot pages can be selected by URI. The lookup key is uri.ToString(), so the URI
-            // must match the stored key string exactly.
-            if (uri == null) { return; }
-            if (this.perfSugg == null) { return; }
-            if (this.perfSugg.BotPagesDic == null) { return; }
-            CrawledPage page;
-            if (this.perfSugg.BotPagesDic.TryGetValue(uri.ToString(), out page))
-            {
-                //we raise the event only if we found somethiung
-                this.OnPageNodeSelected(this, new CrawledPageEventArgs(page, null));
-            }
-        }
-        #endregion
-
-        #region HistographSourceChanged
-        protected void OnHistographSourceChanged(object sender, ItemEventArgs<HistoBucketCollection<CrawledPage>> e)
-        {
-            EventHandler<ItemEventArgs<HistoBucketCollection<CrawledPage>>> h = this.HistographSourceChanged;
-            if (h != null) { h(sender, e); }
-        }
-
-        public event EventHandler<ItemEventArgs<HistoBucketCollection<CrawledPage>>> HistographSourceChanged;
-        #endregion
-
-        #region GetSelectedTabHistoBucket
-        private HistoBucketCollection<CrawledPage> GetSelectedTabHistoBucket(TabPage tabPage)
-        {
-            HistoBucketCollection<CrawledPage> ret = null;
-            PerfSuggEnum suggEnum = GetSelectedSuggEnum(tabPage);
-            // The first report whose enum matches is used. A tab without a PerfSuggEnum tag
-            // resolves to Unknown, matches no report and yields null.
-            RepDescr<PerfSuggEnum> all = this.reports.Find(x => x.SuggEnum == suggEnum);
-            if (all != null)
-            {
-                ret = all.HistoBucket;
-            }
-            return ret;
-        }
-
-        private static PerfSuggEnum GetSelectedSuggEnum(TabPage tabPage)
-        {
-            PerfSuggEnum ret = PerfSuggEnum.Unknown;
-            object obj = tabPage.Tag;
-            // Only a boxed PerfSuggEnum tag counts; an int or any other tag type falls back to
-            // Unknown.
-            if (obj != null && obj.GetType() == typeof(PerfSuggEnum))
-            {
-                ret = (PerfSuggEnum)obj;
-            }
-            return ret;
-        }
-        #endregion
-
-        #region BotPageFound
-        public event EventHandler<CrawledPageListEventArgs> BotPageFound;
-
-        protected void OnRobotsTxtsFound(CrawledPageListEventArgs e)
-        {
-            EventHandler<CrawledPageListEventArgs> h = this.BotPageFound;
-            if (h != null) { h(this, e); }
-        }
-        #endregion
-
-        private void gridSummary_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
-        {
-            // Only cells in the link column are restyled; all other cells keep their default
-            // formatting.
-            DataGridViewLinkColumn link = this.gridSummary.Columns[e.ColumnIndex] as DataGridViewLinkColumn;
-            if (link != null)
-            {
-                //we have to change link colors if row selected
-                DataGridViewLinkCell cell = (DataGridViewLinkCell)this.gridSummary.Rows[e.RowIndex].Cells[e.ColumnIndex];
-                // On a selected row the link takes the highlight text color so that it stays
-                // readable against the selection background. Visited links use the same color, so
-                // clicked rows look no different.
-                cell.LinkColor = cell.Selected ? SystemColors.HighlightText : link.LinkColor;
-                cell.VisitedLinkColor = cell.LinkColor;
-            }
-        }
-
 	}
 }
