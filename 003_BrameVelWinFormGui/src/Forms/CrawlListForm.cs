@@ -195,7 +195,7 @@ namespace BrameVel.WinFormGui.Forms
         {
             urls = mergeResults.MergedList;
             gridUrls.DataSource = urls;
-            lblCount.Text = string.Format("{0} URLs, {1} hosts, {2} domains",
+            lblCount.Text = string.Format(System.Globalization.CultureInfo.CurrentCulture, "{0} URLs, {1} hosts, {2} domains",
                 urls.Count, mergeResults.HostsList.Count, mergeResults.DomainsList.Count);
             UpdateIgnoreDisallow();
         }
@@ -260,6 +260,7 @@ namespace BrameVel.WinFormGui.Forms
             using (var dialog = new OpenFileDialog())
             {
                 dialog.Filter = "CSV / TXT (*.csv;*.txt)|*.csv;*.txt|*.*|*.*";
+                dialog.Title = Strings.CrawlUrlListTitleImportFromCsv;
                 return dialog.ShowDialog(this) == DialogResult.OK ? dialog.FileName : null;
             }
         }
