@@ -1,0 +1,41 @@
+/*
+ * Readability analysis of crawled pages: language detection from the shipped profile, the text
+ * summary and the English score systems, and the pages the analysis sets aside.
+ */
+using System.Linq;
+using BrameVel.BL.Readability;
+using Xunit;
+
+namespace BrameVel.Tests.BL
+{
+    [Collection("BL")]
+    public class ReadabilityTests
+    {
+        private readonly CrawledSite site;
+
+        public ReadabilityTests(CrawledSite site)
+        {
+            this.site = site;
+        }
+
+        [Fact]
+        public void Compute_ScoresEnglishPages_AndDetectsEachPageLanguage()
+        {
+            var rs = new ReadabilitySuggestions
+            {
+                Options = new ReadabilityAnalisysOptions { TextLanguage = "en", XPath = "//p" }
+            };
+
+            rs.Compute(site.Pages);
+
+            var home = rs.OverallView.Single(i => i.Page.Path == "/");
+            var it = rs.OverallView.Single(i => i.Page.Path == "/it");
+            Assert.Equal("en", home.DetectedLanguage);
+            Assert.Equal("it", it.DetectedLanguage);
+            Assert.Equal(4, home.Summary.Sentences);
+            Assert.InRange(home.EN_FleschReadingEase, 50, 90);
+            Assert.Contains(site.Page("/robots.txt"), rs.BotPages);
+            Assert.DoesNotContain(rs.OverallView, i => i.Page.Path == "/missing");
+        }
+    }
+}
