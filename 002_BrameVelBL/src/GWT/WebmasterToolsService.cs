@@ -15,10 +15,8 @@ using System.Net.Http;
 using Newtonsoft.Json;
 using System.Text;
 using System.Collections.Generic;
-using BrameVel.BL.Utilities;
 using System.Globalization;
 using System.Threading.Tasks;
-using BrameVel.BL.SpiderConfig;
 using System.Linq;
 using System.Threading;
 using System.Collections.Concurrent;
@@ -356,7 +354,7 @@ namespace BrameVel.BL.GWT
             // Device and country become equals filters only when narrowed; All and Worldwide add
             // nothing. Example: device Mobile plus three query filters gives four filters in one
             // group.
-            if (saeCriteria.Device != SearchAnalyticsCriteria.EnumDevice.All)
+            if (saeCriteria.Device != SearchAnalyticsCriteria.EnumDevice.AllDevices)
             {
                 filters.Add(new SearchAnalyticsCriteria.Filter()
                 {
@@ -471,7 +469,7 @@ namespace BrameVel.BL.GWT
 
             List<SearchAnalyticsCriteria.Filter> filters = new List<SearchAnalyticsCriteria.Filter>();
 
-            if (saeCriteria.Device != SearchAnalyticsCriteria.EnumDevice.All)
+            if (saeCriteria.Device != SearchAnalyticsCriteria.EnumDevice.AllDevices)
             {
                 filters.Add(new SearchAnalyticsCriteria.Filter()
                 {

@@ -19,8 +19,6 @@ using BrameVel.BL.Readability.ScoreSystems.FR;
 using BrameVel.BL.Readability.ScoreSystems.IT;
 using BrameVel.Spider;
 using BrameVel.Spider.DB.Entities;
-using BrameVel.Spider.RobotsTxt;
-using BrameVel.Spider.RobotsTxt.Common;
 
 namespace BrameVel.BL.Readability
 {
@@ -105,7 +103,7 @@ namespace BrameVel.BL.Readability
             List<IScoreSystem> scoreSystems = langHandler.ScoreSystems;
             // The regular expression is built once per call and is used only when the syntax is
             // RegEx and a filter is set.
-            Regex pathFiltererRegex = Options.PathFilterSyntax == PathFilterSyntaxType.RegEx && !String.IsNullOrEmpty(Options.PathFilter) ? new Regex(Options.PathFilter) : null;
+            Regex pathFiltererRegex = Options.PathFilterSyntax == PathFilterSyntaxType.Regex && !String.IsNullOrEmpty(Options.PathFilter) ? new Regex(Options.PathFilter) : null;
             var robotsTxBotPages = new List<CrawledPage>();
             var robotsTxBotPagesDic = new Dictionary<string, CrawledPage>(StringComparer.InvariantCulture);
             PageContentsBuffer buffer = new PageContentsBuffer(null);
@@ -135,7 +133,7 @@ namespace BrameVel.BL.Readability
                 // Sitemaps, unexplored pages, and pages blocked by robots.txt or excluded by a
                 // filter are skipped before any other test. They never reach the robots.txt
                 // collection.
-                if (page.PageType == EnumPageType.Sitemap || page.EunumCrawlStatus != NonExploredReason.None || page.ExplorationReason == EnumExplorationReason.BlockedByRobots || page.ExplorationReason == EnumExplorationReason.ExcludedByFilter)
+                if (page.PageType == EnumPageType.XmlSitemap || page.EunumCrawlStatus != NonExploredReason.Crawled || page.ExplorationReason == EnumExplorationReason.ExternalLink || page.ExplorationReason == EnumExplorationReason.ExternalImage)
                 {
                     remainsUnchecked++;
                     continue;
@@ -148,7 +146,7 @@ namespace BrameVel.BL.Readability
                 }
                 // Robots pages are recognised by type or by the exact path /robots.txt, and they
                 // are set aside instead of being scored.
-                if (page.PageType == EnumPageType.Robots || page.Path == "/robots.txt")
+                if (page.PageType == EnumPageType.RobotsTxt || page.Path == "/robots.txt")
                 {
                     robotsTxBotPages.Add(page);
                     robotsTxBotPagesDic[page.Url] = page;
@@ -156,7 +154,7 @@ namespace BrameVel.BL.Readability
                 }
                 // Only normal and unknown page types go on. Redirects, responses that are not
                 // OK-like and non-HTML content are then dropped in turn.
-                if (page.PageType != EnumPageType.Normal && page.PageType != EnumPageType.Unknown)
+                if (page.PageType != EnumPageType.Page && page.PageType != EnumPageType.Unknown)
                 {
                     continue;
                 }
