@@ -1,0 +1,137 @@
+/*
+ * The BL's clients of the webmaster services against the stand-ins on loopback: Search Console
+ * search analytics, Bing page stats and Moz URL metrics. The clients name the services' public
+ * addresses; the test maps those address prefixes to the stand-in, as a webRequestModules entry
+ * of the configuration would, so no request leaves the machine.
+ */
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading;
+using BrameVel.BL.BWT;
+using BrameVel.BL.ConfigObjects;
+using BrameVel.BL.GWT;
+using BrameVel.BL.Mozscape;
+using BrameVel.ServiceStandIns;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace BrameVel.Tests.Services
+{
+    public class WebmasterClientsTests : IDisposable
+    {
+        private const string Site = "http://127.0.0.1:8081/";
+        private readonly StandInServer server = new StandInServer(0, new[] { Site });
+
+        /// <summary>
+        /// Creates the requests for the services' public addresses on the stand-in's address.
+        /// </summary>
+        private class ToStandIn : IWebRequestCreate
+        {
+            public static Uri Target;
+
+            public WebRequest Create(Uri uri)
+            {
+                return WebRequest.CreateHttp(new Uri(Target, uri.GetComponents(UriComponents.PathAndQuery, UriFormat.UriEscaped)));
+            }
+        }
+
+        static WebmasterClientsTests()
+        {
+            foreach (string prefix in new[] { "https://www.googleapis.com/", "https://ssl.bing.com/", "https://lsapi.seomoz.com/" })
+                WebRequest.RegisterPrefix(prefix, new ToStandIn());
+        }
+
+        public WebmasterClientsTests()
+        {
+            ToStandIn.Target = server.Address;
+        }
+
+        public void Dispose()
+        {
+            server.Dispose();
+        }
+
+        [Fact]
+        public void GscSearchAnalytics_RowsOfThePagesTheQueryNames_ComeBackAsBLRows()
+        {
+            var service = new WebmasterToolsService();
+            service.SetAuthenticationToken(ServiceAccountToken());
+            var criteria = new SearchAnalyticsCriteria
+            {
+                Property = Site, Start = new DateTime(2026, 11, 1), End = new DateTime(2026, 11, 30), RowLimit = 100,
+                QueryFilters = new List<SearchAnalyticsCriteria.Filter>
+                {
+                    new SearchAnalyticsCriteria.Filter { Dimension = SearchAnalyticsCriteria.EnumDimension.Page, Operator = SearchAnalyticsCriteria.EnumOperator.equals, Expression = Site + "about.html" }
+                }
+            };
+
+            IList<SearchAnalyticsRow> rows = service.GetSearchAnalyticsData(criteria);
+
+            SearchAnalyticsRow row = Assert.Single(rows);
+            Assert.Equal(new[] { Site + "about.html" }, row.Keys);
+            Assert.Equal(0, row.Impressions);
+        }
+
+        [Fact]
+        public void GscSearchAnalytics_WithoutAToken_IsRefused()
+        {
+            var service = new WebmasterToolsService();
+            service.SetAuthenticationToken("not-issued");
+
+            var ex = Assert.Throws<WebException>(() => service.GetSearchAnalyticsData(new SearchAnalyticsCriteria { Property = Site, Start = DateTime.Today, End = DateTime.Today }));
+            Assert.Equal(HttpStatusCode.Unauthorized, ((HttpWebResponse)ex.Response).StatusCode);
+        }
+
+        [Fact]
+        public void BingPageStats_ComeBackAsPageTrafficOfTheSite()
+        {
+            var criteria = new SearchTrafficCriteria { SiteUrl = Site, Start = DateTime.Today.AddDays(-7), End = DateTime.Today };
+
+            Dictionary<string, PageTrafficInfo> stats = PageStatsHelper.GetPageStatsList("KEY", new ProxySettings(), criteria);
+
+            PageTrafficInfo traffic = stats[Site];
+            Assert.Equal(0, traffic.Clicks);
+            Assert.Null(traffic.AvgClickPosition);
+        }
+
+        [Fact]
+        public void MozUrlMetrics_ForTwoUrls_OneRowEach()
+        {
+            var credentials = new MozCredentials();
+            credentials.SetAccessID("member-1");
+            credentials.SetSecretKey("secret");
+            var rows = new Dictionary<string, UrlMetricsResponseRow>();
+            var done = new ManualResetEvent(false);
+            Exception error = null;
+            var urls = new List<string> { Site, Site + "about.html" };
+
+            new UrlMetricsRequest(rows).AddUrlMetric(UrlMetrics.Title).ForUrls(urls).PaidAccount(true).UseCache(false)
+                .SetCredentials(credentials).OnSuccess(r => done.Set()).OnError(e => { error = e; done.Set(); }).GetResponse();
+
+            Assert.True(done.WaitOne(20000));
+            Assert.Null(error);
+            Assert.Equal(urls, rows.Keys.OrderBy(k => k.Length));
+            Assert.Contains(server.Received, l => l.Contains("url-metrics") && l.Contains("AccessID=member-1") && l.Contains("about.html"));
+        }
+
+        /// <summary>
+        /// An access token from the stand-in's token endpoint, for a service account's assertion.
+        /// </summary>
+        private string ServiceAccountToken()
+        {
+            string claims = Convert.ToBase64String(Encoding.UTF8.GetBytes("{\"iss\":\"crawler@example.iam.gserviceaccount.com\"}")).TrimEnd('=');
+            using (var client = new WebClient())
+            {
+                byte[] answer = client.UploadValues(new Uri(server.Address, "token"), new NameValueCollection
+                {
+                    { "grant_type", "urn:ietf:params:oauth:grant-type:jwt-bearer" }, { "assertion", "e30." + claims + ".sig" }
+                });
+                return (string)JObject.Parse(Encoding.UTF8.GetString(answer))["access_token"];
+            }
+        }
+    }
+}
