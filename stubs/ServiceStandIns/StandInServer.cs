@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -143,7 +144,11 @@ namespace BrameVel.ServiceStandIns
             try
             {
                 string body;
-                using (StreamReader reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
+                Stream input = context.Request.InputStream;
+                // Google's client libraries send their request bodies gzipped.
+                if (string.Equals(context.Request.Headers["Content-Encoding"], "gzip", StringComparison.OrdinalIgnoreCase))
+                    input = new GZipStream(input, CompressionMode.Decompress);
+                using (StreamReader reader = new StreamReader(input, Encoding.UTF8))
                     body = reader.ReadToEnd();
                 // The raw path keeps escaped slashes, so a site address in a path segment stays one.
                 string rawPath = context.Request.RawUrl.Split('?')[0];
