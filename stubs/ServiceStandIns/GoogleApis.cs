@@ -1,15 +1,15 @@
 /*
  * Stands in for Google's OAuth 2.0 server and for the Search Console, URL Inspection and Indexing
  * APIs, single or in multipart batches. OAuth: the authorization page sends the browser straight
- * back with a code; the token endpoint exchanges codes, refresh tokens and service-account JWT
- * assertions for access tokens, which every API call must then carry. The sites given on the
- * command line are the user's verified properties: sites.list lists them, and a property or URL
- * outside them is refused as Google refuses it. Search analytics rows are built from the request:
- * the values its equals filters name for each dimension (else the property's address for page,
- * each day of the range for date, the three device types for device, "zzz" for country), kept
- * when every filter matches, with no clicks or impressions. URL inspection reports the URL as
- * unknown to Google; the Indexing API keeps the notifications published to it and answers
- * metadata from them (404 for a URL never notified).
+ * back with a code (or shows it to an out-of-band client); the token endpoint exchanges codes,
+ * refresh tokens and service-account JWT assertions for access tokens, which every API call must
+ * then carry. The sites given on the command line are the user's verified properties: sites.list
+ * lists them, and a property or URL outside them is refused as Google refuses it. Search analytics
+ * rows are built from the request: the values its equals filters name for each dimension (else the
+ * property's address for page, each day of the range for date, the three device types for device,
+ * "zzz" for country), kept when every filter matches, with no clicks or impressions. URL
+ * inspection reports the URL as unknown to Google; the Indexing API keeps the notifications
+ * published to it and answers metadata from them (404 for a URL never notified).
  */
 using System;
 using System.Collections.Generic;
@@ -116,6 +116,13 @@ namespace BrameVel.ServiceStandIns
             string code = NewKey();
             lock (accessTokens)
                 codes[code] = request.Query["login_hint"] ?? request.Query["client_id"];
+            if (redirect.StartsWith("urn:ietf:wg:oauth:2.0:oob", StringComparison.Ordinal))
+            {
+                // Out of band: the page shows the code for the user to paste into the program.
+                string encoded = HttpUtility.HtmlEncode(code);
+                return new StandInReply { ContentType = "text/html; charset=UTF-8",
+                    Body = "<html><head><title>Success code=" + encoded + "</title></head><body><p>Copy this code into the program:</p><input readonly value=\"" + encoded + "\"></body></html>" };
+            }
             StandInReply reply = new StandInReply { Status = 302, ContentType = "text/plain" };
             reply.Headers["Location"] = redirect + (redirect.Contains("?") ? "&" : "?") + "code=" + code
                 + "&state=" + HttpUtility.UrlEncode(request.Query["state"] ?? "") + "&scope=" + HttpUtility.UrlEncode(request.Query["scope"] ?? "");
