@@ -6,6 +6,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using BrameVel.Spider;
+using BrameVel.Spider.Events;
+using BrameVel.BL.SearchStuff;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.WinFormGui.GuiInterfaces;
 using BrameVel.WinFormGui.Controls;
@@ -21,7 +23,7 @@ namespace BrameVel.WinFormGui.Forms
         IPageNodesFinder, IRobotsTxtFounder, IPageLinksFeeder,
         IPageImgsFeeder, IPageAssetsFeeder, IHeadingsFeeder, IPageSingleSerpPreviewFeeder,
         IValidationOwner, IPagePropertiesFeeder, IPageHtmlFeeder,
-        IPageDomFeeder, IPageShotViewer
+        IPageDomFeeder, IPageShotViewer, IViewSessionFormView, IView, ICloseView
  
     {
         // Fields
@@ -34,7 +36,50 @@ namespace BrameVel.WinFormGui.Forms
         public ViewSessionForm()
         {
             InitializeComponent();
+            // The controller loads the session and feeds the panes; TabsHelper hands it the data.
+            Controller = new ViewSessionFormController(this);
         }
+
+        private ViewSessionFormController controller;
+
+        /// <summary>
+        /// The <see cref="ViewSessionFormController"/> that drives this view.
+        /// </summary>
+        public new IController Controller
+        {
+            get { return controller; }
+            set { controller = (ViewSessionFormController)value; }
+        }
+
+        public override bool ShouldIBeActivated(object parameter)
+        {
+            return controller.ShouldIBeActivated(parameter);
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            controller.OnLoad();
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            base.OnFormClosed(e);
+            controller.OnFormClosed();
+        }
+
+        #region IViewSessionFormView, ICloseView
+
+        public ISessionHeadDescriptorView GetSessionHeadDescriptorView() { return sessionHeadDescriptor; }
+        public ISiteTreeView GetSiteTreeView() { return siteTree; }
+        public IViewSwitcher GetViewSwitcherView() { return viewSwitcher; }
+
+        public void CloseForm() { Close(); }
+        public void DisposeForm() { Dispose(); }
+        public bool IsFormDisposed { get { return IsDisposed; } }
+        public bool IsSomethingDisposed() { return siteTree.IsDisposed || sessionHeadDescriptor.IsDisposed; }
+
+        #endregion
 
         /// <summary>
         /// Session to be visualized
@@ -233,7 +278,7 @@ namespace BrameVel.WinFormGui.Forms
         /// <see cref="VisualTreeNode">node</see> we are going to select</param>
         public void SelectNode(CrawledPage page)
         {
-            this.siteTree.SelectNode(page);
+            controller.SelectNode(page);
         }
 
         /// <summary>
@@ -243,7 +288,7 @@ namespace BrameVel.WinFormGui.Forms
         /// <see cref="VisualTreeNode"/> we are going to select</param>
         public void SelectNode(Uri uri)
         {
-            this.siteTree.SelectNode(uri);
+            controller.SelectNode(uri);
         }
         #endregion IPageNodeSelector interface
 
@@ -256,11 +301,11 @@ namespace BrameVel.WinFormGui.Forms
             // form, as sender.
             add
             {
-                this.siteTree.PageNodeSelected += value;
+                controller.PageNodeSelected += value;
             }
             remove
             {
-                this.siteTree.PageNodeSelected -= value;
+                controller.PageNodeSelected -= value;
             }
         }
 
@@ -271,11 +316,11 @@ namespace BrameVel.WinFormGui.Forms
         {
             add
             {
-                this.siteTree.PageNodesFound += value;
+                controller.PageNodesFound += value;
             }
             remove
             {
-                this.siteTree.PageNodesFound -= value;
+                controller.PageNodesFound -= value;
             }
         }
 
@@ -283,11 +328,11 @@ namespace BrameVel.WinFormGui.Forms
         {
             add
             {
-                this.siteTree.IssuesFound += value;
+                controller.IssuesFound += value;
             }
             remove
             {
-                this.siteTree.IssuesFound -= value;
+                controller.IssuesFound -= value;
             }
         }
 
@@ -295,11 +340,11 @@ namespace BrameVel.WinFormGui.Forms
         {
             add
             {
-                this.siteTree.NonCrawlablesFound += value;
+                controller.NonCrawlablesFound += value;
             }
             remove
             {
-                this.siteTree.NonCrawlablesFound -= value;
+                controller.NonCrawlablesFound -= value;
             }
         }
 
@@ -307,11 +352,11 @@ namespace BrameVel.WinFormGui.Forms
         {
             add
             {
-                this.siteTree.BotPageFound += value;
+                controller.BotPageFound += value;
             }
             remove
             {
-                this.siteTree.BotPageFound -= value;
+                controller.BotPageFound -= value;
             }
         }
 
@@ -337,6 +382,7 @@ namespace BrameVel.WinFormGui.Forms
         IContainer components = null;
         SiteTree siteTree = null;
         SessionHeadDescriptor sessionHeadDescriptor;
+        ViewSwitcher viewSwitcher;
 
         // Methods        
         /// <summary>
@@ -348,6 +394,7 @@ namespace BrameVel.WinFormGui.Forms
             ComponentResourceManager resources = new ComponentResourceManager(typeof(ViewSessionForm));
             this.siteTree = new BrameVel.WinFormGui.Controls.SiteTree();
             this.sessionHeadDescriptor = new BrameVel.WinFormGui.Controls.SessionHeadDescriptor();
+            this.viewSwitcher = new BrameVel.WinFormGui.Controls.ViewSwitcher();
             base.SuspendLayout();
             // 
             // siteTree
@@ -374,12 +421,20 @@ namespace BrameVel.WinFormGui.Forms
             this.sessionHeadDescriptor.AutoScaleDimensions = new SizeF(6f, 13f);
             this.sessionHeadDescriptor.AutoScaleMode = AutoScaleMode.Font;
             #endregion SessionHeadDescriptor
+            // 
+            // viewSwitcher
+            // 
+            this.viewSwitcher.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            this.viewSwitcher.Location = new Point(0x25D, 4);
+            this.viewSwitcher.Name = "viewSwitcher";
+            this.viewSwitcher.View = ViewSwitcherController.Views.Crawl;
          
             base.AutoScaleDimensions = new SizeF(6f, 13f);
             base.AutoScaleMode = AutoScaleMode.Font;
             base.ClientSize = new Size(0x35D, 0x27d);
             base.Controls.Add(this.sessionHeadDescriptor);
             base.Controls.Add(this.siteTree);
+            base.Controls.Add(this.viewSwitcher);
             base.Icon = (Icon)resources.GetObject("$this.Icon");
             base.Name = "ViewSessionForm";
             this.Text = "ViewSessionForm";
