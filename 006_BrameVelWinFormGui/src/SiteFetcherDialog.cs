@@ -11,6 +11,8 @@ using BrameVel.Spider;
 using BrameVel.Spider.DB;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.Spider.Helper;
+using BrameVel.Spider.Events;
+using BrameVel.BL.SearchStuff;
 
 using BrameVel.WinFormGui.Controls;
 using BrameVel.WinFormGui.Forms;
@@ -42,7 +44,10 @@ namespace BrameVel.WinFormGui
         IPageDomFeeder,
         IPageHtmlFeeder,
         IPageShotViewer,
-        IRunnable
+        IRunnable,
+        ISiteFetcherDialogView,
+        IView,
+        ICloseView
     {
         #region Fields (4) 
 
@@ -65,7 +70,96 @@ namespace BrameVel.WinFormGui
             siteTree.SetPagesList(pagesList);
             this.uiCulture = CultureInfo.CurrentUICulture;
             crawlSession = new CrawlingSession();
+            // The view switcher and the recording status the controller drives join the designed
+            // controls; the controller then runs the crawl and feeds the panes.
+            viewSwitcher = new ViewSwitcher { Anchor = AnchorStyles.Top | AnchorStyles.Right, Location = new System.Drawing.Point(541, 4) };
+            overlayRecStatus = new OverlayRecStatusView { Anchor = AnchorStyles.Top | AnchorStyles.Right, Location = new System.Drawing.Point(541, 80) };
+            Controls.Add(viewSwitcher);
+            Controls.Add(overlayRecStatus);
+            overlayRecStatus.BringToFront();
+            Controller = new SiteFetcherDialogController(this);
+            // The form raises again what the controller's crawl reports.
+            controller.SessionChanged += (sender, e) => OnSessionChanged(e);
+            controller.CountsComputed += (sender, e) => OnCountsComputed(e);
+            controller.RobotsTxtFetched += ItsRobotsTxtBag_RobotsTxtFetched;
         }
+
+        private readonly ViewSwitcher viewSwitcher;
+        private readonly OverlayRecStatusView overlayRecStatus;
+        private SiteFetcherDialogController controller;
+
+        /// <summary>
+        /// The <see cref="SiteFetcherDialogController"/> that runs the crawl shown by this view.
+        /// </summary>
+        public new IController Controller
+        {
+            get { return controller; }
+            set { controller = (SiteFetcherDialogController)value; }
+        }
+
+        public override bool ShouldIBeActivated(object parameter)
+        {
+            return controller.ShouldIBeActivated(parameter);
+        }
+
+        #region ISiteFetcherDialogView, ICloseView
+
+        public void SetEnableButtonPause(bool value) { SafeGui.SetEnable(btnPause, value); }
+        public void SetEnableButtonResume(bool value) { SafeGui.SetEnable(btnResume, value); }
+        public void SetEnableButtonStop(bool value) { SafeGui.SetEnable(btnStop, value); }
+
+        public void ShowWarningMessageBox(string caption, string message)
+        {
+            TheApp.Instance.ShowMessageBox(() => MessageBox.Show(this, message, caption, MessageBoxButtons.OK, MessageBoxIcon.Warning));
+        }
+
+        public void ShowHandMessageBox(string caption, string message)
+        {
+            TheApp.Instance.ShowMessageBox(() => MessageBox.Show(this, message, caption, MessageBoxButtons.OK, MessageBoxIcon.Hand));
+        }
+
+        public ISessionHeadDescriptorView GetSessionHeadDescriptorView() { return sessionHeadDescriptor; }
+        public ISiteTreeView GetSiteTreeView() { return siteTree; }
+        public ITextProgressBarView GetCrawlTextProgressBarView() { return progressBar; }
+        public IOverlayRecStatusView GetOverlayRecStatusView() { return overlayRecStatus; }
+        public IViewSwitcher GetViewSwitcherView() { return viewSwitcher; }
+
+        public bool ViewSwitcherEnabled
+        {
+            set { SafeGui.SetEnable(viewSwitcher, value); }
+        }
+
+        /// <summary>
+        /// True when the user picks the Professional edition.
+        /// </summary>
+        public bool ShowCrawlLimitReachedForm()
+        {
+            using (var form = new CrawlLimitReachedForm())
+            {
+                return form.ShowDialog(this) == DialogResult.Yes;
+            }
+        }
+
+        /// <summary>
+        /// Runs the action on the UI thread once the current event is done.
+        /// </summary>
+        public void GiveMeMorePower(Action action)
+        {
+            BeginInvoke(action);
+        }
+
+        public void CloseForm() { Close(); }
+        public void DisposeForm() { Dispose(); }
+        public bool IsFormDisposed { get { return IsDisposed; } }
+        public bool IsSomethingDisposed() { return siteTree.IsDisposed || sessionHeadDescriptor.IsDisposed || progressBar.IsDisposed; }
+
+        public event EventHandler<MessageListEventArgs> Messages
+        {
+            add { controller.Messages += value; }
+            remove { controller.Messages -= value; }
+        }
+
+        #endregion
 
         #endregion Constructors 
 
@@ -73,12 +167,12 @@ namespace BrameVel.WinFormGui
 
         public CrawlingSession CrawlSession
         {
-            get { return crawlSession; }
+            get { return controller.CrawlSession; }
         }
 
         public ISiteCrawler Crawler
         {
-            get { return crawler; }
+            get { return controller.Crawler; }
         }
 
         CrawlingSession ICrawlSessionViewer.CrawlSession
@@ -157,12 +251,13 @@ namespace BrameVel.WinFormGui
             Text = s;
             base.SetSpecializedLocalText();
         }
-        public bool CanClose { get; private set; }
+        public bool CanClose { get { return controller.CanClose; } private set { } }
         /// <summary>
         /// This always refuses after showing the message. Closing is not decided here.
         /// </summary>
         public bool AfterUserInteractionCanIBeClosed()
         {
+            return controller.AfterUserInteractionCanIBeClosed();
             TheApp.Instance.ShowMessageBox(
                 () => MessageBox.Show(this,
                     Strings.MessageCannotCloseActiveCrawlSessionsInCurrentTab,
@@ -390,6 +485,9 @@ namespace BrameVel.WinFormGui
 
         private void SiteFetcherDialog_Load(object sender, EventArgs e)
         {
+            // The controller starts the crawl; the form's own start below is no longer reached.
+            controller.SiteFetcherDialog_Load();
+            return;
             // Unlike the title, the header shows the full start URI rather than only its
             // authority.
             string what2crawl = crawlParams.BaseUri != null
@@ -519,18 +617,24 @@ namespace BrameVel.WinFormGui
 
         private void btnStop_Click(object sender, EventArgs e)
         {
+            controller.StopCrawler();
+            return;
             crawler.Stop();
             timer.Stop();
         }
 
         private void btnPause_Click(object sender, EventArgs e)
         {
+            controller.PauseCrawler();
+            return;
             crawler.Pause();
             timer.Stop();
         }
 
         private void btnResume_Click(object sender, EventArgs e)
         {
+            controller.ResumeCrawler();
+            return;
             crawler.Resume();
             timer.Start();
         }
@@ -542,6 +646,7 @@ namespace BrameVel.WinFormGui
             // Handlers are detached before crawler.Stop, so the Stopped and Completed events that
             // may follow do not reach a closed form.
             base.OnFormClosed(e);
+            controller.OnFormClosed();
             if (crawler != null)
             {
                 crawler.Messaged -= crawler_Messaged;
@@ -560,36 +665,36 @@ namespace BrameVel.WinFormGui
 
         public void SelectNode(CrawledPage page)
         {
-            siteTree.SelectNode(page);
+            controller.SelectNode(page);
         }
 
         public void SelectNode(Uri uri)
         {
-            siteTree.SelectNode(uri);
+            controller.SelectNode(uri);
         }
 
         public event EventHandler<CrawledPageEventArgs> PageNodeSelected
         {
-            add { siteTree.PageNodeSelected += value; }
-            remove { siteTree.PageNodeSelected -= value; }
+            add { controller.PageNodeSelected += value; }
+            remove { controller.PageNodeSelected -= value; }
         }
 
         public event EventHandler<CrawledPagesFoundEventArgs> PageNodesFound
         {
-            add { siteTree.PageNodesFound += value; }
-            remove { siteTree.PageNodesFound -= value; }
+            add { controller.PageNodesFound += value; }
+            remove { controller.PageNodesFound -= value; }
         }
 
         public event EventHandler<CrawledPageListEventArgs> IssuesFound
         {
-            add { siteTree.IssuesFound += value; }
-            remove { siteTree.IssuesFound -= value; }
+            add { controller.IssuesFound += value; }
+            remove { controller.IssuesFound -= value; }
         }
 
         public event EventHandler<CrawledPageListEventArgs> NonCrawlablesFound
         {
-            add { siteTree.NonCrawlablesFound += value; }
-            remove { siteTree.NonCrawlablesFound -= value; }
+            add { controller.NonCrawlablesFound += value; }
+            remove { controller.NonCrawlablesFound -= value; }
         }
 
         public event EventHandler<ItemEventArgs<IRobotsTxt>> RobotsTxtFetched;

@@ -9,8 +9,10 @@ using BrameVel.BL;
 using BrameVel.Spider;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.Spider.Exceptions;
+using BrameVel.Spider.Events;
 using BrameVel.WinFormGui.Controls;
 using BrameVel.WinFormGui.GuiInterfaces;
+using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.Images;
 using BrameVel.WinFormGui.ObjectModel;
 using BrameVel.WinFormGui.Resources;
@@ -26,7 +28,8 @@ namespace BrameVel.WinFormGui.Forms
         IHistogramSource, IPageNodeSelector, 
         IPageSingleSerpPreviewFeeder, IValidationOwner,	
         IViewStateOwner, IPageImgsFeeder, IPageAssetsFeeder, ICrawlSessionViewer,
-        IPagePropertiesFeeder, IPageDomFeeder, IPageHtmlFeeder, IExportable
+        IPagePropertiesFeeder, IPageDomFeeder, IPageHtmlFeeder, IExportable,
+        IPerfSuggestionsFormView, IView, ICloseView
 	{
 
         #region CTor
@@ -40,7 +43,7 @@ namespace BrameVel.WinFormGui.Forms
 
             // Each tab page's grid forwards its page selection to this form, which raises
             // PageNodeSelected on behalf of the whole window.
-            UrlSuggestionsForm.RegisterPageSelectors(this.tabControl.TabPages,
+            UISuggestionsHelper.RegisterPageSelectors(this.tabControl.TabPages,
                 x =>
                 {
                     //make sure we force only one binding
@@ -58,12 +61,111 @@ namespace BrameVel.WinFormGui.Forms
                 }
             };
 
+            // The controller computes the suggestions; the form raises again what it reports.
+            Controller = new PerfSuggestionsFormController(this);
+            controller.SessionChanged += (s, e) => OnSessionChanged(e);
+            controller.CountsComputed += (s, e) => OnCountsComputed(e);
+            controller.PageNodeSelected += OnPageNodeSelected;
+            controller.HistographSourceChanged += OnHistographSourceChanged;
+            controller.BotPageFound += (s, e) => OnRobotsTxtsFound(e);
 		}
+
+        private PerfSuggestionsFormController controller;
+
+        /// <summary>
+        /// The <see cref="PerfSuggestionsFormController"/> that drives this view.
+        /// </summary>
+        public new IController Controller
+        {
+            get { return controller; }
+            set { controller = (PerfSuggestionsFormController)value; }
+        }
+
+        /// <summary>
+        /// Each tab's grid reports its page selection to the controller, once per grid.
+        /// </summary>
+        public void RegisterPageSelectors()
+        {
+            UISuggestionsHelper.RegisterPageSelectors(this.tabControl.TabPages,
+                x =>
+                {
+                    x.PageNodeSelected -= OnPageNodeSelected;
+                    x.PageNodeSelected -= controller.OnPageNodeSelected;
+                    x.PageNodeSelected += controller.OnPageNodeSelected;
+                });
+        }
+
+        public override bool ShouldIBeActivated(object parameter)
+        {
+            return controller.ShouldIBeActivated(parameter);
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            controller.OnLoad();
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            base.OnFormClosed(e);
+            controller.OnFormClosed();
+        }
+
+        #region IPerfSuggestionsFormView, ICloseView
+
+        public ITabPageAdapter GetTabWrapper(PerfSuggEnum suggEnum)
+        {
+            foreach (TabPage tabPage in tabControl.TabPages)
+            {
+                if (GetSelectedSuggEnum(tabPage) == suggEnum)
+                    return new TabPageAdapterWinForms(tabPage);
+            }
+            return null;
+        }
+
+        public SuggestionGridController GetSuggGridPageSize() { return (SuggestionGridController)suggGridPageSize.Controller; }
+        public SuggestionGridController GetSuggGridFetchTime() { return (SuggestionGridController)suggGridFetchTime.Controller; }
+        public SuggestionGridController GetSuggGridTTFB() { return (SuggestionGridController)suggGridTTFB.Controller; }
+        public SuggestionGridPController GetSuggGridMetaCharset() { return suggGridMetaCharset.ItsController; }
+        public SuggestionGridController GetSuggGridViewStateSize() { return (SuggestionGridController)suggGridViewStateSize.Controller; }
+        public SuggestionGridController GetSuggGridPageImages() { return (SuggestionGridController)suggGridPageImages.Controller; }
+        public SuggestionGridController GetSuggGridNestedTables() { return (SuggestionGridController)suggGridNestedTables.Controller; }
+        public SuggestionGridController GetSuggGridDomDepth() { return (SuggestionGridController)suggGridDomDepth.Controller; }
+        public SuggestionGridController GetSuggGridDomElements() { return (SuggestionGridController)suggGridDomElements.Controller; }
+        public SuggestionGridController GetSuggGridScriptsMoreThan() { return (SuggestionGridController)suggGridScriptsMoreThan.Controller; }
+        public SuggestionGridController GetSuggGridBlockingScripts() { return (SuggestionGridController)suggGridBlockingScripts.Controller; }
+        public SuggestionGridController GetSuggGridDuplicateScripts() { return (SuggestionGridController)suggGridDuplicateScripts.Controller; }
+        public SuggestionGridController GetSuggGridStylesMoreThan() { return (SuggestionGridController)suggGridStylesMoreThan.Controller; }
+        public SuggestionGridController GetSuggGridBlockingStyles() { return (SuggestionGridController)suggGridBlockingStyles.Controller; }
+        public SuggestionGridController GetSuggGridDuplicateStyles() { return (SuggestionGridController)suggGridDuplicateStyles.Controller; }
+
+        public ISuggestionSummaryItemBuilder GetSummaryItemBuilder()
+        {
+            return new SuggestionSummaryItemBuilderWinForms();
+        }
+
+        public void BindSummary(Controls.DataGridViewExStuff.ExportContext context, List<ISuggestionSummaryItem> iSummaryList)
+        {
+            gridSummary.SortableBind(iSummaryList.Cast<SuggestionSummaryItem>().ToList(), context);
+        }
+
+        public void InvokeAsync(Action action)
+        {
+            BeginInvoke(action);
+        }
+
+        public void CloseForm() { Close(); }
+        public void DisposeForm() { Dispose(); }
+        public bool IsFormDisposed { get { return IsDisposed; } }
+        public bool IsSomethingDisposed() { return tabControl.IsDisposed || gridSummary.IsDisposed; }
+
+        #endregion
 
         #endregion
 
 
-        public CrawlingSession CrawlSession { get { return this.crawlSession; } }
+        public CrawlingSession CrawlSession { get { return controller.CrawlSession; } }
         /// <summary>
         /// This form only views a finished session, so there is no live crawler to expose.
         /// </summary>
@@ -929,7 +1031,7 @@ namespace BrameVel.WinFormGui.Forms
         {
             // Switching tabs publishes the page selected in the new tab, possibly null, so that
             // dependent panes follow the visible list.
-            CrawledPage page1 = UrlSuggestionsForm.GetSelectedPage(e.TabPage);
+            CrawledPage page1 = UISuggestionsHelper.GetSelectedPage(e.TabPage);
             this.OnPageNodeSelected(sender, new CrawledPageEventArgs(page1, null));
 
             HistoBucketCollection<CrawledPage> histoBucketCollection1 = GetSelectedTabHistoBucket(e.TabPage);
@@ -972,6 +1074,8 @@ namespace BrameVel.WinFormGui.Forms
 
         public void SelectNode(Uri uri)
         {
+            controller.SelectNode(uri);
+            return;
             // Only bot pages can be selected by URI. The lookup key is uri.ToString(), so the URI
             // must match the stored key string exactly.
             if (uri == null) { return; }
@@ -1003,7 +1107,7 @@ namespace BrameVel.WinFormGui.Forms
             PerfSuggEnum suggEnum = GetSelectedSuggEnum(tabPage);
             // The first report whose enum matches is used. A tab without a PerfSuggEnum tag
             // resolves to Unknown, matches no report and yields null.
-            RepDescr<PerfSuggEnum> all = this.reports.Find(x => x.SuggEnum == suggEnum);
+            RepDescr<PerfSuggEnum> all = controller.Reports.Find(x => x.SuggEnum == suggEnum);
             if (all != null)
             {
                 ret = all.HistoBucket;

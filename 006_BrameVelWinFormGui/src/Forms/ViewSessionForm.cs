@@ -38,6 +38,9 @@ namespace BrameVel.WinFormGui.Forms
             InitializeComponent();
             // The controller loads the session and feeds the panes; TabsHelper hands it the data.
             Controller = new ViewSessionFormController(this);
+            // The form raises again what the controller's load reports.
+            controller.SessionChanged += (sender, e) => OnSessionChanged(e);
+            controller.CountsComputed += (sender, e) => OnCountsComputed(e);
         }
 
         private ViewSessionFormController controller;
@@ -88,7 +91,7 @@ namespace BrameVel.WinFormGui.Forms
         /// <returns>The session to be visualized</returns>
         public CrawlingSession CrawlSession
         {
-            get { return crawlSession; }
+            get { return controller.CrawlSession; }
         }
 
         /// <summary>
