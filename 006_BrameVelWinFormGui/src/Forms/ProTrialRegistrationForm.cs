@@ -7,25 +7,24 @@ using System.Threading;
 using System.Windows.Forms;
 using BrameVel.WinFormGui.AppServiceReference;
 using BrameVel.WinFormGui.Controls;
-using BrameVel.WinFormGui.Forms.WizardControls;
 using BrameVel.WinFormGui.FrameworkForms;
 using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.ObjectModel;
 using BrameVel.WinFormGui.Persistence;
 using BrameVel.WinFormGui.Resources;
-using BrameVel.WinFormGui.Web;
 using BrameVel.WinFormGui.Images;
 using log4net;
 using StructureMap;
 
 namespace BrameVel.WinFormGui.Forms
 {
-	public partial class ProTrialRegistrationForm : Form
+	public partial class ProTrialRegistrationForm : Form, IProTrialRegistrationFormView
 	{
 		bool notValidEmail;
 		TabControlDecorator tabControlDecorator;
 		TextBoxDecorator textBoxDecorator;
 		ProTrialRegistrationWizardMediator registrationWizardMediator;
+		ProTrialRegistrationFormController controller;
 		public ProTrialRegistrationForm() 
 		{
 			// Fields are filled on the first idle of the message loop, and the handler removes
@@ -36,6 +35,8 @@ namespace BrameVel.WinFormGui.Forms
 			textBoxDecorator = new TextBoxDecorator(txtActivationCode);
 			registrationWizardMediator = new ProTrialRegistrationWizardMediator (TheApp.Instance.AppState.Subscription);
 			registrationWizardMediator.StateChanged += registrationWizardMediator_StateChanged;
+			// The controller runs the wizard; the handlers below hand over to it.
+			controller = new ProTrialRegistrationFormController(this);
 		}
 
 		/// <summary>
@@ -175,12 +176,16 @@ namespace BrameVel.WinFormGui.Forms
 		protected override void OnLoad(EventArgs e)
 		{
 			base.OnLoad(e);
+			controller.OnFormLoad();
+			return;
 			registrationWizardMediator.InitWizard();
 		}
 
 		protected override void OnFormClosed(FormClosedEventArgs e)
 		{
 			base.OnFormClosed(e);
+			controller.OnFormClosed();
+			return;
 			// The startup preference is saved on every close, whichever button closed the form.
 			TheApp.Instance.AppState.ShowLicenseFormAtStartup = ckbShowAtStartup.Checked;
 			TheApp.Instance.AppState.Save();
@@ -189,6 +194,8 @@ namespace BrameVel.WinFormGui.Forms
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
+            controller.OnFormShown();
+            return;
             TheApp.Instance.RaiseAppEvent(new AppEventArgs()
             {
                 HitType = HitType.ScreenView,
@@ -199,6 +206,8 @@ namespace BrameVel.WinFormGui.Forms
 		void Application_Idle(object sender, EventArgs e)
 		{
 			Application.Idle -= Application_Idle;
+			controller.Start();
+			return;
 			Text = string.Format(Strings.RegisterForTheProduct, Strings.ProfessionalEdition);
 			AppState app = TheApp.Instance.AppState;
 			ckbShowAtStartup.Checked = app.ShowLicenseFormAtStartup;
@@ -234,6 +243,8 @@ namespace BrameVel.WinFormGui.Forms
 
 		void btnGetProfessionalEdition_Click(object sender, EventArgs e)
 		{
+			controller.GetProfessionalEdition();
+			return;
 			if (txtEmail.Text.Trim().Length == 0)
 			{
 				// A negative padding draws the error icon inside the text box's right edge.
@@ -346,12 +357,16 @@ namespace BrameVel.WinFormGui.Forms
 
 		private void btnSendMeAnotherActivationCode_Click(object sender, EventArgs e)
 		{
+			controller.SendMeAnotherActivationCode();
+			return;
 			// Going back returns to the e-mail step so a new code can be requested.
 			registrationWizardMediator.GoToPrevStep();
 		}
 
 		private void btnActivateProfessionalEdition_Click(object sender, EventArgs e)
 		{
+			controller.ActivateProfessionalEdition();
+			return;
 			ProPaidSubscription subscription = TheApp.Instance.AppState.Subscription;
 			// A missing subscription gets the same message as an empty code, because there is
 			// nothing to attach the code to.
@@ -434,6 +449,8 @@ namespace BrameVel.WinFormGui.Forms
 
 		void btnTryAgain_Click(object sender, EventArgs e)
 		{
+			controller.TryAgain();
+			return;
 			EnableDisableGetActivationCodeTabControls(true);
             registrationWizardMediator.GoToFirstStep();
 		}
@@ -464,5 +481,131 @@ namespace BrameVel.WinFormGui.Forms
 				txtEmail.Select();
 			}
 		}
+
+		#region IProTrialRegistrationFormView Members
+
+		public string ExplainRegistrationText
+		{
+			get { return lblExplainRegistration.Text; }
+			set { lblExplainRegistration.Text = value; }
+		}
+
+		public string ActivateProfessionalEditionText
+		{
+			get { return lblActivateProfessionalEdition.Text; }
+		}
+
+		public string ErrorTitleText
+		{
+			set { lblErrorTitle.Text = value; }
+		}
+
+		public string ErrorText
+		{
+			set { lblError.Text = value; }
+		}
+
+		public bool ShowAtStartupChecked
+		{
+			get { return ckbShowAtStartup.Checked; }
+			set { ckbShowAtStartup.Checked = value; }
+		}
+
+		public string FormText
+		{
+			set { Text = value; }
+		}
+
+		public string FormName
+		{
+			get { return Name; }
+		}
+
+		public string ActivationCodeText
+		{
+			get { return txtActivationCode.Text; }
+			set { txtActivationCode.Text = value; }
+		}
+
+		public string EmailText
+		{
+			get { return txtEmail.Text; }
+			set { txtEmail.Text = value; }
+		}
+
+		public void SetEMailError(string error)
+		{
+			eMailErrorProvider.SetIconPadding(txtEmail, -20);
+			eMailErrorProvider.SetError(txtEmail, error);
+		}
+
+		public void ClearEMailError()
+		{
+			eMailErrorProvider.Clear();
+		}
+
+		public void SetActivationCodeError(string error)
+		{
+			activationCodeErrorProvider.SetIconPadding(txtActivationCode, -20);
+			activationCodeErrorProvider.SetError(txtActivationCode, error);
+		}
+
+		public void ClearActivationCodeError()
+		{
+			activationCodeErrorProvider.Clear();
+		}
+
+		void IProTrialRegistrationFormView.EnableDisableGetActivationCodeTabControls(bool enable)
+		{
+			EnableDisableGetActivationCodeTabControls(enable);
+		}
+
+		/// <summary>
+		/// The controller's request runs on a worker thread; its outcome is handled on the UI
+		/// thread.
+		/// </summary>
+		public void OnError(Action<Exception> onError, Exception e)
+		{
+			BeginInvoke(onError, e);
+		}
+
+		public void OnSucces(Action onSuccess)
+		{
+			BeginInvoke(onSuccess);
+		}
+
+		public void Wizard_AskForEmail()
+		{
+			tabControl.SelectedTab = tabGetActivationCode;
+			AcceptButton = btnGetProfessionalEdition;
+			CancelButton = btnLater1;
+		}
+
+		public void Wizard_AskForActivationCode(string eMail)
+		{
+			tabControl.SelectedTab = tabActivate;
+			AcceptButton = btnActivateProfessionalEdition;
+			CancelButton = btnLater2;
+			lblActivateProfessionalEdition.Text = string.Format(Strings.ItShouldBeInYourMailbox, eMail);
+		}
+
+		public void Wizard_End()
+		{
+			tabControl.SelectedTab = tabCheckLicense;
+			AcceptButton = null;
+			CancelButton = btnFinish;
+		}
+
+		public void Wizard_Error()
+		{
+			tabControl.SelectedTab = tabError;
+		}
+
+		public bool IsFormAvailable
+		{
+			get { return !IsDisposed && !Disposing; }
+		}
+
+		#endregion
 	}
 }
