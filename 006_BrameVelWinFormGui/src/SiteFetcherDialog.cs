@@ -47,7 +47,8 @@ namespace BrameVel.WinFormGui
         IRunnable,
         ISiteFetcherDialogView,
         IView,
-        ICloseView
+        ICloseView,
+        ITabFormView
     {
         #region Fields (4) 
 
@@ -66,7 +67,7 @@ namespace BrameVel.WinFormGui
             InitializeComponent();
             // The crawler instance comes from the container and is kept for the life of the form.
             // OnFormClosed detaches from it and stops it.
-            crawler = IocContainer.GetSiteCrawler();
+            crawler = BrameVel.Spider.IocContainer.GetSiteCrawler();
             siteTree.SetPagesList(pagesList);
             this.uiCulture = CultureInfo.CurrentUICulture;
             crawlSession = new CrawlingSession();
@@ -82,6 +83,7 @@ namespace BrameVel.WinFormGui
             controller.SessionChanged += (sender, e) => OnSessionChanged(e);
             controller.CountsComputed += (sender, e) => OnCountsComputed(e);
             controller.RobotsTxtFetched += ItsRobotsTxtBag_RobotsTxtFetched;
+            controller.CrawlProgressChanged += (sender, e) => overlayTimer.Controller.SetTime(e.TimeDescriptor);
         }
 
         private readonly ViewSwitcher viewSwitcher;
@@ -100,6 +102,15 @@ namespace BrameVel.WinFormGui
         public override bool ShouldIBeActivated(object parameter)
         {
             return controller.ShouldIBeActivated(parameter);
+        }
+
+        /// <summary>
+        /// The controller names the tab through <see cref="ITabFormView"/>.
+        /// </summary>
+        public new string TabTitle
+        {
+            get { return Text; }
+            set { SafeGui.SetText(this, value); }
         }
 
         #region ISiteFetcherDialogView, ICloseView
@@ -647,6 +658,7 @@ namespace BrameVel.WinFormGui
             // may follow do not reach a closed form.
             base.OnFormClosed(e);
             controller.OnFormClosed();
+            controller.Dispose(true);
             if (crawler != null)
             {
                 crawler.Messaged -= crawler_Messaged;

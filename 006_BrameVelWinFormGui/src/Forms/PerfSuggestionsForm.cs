@@ -110,6 +110,7 @@ namespace BrameVel.WinFormGui.Forms
         {
             base.OnFormClosed(e);
             controller.OnFormClosed();
+            controller.Dispose(true);
         }
 
         #region IPerfSuggestionsFormView, ICloseView

@@ -23,7 +23,7 @@ namespace BrameVel.WinFormGui.Forms
         IPageNodesFinder, IRobotsTxtFounder, IPageLinksFeeder,
         IPageImgsFeeder, IPageAssetsFeeder, IHeadingsFeeder, IPageSingleSerpPreviewFeeder,
         IValidationOwner, IPagePropertiesFeeder, IPageHtmlFeeder,
-        IPageDomFeeder, IPageShotViewer, IViewSessionFormView, IView, ICloseView
+        IPageDomFeeder, IPageShotViewer, IViewSessionFormView, IView, ICloseView, ITabFormView
  
     {
         // Fields
@@ -59,6 +59,15 @@ namespace BrameVel.WinFormGui.Forms
             return controller.ShouldIBeActivated(parameter);
         }
 
+        /// <summary>
+        /// The controller names the tab through <see cref="ITabFormView"/>.
+        /// </summary>
+        public new string TabTitle
+        {
+            get { return Text; }
+            set { SafeGui.SetText(this, value); }
+        }
+
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
@@ -69,6 +78,7 @@ namespace BrameVel.WinFormGui.Forms
         {
             base.OnFormClosed(e);
             controller.OnFormClosed();
+            controller.Dispose(true);
         }
 
         #region IViewSessionFormView, ICloseView
