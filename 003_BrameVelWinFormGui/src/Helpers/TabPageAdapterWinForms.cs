@@ -1,7 +1,6 @@
 /*
- * Wraps a Windows Forms tab page as the BL's ITabPageAdapter, so report controllers can tag a tab
- * and read its text without knowing Windows Forms. Tag and Text pass straight to the page, and
- * Tab gives the page back to the view.
+ * Lets the report code, which knows no Windows Forms, hold a tab page: the adapter passes the
+ * page's tag and title through and gives the page itself back to the views.
  */
 using System.Windows.Forms;
 using BrameVel.BL;
@@ -12,7 +11,7 @@ namespace BrameVel.WinFormGui.Helpers
     {
         public TabPageAdapterWinForms(TabPage tab)
         {
-            this.Tab = tab;
+            Tab = tab;
         }
 
         public TabPage Tab { get; private set; }
