@@ -1,6 +1,7 @@
 /*
- * Lets the report code, which knows no Windows Forms, hold a tab page: the adapter passes the
- * page's tag and title through and gives the page itself back to the views.
+ * Wraps a Windows Forms tab page as the BL's ITabPageAdapter, so report controllers can tag a tab
+ * and read its text without knowing Windows Forms. Tag and Text pass straight to the page, and
+ * Tab gives the page back to the view.
  */
 using System.Windows.Forms;
 using BrameVel.BL;
@@ -11,7 +12,7 @@ namespace BrameVel.WinFormGui.Helpers
     {
         public TabPageAdapterWinForms(TabPage tab)
         {
-            Tab = tab;
+            this.Tab = tab;
         }
 
         public TabPage Tab { get; private set; }
