@@ -14,12 +14,10 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using BrameVel.BL.GWT;
 using log4net;
-using BrameVel.BL.DAL;
 using static BrameVel.BL.GWT.SearchAnalyticsCriteria;
 using BrameVel.WinFormGui.Helpers;
 using Button = System.Windows.Forms.Button;
 using System.Drawing;
-using BrameVel.WinFormGui.DockContentPanels;
 using BrameVel.WinFormGui.Forms;
 
 namespace BrameVel.WinFormGui.Controls

@@ -21,13 +21,8 @@ using System.Windows.Forms;
 using BrameVel.Spider.DB;
 using NHibernate;
 using NHibernate.Criterion;
-using BrameVel.Bootstrap;
 using BrameVel.BL.XmlSitemaps;
-using BrameVel.Controller;
-using BrameVel.UnusedIndexTagsSetter;
 using System.Xml.XPath;
-using BrameVel.BL.AmpStuff;
-using BrameVel.ServiceAgent.GWT;
 using System.Collections;
 using BrameVel.WinFormGui.Controls;
 

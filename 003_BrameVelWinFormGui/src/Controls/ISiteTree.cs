@@ -4,15 +4,12 @@ using System.Collections.Generic;
 using BrameVel.Spider;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.BL;
-using BrameVel.WinFormGui.Classes;
 using BrameVel.WinFormGui.Helpers;
 using BrameVel.Spider.Folder;
 
-using BrameVel.WinFormGui.Interfaces;
 using BrameVel.WinFormGui.ObjectModel;
 using Aga.Controls.Tree;
 using BrameVel.Spider.DB;
-using BrameVel.Spider.Audit;
 using BrameVel.BL.SearchStuff;
 
 namespace BrameVel.WinFormGui.Controls

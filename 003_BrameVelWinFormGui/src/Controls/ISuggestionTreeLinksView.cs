@@ -8,15 +8,12 @@
  */
 using System;
 using System.Collections.Generic;
-using SpiderForm;
 using BrameVel.WinFormGui.Controls.BreakDownPie;
 using BrameVel.BL.Links;
-using BrameVel.RpcCommunication.Spider;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.BL.Helpers;
 using BrameVel.Spider.Links;
 using BrameVel.Spider;
-using BrameVel.Controller;
 using BrameVel.BL;
 using BrameVel.WinFormGui.Controls.DataGridViewExStuff;
 

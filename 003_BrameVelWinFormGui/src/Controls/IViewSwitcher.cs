@@ -2,7 +2,6 @@
  * Only ties a view switcher to its settable ViewSwitcherController.
  */
 using System.Windows.Forms;
-using BrameVel.Controller;
 
 namespace BrameVel.WinFormGui.Controls
 {

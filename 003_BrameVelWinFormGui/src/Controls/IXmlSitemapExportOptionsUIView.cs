@@ -4,7 +4,6 @@
  * collects everything as XmlSitemapExportOptions.
  */
 using BrameVel.BL.XmlSitemaps;
-using BrameVel.Controller;
 using System.Windows.Forms;
 
 namespace BrameVel.WinFormGui.Controls

@@ -5,12 +5,10 @@
  * GetTextualCompletionReason is static, so it can label a reason without an instance.
  */
 using System.Globalization;
-using BrameVel.GuiObjectModel;
 using BrameVel.Spider.DB;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.WinFormGui.Controls;
 using BrameVel.WinFormGui.Helpers;
-using BrameVel.Localization;
 using BrameVel.WinFormGui.ObjectModel;
 using BrameVel.WinFormGui.Resources;
 

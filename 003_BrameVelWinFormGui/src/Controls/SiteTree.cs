@@ -15,7 +15,6 @@ using BrameVel.WinFormGui.Properties;
 using System;
 using System.Collections.Generic;
 using BrameVel.Spider.DB.Entities;
-using BrameVel.BL.Core.CoreServices;
 using System.Globalization;
 using BrameVel.Spider.Folder;
 using System.Drawing;

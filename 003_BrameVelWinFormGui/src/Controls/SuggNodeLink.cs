@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using Aga.Controls.Tree;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.Spider.Links;
-using BrameVel.WinFormGui.Controls.SpiderCtrl.RobotsTreeStuff;
 using BrameVel.WinFormGui.Images;
 using BrameVel.WinFormGui.Resources;
 

@@ -15,7 +15,6 @@ using BrameVel.WinFormGui.GuiInterfaces;
 using BrameVel.WinFormGui.ObjectModel;
 using BrameVel.WinFormGui.Forms;
 using BrameVel.WinFormGui.FrameworkForms;
-using BrameVel.Spider.DB.Repositories;
 using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.Controls.DataGridViewExStuff;
 using BrameVel.WinFormGui.Resources;

@@ -23,15 +23,10 @@ using BrameVel.BL.DataExtraction;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.Spider.Events;
 using BrameVel.Spider.Folder;
-using BrameVel.Spider.Spiders.StatefulSpider;
 using BrameVel.WinFormGui.Controls.DataGridViewExStuff;
 using BrameVel.WinFormGui.Controls.DataGridViewExStuff.CellValueProviders;
-using BrameVel.WinFormGui.Controls.ResulteSearchDataView;
-using BrameVel.WinFormGui.Controls.SearchData_Suggester;
-using BrameVel.WinFormGui.Controls.SuggTreeExport;
 using BrameVel.WinFormGui.Controls.SuggTreeStuff;
 using BrameVel.WinFormGui.Forms;
-using BrameVel.WinFormGui.Forms.ResultView;
 using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.Properties;
 

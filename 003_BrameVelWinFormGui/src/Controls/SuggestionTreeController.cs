@@ -14,7 +14,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using BrameVel.BL;
-using BrameVel.Spider.AuxStructures;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.WinFormGui.ObjectModel;
 using static BrameVel.WinFormGui.Controls.DataGridViewExStuff;

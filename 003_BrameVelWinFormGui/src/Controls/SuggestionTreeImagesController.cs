@@ -20,7 +20,6 @@ using BrameVel.WinFormGui.GuiInterfaces;
 using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.ObjectModel;
 using BrameVel.WinFormGui.Resources;
-using BrameVel.WinFormGui.Selection;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.Spider;
 using BrameVel.WinFormGui.Controls.SuggTreeStuff;

@@ -17,11 +17,9 @@ using BrameVel.WinFormGui.Resources;
 using BrameVel.Spider;
 using BrameVel.WinFormGui.Persistence;
 using System.Linq;
-using BrameVel.WinFormGui.ObjectModel.Products;
 using BrameVel.WinFormGui.Helpers;
 using BrameVel.BL.CSV;
 using BrameVel.WinFormGui.ObjectModel;
-using BrameVel.WinFormGui.Dialogs;
 using BrameVel.WinFormGui.EditionMediators;
 
 

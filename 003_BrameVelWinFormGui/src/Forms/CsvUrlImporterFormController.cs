@@ -10,7 +10,6 @@ namespace BrameVel.WinFormGui.Forms
 {
   using BrameVel.BL.CSV;
   using BrameVel.BL.UrlImport;
-  using BrameVel.WinFormGui.CSV;
   using BrameVel.WinFormGui.Helpers;
   using BrameVel.WinFormGui.ObjectModel;
   using BrameVel.WinFormGui.Resources;

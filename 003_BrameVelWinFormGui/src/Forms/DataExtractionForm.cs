@@ -22,13 +22,10 @@ using BrameVel.Spider;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.WinFormGui.Controls;
 using BrameVel.WinFormGui.Controls.DataGridViewExStuff;
-using BrameVel.WinFormGui.Controls.Generic.Grid;
-using BrameVel.WinFormGui.Globalization;
 using BrameVel.WinFormGui.GuiInterfaces;
 using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.ObjectModel;
 using BrameVel.WinFormGui.Resources;
-using BrameVel.WinFormGui.SEO.Spider.BL.DataExtractionNameSpace;
 
 namespace BrameVel.WinFormGui.Forms
 {

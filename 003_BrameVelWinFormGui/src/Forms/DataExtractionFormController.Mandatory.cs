@@ -25,7 +25,6 @@ using BrameVel.WinFormGui.Resources;
 using BrameVel.Spider;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.Spider.Events;
-using BrameVel.Spider.ComputedData;
 using BrameVel.Spider.Folder;
 using BrameVel.BL.DataExtraction;
 using BrameVel.BL.Utils;

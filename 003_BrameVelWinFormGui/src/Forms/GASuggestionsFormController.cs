@@ -12,7 +12,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BrameVel.BL;
-using BrameVel.Spider.Batch;
 using BrameVel.Spider.DB;
 using System.Windows.Forms;
 using BrameVel.Spider;
@@ -22,16 +21,12 @@ using BrameVel.Spider.Folder;
 using BrameVel.WinFormGui.GuiInterfaces;
 using BrameVel.WinFormGui.Controls.DataGridViewExStuff;
 using BrameVel.Spider.DB.Entities;
-using BrameVel.WinFormGui.BL;
-using BrameVel.Spider.WinFormGui.TabSessionForms.ViewSessionClasses;
 using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.Resources;
 using BrameVel.Spider.Exceptions;
 using BrameVel.Spider.Events;
 using BrameVel.WinFormGui.Controls;
-using BrameVel.WinFormGui.Cmd;
 using System.Globalization;
-using BrameVel.Spider.Readers;
 
 namespace BrameVel.WinFormGui.Forms
 {

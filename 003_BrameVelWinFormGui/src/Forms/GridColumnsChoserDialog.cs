@@ -12,7 +12,6 @@ using System.Windows.Forms;
 using BrameVel.WinFormGui.Controls;
 using BrameVel.WinFormGui.Controls.DataGridViewExStuff;
 using BrameVel.WinFormGui.Resources;
-using BrameVel.WinFormGui.Cmd;
 using BrameVel.WinFormGui.ObjectModel;
 using BrameVel.WinFormGui.GuiInterfaces;
 using BrameVel.WinFormGui.Helpers;

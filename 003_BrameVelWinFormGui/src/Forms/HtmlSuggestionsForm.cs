@@ -21,7 +21,6 @@ using BrameVel.BL.Histogram;
 using BrameVel.Spider;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.Spider.Events;
-using BrameVel.Spider.Facade;
 using BrameVel.Spider.Folder;
 using BrameVel.WinFormGui.Controls;
 using BrameVel.WinFormGui.Controls.DataGridViewExStuff;

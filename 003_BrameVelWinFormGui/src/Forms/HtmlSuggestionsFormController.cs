@@ -26,14 +26,7 @@ using BrameVel.WinFormGui.Controls;
 using BrameVel.Spider.DB;
 using StructureMap;
 using WeifenLuo.WinFormsUI.Docking;
-using BrameVel.WinFormGui.Helpers.Repositories;
 using BrameVel.WinFormGui.Controls.DataGridViewExStuff;
-using BrameVel.WinFormGui.WebControls;
-using BrameVel.WinFormGui.Commands;
-using BrameVel.WinFormGui.Helpers.ReportExporters;
-using BrameVel.Spider.DB.Entities.Report;
-using BrameVel.WinFormGui.Helpers.Exceptions;
-using DropDownControls;
 using BrameVel.WinFormGui.GuiInterfaces;
 
 namespace BrameVel.WinFormGui.Forms

@@ -10,12 +10,10 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using BrameVel.BL;
-using BrameVel.WinFormGui.Controllers;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.WinFormGui.Controls;
 using BrameVel.WinFormGui.Controls.DataGridViewExStuff;
 using BrameVel.WinFormGui.Helpers;
-using BrameVel.WinFormGui.Utils;
 
 namespace BrameVel.WinFormGui.Forms
 {

@@ -17,28 +17,22 @@ using System.Windows.Forms;
 using System.Globalization;
 using System.Runtime.CompilerServices;
 
-using BrameVel.WinFormGui.Charting;
 using BrameVel.WinFormGui.ObjectModel;
-using BrameVel.WinFormGui.Forms.AspNetControlAdapters;
 using BrameVel.WinFormGui.Controls;
 using BrameVel.WinFormGui.Controls.DataGridViewExStuff;
 using BrameVel.WinFormGui.Controls.BreakDownPie;
-using BrameVel.WinFormGui.Forms.Annotations;
 using BrameVel.WinFormGui.GuiInterfaces;
 using BrameVel.WinFormGui.EditionMediators;
 
 using BrameVel.Spider;
-using BrameVel.Spider.Stats;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.Spider.Events;
 using BrameVel.Spider.Exceptions;
-using BrameVel.Spider.VSEP.Depr;
 
 using BrameVel.BL;
 using BrameVel.BL.Links;
 using BrameVel.BL.Images;
 using BrameVel.BL.Descriptors;
-using BrameVel.BL.Summaries;
 using BrameVel.BL.Histogram;
 
 using Microsoft.VisualBasic;
@@ -48,7 +42,6 @@ using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.Resources;
 using BrameVel.Spider.DB;
 using System.CodeDom;
-using BrameVel.BL.Wordlist;
 using StatusCodeEnum = BrameVel.Spider.DB.PageStatusCounters.StatusCodeEnum;
 
 namespace BrameVel.WinFormGui.Forms

@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using BrameVel.Spider;
 using BrameVel.Spider.DB;
-using BrameVel.Spider.DB.DAO;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.Spider.Events;
 using BrameVel.Spider.Exceptions;
@@ -20,17 +19,14 @@ using BrameVel.WinFormGui.Controls;
 using BrameVel.WinFormGui.GuiInterfaces;
 using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.ObjectModel;
-using BrameVel.Spider.DB.Entities.UriParsing;
 using BrameVel.BL.Histogram;
 using BrameVel.BL;
 using BrameVel.WinFormGui.FrameworkForms;
 using BrameVel.WinFormGui.Resources;
 using BrameVel.WinFormGui.Controls.DataGridViewExStuff;
 using BrameVel.BL.PageHolderStuff;
-using BrameVel.Spider.DB.Entities.EntityStuff;
 using System.Globalization;
 using BrameVel.WinFormGui.EditionMediators;
-using BrameVel.WinFormGui.Charting;
 using BrameVel.WinFormGui.Persistence;
 
 namespace BrameVel.WinFormGui.Forms

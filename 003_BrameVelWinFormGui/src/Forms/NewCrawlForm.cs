@@ -17,7 +17,6 @@ using System.Windows.Forms;
 using BrameVel.Spider;
 using BrameVel.WinFormGui.Controls;
 using BrameVel.WinFormGui.ObjectModel;
-using BrameVel.WinFormGui.ObjectModel.UI;
 
 namespace BrameVel.WinFormGui.Forms
 {

@@ -18,17 +18,13 @@ using BrameVel.Spider.DB;
 using BrameVel.Spider.Links;
 using BrameVel.BL;
 using BrameVel.BL.XmlSitemaps;
-using BrameVel.BL.Search;
 using BrameVel.Spider.DB.Entities;
 
-using BrameVel.WinFormGui.Glue;
 using BrameVel.WinFormGui.Controls;
-using BrameVel.WinFormGui.Charts;
 using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.ObjectModel;
 using BrameVel.WinFormGui.FrameworkForms;
 using BrameVel.WinFormGui.EditionMediators;
-using BrameVel.WinFormGui.Controls.ViewSessionForm;
 using BrameVel.WinFormGui.Forms.ViewSessionForm;
 using BrameVel.WinFormGui.GuiInterfaces;
 

@@ -6,12 +6,9 @@ using System.Windows.Forms;
 
 using BrameVel.Spider;
 using BrameVel.Spider.DB;
-using BrameVel.Spider.DB.Query;
-using BrameVel.Spider.DB.MSS;
 using BrameVel.Spider.DB.Entities;
 
 using BrameVel.BL;
-using BrameVel.BL.Jobs;
 using BrameVel.BL.XmlSitemaps;
 
 using BrameVel.WinFormGui.Controls;
@@ -19,8 +16,6 @@ using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.Images;
 using BrameVel.WinFormGui.ObjectModel;
 using BrameVel.WinFormGui.EditionMediators;
-using BrameVel.WinFormGui.SessionImportCommands;
-using BrameVel.WinFormGui.Controls.ViewSessionForm;
 
 namespace BrameVel.WinFormGui.Forms
 {

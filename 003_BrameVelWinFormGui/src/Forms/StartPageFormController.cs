@@ -11,22 +11,16 @@ using System.Windows.Forms;
 
 using BrameVel.Spider;
 using BrameVel.Spider.DB;
-using BrameVel.Spider.DB.Query;
-using BrameVel.Spider.DB.MSS;
 using BrameVel.Spider.DB.Entities;
 
 using BrameVel.BL;
-using BrameVel.BL.Jobs;
 
-using BrameVel.WinFormGui.Glue;
 using BrameVel.WinFormGui.Forms;
 using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.ObjectModel;
 using BrameVel.WinFormGui.EditionMediators;
 using BrameVel.WinFormGui.FrameworkForms;
-using BrameVel.WinFormGui.ObjectModel.WS;
 using BrameVel.WinFormGui.GuiInterfaces;
-using BrameVel.WinFormGui.ReportGenerator;
 
 namespace BrameVel.WinFormGui.Forms
 {

@@ -23,7 +23,6 @@ namespace BrameVel.WinFormGui.Forms
     using WeifenLuo.WinFormsUI.Docking;
     using BrameVel.WinFormGui.Controls;
     using BrameVel.Spider;
-    using BrameVel.WinFormGui.Services;
     using System.Timers;
     using BrameVel.BL;
     using BrameVel.WinFormGui.Resources;

@@ -18,17 +18,11 @@ using BrameVel.WinFormGui.Resources;
 using System.Threading;
 using System.Globalization;
 using BrameVel.WinFormGui.ObjectModel;
-using BrameVel.WinFormGui.ObjectModel.Projects;
 using BrameVel.Spider;
 using BrameVel.Spider.DB;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.Spider.Exceptions;
-using BrameVel.WinFormGui.Forms.Tab.CrawlingData;
-using BrameVel.WinFormGui.Forms.Tab.DomainData.WiredInfo.OpenOrClickedWithDelayed;
-using BrameVel.WinFormGui.Forms.Tab.DomainData.WiredInfo.FormScripts;
-using BrameVel.WinFormGui.Forms.Tab.DomainData.WiredInfo.JScripts;
 using BrameVel.WinFormGui.Helpers;
-using BrameVel.Spider.Requesting.WebPage;
 
 namespace BrameVel.WinFormGui.Forms
 {

@@ -28,8 +28,6 @@ using BrameVel.WinFormGui.Persistence;
 using BrameVel.WinFormGui.ObjectModel;
 using BrameVel.WinFormGui.Properties;
 using BrameVel.WinFormGui.Resources;
-using BrameVel.WinFormGui.WindowManagement;
-using BrameVel.Spider.Helpers;
 
 namespace BrameVel.WinFormGui.Forms
 {

@@ -18,16 +18,11 @@ using System.Drawing.Imaging;
 
 using BrameVel.WinFormGui.ObjectModel;
 
-using BrightIdeasSoftware;
 
 using BrameVel.WinFormGui;
 using BrameVel.Spider;
 using BrameVel.Spider.DB;
-using BrameVel.Spider.Reporting;
 using BrameVel.Spider.DB.Entities;
-using BrameVel.Spider.Frontier;
-using BrameVel.Spider.Images;
-using BrameVel.Spider.Indexing;
 using BrameVel.WinFormGui.Helpers;
 using BrameVel.Spider.Events;
 using BrameVel.BL.SearchStuff;

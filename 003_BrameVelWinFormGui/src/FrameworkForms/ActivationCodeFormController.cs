@@ -3,14 +3,9 @@
  */
 using System;
 using System.Windows.Forms;
-using BrameVel.Common;
-using BrameVel.Redistribute;
-using BrameVel.Redistribute.Activation;
 using BrameVel.WinFormGui.AppServiceReference;
-using BrameVel.WinFormGui.Controllers;
 using BrameVel.WinFormGui.Forms;
 using BrameVel.WinFormGui.Helpers;
-using BrameVel.Common.InversionOfControl;
 
 namespace BrameVel.WinFormGui.FrameworkForms
 {

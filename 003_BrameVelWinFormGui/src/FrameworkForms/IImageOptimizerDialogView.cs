@@ -6,7 +6,6 @@
  */
 using System;
 using BrameVel.BL.Helpers;
-using BrameVel.BL.ImageProcessor;
 
 namespace BrameVel.WinFormGui.FrameworkForms
 {

@@ -6,7 +6,6 @@
  */
 using System;
 using System.Windows.Forms;
-using BrameVel.WinFormGui.Controllers;
 using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.GuiInterfaces;
 

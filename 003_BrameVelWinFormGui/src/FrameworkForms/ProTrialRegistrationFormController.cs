@@ -15,7 +15,6 @@ using BrameVel.WinFormGui.ObjectModel;
 using System.Security.Principal;
 using System.Net;
 using System.Net.NetworkInformation;
-using BrameVel.WinFormGui.ObjectModel.ProjectManaging;
 using System.Threading;
 using System.Net.Mail;
 using System.Globalization;

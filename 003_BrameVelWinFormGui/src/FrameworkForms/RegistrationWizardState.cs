@@ -3,14 +3,9 @@
  * activation code, and None stays 0 as the unset default.
  */
 using System.Windows.Forms;
-using BrameVel.Common;
-using BrameVel.Redistribute;
-using BrameVel.Redistribute.Activation;
 using BrameVel.WinFormGui.AppServiceReference;
-using BrameVel.WinFormGui.Controllers;
 using BrameVel.WinFormGui.FrameworkForms;
 using BrameVel.WinFormGui.Helpers;
-using BrameVel.Common.InversionOfControl;
 
 namespace BrameVel.WinFormGui.FrameworkForms
 {

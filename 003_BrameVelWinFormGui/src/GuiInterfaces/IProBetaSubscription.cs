@@ -3,10 +3,6 @@
  * mailing-list flag for a subscription.
  */
 using BrameVel.BL;
-using BrameVel.Common;
-using BrameVel.Common.Crypto;
-using BrameVel.Redistribute;
-using BrameVel.Redistribute.Activation;
 using BrameVel.WinFormGui.AppServiceReference;
 
 namespace BrameVel.WinFormGui.GuiInterfaces

@@ -8,7 +8,6 @@
 using System;
 using System.Windows.Forms;
 using System.ComponentModel;
-using BrameVel.WinFormGui.Translations;
 using BrameVel.WinFormGui.AppServiceReference;
 using BrameVel.WinFormGui.ObjectModel;
 

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.BL.Sites;
 using BrameVel.WinFormGui.ObjectModel;
-using BrameVel.BL.Logging;
 using BrameVel.WinFormGui.Controls.DataGridViewExStuff;
 using System.Resources;
 using System.Security.Principal;

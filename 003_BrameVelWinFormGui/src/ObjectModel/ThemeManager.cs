@@ -2,8 +2,6 @@ namespace BrameVel.WinFormGui.ObjectModel {
 	using System.Drawing;
 	using BrameVel.WinFormGui.Resources;
 	using BrameVel.WinFormGui.Persistence;
-	using BrameVel.WinFormGui.UserControls;
-	using BrameVel.WinFormGui.Tabs;
 
 	/// <summary>
 	/// The launch pad, the custom title and both action buttons share one pastel tint, paired with

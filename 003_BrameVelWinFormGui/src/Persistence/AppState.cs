@@ -9,7 +9,6 @@ namespace BrameVel.WinFormGui.Persistence {
 	using BrameVel.WinFormGui.ObjectModel;
     using BrameVel.WinFormGui.AppServiceReference;
     using BrameVel.WinFormGui.Helpers;
-	using BrameVel.BL.Metrics;
     using BrameVel.BL.Sites;
 	using BrameVel.BL.ConfigObjects;
 

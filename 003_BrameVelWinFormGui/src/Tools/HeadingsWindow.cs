@@ -18,11 +18,9 @@ using BrameVel.WinFormGui.Controls;
 using BrameVel.WinFormGui.Forms;
 using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.Resources;
-using BrameVel.WinFormGui.Docks;
 using BrameVel.Spider.DB;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.Spider;
-using BrameVel.BL.Descriptors.Logic.Interpreters;
 using System.Globalization;
 using BrameVel.WinFormGui.GuiInterfaces;
 

@@ -19,7 +19,6 @@ using BrameVel.Spider.Events;
 using BrameVel.Spider.Links;
 using BrameVel.WinFormGui.FrameworkForms;
 using BrameVel.WinFormGui.Helpers;
-using BrameVel.WinFormGui.Nav.ShowInUGen;
 using BrameVel.WinFormGui.ObjectModel;
 
 namespace BrameVel.WinFormGui.Tools

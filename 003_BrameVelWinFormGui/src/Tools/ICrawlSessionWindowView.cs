@@ -9,21 +9,13 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using BrameVel.BL;
 using BrameVel.BL.Filters;
-using BrameVel.BL.Importers;
-using BrameVel.BL.Logging;
-using BrameVel.BL.Providers;
-using BrameVel.BL.Reportables;
-using BrameVel.BL.Sessions;
 using BrameVel.BL.Sites;
 using BrameVel.Spider;
-using BrameVel.Spider.DataExtractors;
 using BrameVel.Spider.DB;
 using BrameVel.Spider.DB.Entities;
-using BrameVel.Spider.HtmlObjects.Inspector;
 using BrameVel.WinFormGui.Controls;
 using BrameVel.WinFormGui.GuiInterfaces;
 using BrameVel.WinFormGui.Helpers;
-using BrameVel.WinFormGui.Tools.DistributionGraphDescriptors;
 
 namespace BrameVel.WinFormGui.Tools
 {

@@ -4,7 +4,6 @@
  */
 using BrameVel.BL.Histogram;
 using BrameVel.Spider.DB.Entities;
-using BrameVel.WinFormGui.Tools.DistributionGraphDescriptors;
 
 namespace BrameVel.WinFormGui.Tools
 {

@@ -2,7 +2,6 @@
  * Shows a resource's plain text with letter, word and sentence counters; ClearUICounters resets
  * the counters.
  */
-using BrameVel.BL.PlainText;
 
 namespace BrameVel.WinFormGui.Tools
 {

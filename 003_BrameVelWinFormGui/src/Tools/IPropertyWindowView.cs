@@ -3,7 +3,6 @@
  * page-specific parts, or shows nothing.
  */
 using System;
-using BrameVel.BL.Sessions;
 using BrameVel.Spider.Folder;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.WinFormGui.Tools.PropertyWindowModels;

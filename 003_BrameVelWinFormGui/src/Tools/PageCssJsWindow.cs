@@ -10,13 +10,11 @@
 using System;
 using System.Collections.Generic;
 using BrameVel.BL;
-using BrameVel.Interfaces;
 using WeifenLuo.WinFormsUI.Docking;
 using BrameVel.WinFormGui.GuiInterfaces;
 using BrameVel.Spider;
 using BrameVel.Spider.RobotsTxt;
 using BrameVel.WinFormGui.Helpers;
-using Libraries.DataExchange;
 using System.Windows.Forms;
 using System.Drawing;
 using BrameVel.WinFormGui.Images;

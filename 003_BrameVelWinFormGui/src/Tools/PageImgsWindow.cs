@@ -23,7 +23,6 @@ using BrameVel.WinFormGui.GuiInterfaces;
 using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.Images;
 using BrameVel.WinFormGui.Forms;
-using BrameVel.WinFormGui.Localization;
 
 namespace BrameVel.WinFormGui.Tools
 {

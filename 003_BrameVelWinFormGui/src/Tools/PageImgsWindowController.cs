@@ -17,13 +17,10 @@ using BrameVel.BL.RobotsTxtStuff;
 using BrameVel.Spider;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.Spider.RobotsTxt;
-using BrameVel.WinFormGui.DocumentViews;
 using BrameVel.WinFormGui.Forms;
-using BrameVel.WinFormGui.FormsDisposeSubcribitions;
 using BrameVel.WinFormGui.GuiInterfaces;
 using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.ObjectModel;
-using BrameVel.WinFormGui.PropertyGridDlg;
 using BrameVel.WinFormGui.Resources;
 
 namespace BrameVel.WinFormGui.Tools

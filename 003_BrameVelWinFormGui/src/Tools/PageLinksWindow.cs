@@ -14,25 +14,19 @@ namespace BrameVel.WinFormGui.Tools
     using BrameVel.WinFormGui.GuiInterfaces;
     using BrameVel.Spider;
     using WeifenLuo.WinFormsUI.Docking;
-    using BrameVel.Spider.IndexerBot;
     using BrameVel.Spider.Links;
     using BrameVel.WinFormGui.Controls;
-    using BrameVel.WinFormGui.Exceptions;
     using BrameVel.WinFormGui.Forms;
     using BrameVel.WinFormGui.Helpers;
     using BrameVel.WinFormGui.ObjectModel;
-    using BrameVel.WinFormGui.ObjectModel.SessionBrowserDataSets;
     using BrameVel.WinFormGui.Resources;
     using System;
     using System.Windows.Forms;
     using System.Drawing;
     using System.Globalization;
     using System.Collections.Generic;
-    using BrameVel.Model;
     using BrameVel.BL;
-    using BrameVel.Esporta;
     using System.Linq;
-    using BrameVel.BL.Types;
     using BrameVel.BL.RobotsTxtStuff;
 
     public partial class PageLinksWindow : BrameVel.WinFormGui.Tools.ToolWindow, BrameVel.WinFormGui.Tools.IPageLinksWindow, BrameVel.WinFormGui.GuiInterfaces.ICloseView, BrameVel.WinFormGui.Forms.IView

@@ -20,16 +20,12 @@ using BrameVel.Spider;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.Spider.Links;
 using BrameVel.Spider.RobotsTxt;
-using BrameVel.WinFormGui.DocumentViews;
 using BrameVel.WinFormGui.Forms;
-using BrameVel.WinFormGui.FormsDisposeSubcribitions;
 using BrameVel.WinFormGui.FrameworkForms;
 using BrameVel.WinFormGui.GuiInterfaces;
 using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.ObjectModel;
-using BrameVel.WinFormGui.PropertyGridDlg;
 using BrameVel.WinFormGui.Resources;
-using BrameVel.WinFormGui.Utility;
 
 namespace BrameVel.WinFormGui.Tools
 {

@@ -14,7 +14,6 @@ using System.Windows.Forms;
 using BrameVel.WinFormGui.Controls.SearchPanelStuff;
 using BrameVel.WinFormGui.Forms;
 using BrameVel.WinFormGui.ObjectModel;
-using BrameVel.Spider.Utilities;
 
 namespace BrameVel.WinFormGui.Tools
 {

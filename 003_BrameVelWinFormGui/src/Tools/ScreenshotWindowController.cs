@@ -9,7 +9,6 @@ using System;
 using BrameVel.WinFormGui.Forms;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.WinFormGui.ObjectModel;
-using BrameVel.Spider.DB.ViewModel;
 using System.IO;
 using BrameVel.Spider.DB;
 

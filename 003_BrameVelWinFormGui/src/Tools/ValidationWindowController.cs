@@ -5,14 +5,9 @@
  * here ends up on the panel controller through the view.
  */
 using System;
-using BrameVel.BL.Exceptions;
 using BrameVel.BL.Filters;
-using BrameVel.Lib;
 using BrameVel.Spider;
-using BrameVel.Spider.CustomTypes;
 using BrameVel.Spider.DB.Entities;
-using BrameVel.Spider.Presets;
-using BrameVel.WinFormGui.Config;
 using BrameVel.WinFormGui.Controls;
 using BrameVel.WinFormGui.Forms;
 using BrameVel.WinFormGui.GuiInterfaces;

@@ -1,4 +1,3 @@
-using BrameVel.WinFormGui.SupportForms;
 using System.Windows.Forms;
 using System;
 using OfficeOpenXml.Style;

@@ -1,6 +1,5 @@
 using BrameVel.WinFormGui.ObjectModel;
 using System.Reflection;
-using BrameVel.Common.UI.Controls;
 using System;
 using WeifenLuo.WinFormsUI.Docking;
 using System.Windows.Forms;
@@ -9,7 +8,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Linq;
-using BrameVel.WinFormGui.ObjectModel.DTOs;
 using System.Security.Policy;
 using BrameVel.WinFormGui.AppServiceReference;
 

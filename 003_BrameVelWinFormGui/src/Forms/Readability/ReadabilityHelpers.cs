@@ -5,13 +5,11 @@ using BrameVel.BL.Readability;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.Spider.Events;
 using BrameVel.WinFormGui.Controls.DataGridViewExStuff;
-using BrameVel.WinFormGui.Controls.Grid;
 using BrameVel.WinFormGui.Forms.Readability;
 using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.Resources;
 
 using BrameVel.WinFormGui.Controls;
-using BrameVel.WinFormGui.Controls.GWT;
 
 
 

@@ -9,7 +9,6 @@
  */
 using System;
 using System.Windows.Forms;
-using BrameVel.WinFormGui.Data;
 using BrameVel.WinFormGui.Persistence;
 using BrameVel.WinFormGui.Resources;
 using System.ComponentModel;

@@ -5,7 +5,6 @@
  */
 using System;
 using System.Windows.Forms;
-using BrameVel.WinFormGui.Data;
 using BrameVel.WinFormGui.Persistence;
 using BrameVel.WinFormGui.Resources;
 
