@@ -17,6 +17,7 @@ using System.Windows.Forms;
 using BrameVel.BL;
 using BrameVel.Spider.DB;
 using BrameVel.Spider.DB.Entities;
+using Filters = BrameVel.BL.Filters;
 
 namespace BrameVel.WinFormGui.Controls
 {

@@ -16,7 +16,7 @@ using System.Threading;
 using BrameVel.BL;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.WinFormGui.ObjectModel;
-using static BrameVel.WinFormGui.Controls.DataGridViewExStuff;
+using BrameVel.WinFormGui.Controls.DataGridViewExStuff;
 
 namespace BrameVel.WinFormGui.Controls
 {

@@ -12,7 +12,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BrameVel.BL;
 using BrameVel.BL.Descriptors;
-using BrameVel.Spider.DB.PageStatusCounters;
+using static BrameVel.Spider.DB.PageStatusCounters;
 using BrameVel.Spider.Events;
 using BrameVel.WinFormGui.Controls.DataGridViewExStuff;
 using BrameVel.WinFormGui.Forms;

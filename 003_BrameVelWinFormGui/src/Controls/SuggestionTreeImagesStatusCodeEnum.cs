@@ -3,7 +3,7 @@
  */
 using BrameVel.BL.Descriptors;
 using BrameVel.Spider.DB.Entities;
-using BrameVel.Spider.DB.PageStatusCounters;
+using static BrameVel.Spider.DB.PageStatusCounters;
 
 namespace BrameVel.WinFormGui.Controls
 {

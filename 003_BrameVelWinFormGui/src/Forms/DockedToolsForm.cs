@@ -18,17 +18,18 @@ using BrameVel.WinFormGui.GuiInterfaces;
 using BrameVel.WinFormGui.Tools;
 using System.Collections.Generic;
 using BrameVel.Spider.Events;
-using BrameVel.Spider.RobotsTxt;
+using static BrameVel.Spider.RobotsTxt;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.BL.Histogram;
 using BrameVel.Spider.Folder;
 using BrameVel.BL.Filters;
 using BrameVel.BL.SearchStuff;
-using BrameVel.BL.IntSuggestions;
+using static BrameVel.BL.IntSuggestions;
 using BrameVel.BL.Readability;
 using BrameVel.WinFormGui.ObjectModel;
 using BrameVel.WinFormGui.Forms.Readability;
 using BrameVel.WinFormGui.IPC;
+using HtmlWindow = BrameVel.WinFormGui.Tools.HtmlWindow;
 
 namespace BrameVel.WinFormGui.Forms
 {

@@ -8,7 +8,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using BrameVel.BL.BWT.SearchTrafficCriteria;
+using static BrameVel.BL.BWT.SearchTrafficCriteria;
 
 namespace BrameVel.WinFormGui.Forms
 {

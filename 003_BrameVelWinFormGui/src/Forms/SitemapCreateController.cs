@@ -25,7 +25,7 @@ using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.ObjectModel;
 using BrameVel.WinFormGui.FrameworkForms;
 using BrameVel.WinFormGui.EditionMediators;
-using BrameVel.WinFormGui.Forms.ViewSessionForm;
+using static BrameVel.WinFormGui.Forms.ViewSessionForm;
 using BrameVel.WinFormGui.GuiInterfaces;
 
 namespace BrameVel.WinFormGui.Forms

@@ -23,7 +23,7 @@ using BrameVel.BL.SearchStuff;
 using BrameVel.BL.XmlSitemaps;
 using BrameVel.Spider;
 using BrameVel.Spider.DB;
-using BrameVel.Spider.DB.DBBuilder;
+using static BrameVel.Spider.DB.DBBuilder;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.Spider.Events;
 using BrameVel.Spider.Folder;

@@ -19,7 +19,7 @@ using BrameVel.BL.Descriptors;
 using BrameVel.BL.RobotsTxtStuff;
 using BrameVel.WinFormGui.Forms;
 using BrameVel.WinFormGui.Helpers;
-using BrameVel.Spider.RobotsTxt;
+using static BrameVel.Spider.RobotsTxt;
 
 namespace BrameVel.WinFormGui.Tools
 {

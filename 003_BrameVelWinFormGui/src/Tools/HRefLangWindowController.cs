@@ -28,10 +28,10 @@ using BrameVel.BL.Helpers;
 using BrameVel.Spider.DB.Entities;
 using System.Globalization;
 using System.Linq;
-using BrameVel.BL.IntSuggestions;
+using static BrameVel.BL.IntSuggestions;
 using BrameVel.Spider.Helper;
 using BrameVel.BL.RobotsTxtStuff;
-using BrameVel.Spider.RobotsTxt;
+using static BrameVel.Spider.RobotsTxt;
 
 namespace BrameVel.WinFormGui.Tools
 {

@@ -12,7 +12,7 @@ using BrameVel.BL;
 using BrameVel.BL.Descriptors;
 using BrameVel.BL.Filters;
 using BrameVel.BL.HRefLangStuff;
-using BrameVel.BL.IntSuggestions;
+using static BrameVel.BL.IntSuggestions;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.WinFormGui.Forms;
 using BrameVel.WinFormGui.GuiInterfaces;

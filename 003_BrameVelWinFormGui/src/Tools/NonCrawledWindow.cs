@@ -21,7 +21,7 @@ using BrameVel.WinFormGui.Forms;
 using BrameVel.WinFormGui.GuiInterfaces;
 using BrameVel.WinFormGui.Helpers;
 using BrameVel.Spider;
-using BrameVel.Spider.RobotsTxt;
+using static BrameVel.Spider.RobotsTxt;
 using ContextMenuStrip = System.Windows.Forms.ContextMenuStrip;
 using DataGridView = System.Windows.Forms.DataGridView;
 using DataGridViewCell = System.Windows.Forms.DataGridViewCell;

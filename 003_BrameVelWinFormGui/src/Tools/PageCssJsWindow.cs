@@ -13,7 +13,7 @@ using BrameVel.BL;
 using WeifenLuo.WinFormsUI.Docking;
 using BrameVel.WinFormGui.GuiInterfaces;
 using BrameVel.Spider;
-using BrameVel.Spider.RobotsTxt;
+using static BrameVel.Spider.RobotsTxt;
 using BrameVel.WinFormGui.Helpers;
 using System.Windows.Forms;
 using System.Drawing;

@@ -12,7 +12,7 @@ using BrameVel.BL.Filters;
 using BrameVel.BL.RobotsTxtStuff;
 using BrameVel.Spider;
 using BrameVel.Spider.DB.Entities;
-using BrameVel.Spider.RobotsTxt;
+using static BrameVel.Spider.RobotsTxt;
 using BrameVel.WinFormGui.Forms;
 using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.ObjectModel;

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using BrameVel.BL.Images;
-using BrameVel.Spider.RobotsTxt;
+using static BrameVel.Spider.RobotsTxt;
 using BrameVel.WinFormGui.Controls;
 using BrameVel.WinFormGui.FrameworkForms;
 using BrameVel.WinFormGui.Helpers;

@@ -16,7 +16,7 @@ using System.Globalization;
 using BrameVel.BL.Descriptors;
 using BrameVel.BL.Images;
 using BrameVel.BL.RobotsTxtStuff;
-using BrameVel.Spider.RobotsTxt;
+using static BrameVel.Spider.RobotsTxt;
 using BrameVel.WinFormGui.Controls;
 using BrameVel.WinFormGui.FrameworkForms;
 using BrameVel.WinFormGui.GuiInterfaces;

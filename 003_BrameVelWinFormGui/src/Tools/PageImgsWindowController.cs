@@ -16,7 +16,7 @@ using BrameVel.BL.Images;
 using BrameVel.BL.RobotsTxtStuff;
 using BrameVel.Spider;
 using BrameVel.Spider.DB.Entities;
-using BrameVel.Spider.RobotsTxt;
+using static BrameVel.Spider.RobotsTxt;
 using BrameVel.WinFormGui.Forms;
 using BrameVel.WinFormGui.GuiInterfaces;
 using BrameVel.WinFormGui.Helpers;

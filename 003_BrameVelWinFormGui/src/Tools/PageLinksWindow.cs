@@ -10,7 +10,7 @@
  */
 namespace BrameVel.WinFormGui.Tools
 {
-    using BrameVel.Spider.RobotsTxt;
+    using static BrameVel.Spider.RobotsTxt;
     using BrameVel.WinFormGui.GuiInterfaces;
     using BrameVel.Spider;
     using WeifenLuo.WinFormsUI.Docking;

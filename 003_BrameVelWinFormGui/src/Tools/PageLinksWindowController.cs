@@ -19,7 +19,7 @@ using BrameVel.BL.RobotsTxtStuff;
 using BrameVel.Spider;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.Spider.Links;
-using BrameVel.Spider.RobotsTxt;
+using static BrameVel.Spider.RobotsTxt;
 using BrameVel.WinFormGui.Forms;
 using BrameVel.WinFormGui.FrameworkForms;
 using BrameVel.WinFormGui.GuiInterfaces;

@@ -5,7 +5,7 @@
 using BrameVel.BL.Breakdown;
 using BrameVel.BL.Descriptors;
 using BrameVel.BL.Images;
-using BrameVel.Spider.DB.PageStatusCounters;
+using static BrameVel.Spider.DB.PageStatusCounters;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Drawing.PieChart;
