@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace BrameVel.WinFormGui.Helpers
 {
-    public class FSNameHelper : IFSNameHelper
+    public partial class FSNameHelper : IFSNameHelper
     {
         /// <summary>
         /// Backslash is the only separator checked in IsFilePathValid, so this set matters only for
