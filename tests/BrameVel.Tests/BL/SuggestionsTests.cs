@@ -1,0 +1,72 @@
+/*
+ * The SEO reports over the crawled site: titles, descriptions and headings; URLs and canonicals;
+ * page weight and images per page; and hreflang alternates.
+ */
+using System.Linq;
+using BrameVel.BL;
+using Xunit;
+
+namespace BrameVel.Tests.BL
+{
+    [Collection("BL")]
+    public class SuggestionsTests
+    {
+        private readonly CrawledSite site;
+
+        public SuggestionsTests(CrawledSite site)
+        {
+            this.site = site;
+        }
+
+        [Fact]
+        public void HtmlSuggestions_FindDuplicateTitlesAndMissingDescriptions()
+        {
+            var hs = new HtmlSuggestions();
+
+            hs.Compute(site.Pages);
+
+            Assert.Equal(new[] { "/", "/dup" }, hs.DicTitleDupes["Home"].Select(p => p.Path).OrderBy(p => p));
+            Assert.Contains(site.Page("/it"), hs.PagesMissingDescr);
+            Assert.DoesNotContain(site.Page("/"), hs.PagesMissingDescr);
+        }
+
+        [Fact]
+        public void UrlSuggestions_FindUpperCaseNamesEmptyParametersAndCanonicals()
+        {
+            var us = new UrlSuggestions();
+
+            us.Compute(site.Pages);
+
+            var upper = site.Pages.Single(p => p.Path.StartsWith("/Upper.html"));
+            Assert.Contains(upper, us.ListUpperCaseFileName);
+            Assert.Contains(upper, us.ListQsEmptyValues);
+            Assert.Contains(upper, us.CanonicalDiffCrawledUrl);
+            Assert.Contains(site.Page("/it"), us.PagesMissingCanonical);
+        }
+
+        [Fact]
+        public void PerfSuggestions_CountImagesPerPageOverTheLimit()
+        {
+            var ps = new PerfSuggestions { CriteriaImgNrLimit = 1 };
+
+            ps.Compute(site.Pages);
+
+            var counter = Assert.Single(ps.MoreUniqueImgsThan);
+            Assert.Equal("/", counter.Page.Path);
+            Assert.Equal(2, counter.Count);
+        }
+
+        [Fact]
+        public void IntSuggestions_ReadHrefLangAlternates()
+        {
+            var ints = new IntSuggestions();
+
+            ints.Compute(site.Pages);
+
+            Assert.Equal(new[] { "/", "/it" }, ints.WithHRefLang.Select(p => p.Path).OrderBy(p => p));
+            Assert.Contains(site.Page("/dup"), ints.WithoutHRefLang);
+            Assert.Equal(new[] { "/", "/it" }, ints.MissingXDefaultHRefLang.Select(p => p.Path).OrderBy(p => p));
+            Assert.Empty(ints.HRefLangToNoReturnTag);
+        }
+    }
+}

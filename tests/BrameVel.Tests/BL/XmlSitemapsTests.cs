@@ -1,0 +1,76 @@
+/*
+ * XML sitemaps: the crawled pages exported as a sitemap, and sitemaps validated against the
+ * shipped schemas and the per-URL rules.
+ */
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using BrameVel.BL;
+using BrameVel.BL.Descriptors;
+using BrameVel.BL.XmlSitemaps;
+using BrameVel.Spider.DB.Entities;
+using BrameVel.Spider.Links;
+using Xunit;
+
+namespace BrameVel.Tests.BL
+{
+    [Collection("BL")]
+    public class XmlSitemapsTests
+    {
+        private readonly CrawledSite site;
+
+        public XmlSitemapsTests(CrawledSite site)
+        {
+            this.site = site;
+        }
+
+        [Fact]
+        public void ExportPagesToXmlSitemap_WritesTheOkPages_AndTheFileValidates()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "bv-sitemap-" + Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                var options = new XmlSitemapExportOptions { FilePath = file, Comment = "test", SkipNon200 = true, SkipNonCanonical = true, OrderAlphabetically = true };
+                XmlSitemapManager.ExportPagesToXmlSitemap(site.Pages, options, new Dictionary<Uri, List<ImgDescriptor>>(), new Dictionary<Uri, List<ImgDescriptor>>(),
+                    new Dictionary<Uri, List<LinkDescriptor>>(), new Dictionary<Uri, List<LinkDescriptor>>());
+
+                string xml = File.ReadAllText(file);
+                XNamespace ns = "http://www.sitemaps.org/schemas/sitemap/0.9";
+                var locs = XDocument.Parse(xml).Descendants(ns + "loc").Select(l => l.Value).ToList();
+                Assert.Equal(new[] { site.Root.ToString(), site.Root + "dup", site.Root + "it" }, locs);
+
+                var issues = Validate(xml);
+                Assert.DoesNotContain(issues, i => i.Severity == ValidationDescriptor.SeverityType.Error);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void Validate_ReportsSchemaErrorsAndLocsOutOfTheSitemapAuthority()
+        {
+            string xml = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><urlset xmlns=\"http://www.sitemaps.org/schemas/sitemap/0.9\">" +
+                         "<url><loc>" + site.Root + "a</loc><priority>2</priority></url>" +
+                         "<url><loc>http://elsewhere.test/b</loc></url></urlset>";
+
+            var issues = Validate(xml);
+
+            Assert.Contains(issues, i => i is SitemapValidationDescriptor && ((SitemapValidationDescriptor)i).IssueType == SitemapValidationDescriptor.EnumIssueType.SchemaValidation);
+            Assert.Contains(issues, i => i is SitemapValidationDescriptor && ((SitemapValidationDescriptor)i).IssueType == SitemapValidationDescriptor.EnumIssueType.OutOfDomainAuth);
+        }
+
+        private List<ValidationDescriptor> Validate(string xml)
+        {
+            var issues = new List<ValidationDescriptor>();
+            var validator = new XmlValidatorHelper();
+            validator.ValidationIssue += (s, e) => issues.Add(e.Item);
+            var page = new CrawledPage { Session = site.Session, Path = "/sitemap.xml", ContentType = "application/xml", CharacterSet = "utf-8", StatusCode = System.Net.HttpStatusCode.OK, PageType = EnumPageType.XmlSitemap, Bytes = xml.Length };
+            validator.Validate(xml, page, new Uri(site.Root, "/sitemap.xml"));
+            return issues;
+        }
+    }
+}
