@@ -23,7 +23,7 @@ namespace BrameVel.Tests.BL
         [Fact]
         public void Compute_MakesOneRowPerMatch()
         {
-            var h1 = new Expression { Name = "H1", Value = "//h1", Action = ExpressionAction.InnerText };
+            var h1 = new Expression { Name = "H1", Value = "//h1", Action = ExpressionAction.InnerText, FirstOnly = false };
             var extractor = new DataExtractor
             {
                 Options = new DataExtractionOptions { WorkingExpressions = new Collection<Expression> { h1 } }

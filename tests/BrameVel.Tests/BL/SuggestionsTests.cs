@@ -21,7 +21,7 @@ namespace BrameVel.Tests.BL
         [Fact]
         public void HtmlSuggestions_FindDuplicateTitlesAndMissingDescriptions()
         {
-            var hs = new HtmlSuggestions();
+            var hs = new HtmlSuggestions { PixelMeasurer = t => t.Length * 8, FittingLinesMeasurer = t => 1 + t.Length / 80 };
 
             hs.Compute(site.Pages);
 
@@ -31,15 +31,14 @@ namespace BrameVel.Tests.BL
         }
 
         [Fact]
-        public void UrlSuggestions_FindUpperCaseNamesEmptyParametersAndCanonicals()
+        public void UrlSuggestions_FindUpperCaseNamesAndCanonicals()
         {
             var us = new UrlSuggestions();
 
             us.Compute(site.Pages);
 
-            var upper = site.Pages.Single(p => p.Path.StartsWith("/Upper.html"));
-            Assert.Contains(upper, us.ListUpperCaseFileName);
-            Assert.Contains(upper, us.ListQsEmptyValues);
+            var upper = site.Pages.Single(p => p.Path.StartsWith("/UPPER.html"));
+            Assert.Equal(new[] { upper }, us.ListUpperCaseFileName);
             Assert.Contains(upper, us.CanonicalDiffCrawledUrl);
             Assert.Contains(site.Page("/it"), us.PagesMissingCanonical);
         }

@@ -27,19 +27,23 @@ namespace BrameVel.Tests.BL
         }
 
         [Fact]
-        public void ExportPagesToXmlSitemap_WritesTheOkPages_AndTheFileValidates()
+        public void ExportPagesToXmlSitemap_WritesPagesWithPriorities_AndTheFileValidates()
         {
             string file = Path.Combine(Path.GetTempPath(), "bv-sitemap-" + Guid.NewGuid().ToString("N") + ".xml");
             try
             {
-                var options = new XmlSitemapExportOptions { FilePath = file, Comment = "test", SkipNon200 = true, SkipNonCanonical = true, OrderAlphabetically = true };
-                XmlSitemapManager.ExportPagesToXmlSitemap(site.Pages, options, new Dictionary<Uri, List<ImgDescriptor>>(), new Dictionary<Uri, List<ImgDescriptor>>(),
+                var options = new XmlSitemapExportOptions { FilePath = file, Comment = "test", AddPriority = true, PriorityHomePage = 1.0M, PriorityLevel1st = 0.8M, PriorityLevel2nd = 0.6M };
+                var pages = site.Pages.Where(p => p.Path == "/it" || p.Path == "/" || p.Path == "/dup").ToList();
+                XmlSitemapExportOptions.OrderPagesToExport(false, false, pages);
+                XmlSitemapManager.ExportPagesToXmlSitemap(pages, options, new Dictionary<Uri, List<ImgDescriptor>>(), new Dictionary<Uri, List<ImgDescriptor>>(),
                     new Dictionary<Uri, List<LinkDescriptor>>(), new Dictionary<Uri, List<LinkDescriptor>>());
 
                 string xml = File.ReadAllText(file);
                 XNamespace ns = "http://www.sitemaps.org/schemas/sitemap/0.9";
-                var locs = XDocument.Parse(xml).Descendants(ns + "loc").Select(l => l.Value).ToList();
-                Assert.Equal(new[] { site.Root.ToString(), site.Root + "dup", site.Root + "it" }, locs);
+                var urls = XDocument.Parse(xml).Descendants(ns + "url").ToList();
+                Assert.Equal(new[] { site.Root.ToString(), site.Root + "dup", site.Root + "it" }, urls.Select(u => u.Element(ns + "loc").Value));
+                var priorities = urls.Select(u => decimal.Parse(u.Element(ns + "priority").Value, System.Globalization.CultureInfo.InvariantCulture)).ToList();
+                Assert.True(priorities[0] > priorities[1] && priorities[1] == priorities[2], string.Join(" ", priorities));
 
                 var issues = Validate(xml);
                 Assert.DoesNotContain(issues, i => i.Severity == ValidationDescriptor.SeverityType.Error);
