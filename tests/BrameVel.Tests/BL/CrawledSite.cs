@@ -1,6 +1,7 @@
 /*
- * A small site served on 127.0.0.1, crawled once into a local project database as the program
- * does; the BL tests read the stored session and pages back and run their jobs on them.
+ * A small site served on 127.0.0.1, crawled into a local project database as the program does;
+ * the BL tests read the stored session and pages back and run their jobs on them. The project
+ * database is process-wide state, so these tests share the DBBuilder tests' collection.
  */
 using System;
 using System.Collections.Generic;
@@ -139,10 +140,5 @@ namespace BrameVel.Tests.BL
                 response.Close();
             }
         }
-    }
-
-    [CollectionDefinition("BL")]
-    public class BLCollection : ICollectionFixture<CrawledSite>
-    {
     }
 }

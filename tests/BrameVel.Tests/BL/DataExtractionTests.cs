@@ -10,8 +10,8 @@ using Xunit;
 
 namespace BrameVel.Tests.BL
 {
-    [Collection("BL")]
-    public class DataExtractionTests
+    [Collection("DBBuilder")]
+    public class DataExtractionTests : IClassFixture<CrawledSite>
     {
         private readonly CrawledSite site;
 

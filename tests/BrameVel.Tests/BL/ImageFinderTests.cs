@@ -9,8 +9,8 @@ using Xunit;
 
 namespace BrameVel.Tests.BL
 {
-    [Collection("BL")]
-    public class ImageFinderTests
+    [Collection("DBBuilder")]
+    public class ImageFinderTests : IClassFixture<CrawledSite>
     {
         private readonly CrawledSite site;
 

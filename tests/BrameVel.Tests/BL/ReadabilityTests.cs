@@ -8,8 +8,8 @@ using Xunit;
 
 namespace BrameVel.Tests.BL
 {
-    [Collection("BL")]
-    public class ReadabilityTests
+    [Collection("DBBuilder")]
+    public class ReadabilityTests : IClassFixture<CrawledSite>
     {
         private readonly CrawledSite site;
 

@@ -8,8 +8,8 @@ using Xunit;
 
 namespace BrameVel.Tests.BL
 {
-    [Collection("BL")]
-    public class SuggestionsTests
+    [Collection("DBBuilder")]
+    public class SuggestionsTests : IClassFixture<CrawledSite>
     {
         private readonly CrawledSite site;
 

@@ -16,8 +16,8 @@ using Xunit;
 
 namespace BrameVel.Tests.BL
 {
-    [Collection("BL")]
-    public class XmlSitemapsTests
+    [Collection("DBBuilder")]
+    public class XmlSitemapsTests : IClassFixture<CrawledSite>
     {
         private readonly CrawledSite site;
 
