@@ -41,7 +41,7 @@ namespace BrameVel.BL.Filters
 			d.Add(ExpressionOperator.IsFollow, Follow.GetIsFollow());
 			d.Add(ExpressionOperator.IsNofollow, Follow.GetIsNofollow());
 			d.Add(ExpressionOperator.IsIndex, Index.GetIsIndex());
-			d.Add(ExpressionOperator.IsNoIndex, Index.GetIsNoIndex());
+			d.Add(ExpressionOperator.IsNoindex, Index.GetIsNoIndex());
 			d.Add(ExpressionOperator.IsNotPresent, Present.GetIsNotPresent());
 			d.Add(ExpressionOperator.IsPresent, Present.GetIsPresent());
 			d.Add(ExpressionOperator.IsPresentMoreThanOnce, Present.GetIsPresentMoreThanOnce());
@@ -49,11 +49,11 @@ namespace BrameVel.BL.Filters
 			d.Add(ExpressionOperator.DoesNotStartWith, StringsEvaluator.GetDoesNotStartWith());
 			d.Add(ExpressionOperator.EndsWith, StringsEvaluator.GetEndsWith());
 			d.Add(ExpressionOperator.DoesNotEndWith, StringsEvaluator.GetDoesNotEndWith());
-			// One instance is registered for both URL operators. Any difference in behaviour must
-			// therefore come from the row it is given, not from its own fields.
+			// One instance is registered for both canonical operators. Any difference in behaviour
+			// must therefore come from the row it is given, not from its own fields.
 			var urlEvaluator = new UrlEvaluator();
-			d.Add(ExpressionOperator.UrlContains, urlEvaluator);
-			d.Add(ExpressionOperator.UrlDoesNotContain, urlEvaluator);
+			d.Add(ExpressionOperator.IsCanonical, urlEvaluator);
+			d.Add(ExpressionOperator.IsNotCanonical, urlEvaluator);
 			d.Add(ExpressionOperator.IsPartOfTitle, Title.GetIsPartOfTitle());
 			d.Add(ExpressionOperator.IsNotPartOfTitle, Title.GetIsNotPartOfTitle());
 			d.Add(ExpressionOperator.IsBeginningOfTitle, Title.GetIsBeginningOfTitle());
@@ -67,19 +67,19 @@ namespace BrameVel.BL.Filters
 			d.Add(ExpressionOperator.LinksToExternalDomain, LinksToExternalDomain.GetLinksToExternalDomain());
 			d.Add(ExpressionOperator.LinksToExternalDomainFollow, LinksToExternalDomain.GetLinksToExternalDomainFollow());
 			d.Add(ExpressionOperator.LinksToExternalDomainNoFollow, LinksToExternalDomain.GetLinksToExternalDomainNoFollow());
-			d.Add(ExpressionOperator.LinksToUrl, LinksToUrl.GetLinksToUrl());
+			d.Add(ExpressionOperator.LinksToURL, LinksToUrl.GetLinksToUrl());
 			// All status and redirect operators share this single object. It can only tell them
 			// apart through the operator on the row it receives.
 			var httpStatusCodeValue = new HttpStatusCodeValue();
-			d.Add(ExpressionOperator.Http400ErrorResponse, httpStatusCodeValue);
-			d.Add(ExpressionOperator.Http300ErrorResponse, httpStatusCodeValue);
-			d.Add(ExpressionOperator.Http200ResponseOK, httpStatusCodeValue);
-			d.Add(ExpressionOperator.Http500ErrorResponse, httpStatusCodeValue);
-			d.Add(ExpressionOperator.NoRedirect, httpStatusCodeValue);
-			d.Add(ExpressionOperator.Redirection301, httpStatusCodeValue);
-			d.Add(ExpressionOperator.Redirection302, httpStatusCodeValue);
-			d.Add(ExpressionOperator.Redirection307, httpStatusCodeValue);
-			d.Add(ExpressionOperator.Redirection308, httpStatusCodeValue);
+			d.Add(ExpressionOperator.Is4xx, httpStatusCodeValue);
+			d.Add(ExpressionOperator.Is3xx, httpStatusCodeValue);
+			d.Add(ExpressionOperator.Is2xx, httpStatusCodeValue);
+			d.Add(ExpressionOperator.Is5xx, httpStatusCodeValue);
+			d.Add(ExpressionOperator.IsOK, httpStatusCodeValue);
+			d.Add(ExpressionOperator.IsRedirect, httpStatusCodeValue);
+			d.Add(ExpressionOperator.IsNotFound, httpStatusCodeValue);
+			d.Add(ExpressionOperator.IsNotOK, httpStatusCodeValue);
+			d.Add(ExpressionOperator.IsHttpStatusValue, httpStatusCodeValue);
 			return d;
 		}
 

@@ -19,19 +19,19 @@ namespace BrameVel.BL.Filters
 
             switch (exprRow.Operator)
             {
-                case ExpressionOperator.Is2XX:
+                case ExpressionOperator.Is2xx:
                     return HttpFetcher.Is2xxResponse(statusCode);
 
-                case ExpressionOperator.Is3XX:
+                case ExpressionOperator.Is3xx:
                     return HttpFetcher.Is3xxResponse(statusCode);
 
-                case ExpressionOperator.Is4XX:
+                case ExpressionOperator.Is4xx:
                     return HttpFetcher.Is4xxResponse(statusCode);
 
-                case ExpressionOperator.Is5XX:
+                case ExpressionOperator.Is5xx:
                     return HttpFetcher.Is5xxResponse(statusCode);
 
-                case ExpressionOperator.EqualTo:
+                case ExpressionOperator.IsHttpStatusValue:
                     string statusCodeString = exprRow.Value;
                     // A missing or empty expected code never matches, and in that case the
                     // property is not read at all.
@@ -47,16 +47,16 @@ namespace BrameVel.BL.Filters
                     // only "404" exactly and not " 404".
                     return string.Compare(statusCodeString, firstStatusCode, StringComparison.InvariantCulture) == 0;
 
-                case ExpressionOperator.HttpOk:
+                case ExpressionOperator.IsOK:
                     return HttpFetcher.IsOKLikeResponse(statusCode);
 
-                case ExpressionOperator.HttpRedirect:
+                case ExpressionOperator.IsRedirect:
                     return HttpFetcher.IsRedirect(statusCode);
 
-                case ExpressionOperator.HttpNotFound:
+                case ExpressionOperator.IsNotFound:
                     return HttpFetcher.IsNotFoundResponse(statusCode);
 
-                case ExpressionOperator.HttpError:
+                case ExpressionOperator.IsNotOK:
                     // A page counts as an error only when a positive status was recorded and that
                     // status is not OK-like, so a status of 0 never counts as an error.
                     return (int)statusCode > 0 && !HttpFetcher.IsOKLikeResponse(statusCode);

@@ -28,10 +28,10 @@ namespace BrameVel.BL.Filters
             CrawledPage crawledPage = pageHolder.Page;
             switch (property)
             {
-                case QuerableProperty.FqdnNoPrefix:
+                case QuerableProperty.Authority:
                     return new List<string> { crawledPage.Authority };
 
-                case QuerableProperty.HtmlSource:
+                case QuerableProperty.Html:
                     // A page with no body bytes, or with a content type that is not HTML, gives an
                     // empty list. Text rules then see no values at all, rather than a single empty
                     // string.
@@ -39,7 +39,7 @@ namespace BrameVel.BL.Filters
                     if (!HttpFetcher.IsContentTypeHtml(crawledPage.ContentType)) return new List<string>();
                     return new List<string> { pageHolder.Html };
 
-                case QuerableProperty.TextSource:
+                case QuerableProperty.InnerText:
                     if (crawledPage.Bytes == 0) return new List<string>();
                     // Plain-text pages return their raw body. This check must come before the HTML
                     // check, or text pages would fall into the empty-list branch below. HTML pages
@@ -48,10 +48,10 @@ namespace BrameVel.BL.Filters
                     if (!HttpFetcher.IsContentTypeHtml(crawledPage.ContentType)) return new List<string>();
                     return new List<string> { pageHolder.InnerText };
 
-                case QuerableProperty.PathAndQuery:
+                case QuerableProperty.RobotsDirective:
                     return new List<string>();
 
-                case QuerableProperty.AbsoluteURL:
+                case QuerableProperty.URL:
                     // If the full URI cannot be built, the list still holds one element, which is
                     // null. Evaluators that skip null entries, such as Title, then find nothing to
                     // match.
@@ -64,7 +64,7 @@ namespace BrameVel.BL.Filters
                 case QuerableProperty.Title:
                     return new List<string> { crawledPage.Title };
 
-                case QuerableProperty.Description:
+                case QuerableProperty.MetaDescription:
                     return new List<string> { crawledPage.MetaDescription };
 
                 case QuerableProperty.TTFB:
@@ -75,10 +75,10 @@ namespace BrameVel.BL.Filters
                 case QuerableProperty.FetchTime:
                     return new List<string> { crawledPage.FetchTimeMS.ToString(CultureInfo.InvariantCulture) };
 
-                case QuerableProperty.HtmlSize:
+                case QuerableProperty.Bytes:
                     return new List<string> { crawledPage.Bytes.ToString(CultureInfo.InvariantCulture) };
 
-                case QuerableProperty.ViewStateSize:
+                case QuerableProperty.ViewStateBytes:
                     ViewStateDescriptor viewStateDescriptor = pageHolder.ViewState;
                     return new List<string> { viewStateDescriptor.BytesNr.ToString(CultureInfo.InvariantCulture) };
 
@@ -88,7 +88,7 @@ namespace BrameVel.BL.Filters
                 case QuerableProperty.H4:
                 case QuerableProperty.H5:
                 case QuerableProperty.H6:
-                case QuerableProperty.AllHeadings:
+                case QuerableProperty.AnyHeading:
                     // The seven heading properties share one loop. H1 to H6 keep only headings of
                     // that level. AllHeadings keeps every heading. Contents are added in the order
                     // HeadingDescriptors holds them.
@@ -104,7 +104,7 @@ namespace BrameVel.BL.Filters
                                 (property == QuerableProperty.H4 && heading.HeadingType == Heading.H4) ||
                                 (property == QuerableProperty.H5 && heading.HeadingType == Heading.H5) ||
                                 (property == QuerableProperty.H6 && heading.HeadingType == Heading.H6) ||
-                                (property == QuerableProperty.AllHeadings))
+                                (property == QuerableProperty.AnyHeading))
                         {
                             headingsContents.Add(heading.Content);
                         }
@@ -114,7 +114,7 @@ namespace BrameVel.BL.Filters
                 // The count properties always return exactly one element, even when the count is
                 // zero. For example, a page with two h1 headings gives "2" and a page with none
                 // gives "0".
-                case QuerableProperty.H1Nr:
+                case QuerableProperty.H1Count:
                     List<HeadingDescriptor> headings1 = pageHolder.HeadingDescriptors;
                     int h1nr = 0;
                     foreach (var heading in headings1)
@@ -126,7 +126,7 @@ namespace BrameVel.BL.Filters
                     }
                     return new List<string> { h1nr.ToString(CultureInfo.InvariantCulture) };
 
-                case QuerableProperty.H2Nr:
+                case QuerableProperty.H2Count:
                     List<HeadingDescriptor> headings2 = pageHolder.HeadingDescriptors;
                     int h2nr = 0;
                     foreach (var heading in headings2)
@@ -138,7 +138,7 @@ namespace BrameVel.BL.Filters
                     }
                     return new List<string> { h2nr.ToString(CultureInfo.InvariantCulture) };
 
-                case QuerableProperty.H3Nr:
+                case QuerableProperty.H3Count:
                     List<HeadingDescriptor> headings3 = pageHolder.HeadingDescriptors;
                     int h3nr = 0;
                     foreach (var heading in headings3)
@@ -150,7 +150,7 @@ namespace BrameVel.BL.Filters
                     }
                     return new List<string> { h3nr.ToString(CultureInfo.InvariantCulture) };
 
-                case QuerableProperty.H4Nr:
+                case QuerableProperty.H4Count:
                     List<HeadingDescriptor> headings4 = pageHolder.HeadingDescriptors;
                     int h4nr = 0;
                     foreach (var heading in headings4)
@@ -161,7 +161,7 @@ namespace BrameVel.BL.Filters
                         }
                     }
                     return new List<string> { h4nr.ToString(CultureInfo.InvariantCulture) };
-                case QuerableProperty.H5Nr:
+                case QuerableProperty.H5Count:
                     List<HeadingDescriptor> headings5 = pageHolder.HeadingDescriptors;
                     int h5nr = 0;
                     foreach (var heading in headings5)
@@ -172,7 +172,7 @@ namespace BrameVel.BL.Filters
                         }
                     }
                     return new List<string> { h5nr.ToString(CultureInfo.InvariantCulture) };
-                case QuerableProperty.H6Nr:
+                case QuerableProperty.H6Count:
                     List<HeadingDescriptor> headings6 = pageHolder.HeadingDescriptors;
                     int h6nr = 0;
                     foreach (var heading in headings6)
@@ -184,10 +184,10 @@ namespace BrameVel.BL.Filters
                     }
                     return new List<string> { h6nr.ToString(CultureInfo.InvariantCulture) };
 
-                case QuerableProperty.CrawlingDepth:
+                case QuerableProperty.PageDepth:
                     return new List<string> { crawledPage.CrawlingDepth.ToString(CultureInfo.InvariantCulture) };
 
-                case QuerableProperty.OutlinkURL:
+                case QuerableProperty.PageLinks:
                     // One entry per link in PageLinks order, duplicates kept, so a URL linked
                     // twice appears twice.
                     List<string> outLinks = new List<string>();
@@ -199,7 +199,7 @@ namespace BrameVel.BL.Filters
                     return outLinks;
                 // Anchor texts line up one-to-one with the links in PageLinks, in the same order
                 // as OutlinkURL.
-                case QuerableProperty.AnchorText:
+                case QuerableProperty.LinkAnchorText:
                     List<string> anchorTexts = new List<string>();
                     List<LinkDescriptor> anchorDetails = pageHolder.PageLinks;
                     foreach (LinkDescriptor anchorDetail in anchorDetails)
@@ -208,48 +208,48 @@ namespace BrameVel.BL.Filters
                     }
                     return anchorTexts;
 
-                case QuerableProperty.ValidationErrors:
+                case QuerableProperty.ParseErrors:
                     return new List<string> { pageHolder.ValidationResults.ErrorsCount.ToString(CultureInfo.InvariantCulture) };
 
-                case QuerableProperty.StatusCode:
+                case QuerableProperty.HttpStatus:
                     // The int cast yields the numeric code, for example "404", so numeric
                     // comparisons work on the status.
                     return new List<string> { ((int)crawledPage.StatusCode).ToString(CultureInfo.InvariantCulture) };
 
-                case QuerableProperty.ImagesNr:
+                case QuerableProperty.PageImages:
                     return new List<string> { pageHolder.PageImages.Imgs.Count.ToString(CultureInfo.InvariantCulture) };
 
-                case QuerableProperty.TablesNr:
+                case QuerableProperty.NestedTables:
                     return new List<string> { pageHolder.NestedTables.Count.ToString(CultureInfo.InvariantCulture) };
 
-                case QuerableProperty.MaxDom:
+                case QuerableProperty.DomDepth:
                     return new List<string> { pageHolder.DomSummary.MaxDepth.ToString(CultureInfo.InvariantCulture) };
 
-                case QuerableProperty.DomSize:
+                case QuerableProperty.DomElements:
                     return new List<string> { pageHolder.DomSummary.NrTags.ToString(CultureInfo.InvariantCulture) };
 
-                case QuerableProperty.ScriptsNr:
+                case QuerableProperty.Scripts:
                     return new List<string> { pageHolder.PageScripts.Scripts.Count.ToString(CultureInfo.InvariantCulture) };
 
                 case QuerableProperty.BlockingScripts:
                     return new List<string> { pageHolder.PageScripts.BlockingScripts.Count.ToString(CultureInfo.InvariantCulture) };
 
-                case QuerableProperty.DuplicateScripts:
+                case QuerableProperty.DuplicateScriptURLs:
                     return new List<string>() { pageHolder.PageScripts.DuplicateSrcNr.ToString(CultureInfo.InvariantCulture) };
 
-                case QuerableProperty.CSSBlocks:
+                case QuerableProperty.CSSStyles:
                     return new List<string> { pageHolder.PageStyles.CssBlocks.Count.ToString(CultureInfo.InvariantCulture) };
 
-                case QuerableProperty.BlockingCSSBlocks:
+                case QuerableProperty.BlockingCSSStyles:
                     return new List<string> { pageHolder.PageStyles.BlockingStyles.Count.ToString(CultureInfo.InvariantCulture) };
 
-                case QuerableProperty.DuplicateBlocks:
+                case QuerableProperty.DuplicateStyleURLs:
                     return new List<string>() { pageHolder.PageStyles.DuplicateHrefNr.ToString(CultureInfo.InvariantCulture) };
 
                 // One entry per image, in the same order as Imgs, so a page with three images
                 // always yields three alt values. ImageTitle below does the same with image
                 // titles.
-                case QuerableProperty.ImageAlt:
+                case QuerableProperty.ImageAltAttribute:
                     List<string> imgAlts = new List<string>();
                     foreach (ImgDescriptor imgDescriptor in pageHolder.PageImages.Imgs)
                     {
@@ -257,7 +257,7 @@ namespace BrameVel.BL.Filters
                     }
                     return imgAlts;
 
-                case QuerableProperty.ImageTitle:
+                case QuerableProperty.ImageTitleAttribute:
                     List<string> imgTitles = new List<string>();
                     foreach (ImgDescriptor imgDescriptor in pageHolder.PageImages.Imgs)
                     {

@@ -64,8 +64,8 @@ namespace BrameVel.BL.Filters
             expressionRowList.Add(new ExpressionRow()
             {
                 CustomFilter = customFilter,
-                Property = QuerableProperty.InLinks,
-                Operator = ExpressionOperator.LinkTo,
+                Property = QuerableProperty.PageLinks,
+                Operator = ExpressionOperator.LinksToURL,
                 Value = uriString
 			});
             customFilter.ExpressionList = expressionRowList;

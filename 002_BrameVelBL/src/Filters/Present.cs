@@ -84,7 +84,7 @@ namespace BrameVel.BL.Filters
                 if (heading != null)
                 {
                     if(
-                        (exprRow.Property == Spider.DB.Entities.QuerableProperty.Headings) ||
+                        (exprRow.Property == Spider.DB.Entities.QuerableProperty.AnyHeading) ||
                         String.Compare(heading.HeadingType.ToString(), exprRow.Property.ToString(), StringComparison.InvariantCultureIgnoreCase) == 0
                     )
                     {

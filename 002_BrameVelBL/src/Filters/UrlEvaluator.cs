@@ -22,10 +22,10 @@ namespace BrameVel.BL.Filters
 
 			switch (exprRow.Operator)
             {
-                case ExpressionOperator.Canonical:
+                case ExpressionOperator.IsCanonical:
                     return isHtmlPage && isOKLikeResponse && (canonicalUrl == null || canonicalUrl == url);
 
-                case ExpressionOperator.NonCanonical:
+                case ExpressionOperator.IsNotCanonical:
                     return isHtmlPage && isOKLikeResponse && (canonicalUrl != null && canonicalUrl != url);
 
                 default:

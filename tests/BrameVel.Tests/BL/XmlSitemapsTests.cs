@@ -3,9 +3,11 @@
  * shipped schemas and the per-URL rules.
  */
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Xml.Linq;
 using BrameVel.BL;
 using BrameVel.BL.Descriptors;
@@ -45,8 +47,10 @@ namespace BrameVel.Tests.BL
                 var priorities = urls.Select(u => decimal.Parse(u.Element(ns + "priority").Value, System.Globalization.CultureInfo.InvariantCulture)).ToList();
                 Assert.True(priorities[0] > priorities[1] && priorities[1] == priorities[2], string.Join(" ", priorities));
 
-                var issues = Validate(xml);
-                Assert.DoesNotContain(issues, i => i.Severity == ValidationDescriptor.SeverityType.Error);
+                var validator = new XmlValidatorHelper();
+                validator.Validate(xml, SitemapPage(xml), new Uri(site.Root, "/sitemap.xml"));
+                Assert.Equal(0, validator.CntErrors);
+                Assert.Equal(3, validator.CntLocs);
             }
             finally
             {
@@ -61,20 +65,20 @@ namespace BrameVel.Tests.BL
                          "<url><loc>" + site.Root + "a</loc><priority>2</priority></url>" +
                          "<url><loc>http://elsewhere.test/b</loc></url></urlset>";
 
-            var issues = Validate(xml);
+            // Issue handlers run on pool threads, so the test waits for both kinds to arrive.
+            var issues = new ConcurrentQueue<SitemapValidationDescriptor.EnumIssueType>();
+            var validator = new XmlValidatorHelper();
+            validator.ValidationIssue += (s, e) => issues.Enqueue(((SitemapValidationDescriptor)e.Item).IssueType);
+            validator.Validate(xml, SitemapPage(xml), new Uri(site.Root, "/sitemap.xml"));
 
-            Assert.Contains(issues, i => i is SitemapValidationDescriptor && ((SitemapValidationDescriptor)i).IssueType == SitemapValidationDescriptor.EnumIssueType.SchemaValidation);
-            Assert.Contains(issues, i => i is SitemapValidationDescriptor && ((SitemapValidationDescriptor)i).IssueType == SitemapValidationDescriptor.EnumIssueType.OutOfDomainAuth);
+            Assert.True(SpinWait.SpinUntil(() => issues.Contains(SitemapValidationDescriptor.EnumIssueType.SchemaValidation)
+                && issues.Contains(SitemapValidationDescriptor.EnumIssueType.OutOfDomainAuth), TimeSpan.FromSeconds(10)), string.Join(" ", issues));
+            Assert.True(validator.CntErrors >= 2);
         }
 
-        private List<ValidationDescriptor> Validate(string xml)
+        private CrawledPage SitemapPage(string xml)
         {
-            var issues = new List<ValidationDescriptor>();
-            var validator = new XmlValidatorHelper();
-            validator.ValidationIssue += (s, e) => issues.Add(e.Item);
-            var page = new CrawledPage { Session = site.Session, Path = "/sitemap.xml", ContentType = "application/xml", CharacterSet = "utf-8", StatusCode = System.Net.HttpStatusCode.OK, PageType = EnumPageType.XmlSitemap, Bytes = xml.Length };
-            validator.Validate(xml, page, new Uri(site.Root, "/sitemap.xml"));
-            return issues;
+            return new CrawledPage { Session = site.Session, Path = "/sitemap.xml", ContentType = "application/xml", CharacterSet = "utf-8", StatusCode = System.Net.HttpStatusCode.OK, PageType = EnumPageType.XmlSitemap, Bytes = xml.Length };
         }
     }
 }
