@@ -1,5 +1,5 @@
 /*
- * Sorts every filter operator into one of two kinds, Legacy or New, and keeps one shared
+ * Sorts every filter operator into one of two kinds, Binary (takes a value) or Unary, and keeps one shared
  * descriptor object per operator value. GetOrCreate is the only way to get an instance. It looks
  * the operator up in a static cache first. On a miss it builds the descriptor, picks the kind from
  * a fixed list of cases and stores the result. Later calls for the same operator therefore return
@@ -30,7 +30,7 @@ namespace BrameVel.BL.Filters
 
         /// <summary>
         /// Returns the cached bag for this operator or builds one; for example, Contains always
-        /// yields the same bag, whose Type is Legacy.
+        /// yields the same bag, whose Type is Binary.
         /// </summary>
         public static ExpressionOperatorBag GetOrCreate(ExpressionOperator expressionOperator)
         {
@@ -68,17 +68,17 @@ namespace BrameVel.BL.Filters
                     case ExpressionOperator.LinksToDomainNoFollowExact:
                     case ExpressionOperator.LinksToDomainFollow:
                     case ExpressionOperator.LinksToDomainFollowExact:
-                    case ExpressionOperator.LinksToUrl:
-                    case ExpressionOperator.NoRedirect:
-                        bag.Type = ExpressionOperatorType.Legacy;
+                    case ExpressionOperator.LinksToURL:
+                    case ExpressionOperator.IsHttpStatusValue:
+                        bag.Type = ExpressionOperatorType.Binary;
                         break;
 
                     case ExpressionOperator.IsFollow:
                     case ExpressionOperator.IsNofollow:
                     case ExpressionOperator.IsIndex:
-                    case ExpressionOperator.IsNoIndex:
-                    case ExpressionOperator.UrlContains:
-                    case ExpressionOperator.UrlDoesNotContain:
+                    case ExpressionOperator.IsNoindex:
+                    case ExpressionOperator.IsCanonical:
+                    case ExpressionOperator.IsNotCanonical:
                     case ExpressionOperator.IsPresent:
                     case ExpressionOperator.IsPresentMoreThanOnce:
                     case ExpressionOperator.IsNotPresent:
@@ -89,16 +89,16 @@ namespace BrameVel.BL.Filters
                     case ExpressionOperator.LinksToExternalDomain:
                     case ExpressionOperator.LinksToExternalDomainFollow:
                     case ExpressionOperator.LinksToExternalDomainNoFollow:
-                    case ExpressionOperator.Http400ErrorResponse:
-                    case ExpressionOperator.Http300ErrorResponse:
-                    case ExpressionOperator.Http200ResponseOK:
-                    case ExpressionOperator.Http500ErrorResponse:
-                    case ExpressionOperator.Redirection301:
-                    case ExpressionOperator.Redirection302:
-                    case ExpressionOperator.Redirection307:
-                    case ExpressionOperator.Redirection308:
+                    case ExpressionOperator.Is4xx:
+                    case ExpressionOperator.Is3xx:
+                    case ExpressionOperator.Is2xx:
+                    case ExpressionOperator.Is5xx:
+                    case ExpressionOperator.IsRedirect:
+                    case ExpressionOperator.IsNotFound:
+                    case ExpressionOperator.IsNotOK:
+                    case ExpressionOperator.IsOK:
                     case ExpressionOperator.IsNullOrEmpty:
-                        bag.Type = ExpressionOperatorType.New;
+                        bag.Type = ExpressionOperatorType.Unary;
                         break;
 
                     // The throw happens before the cache is written, so an unknown operator is
