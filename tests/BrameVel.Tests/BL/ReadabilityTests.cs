@@ -1,6 +1,7 @@
 /*
  * Readability analysis of crawled pages: language detection from the shipped profile, the text
- * summary and the English score systems, and the pages the analysis sets aside.
+ * summary and the English score systems, the pages the analysis sets aside, and the path filter
+ * in its three syntaxes.
  */
 using System.Linq;
 using BrameVel.BL.Readability;
@@ -36,6 +37,22 @@ namespace BrameVel.Tests.BL
             Assert.InRange(home.EN_FleschReadingEase, 50, 90);
             Assert.Contains(site.Page("/robots.txt"), rs.BotPages);
             Assert.DoesNotContain(rs.OverallView, i => i.Page.Path == "/missing");
+        }
+
+        [Theory]
+        [InlineData(PathFilterSyntaxType.Disallow, "/it", new[] { "/", "/UPPER.html?a=&b=1", "/dup" })]
+        [InlineData(PathFilterSyntaxType.Allow, "/it", new[] { "/it" })]
+        [InlineData(PathFilterSyntaxType.Regex, "^/d", new[] { "/dup" })]
+        public void Compute_KeepsOnlyThePathsTheFilterLetsThrough(PathFilterSyntaxType syntax, string filter, string[] expected)
+        {
+            var rs = new ReadabilitySuggestions
+            {
+                Options = new ReadabilityAnalisysOptions { TextLanguage = "en", PathFilter = filter, PathFilterSyntax = syntax }
+            };
+
+            rs.Compute(site.Pages);
+
+            Assert.Equal(expected.OrderBy(p => p, System.StringComparer.Ordinal), rs.OverallView.Select(i => i.Page.Path).OrderBy(p => p, System.StringComparer.Ordinal));
         }
     }
 }
