@@ -1,6 +1,7 @@
 /*
- * A small site served on 127.0.0.1, crawled once into a local project database as the program
- * does; the BL tests read the stored session and pages back and run their jobs on them.
+ * A small site served on 127.0.0.1, crawled into a local project database as the program does;
+ * the BL tests read the stored session and pages back and run their jobs on them. The project
+ * database is process-wide state, so these tests share the DBBuilder tests' collection.
  */
 using System;
 using System.Collections.Generic;
@@ -96,7 +97,7 @@ namespace BrameVel.Tests.BL
                                 "<link rel=\"alternate\" hreflang=\"en\" href=\"" + Root + "\">" +
                                 "<link rel=\"alternate\" hreflang=\"it\" href=\"" + Root + "it\">",
                         "<h1>Home</h1><p>" + EnglishText + "</p>" +
-                        "<a href=\"/it\">italiano</a> <a href=\"/dup\">dup</a> <a href=\"/missing\">m</a> <a href=\"/private\">p</a> " +
+                        "<a href=\"/it\">italiano</a> <a href=\"/dup\">dup</a> <a href=\"/missing\">m</a> <a href=\"/private\">p</a> <a href=\"/UPPER.html?a=&b=1\">u</a> " +
                         "<img src=\"/logo.png\" alt=\"logo\" width=\"2\" height=\"2\"> <img src=\"/missing.png\">");
                 case "/it":
                     return Html("<title>Casa</title>" +
@@ -105,10 +106,16 @@ namespace BrameVel.Tests.BL
                         "<h1>Casa</h1><p>" + ItalianText + "</p><a href=\"/\">home</a>");
                 case "/dup":
                     return Html("<title>Home</title>", "<h1>Copy</h1><h1>Second</h1><p>Short text.</p><a href=\"/\">home</a>");
+                case "/UPPER.html":
+                    return Html("<title>Upper</title><link rel=\"canonical\" href=\"" + Root + "\">", "<p>Upper</p>");
                 case "/logo.png":
                     type = "image/png";
                     bytes = new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 };
                     return null;
+                case "/missing.png":
+                    type = "image/png";
+                    response.StatusCode = 404;
+                    return "";
                 default:
                     response.StatusCode = 404;
                     return Html("<title>Not found</title>", "not here");
@@ -133,10 +140,5 @@ namespace BrameVel.Tests.BL
                 response.Close();
             }
         }
-    }
-
-    [CollectionDefinition("BL")]
-    public class BLCollection : ICollectionFixture<CrawledSite>
-    {
     }
 }
