@@ -21,7 +21,7 @@ namespace BrameVel.BL.BWT
             // limits; with buffered transfer a larger response fails.
             int MaxMsgSize = 10 * 1024 * 1024; // Size in bytes
             // The key is appended as given, without URL escaping.
-            string endpointAddress = "https://ssl.bing.com/webmaster/api.svc/soap?apikey=" + bingApiKey;
+            string endpointAddress = (System.Configuration.ConfigurationManager.AppSettings["BingWebmasterApiUrl"] ?? "https://ssl.bing.com/webmaster/api.svc/soap") + "?apikey=" + bingApiKey;
             
             var binding = new BasicHttpBinding
             {

@@ -115,13 +115,19 @@ namespace BrameVel.BL.GWT
         public IWebProxy Proxy { get; set; }
 
         /// <summary>
+        /// Base address of the APIs read through raw HTTP: the GoogleApisBaseUri application
+        /// setting, else Google's own.
+        /// </summary>
+        private static string GoogleApis => System.Configuration.ConfigurationManager.AppSettings["GoogleApisBaseUri"] ?? "https://www.googleapis.com/";
+
+        /// <summary>
         /// Reads the site list with the stored bearer token through a plain GET and hands the JSON
         /// to Site.FromJsonCollection; a non-success status surfaces as a WebException from
         /// GetResponse.
         /// </summary>
         public IList<Site> GetSites()
         {
-            string url = "https://www.googleapis.com/webmasters/v3/sites";
+            string url = GoogleApis + "webmasters/v3/sites";
 
             string json;
 
@@ -330,7 +336,7 @@ namespace BrameVel.BL.GWT
         /// </summary>
         public IList<SearchAnalyticsRow> GetSearchAnalyticsData(SearchAnalyticsCriteria saeCriteria)
         {
-            string url = "https://www.googleapis.com/webmasters/v3/sites/{0}/searchAnalytics/query";
+            string url = GoogleApis + "webmasters/v3/sites/{0}/searchAnalytics/query";
 
             // The property becomes one path segment, so its slashes and colon must stay escaped;
             // ForceCanonicalPathAndQuery below keeps Uri from unescaping them.
@@ -1254,7 +1260,7 @@ namespace BrameVel.BL.GWT
         /// </summary>
         public UserInfo GetUserInfo()
         {
-            string url = "https://www.googleapis.com/oauth2/v3/userinfo";
+            string url = GoogleApis + "oauth2/v3/userinfo";
 
             string json;
 

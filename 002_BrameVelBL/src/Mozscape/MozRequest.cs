@@ -12,9 +12,9 @@ namespace BrameVel.BL.Mozscape
     public abstract class MozRequest<TResponse>
     {
         /// <summary>
-        /// Base URL for all Moz API requests.
+        /// Base URL for all Moz API requests: the MozApiUrl application setting, else Moz's own.
         /// </summary>
-        protected const string ApiUrl = "https://lsapi.seomoz.com/linkscape/";
+        protected static string ApiUrl => System.Configuration.ConfigurationManager.AppSettings["MozApiUrl"] ?? "https://lsapi.seomoz.com/linkscape/";
 
         /// <summary>
         /// Parameter to request specific data cols returned in the response.

@@ -56,7 +56,7 @@ namespace BrameVel.WinFormGui.Helpers
         static readonly int maxAttempts;
         static readonly string[] wsUrls = new string[]
         {
-            "https://appservice.example/AppService.asmx"
+            System.Configuration.ConfigurationManager.AppSettings["AppServiceUrl"] ?? "https://appservice.example/AppService.asmx"
         };
 
         /// <summary>
