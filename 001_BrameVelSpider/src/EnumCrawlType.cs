@@ -20,6 +20,8 @@ namespace BrameVel.Spider
         Sitemap = BySitemap,
         SitemapRobotTxt = ByRobotsTxt,
         UrlList = ByList,
-        CrawlList = ByList
+        CrawlList = ByList,
+        SitemapSubmitted = BySitemap,
+        SitemapNotSubmitted = ByRobotsTxt
     }
 }

@@ -7,6 +7,8 @@ namespace BrameVel.Spider
     {
         None,
         CurrentUser,
-        Specify
+        Specify,
+        LoggedUser = CurrentUser,
+        SpecifiedCredentials = Specify
     }
 }
