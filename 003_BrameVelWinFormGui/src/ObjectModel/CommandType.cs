@@ -70,7 +70,19 @@ namespace BrameVel.WinFormGui.ObjectModel
         /// Members take implicit numbers in order, so inserting one anywhere shifts the values of
         /// all later members, including this one.
         /// </summary>
-        NotImplemented
+        NotImplemented,
+        /* tabs that the help topics still name */
+        ScanContent,
+        ScanStructure,
+        ScanImages,
+        ScanOther,
+        CrawlingConstructor,
+        ResultsTable,
+        ResultsTree,
+        ResultsVinchester,
+        /* other names callers use for the values above */
+        ReportFilters = FilterCustom,
+        ShowPagesOnUrl = FilterCustom
     }
 
 }
