@@ -23,7 +23,7 @@ namespace BrameVel.WinFormGui.Controls.DataGridViewExStuff
     {
         public ListSortDirection Direction { get; set; }
 
-        public int Compare(P x, P y)
+        public virtual int Compare(P x, P y)
         {
             throw new NotImplementedException();
         }
