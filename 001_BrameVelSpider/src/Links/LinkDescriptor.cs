@@ -569,6 +569,27 @@ namespace BrameVel.Spider.Links
 
 
         /// <summary>
+        /// True if the destination's redirects lead back to a page already passed.
+        /// </summary>
+        public bool RedirectLoop { get; set; }
+
+        /// <summary>
+        /// Check for a redirect (3xx) answered by the link's direct target. Null when unknown.
+        /// </summary>
+        public bool? IsRedirected
+        {
+            get
+            {
+                if (this.DestinationHops == null || this.DestinationHops.Count == 0)
+                {
+                    return null;
+                }
+
+                return HttpFetcher.IsRedirect(this.DestinationHops[0].StatusCode);
+            }
+        }
+
+        /// <summary>
         /// Analyses page status and returns all <a> links.
         /// </summary>
         /// <param name="page">Source page info.</param>

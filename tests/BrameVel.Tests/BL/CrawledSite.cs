@@ -97,7 +97,7 @@ namespace BrameVel.Tests.BL
                                 "<link rel=\"alternate\" hreflang=\"en\" href=\"" + Root + "\">" +
                                 "<link rel=\"alternate\" hreflang=\"it\" href=\"" + Root + "it\">",
                         "<h1>Home</h1><p>" + EnglishText + "</p>" +
-                        "<a href=\"/it\">italiano</a> <a href=\"/dup\">dup</a> <a href=\"/missing\">m</a> <a href=\"/private\">p</a> <a href=\"/UPPER.html?a=&b=1\">u</a> " +
+                        "<a href=\"/it\">italiano</a> <a href=\"/dup\">dup</a> <a href=\"/missing\">m</a> <a href=\"/private\">p</a> <a href=\"/moved\">moved</a> <a href=\"/UPPER.html?a=&b=1\">u</a> " +
                         "<img src=\"/logo.png\" alt=\"logo\" width=\"2\" height=\"2\"> <img src=\"/missing.png\">");
                 case "/it":
                     return Html("<title>Casa</title>" +
@@ -108,6 +108,12 @@ namespace BrameVel.Tests.BL
                     return Html("<title>Home</title>", "<h1>Copy</h1><h1>Second</h1><p>Short text.</p><a href=\"/\">home</a>");
                 case "/UPPER.html":
                     return Html("<title>Upper</title><link rel=\"canonical\" href=\"" + Root + "\">", "<p>Upper</p>");
+                case "/moved":
+                case "/back":
+                    // a redirect loop: /moved -> /back -> /moved
+                    response.StatusCode = path == "/moved" ? 302 : 301;
+                    response.RedirectLocation = path == "/moved" ? "/back" : "/moved";
+                    return "";
                 case "/logo.png":
                     type = "image/png";
                     bytes = new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 };
