@@ -25,7 +25,7 @@ namespace BrameVel.BL.Filters
                     return titleOps;
                 case QuerableProperty.Path:
                     return pathOps;
-                case QuerableProperty.MetaRobots:
+                case QuerableProperty.RobotsDirective:
                     return robotsOps;
                 case QuerableProperty.Html:
                     return htmlOps;
@@ -43,8 +43,8 @@ namespace BrameVel.BL.Filters
         /// </summary>
         public static List<CrawledPage> GetFilteredPages(List<CrawledPage> pagesList, CustomFilter filter)
         {
-            IList<ExpressionRow> rows = filter.ExpressionList;
-            bool and = filter.And;
+            ICollection<ExpressionRow> rows = filter.ExpressionList;
+            bool and = filter.IsAnd;
             var ret = new List<CrawledPage>();
             foreach (var page in pagesList)
             {
@@ -225,19 +225,19 @@ namespace BrameVel.BL.Filters
                     }
                 // The meta operators ignore Value and CaseSensitive and look only at the robots
                 // tag text.
-                case ExpressionOperator.IsMetaFollow:
+                case ExpressionOperator.IsFollow:
                     {
                         return FilterQueryManager.IsMetaFollow(propString);
                     }
-                case ExpressionOperator.IsMetaNofollow:
+                case ExpressionOperator.IsNofollow:
                     {
                         return FilterQueryManager.IsMetaNoFollow(propString);
                     }
-                case ExpressionOperator.IsMetaIndex:
+                case ExpressionOperator.IsIndex:
                     {
                         return FilterQueryManager.IsMetaIndex(propString);
                     }
-                case ExpressionOperator.IsMetaNoindex:
+                case ExpressionOperator.IsNoindex:
                     {
                         return FilterQueryManager.IsMetaNoIndex(propString);
                     }
@@ -269,8 +269,8 @@ namespace BrameVel.BL.Filters
         };
         private static ExpressionOperator[] robotsOps = new ExpressionOperator[]
         {
-            ExpressionOperator.IsMetaFollow, ExpressionOperator.IsMetaNofollow, 
-            ExpressionOperator.IsMetaIndex, ExpressionOperator.IsMetaNoindex
+            ExpressionOperator.IsFollow, ExpressionOperator.IsNofollow, 
+            ExpressionOperator.IsIndex, ExpressionOperator.IsNoindex
         };
         private static ExpressionOperator[] authOps = new ExpressionOperator[]
         {
@@ -358,20 +358,15 @@ namespace BrameVel.BL.Filters
                 case QuerableProperty.Authority:
                     return page.Authority;
                 case QuerableProperty.Html:
-                    if (page.CompressedContent == null || page.CompressedContent.Length == 0)
-                    {
-                        return null;
-                    }
                     if(!HttpFetcher.IsContentTypeHtml(page.ContentType))
                     {
                         return null;
                     }
-                    // Content is decompressed on every call, so each Html row decompresses the
-                    // page again.
-                    byte[] decompressedContent = BrameVel.Spider.DB.Compression.Decompress(page.CompressedContent);
-                    string decodedString = BrameVel.Spider.DB.Compression.StringFromBytes(decompressedContent);
+                    // Content is decoded on every call, so each Html row decodes the page again;
+                    // no stored content gives null.
+                    string decodedString = page.GetContentText();
                     return decodedString;
-                case QuerableProperty.MetaRobots:
+                case QuerableProperty.RobotsDirective:
                     return page.MetaRobots;
                 case QuerableProperty.Path:
                     return page.Path;
