@@ -1,13 +1,13 @@
 /*
  * The BL's clients of the webmaster services against the stand-ins on loopback: Search Console
- * search analytics, Bing page stats and Moz URL metrics. The clients take the services' addresses
- * from the application settings (BrameVel.exe.config); the test sets them to the stand-in's, so no
- * request leaves the machine.
+ * search analytics, Bing page stats and Moz URL metrics. With no address in the settings the
+ * clients fall back to the services' public addresses; the test maps those address prefixes to the
+ * stand-in, as a webRequestModules entry of the configuration would, so no request leaves the
+ * machine (Mono's settings collection cannot be rewritten reliably inside the test run).
  */
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
-using System.Configuration;
 using System.Linq;
 using System.Net;
 using System.Text;
@@ -27,11 +27,28 @@ namespace BrameVel.Tests.Services
         private const string Site = "http://127.0.0.1:8081/";
         private readonly StandInServer server = new StandInServer(0, new[] { Site });
 
+        /// <summary>
+        /// Creates the requests for the services' public addresses on the stand-in's address.
+        /// </summary>
+        private class ToStandIn : IWebRequestCreate
+        {
+            public static Uri Target;
+
+            public WebRequest Create(Uri uri)
+            {
+                return WebRequest.CreateHttp(new Uri(Target, uri.GetComponents(UriComponents.PathAndQuery, UriFormat.UriEscaped)));
+            }
+        }
+
+        static WebmasterClientsTests()
+        {
+            foreach (string prefix in new[] { "https://www.googleapis.com/", "https://ssl.bing.com/", "https://lsapi.seomoz.com/" })
+                WebRequest.RegisterPrefix(prefix, new ToStandIn());
+        }
+
         public WebmasterClientsTests()
         {
-            ConfigurationManager.AppSettings["GoogleApisBaseUri"] = server.Address.ToString();
-            ConfigurationManager.AppSettings["BingWebmasterApiUrl"] = new Uri(server.Address, "webmaster/api.svc/soap").ToString();
-            ConfigurationManager.AppSettings["MozApiUrl"] = new Uri(server.Address, "linkscape/").ToString();
+            ToStandIn.Target = server.Address;
         }
 
         public void Dispose()
