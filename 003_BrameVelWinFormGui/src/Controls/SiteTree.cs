@@ -22,6 +22,7 @@ using Aga.Controls.Tree;
 using System.Linq;
 using BrameVel.WinFormGui.Forms;
 using System.Windows.Forms;
+using Aga.Controls.Tree.NodeControls;
 
 #endregion
 

@@ -1,5 +1,6 @@
 using BrameVel.Spider.Helper;
 using BrameVel.WinFormGui.Resources;
+using BrameVel.BL.Images;
 
 namespace BrameVel.WinFormGui.Forms
 {

@@ -1,5 +1,6 @@
 using BrameVel.Spider.Helper;
 using BrameVel.WinFormGui.Resources;
+using BrameVel.BL.Links;
 
 namespace BrameVel.WinFormGui.Forms
 {

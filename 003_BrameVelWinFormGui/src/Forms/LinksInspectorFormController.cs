@@ -11,7 +11,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Windows.Threading;
 using BrameVel.BL;
 using BrameVel.BL.Links;
 using BrameVel.Spider;

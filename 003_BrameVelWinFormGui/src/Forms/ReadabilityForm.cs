@@ -572,7 +572,7 @@ namespace BrameVel.WinFormGui.Forms
             set { grid.GwtPreferredSiteProperty = value; }
         }
 
-        public void SortableBind(List<ReadabilityItem> overallView, DataGridViewExStuff.ExportContext context)
+        public void SortableBind(List<ReadabilityItem> overallView, Controls.DataGridViewExStuff.ExportContext context)
         {
             grid.SortableBind(overallView, context);
         }

@@ -15,7 +15,6 @@ using System.Linq;
 using System.Net;
 using System.Net.NetworkInformation;
 using System.Threading.Tasks;
-using ICSharpCode.TextEditor.Gui.CompletionWindow;
 using BrameVel.BL;
 using BrameVel.BL.Filters;
 using BrameVel.BL.Links;
