@@ -8,7 +8,7 @@ using BrameVel.BL.Images;
 
 namespace BrameVel.WinFormGui.Tools
 {
-    public interface IPageImgsWindowView
+    public interface IPageImgsWindowView : Forms.IView
     {
         void SortableBind(List<ImgDescriptor> list);
         bool IsSomethingDisposed();

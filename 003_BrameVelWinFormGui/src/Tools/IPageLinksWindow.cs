@@ -7,7 +7,7 @@ using BrameVel.Spider.Links;
 
 namespace BrameVel.WinFormGui.Tools
 {
-    public interface IPageLinksWindow
+    public interface IPageLinksWindow : Forms.IView
     {
         void SortableBind(List<LinkDescriptor> list);
         bool IsButtonSelectedInternal();

@@ -25,18 +25,6 @@ using BrameVel.WinFormGui.Resources;
 
 namespace BrameVel.WinFormGui.Tools
 {
-    public interface IPageImgsWindowView : Forms.IView
-    {
-        void DisplayCountImg(int count);
-        bool IsToolVisible();
-        bool IsSomethingDisposed();
-        void SortableBind(List<ImgDescriptor> resultsFiltered);
-        void CloseForm();
-        void DisposeForm();
-        ImgDescriptor GetCurrentRowItemInView();
-        void ShowImageOptimizeDialog(ImageResource image);
-    }
-
     public class PageImgsWindowController : Forms.IController, ICloseController
     {
         IPageImgsWindowView view;

@@ -29,29 +29,6 @@ using BrameVel.WinFormGui.Resources;
 
 namespace BrameVel.WinFormGui.Tools
 {
-    public interface IPageLinksWindow : Forms.IView
-    {
-        bool IsButtonSelectedInternal();
-        bool IsButtonSelectedExternal();
-        void DisplayTotItemsCount(int totItemsCount);
-        void DisplayCountInternals(int countInternals);
-        void DisplayCountExternals(int countExternals);
-        void DisplayPageURL(string url);
-        void DisableControlInternal_ForRunningSession();
-        void DisableControlExternal_ForRunningSession();
-        void EnableControlInternal();
-        void EnableControlExternal();
-        bool IsToolVisible();
-        bool IsSomethingDisposed();
-        void SortableBind(List<LinkDescriptor> resultsFiltered);
-        void CloseForm();
-        void DisposeForm();
-        LinkDescriptor GetCurrentRowItem();
-        void DisplayPageLinksAreVisible();
-        void DisplayPageLinksAreNotVisible();
-        bool IsPageLinksAnchorVisible();
-    }
-
     public class PageLinksWindowController : Forms.IController, ICloseController
     {
         IPageLinksWindow view;

@@ -20,9 +20,9 @@ namespace ICSharpCode.TextEditor.Document
         protected int offset;
         protected int length;
 
-        public virtual int Offset => offset;
+        public virtual int Offset { get => offset; set => offset = value; }
 
-        public virtual int Length => length;
+        public virtual int Length { get => length; set => length = value; }
     }
 
     /// <summary>One line: Length leaves out the line break, TotalLength counts it.</summary>
