@@ -11,6 +11,7 @@ using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
 using BrameVel.BL;
+using Histogram = BrameVel.BL.Histogram;
 using BrameVel.WinFormGui.GuiInterfaces;
 using BrameVel.WinFormGui.Resources;
 using BrameVel.Spider.DB.Entities;

@@ -12,6 +12,7 @@ using System.Text;
 using System.Globalization;
 using System.Threading;
 using BrameVel.WinFormGui.Controls;
+using BrameVel.BL;
 using BrameVel.BL.UrlImport;
 using BrameVel.WinFormGui.Resources;
 using BrameVel.Spider;

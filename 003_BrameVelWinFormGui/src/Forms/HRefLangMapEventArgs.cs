@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 
 using System.Windows.Forms;
-using BrameVel.BL.IntSuggestions;
+using static BrameVel.BL.IntSuggestions;
 
 namespace BrameVel.WinFormGui.Forms
 {
