@@ -10,7 +10,7 @@ namespace BrameVel.WinFormGui.GuiInterfaces
     public interface IProBetaSubscription : ICheckCodeManager, IExpirationManager
     {
         Edition Edition { get; set; }
-        Licensee Licensee { get; set; }
+        ProPaidLicensee Licensee { get; set; }
         string LicenseSerialNumber { get; set; }
 
         bool MailingListSubscription { get; set; }
