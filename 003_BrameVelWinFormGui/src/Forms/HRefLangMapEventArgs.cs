@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 
 using System.Windows.Forms;
-using static BrameVel.BL.IntSuggestions;
+using BrameVel.BL.IntSuggestions;
 
 namespace BrameVel.WinFormGui.Forms
 {
