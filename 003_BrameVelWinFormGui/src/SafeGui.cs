@@ -213,7 +213,7 @@ namespace BrameVel.WinFormGui
                 }, null);
         }
 
-        public static void SetToolStripItemEnabled(Control refControl, ToolStripItem control, bool enabled)
+        public static void SetToolStripItemEnabled(this Control refControl, ToolStripItem control, bool enabled)
         {
             SynchronizationContextTrait.SafeSend(syncCtx,
                 delegate(object obj)
@@ -243,7 +243,7 @@ namespace BrameVel.WinFormGui
                 }, null);
         }
 
-        public static void SetToolStripItemBackColor(Control refControl, ToolStripItem control, Color color)
+        public static void SetToolStripItemBackColor(this Control refControl, ToolStripItem control, Color color)
         {
             SynchronizationContextTrait.SafeSend(syncCtx,
                 delegate(object obj)
@@ -282,7 +282,7 @@ namespace BrameVel.WinFormGui
                 }, null);
         }
 
-        public static void SetEnable(Control control, bool enabled)
+        public static void SetEnable(this Control control, bool enabled)
         {
             SynchronizationContextTrait.SafeSend(syncCtx,
                 delegate(object obj)

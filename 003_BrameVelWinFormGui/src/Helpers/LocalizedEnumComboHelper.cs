@@ -15,7 +15,7 @@ namespace BrameVel.WinFormGui.Helpers
         /// <summary>
         /// Offers every value of the enum.
         /// </summary>
-        public static void SetDataSource<T>(ComboBox comboBox)
+        public static void SetDataSource<T>(this ComboBox comboBox)
         {
             SetDataSource(comboBox, Enum.GetValues(typeof(T)).Cast<T>());
         }
@@ -23,7 +23,7 @@ namespace BrameVel.WinFormGui.Helpers
         /// <summary>
         /// Offers the given values, in their order.
         /// </summary>
-        public static void SetDataSource<T>(ComboBox comboBox, IEnumerable<T> values)
+        public static void SetDataSource<T>(this ComboBox comboBox, IEnumerable<T> values)
         {
             comboBox.DataSource = null;
             comboBox.DisplayMember = "LocalizedDescription";
@@ -34,7 +34,7 @@ namespace BrameVel.WinFormGui.Helpers
         /// <summary>
         /// The chosen value, or the enum's default when nothing is chosen.
         /// </summary>
-        public static T GetSelectedValue<T>(ComboBox comboBox)
+        public static T GetSelectedValue<T>(this ComboBox comboBox)
         {
             var item = comboBox.SelectedItem as EnumViewModel<T>;
             return item != null ? item.Value : default(T);
@@ -44,7 +44,7 @@ namespace BrameVel.WinFormGui.Helpers
         /// Rebuilds the descriptions of the values offered, in the language now in force, and
         /// chooses previousValue again.
         /// </summary>
-        public static void PreservePreviousLocalizedPropertyValue<T>(ComboBox comboBox, T previousValue)
+        public static void PreservePreviousLocalizedPropertyValue<T>(this ComboBox comboBox, T previousValue)
         {
             var values = comboBox.Items.OfType<EnumViewModel<T>>().Select(x => x.Value).ToList();
             SetDataSource(comboBox, values);
