@@ -184,6 +184,7 @@ namespace BrameVel.Spider
                 TreatRobotsTxtRedCrossAs404 = session.TreatRobotsTxtRedCrossAs404,
                 CrawlImages = session.CrawlImages,
                 StoreImages = session.StoreImages,
+                CrawlExternalLinks = session.CrawlExternalLinks,
             };
         }
 
@@ -229,6 +230,7 @@ namespace BrameVel.Spider
             session.TreatRobotsTxtRedCrossAs404 = crawlParams.TreatRobotsTxtRedCrossAs404;
             session.CrawlImages = crawlParams.CrawlImages;
             session.StoreImages = crawlParams.StoreImages;
+            session.CrawlExternalLinks = crawlParams.CrawlExternalLinks;
         }
 
         /// <summary>

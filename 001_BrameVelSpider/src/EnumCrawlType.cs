@@ -13,6 +13,11 @@ namespace BrameVel.Spider
         /// An explore crawl of a WordPress site.
         /// </summary>
         WordPress,
+        /// <summary>
+        /// Pages restored from a recovery JSON file, or read from a raw JSON file, not crawled.
+        /// </summary>
+        FromRecoveryJsonFile,
+        FromRawJsonFile,
 
         /* other names callers use for the values above */
 
@@ -22,6 +27,7 @@ namespace BrameVel.Spider
         UrlList = ByList,
         CrawlList = ByList,
         SitemapSubmitted = BySitemap,
-        SitemapNotSubmitted = ByRobotsTxt
+        SitemapNotSubmitted = ByRobotsTxt,
+        Robots = ByRobotsTxt
     }
 }

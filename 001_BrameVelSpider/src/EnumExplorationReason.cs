@@ -17,6 +17,14 @@ namespace BrameVel.Spider
         DestinationUrlCanonical,
         Image,
         ExternalLink,
-        ExternalImage
+        ExternalImage,
+        /// <summary>
+        /// A URL found as a CGI script path.
+        /// </summary>
+        Cgi,
+
+        /* other names callers use for the values above */
+
+        Robots = RobotsTxt
     }
 }

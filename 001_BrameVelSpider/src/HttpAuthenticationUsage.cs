@@ -9,6 +9,7 @@ namespace BrameVel.Spider
         CurrentUser,
         Specify,
         LoggedUser = CurrentUser,
-        SpecifiedCredentials = Specify
+        SpecifiedCredentials = Specify,
+        Custom = Specify
     }
 }

@@ -74,6 +74,11 @@ namespace BrameVel.Spider
         event EventHandler<MessageEventArgs> Messaged;
 
         /// <summary>
+        /// Raised after the links found on a fetched page are queued.
+        /// </summary>
+        event EventHandler Enqueued;
+
+        /// <summary>
         /// Delivers fetch results as a list, so one event can carry several fetches.
         /// </summary>
         event EventHandler<ItemEventArgs<List<FetchEventArgs>>> FetchedList;

@@ -16,7 +16,12 @@ namespace BrameVel.Spider
             Normal,
             Information,
             Warning,
-            Error
+            Error,
+            /// <summary>
+            /// An error that ends the crawl.
+            /// </summary>
+            FatalError,
+            Info = Information
         }
 
         /// <summary>

@@ -58,6 +58,9 @@ namespace BrameVel.Spider
         /* other names callers use for the values above */
 
         OutOfSiteMap = OutOfSitemapAuthority,
-        ExternalLink = RedirectToExternalUrl
+        ExternalLink = RedirectToExternalUrl,
+        None = Crawled,
+        ExploredPage = Crawled,
+        NotYet = Queued
     }
 }

@@ -224,6 +224,8 @@ namespace BrameVel.Spider
 
         public event EventHandler<MessageEventArgs> Messaged;
 
+        public event EventHandler Enqueued;
+
         public event EventHandler<ItemEventArgs<List<FetchEventArgs>>> FetchedList;
 
         private void Raise(EventHandler handler, EventArgs e)
@@ -496,6 +498,7 @@ namespace BrameVel.Spider
                     Enqueue(link, pageData.Url, item.Depth + 1, false);
                 foreach (Uri image in pageData.LinkedImgUrlsToCrawl ?? new List<Uri>())
                     Enqueue(image, pageData.Url, item.Depth + 1, true);
+                Raise(Enqueued, EventArgs.Empty);
             }
             Announce(fetched);
         }

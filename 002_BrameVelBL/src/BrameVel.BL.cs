@@ -650,6 +650,7 @@ namespace BrameVel.BL
 			Error = 0,
 			Warning = 1,
 			Info = 2,
+			Information = Info,
 		}
 		#endregion // Severity
 

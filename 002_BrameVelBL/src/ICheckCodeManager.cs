@@ -7,7 +7,19 @@ namespace BrameVel.BL
     {
         Error,
         Warning,
-        Info
+        Info,
+
+        /* other names callers use for the values above */
+
+        Critical = Error,
+        FIRST = Error,
+        Alert = Error,
+        Medium = Warning,
+        Orange = Warning,
+        THIRD = Info,
+        Kudos = Info,
+        OK = Info,
+        NoInfo = Info
     }
 
     /// <summary>

@@ -37,7 +37,9 @@ namespace BrameVel.Spider.DB
         /// NonCrawled is never added, so pages with status 0 or below are excluded from the total.
         /// </summary>
         public int Total { get { return Status2xx + Status3xx + Status4xx + Status5xx + Other; } }
-        public enum StatusCodeEnum { NonCrawled = 0, Status2xx = 1, Status3xx = 2, Status4xx = 3, Status5xx = 4, Other = 5 };
+        public enum StatusCodeEnum { NonCrawled = 0, Status2xx = 1, Status3xx = 2, Status4xx = 3, Status5xx = 4, Other = 5,
+            /* other names callers use for the values above */
+            Not_yet_crawled = NonCrawled, Code_2xx = Status2xx, Code_3xx = Status3xx, Code_4xx = Status4xx, Code_5xx = Status5xx, Code_non_standard = Other };
 
         // dictionary that keeps for each status code the list of crawled pages
         private Dictionary<StatusCodeEnum, List<CrawledPage>> dic = new Dictionary<StatusCodeEnum, List<CrawledPage>>();

@@ -36,6 +36,12 @@ namespace BrameVel.BL.BWT
             Last6Months = 3,
             [BwtEnumDateRangeLocalizedDescription(EnumDateRange.Custom)]
             Custom = 4,
+
+            /* other names callers use for the values above */
+
+            Last7days = Last7Days,
+            Last90days = Last3Months,
+            CustomRange = Custom
         }
     }
 }

@@ -39,6 +39,9 @@ namespace BrameVel.BL.Breakdown
 		public DistributionBreakdown(Dictionary<K, List<T>> dic, int sum, Func<K, string> funcName, int maxItems)
 		{
 			RawDictionary = dic;
+			Sum = sum;
+			FuncName = funcName;
+			MaxItems = maxItems;
 
 			var list = new List<AggregatedItem<K, T>>(dic.Keys.Count);
 
@@ -68,6 +71,9 @@ namespace BrameVel.BL.Breakdown
 		public List<AggregatedItem<K, T>> AllItems { get; private set; }
 		public List<AggregatedItem<K, T>> TopItems { get; private set; }
 		public Dictionary<K, List<T>> RawDictionary { get; private set; }
+		public int Sum { get; private set; }
+		public Func<K, string> FuncName { get; private set; }
+		public int MaxItems { get; private set; }
 		#endregion
 
 

@@ -17,7 +17,15 @@ namespace BrameVel.BL.ConfigObjects
         {
             SystemProxy,
             NoProxy,
-            CustomProxy
+            CustomProxy,
+
+            /* other names callers use for the values above */
+
+            AccordingIESettings = SystemProxy,
+            Default = SystemProxy,
+            NoProxyAtAll = NoProxy,
+            None = NoProxy,
+            Proxy = CustomProxy
         }
 
         /// <summary>

@@ -29,6 +29,12 @@ namespace BrameVel.BL.GWT
             Last16Months,
             [SAEnumDateRangeLocalizedDescription(EnumDateRange.Custom)]
             Custom,
+
+            /* other names callers use for the values above */
+
+            LAST_28_DAYS = Last28Days,
+            LAST_90_DAYS = Last3Months,
+            CUSTOM = Custom
         }
 
         public enum EnumSearchType
@@ -39,6 +45,7 @@ namespace BrameVel.BL.GWT
             Image,
             [EnumSearchTypeLocalizedDescription(EnumSearchType.Video)]
             Video,
+            web = Web
         }
 
         public enum EnumDevice
@@ -51,6 +58,7 @@ namespace BrameVel.BL.GWT
             Mobile,
             [EnumDeviceLocalizedDescription(EnumDevice.Tablet)]
             Tablet,
+            DESKTOP = Desktop
         }
 
         /// <summary>
@@ -61,7 +69,8 @@ namespace BrameVel.BL.GWT
             Country,
             Device,
             Page,
-            Query
+            Query,
+            query = Query
         }
 
         public enum EnumOperator
@@ -73,7 +82,12 @@ namespace BrameVel.BL.GWT
             [SAEnumOperatorLocalizedDescription(EnumOperator.notContains)]
             notContains,
             [SAEnumOperatorLocalizedDescription(EnumOperator.notEquals)]
-            notEquals
+            notEquals,
+
+            /// <summary>
+            /// What an operator cell left empty stands for: contains, the operator new rows get.
+            /// </summary>
+            undefined = contains
         }
 
         #endregion

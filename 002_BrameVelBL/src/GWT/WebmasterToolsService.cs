@@ -43,7 +43,12 @@ namespace BrameVel.BL.GWT
         {
             UseOAuth2ClientIDs = 0,
             UseServiceAccount = 1,
-            NotSpecified = 2
+            NotSpecified = 2,
+
+            /* other names callers use for the values above */
+
+            AccessToken = UseOAuth2ClientIDs,
+            JsonServiceAccount = UseServiceAccount
         }
 
         /// <summary>

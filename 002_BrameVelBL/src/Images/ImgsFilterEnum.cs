@@ -18,6 +18,7 @@ namespace BrameVel.BL.Images
         [ImgsFilterEnumLocalizedDescription(ImgsFilterEnum.NonMatchingWidthHeight)]
         NonMatchingWidthHeight,
         [ImgsFilterEnumLocalizedDescription(ImgsFilterEnum.ExternalImages)]
-        ExternalImages
+        ExternalImages,
+        PointingToHttpStatusIssue = PointingToHttpIssue
     }
 }

@@ -20,6 +20,21 @@ namespace BrameVel.BL.Links
         [LinkFinderEnumMatchTypeLocalizedDescription(EnumMatchType.ExcludeDomainExact)]
         ExcludeDomainExact,
         [LinkFinderEnumMatchTypeLocalizedDescription(EnumMatchType.AllLinks)]
-        AllLinks
+        AllLinks,
+
+        /* other names callers use for the values above */
+
+        AnchorTextAndExpectedTargetPart = Domain,
+        AnchorTextAndTargetUrl = DomainExact,
+        AnyAnchorTextButExpectedTargetPart = UrlPartial,
+        BeginsWith = UrlPartial,
+        AnyAnchorTextButTargetUrl = UrlExact,
+        Equal = UrlExact,
+        Equals = UrlExact,
+        ExactMatch = UrlExact,
+        MatchBoth = UrlExact,
+        AnyPageWithAnyAnchorTextButExpectedTargetPart = ExcludeDomain,
+        AnyPageWithAnyAnchorTextButTargetUrl = ExcludeDomainExact,
+        Orphaned = AllLinks
     }
 }

@@ -19,6 +19,10 @@ namespace BrameVel.BL.Links
         [LinksFilterEnumLocalizedDescription(LinksFilterEnum.RedirectChains)]
         RedirectChains,
         [LinksFilterEnumLocalizedDescription(LinksFilterEnum.UnsafeBlank)]
-        UnsafeBlank
+        UnsafeBlank,
+
+        /* other names callers use for the values above */
+
+        AllLinks = All
     }
 }

@@ -10,6 +10,13 @@ namespace BrameVel.BL.Mozscape
         Paid,
         Free,
         InvalidCredentials,
-        ErrorOnValidation
+        ErrorOnValidation,
+
+        /* other names callers use for the values above: a paid account answers the metadata
+           call, a free one is refused it (403) */
+
+        Success = Paid,
+        ProductAPI = Paid,
+        RateLimitExceeded = Free
     }
 }

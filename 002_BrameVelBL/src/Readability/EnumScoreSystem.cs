@@ -35,6 +35,24 @@ namespace BrameVel.BL.Readability
         FR_KandelMoles = KandelMoles,
         FR_Szigriszt = SzigrisztFR,
         ES_Huerta = Huerta,
-        ES_Szigriszt = SzigrisztES
+        ES_Szigriszt = SzigrisztES,
+
+        /* the names the readability view keys its colour scales by: grade levels, then ease
+           scores; the two it names that no score system computes stand for Unknown */
+
+        flesch = AverageReadingLevel,
+        kincaid = FleschKincaid,
+        ari = AutomatedReadabilityIndex,
+        gunningFog = GunningFogIndex,
+        colemanLiau = ColemanLiauIndex,
+        smog = Smog,
+        newFleshKincaid = FleschReadingEase,
+        gulpease = Gulpease,
+        franchina = FleschVaccaFranchina1972,
+        vacca = FleschVaccaFranchina1986,
+        PREst = SzigrisztES,
+        PREsm = Huerta,
+        subjectivity = Unknown,
+        simpleMeasureOfGobbledygook = Unknown
     }
 }

@@ -201,6 +201,11 @@ namespace BrameVel.BL.Readability
                         continue;
                     }
                 }
+                if (!String.IsNullOrEmpty(Options.PathFilter) && Options.PathFilterSyntax == PathFilterSyntaxType.PlainText
+                    && page.Path.IndexOf(Options.PathFilter, StringComparison.InvariantCultureIgnoreCase) < 0)
+                {
+                    continue;
+                }
                 // Pages whose canonical differs from the crawled URL are dropped only when
                 // SkipNonCanonicalUrls is on and a canonical path is present.
                 if (Options.SkipNonCanonicalUrls && !String.IsNullOrEmpty(page.CanonicalPath) && page.PageHasCanonicalDifferentFromCrawledUrl(true))

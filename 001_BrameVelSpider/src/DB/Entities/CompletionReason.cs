@@ -18,6 +18,14 @@ namespace BrameVel.Spider.DB.Entities
         InsufficientMemoryDetected,
         UnexpectedRobotsTxtStatusCode,
         UnexpectedRobotsTxtDownloadError,
+        /// <summary>
+        /// The crawl could not start from the parameters it was given.
+        /// </summary>
+        InvalidStartUpParameters,
+        /// <summary>
+        /// A stop that ends the session as a failure.
+        /// </summary>
+        StoppedAware,
 
         /* other names callers use for the values above */
 
@@ -28,6 +36,14 @@ namespace BrameVel.Spider.DB.Entities
         Faulted = UnexpectedException,
         InsufficientMemory = InsufficientMemoryDetected,
         RobotTxtUnexpectedStatusCode = UnexpectedRobotsTxtStatusCode,
-        RobotTxtUnexpectedDownloadError = UnexpectedRobotsTxtDownloadError
+        RobotTxtUnexpectedDownloadError = UnexpectedRobotsTxtDownloadError,
+        NotStarted = Unknown,
+        Interrupted = NotYetCompleted,
+        LimitedOnRequestsPerSecond = MaximumTimeLimitReached,
+        PauseNotAllowedByServer = RepeatedServerError,
+        BannedUserAgent = BlockedByRobotsTxt,
+        ThePageCannotBeOpened = UnexpectedRobotsTxtStatusCode,
+        NoInternetConnection = UnexpectedRobotsTxtDownloadError,
+        UnableToAccessSite = UnexpectedRobotsTxtDownloadError
     }
 }

@@ -892,6 +892,36 @@ namespace BrameVel.Spider.DB.Entities
         }
 
         /// <summary>
+        /// The value of the body's __VIEWSTATE element; null when there is no body or no such
+        /// element.
+        /// </summary>
+        public virtual string ViewState
+        {
+            get
+            {
+                string html = GetContentText();
+                if (html == null)
+                    return null;
+                var dom = new HtmlDocument();
+                dom.LoadHtml(html);
+                var vsInput = dom.DocumentNode.SelectSingleNode("//*[@id=\"__VIEWSTATE\"]");
+                return vsInput != null ? vsInput.GetAttributeValue("value", null) : null;
+            }
+        }
+
+        /// <summary>
+        /// Length in characters of the decoded body; 0 when there is none.
+        /// </summary>
+        public virtual int HtmlLength
+        {
+            get
+            {
+                string html = GetContentText();
+                return html != null ? html.Length : 0;
+            }
+        }
+
+        /// <summary>
         /// Null for a null or empty array. It decodes with CharacterSet, unless none of the BOM,
         /// HTTP or meta charsets was found; in that case UTF-8 is used whatever CharacterSet holds.
         /// </summary>

@@ -128,6 +128,8 @@ namespace BrameVel.Spider.DB.Entities
 
         public virtual bool StoreImages { get; set; }
 
+        public virtual bool CrawlExternalLinks { get; set; }
+
         public virtual int? NrCrawledPages
         {
             get { return nrCrawledPages; }

@@ -10,6 +10,20 @@ namespace BrameVel.Spider.DB.Entities
         XmlSitemap, 
         RobotsTxt,
         Image,
-        NA = Unknown
+        NA = Unknown,
+
+        /* other names callers use for the values above */
+
+        Html = Page,
+        HtmlPage = Page,
+        HtmlOrXhtml = Page,
+        RegularPage = Page,
+        RedirectedHtml = Page,
+        Crawled = Page,
+        External = Page,
+        SiteMayBe = XmlSitemap,
+        SpecialPage = RobotsTxt,
+        EmbeddedImage = Image,
+        ImageFileSource = Image
     }
 }

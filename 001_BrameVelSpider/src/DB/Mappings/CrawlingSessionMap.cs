@@ -105,6 +105,9 @@ namespace BrameVel.Spider.DB.Mappings
 			Map(x => x.StoreImages)
 				.Not.Nullable()
 				.Default("0");
+			Map(x => x.CrawlExternalLinks)
+				.Not.Nullable()
+				.Default("0");
 			// These totals stay null until a crawl records them.
 			Map(x => x.NrCrawledPages)
 				.Nullable();
