@@ -18,546 +18,380 @@ namespace BrameVel.BL.Filters
     {
         /// <summary>
         /// One declaration initializes every operator array, and each array keeps its entries in
-        /// the listed order. Many sets end with None, while the two image attribute sets end with
-        /// Null. Some sets have the same members in the same order but are separate instances:
-        /// ttfbOps and fetchTimeOps; bytesOps, crawlingDepthOps and headingsCountOps; titleOps and
-        /// metaDescriptionOps; robotsOps and authOps; urlOps and pathOps; and the two image
-        /// attribute sets. domDepthOps and domElementsOps hold the same members as bytesOps but
-        /// list Equals before NotEqual.
+        /// the listed order. Each set holds operators of ExpressionOperator, which the evaluators
+        /// of ExpressionRowMixin test: the text comparisons for text properties, EqualTo,
+        /// NotEqualTo, GreaterThan and LowerThan for numbers, and the robots, status, canonical,
+        /// title and link operators for the properties they test.
         /// </summary>
         static ExpressionOperator[]
             pageLinksOps = new ExpressionOperator[] 
             {
 
             ExpressionOperator.IsPresent,
-            ExpressionOperator.DoesNotAppear,
-            ExpressionOperator.CountExceds,
+            ExpressionOperator.IsNotPresent,
+            ExpressionOperator.IsPresentMoreThanOnce,
 
             ExpressionOperator.Contains,
-            ExpressionOperator.ContainsMatch,
-            ExpressionOperator.NotContains,
-            ExpressionOperator.NotContainsMatch,
+            ExpressionOperator.DoesNotContain,
 
-            ExpressionOperator.BeginsWith,
-            ExpressionOperator.BeginsWithMatch,
-            ExpressionOperator.NotBeginsWith,
-            ExpressionOperator.NotBeginsWithMatch,
+            ExpressionOperator.StartsWith,
+            ExpressionOperator.DoesNotStartWith,
 
-            ExpressionOperator.Equals,
-            ExpressionOperator.EqualsMatch,
-            ExpressionOperator.NotEqual,
-            ExpressionOperator.NotEqualMatch,
+            ExpressionOperator.ExactlyMatches,
 
-            ExpressionOperator.OutsideDomain,
-            ExpressionOperator.OutboundPath,
-            ExpressionOperator.OnPath,
+            ExpressionOperator.LinksToExternalDomain,
 
-            ExpressionOperator.INRange,
-            ExpressionOperator.OutRange,
+            ExpressionOperator.LinksToDomain,
+            ExpressionOperator.LinksToDomainExact,
+            ExpressionOperator.LinksToDomainNoFollow,
+            ExpressionOperator.LinksToDomainNoFollowExact,
+            ExpressionOperator.LinksToDomainFollow,
+            ExpressionOperator.LinksToDomainFollowExact,
+            ExpressionOperator.LinksToExternalDomainFollow,
+            ExpressionOperator.LinksToExternalDomainNoFollow,
+            ExpressionOperator.LinksToURL,
 
-            ExpressionOperator.None
             },
             ttfbOps = new ExpressionOperator[] 
             {
 
-            ExpressionOperator.INRange,
-            ExpressionOperator.OutRange
+            ExpressionOperator.EqualTo,
+            ExpressionOperator.NotEqualTo,
+            ExpressionOperator.GreaterThan,
+            ExpressionOperator.LowerThan,
 
             },
             bytesOps = new ExpressionOperator[]
             {
 
-            ExpressionOperator.NotEqual,
-            ExpressionOperator.NotEqualMatch,
+            ExpressionOperator.NotEqualTo,
 
-            ExpressionOperator.Equals,
-            ExpressionOperator.EqualsMatch,
-
-            ExpressionOperator.INRange,
-            ExpressionOperator.OutRange,
+            ExpressionOperator.EqualTo,
 
             ExpressionOperator.GreaterThan,
-            ExpressionOperator.LessThan
+            ExpressionOperator.LowerThan,
 
             },
             fetchTimeOps = new ExpressionOperator[] {
 
-            ExpressionOperator.INRange,
-            ExpressionOperator.OutRange
+            ExpressionOperator.EqualTo,
+            ExpressionOperator.NotEqualTo,
+            ExpressionOperator.GreaterThan,
+            ExpressionOperator.LowerThan,
 
             },
             crawlingDepthOps = new ExpressionOperator[] 
             {
 
-            ExpressionOperator.NotEqual,
-            ExpressionOperator.NotEqualMatch,
+            ExpressionOperator.NotEqualTo,
 
-            ExpressionOperator.Equals,
-            ExpressionOperator.EqualsMatch,
-
-            ExpressionOperator.INRange,
-            ExpressionOperator.OutRange,
+            ExpressionOperator.EqualTo,
 
             ExpressionOperator.GreaterThan,
-            ExpressionOperator.LessThan
+            ExpressionOperator.LowerThan,
 
             },
             parseErrorOps = new ExpressionOperator[] 
             {
 
-            ExpressionOperator.AtRow,
-            ExpressionOperator.ErrorCount
+            ExpressionOperator.EqualTo,
+            ExpressionOperator.NotEqualTo,
+            ExpressionOperator.GreaterThan,
+            ExpressionOperator.LowerThan,
 
             },
             pageImagesOps = new ExpressionOperator[]
             {
 
-            ExpressionOperator.NotLarger,
-            ExpressionOperator.NotSmaller,
-
             ExpressionOperator.Contains,
-            ExpressionOperator.ContainsMatch,
-            ExpressionOperator.NotContains,
-            ExpressionOperator.NotContainsMatch,
+            ExpressionOperator.DoesNotContain,
 
-            ExpressionOperator.BeginsWith,
-            ExpressionOperator.BeginsWithMatch,
-            ExpressionOperator.NotBeginsWith,
-            ExpressionOperator.NotBeginsWithMatch,
+            ExpressionOperator.StartsWith,
+            ExpressionOperator.DoesNotStartWith,
 
-            ExpressionOperator.Equals,
-            ExpressionOperator.EqualsMatch,
-            ExpressionOperator.NotEqual,
-            ExpressionOperator.NotEqualMatch,
+            ExpressionOperator.ExactlyMatches,
 
-            ExpressionOperator.None
+            ExpressionOperator.EqualTo,
+            ExpressionOperator.NotEqualTo,
+            ExpressionOperator.GreaterThan,
+            ExpressionOperator.LowerThan,
 
             },
             nestedTablesOps = new ExpressionOperator[]
             {
 
-            ExpressionOperator.AtDepth,
+            ExpressionOperator.NotEqualTo,
 
-            ExpressionOperator.NotEqual,
-            ExpressionOperator.NotEqualMatch,
-
-            ExpressionOperator.Equals,
-            ExpressionOperator.EqualsMatch
+            ExpressionOperator.EqualTo,
 
             },
             domDepthOps = new ExpressionOperator[] 
             {
 
-            ExpressionOperator.Equals,
-            ExpressionOperator.EqualsMatch,
-            ExpressionOperator.NotEqual,
-            ExpressionOperator.NotEqualMatch,
-
-            ExpressionOperator.INRange,
-            ExpressionOperator.OutRange,
+            ExpressionOperator.EqualTo,
+            ExpressionOperator.NotEqualTo,
 
             ExpressionOperator.GreaterThan,
-            ExpressionOperator.LessThan
+            ExpressionOperator.LowerThan,
             
             },
             domElementsOps = new ExpressionOperator[] 
             {
 
-            ExpressionOperator.Equals,
-            ExpressionOperator.EqualsMatch,
-            ExpressionOperator.NotEqual,
-            ExpressionOperator.NotEqualMatch,
-
-            ExpressionOperator.INRange,
-            ExpressionOperator.OutRange,
+            ExpressionOperator.EqualTo,
+            ExpressionOperator.NotEqualTo,
 
             ExpressionOperator.GreaterThan,
-            ExpressionOperator.LessThan
+            ExpressionOperator.LowerThan,
             
             },
             scriptsOps = new ExpressionOperator[] 
             {
 
-            ExpressionOperator.AtRow,
-            
-            ExpressionOperator.NotInRange,
-            ExpressionOperator.NotBehindTheFold,
-            ExpressionOperator.MustBeDeferred,
             ExpressionOperator.Contains,
-            ExpressionOperator.ContainsMatch,
-            ExpressionOperator.NotContains,
-            ExpressionOperator.NotContainsMatch,
+            ExpressionOperator.DoesNotContain,
 
-            ExpressionOperator.BeginsWith,
-            ExpressionOperator.BeginsWithMatch,
-            ExpressionOperator.NotBeginsWith,
-            ExpressionOperator.NotBeginsWithMatch,
+            ExpressionOperator.StartsWith,
+            ExpressionOperator.DoesNotStartWith,
 
-            ExpressionOperator.Equals,
-            ExpressionOperator.EqualsMatch,
-            ExpressionOperator.NotEqual,
-            ExpressionOperator.NotEqualMatch,
+            ExpressionOperator.ExactlyMatches,
 
-            ExpressionOperator.None
+            ExpressionOperator.EqualTo,
+            ExpressionOperator.NotEqualTo,
+            ExpressionOperator.GreaterThan,
+            ExpressionOperator.LowerThan,
+
             },
             blockingScriptsOps = new ExpressionOperator[]
             {
 
-            ExpressionOperator.AtRow
+            ExpressionOperator.EqualTo,
+            ExpressionOperator.NotEqualTo,
+            ExpressionOperator.GreaterThan,
+            ExpressionOperator.LowerThan,
 
             },
             duplicateScriptURLsOps = new ExpressionOperator[]
             {
 
-            ExpressionOperator.AtRow
+            ExpressionOperator.EqualTo,
+            ExpressionOperator.NotEqualTo,
+            ExpressionOperator.GreaterThan,
+            ExpressionOperator.LowerThan,
 
             },
             cSSStylesOps = new ExpressionOperator[] 
             {
 
-            ExpressionOperator.AtRow,
-            ExpressionOperator.NotInRange,
-            ExpressionOperator.NotBehindTheFold,
-            ExpressionOperator.MustBeAsync,
             ExpressionOperator.Contains,
-            ExpressionOperator.ContainsMatch,
-            ExpressionOperator.NotContains,
-            ExpressionOperator.NotContainsMatch,
+            ExpressionOperator.DoesNotContain,
 
-            ExpressionOperator.BeginsWith,
-            ExpressionOperator.BeginsWithMatch,
-            ExpressionOperator.NotBeginsWith,
-            ExpressionOperator.NotBeginsWithMatch,
+            ExpressionOperator.StartsWith,
+            ExpressionOperator.DoesNotStartWith,
 
-            ExpressionOperator.Equals,
-            ExpressionOperator.EqualsMatch,
-            ExpressionOperator.NotEqual,
-            ExpressionOperator.NotEqualMatch,
+            ExpressionOperator.ExactlyMatches,
 
-            ExpressionOperator.None
+            ExpressionOperator.EqualTo,
+            ExpressionOperator.NotEqualTo,
+            ExpressionOperator.GreaterThan,
+            ExpressionOperator.LowerThan,
+
             },
             blockingCSSStylesOps = new ExpressionOperator[] 
             {
 
-            ExpressionOperator.AtRow
+            ExpressionOperator.EqualTo,
+            ExpressionOperator.NotEqualTo,
+            ExpressionOperator.GreaterThan,
+            ExpressionOperator.LowerThan,
 
             },
             duplicateSiteURLsOps = new ExpressionOperator[]
             {
 
-            ExpressionOperator.AtRow
+            ExpressionOperator.EqualTo,
+            ExpressionOperator.NotEqualTo,
+            ExpressionOperator.GreaterThan,
+            ExpressionOperator.LowerThan,
 
             },
             titleOps = new ExpressionOperator[] 
             {
 
             ExpressionOperator.Contains,
-            ExpressionOperator.ContainsMatch,
-            ExpressionOperator.NotContains,
-            ExpressionOperator.NotContainsMatch,
+            ExpressionOperator.DoesNotContain,
 
-            ExpressionOperator.BeginsWith,
-            ExpressionOperator.BeginsWithMatch,
-            ExpressionOperator.NotBeginsWith,
-            ExpressionOperator.NotBeginsWithMatch,
+            ExpressionOperator.StartsWith,
+            ExpressionOperator.DoesNotStartWith,
 
-            ExpressionOperator.Equals,
-            ExpressionOperator.EqualsMatch,
-            ExpressionOperator.NotEqual,
-            ExpressionOperator.NotEqualMatch,
+            ExpressionOperator.ExactlyMatches,
 
-            ExpressionOperator.LongerThan,
-            ExpressionOperator.ShorterThan,
-            ExpressionOperator.NotLongerThan,
-            ExpressionOperator.NotShorterThan,
-            ExpressionOperator.NotInRange,
-            ExpressionOperator.INRange,
-            ExpressionOperator.OutRange,
-
-            ExpressionOperator.None
             },
             linkAnchorTextOps = new ExpressionOperator[] {
 
             ExpressionOperator.Contains,
 
-            ExpressionOperator.NotContains,
+            ExpressionOperator.DoesNotContain,
 
-            ExpressionOperator.Equals,
-            ExpressionOperator.NotEqual,
-
-            ExpressionOperator.LongerThan,
-            ExpressionOperator.ShorterThan,
-            ExpressionOperator.NotLongerThan,
-            ExpressionOperator.NotShorterThan,
-
-            ExpressionOperator.None
+            ExpressionOperator.ExactlyMatches,
 
             },
             headingsOps = new ExpressionOperator[] 
             {
 
             ExpressionOperator.IsPresent,
-            ExpressionOperator.DoesNotAppear,
-            ExpressionOperator.CountExceds,
-
-            ExpressionOperator.AtRow,
-
-            ExpressionOperator.NotInRange,
-            ExpressionOperator.INRange,
-            ExpressionOperator.OutRange,
+            ExpressionOperator.IsNotPresent,
+            ExpressionOperator.IsPresentMoreThanOnce,
 
             ExpressionOperator.Contains,
-            ExpressionOperator.ContainsMatch,
-            ExpressionOperator.NotContains,
-            ExpressionOperator.NotContainsMatch,
+            ExpressionOperator.DoesNotContain,
 
-            ExpressionOperator.BeginsWith,
-            ExpressionOperator.BeginsWithMatch,
-            ExpressionOperator.NotBeginsWith,
-            ExpressionOperator.NotBeginsWithMatch,
+            ExpressionOperator.StartsWith,
+            ExpressionOperator.DoesNotStartWith,
 
-            ExpressionOperator.Equals,
-            ExpressionOperator.EqualsMatch,
-            ExpressionOperator.NotEqual,
-            ExpressionOperator.NotEqualMatch,
+            ExpressionOperator.ExactlyMatches,
 
-            ExpressionOperator.LongerThan,
-            ExpressionOperator.ShorterThan,
-            ExpressionOperator.NotLongerThan,
-            ExpressionOperator.NotShorterThan,
+            ExpressionOperator.IsPartOfTitle,
+            ExpressionOperator.IsNotPartOfTitle,
+            ExpressionOperator.IsBeginningOfTitle,
+            ExpressionOperator.IsEndOfTitle,
 
-            ExpressionOperator.None
             },
             headingsCountOps = new ExpressionOperator[] 
             {
 
-            ExpressionOperator.NotEqual,
-            ExpressionOperator.NotEqualMatch,
+            ExpressionOperator.NotEqualTo,
 
-            ExpressionOperator.Equals,
-            ExpressionOperator.EqualsMatch,
-
-            ExpressionOperator.INRange,
-            ExpressionOperator.OutRange,
+            ExpressionOperator.EqualTo,
 
             ExpressionOperator.GreaterThan,
-            ExpressionOperator.LessThan
+            ExpressionOperator.LowerThan,
 
             },
             pathOps = new ExpressionOperator[] 
             {
 
             ExpressionOperator.Contains,
-            ExpressionOperator.ContainsMatch,
-            ExpressionOperator.NotContains,
-            ExpressionOperator.NotContainsMatch,
+            ExpressionOperator.DoesNotContain,
 
-            ExpressionOperator.BeginsWith,
-            ExpressionOperator.BeginsWithMatch,
-            ExpressionOperator.NotBeginsWith,
-            ExpressionOperator.NotBeginsWithMatch,
+            ExpressionOperator.StartsWith,
+            ExpressionOperator.DoesNotStartWith,
 
             ExpressionOperator.EndsWith,
-            ExpressionOperator.EndsWithMatch,
-            ExpressionOperator.NotEndsWith,
-            ExpressionOperator.NotEndsWithMatch,
+            ExpressionOperator.DoesNotEndWith,
 
-            ExpressionOperator.Equals,
-            ExpressionOperator.EqualsMatch,
-            ExpressionOperator.NotEqual,
-            ExpressionOperator.NotEqualMatch,
-
-            ExpressionOperator.LongerThan,
-            ExpressionOperator.ShorterThan,
-            ExpressionOperator.NotLongerThan,
-            ExpressionOperator.NotShorterThan,
-
-            ExpressionOperator.None
+            ExpressionOperator.ExactlyMatches,
 
             },
             urlSpecialOps = new ExpressionOperator[] 
             {
 
-            ExpressionOperator.Duplicates,
-            ExpressionOperator.Not200
+            ExpressionOperator.IsNotOK,
 
             },
             urlOps = new ExpressionOperator[] 
             {
 
             ExpressionOperator.Contains,
-            ExpressionOperator.ContainsMatch,
-            ExpressionOperator.NotContains,
-            ExpressionOperator.NotContainsMatch,
+            ExpressionOperator.DoesNotContain,
 
-            ExpressionOperator.BeginsWith,
-            ExpressionOperator.BeginsWithMatch,
-            ExpressionOperator.NotBeginsWith,
-            ExpressionOperator.NotBeginsWithMatch,
+            ExpressionOperator.StartsWith,
+            ExpressionOperator.DoesNotStartWith,
 
             ExpressionOperator.EndsWith,
-            ExpressionOperator.EndsWithMatch,
-            ExpressionOperator.NotEndsWith,
-            ExpressionOperator.NotEndsWithMatch,
+            ExpressionOperator.DoesNotEndWith,
 
-            ExpressionOperator.Equals,
-            ExpressionOperator.EqualsMatch,
-            ExpressionOperator.NotEqual,
-            ExpressionOperator.NotEqualMatch,
+            ExpressionOperator.ExactlyMatches,
 
-            ExpressionOperator.LongerThan,
-            ExpressionOperator.ShorterThan,
-            ExpressionOperator.NotLongerThan,
-            ExpressionOperator.NotShorterThan,
-
-            ExpressionOperator.None
+            ExpressionOperator.IsCanonical,
+            ExpressionOperator.IsNotCanonical,
 
             },
             htmlOps = new ExpressionOperator[] 
             {
 
-            ExpressionOperator.NoHTMLPresent
+            ExpressionOperator.IsNullOrEmpty,
+
+            ExpressionOperator.Contains,
+            ExpressionOperator.DoesNotContain,
+            ExpressionOperator.ContainsMoreThanOnce,
+            ExpressionOperator.ContainsOnlyOnce,
 
             },
             innerTextOps = new ExpressionOperator[] 
             {
 
             ExpressionOperator.Contains,
-            ExpressionOperator.ContainsMatch,
-            ExpressionOperator.NotContains,
-            ExpressionOperator.NotContainsMatch,
-
-            ExpressionOperator.LongerThan,
-            ExpressionOperator.ShorterThan,
-            ExpressionOperator.NotLongerThan,
-            ExpressionOperator.NotShorterThan,
-
-            ExpressionOperator.None
+            ExpressionOperator.DoesNotContain,
 
             },
             metaDescriptionOps = new ExpressionOperator[] 
             {
 
             ExpressionOperator.Contains,
-            ExpressionOperator.ContainsMatch,
-            ExpressionOperator.NotContains,
-            ExpressionOperator.NotContainsMatch,
+            ExpressionOperator.DoesNotContain,
 
-            ExpressionOperator.BeginsWith,
-            ExpressionOperator.BeginsWithMatch,
-            ExpressionOperator.NotBeginsWith,
-            ExpressionOperator.NotBeginsWithMatch,
+            ExpressionOperator.StartsWith,
+            ExpressionOperator.DoesNotStartWith,
 
-            ExpressionOperator.Equals,
-            ExpressionOperator.EqualsMatch,
-            ExpressionOperator.NotEqual,
-            ExpressionOperator.NotEqualMatch,
-
-            ExpressionOperator.LongerThan,
-            ExpressionOperator.ShorterThan,
-            ExpressionOperator.NotLongerThan,
-            ExpressionOperator.NotShorterThan,
-            ExpressionOperator.NotInRange,
-            ExpressionOperator.INRange,
-            ExpressionOperator.OutRange,
-
-            ExpressionOperator.None
+            ExpressionOperator.ExactlyMatches,
 
             },
             robotsOps = new ExpressionOperator[] 
             {
 
             ExpressionOperator.Contains,
-            ExpressionOperator.ContainsMatch,
-            ExpressionOperator.NotContains,
-            ExpressionOperator.NotContainsMatch,
+            ExpressionOperator.DoesNotContain,
 
-            ExpressionOperator.BeginsWith,
-            ExpressionOperator.BeginsWithMatch,
-            ExpressionOperator.NotBeginsWith,
-            ExpressionOperator.NotBeginsWithMatch,
+            ExpressionOperator.StartsWith,
+            ExpressionOperator.DoesNotStartWith,
 
-            ExpressionOperator.Equals,
-            ExpressionOperator.EqualsMatch,
-            ExpressionOperator.NotEqual,
-            ExpressionOperator.NotEqualMatch,
+            ExpressionOperator.ExactlyMatches,
 
-            ExpressionOperator.LongerThan,
-            ExpressionOperator.ShorterThan,
-            ExpressionOperator.NotLongerThan,
-            ExpressionOperator.NotShorterThan,
-
-            ExpressionOperator.None
+            ExpressionOperator.IsFollow,
+            ExpressionOperator.IsNofollow,
+            ExpressionOperator.IsIndex,
+            ExpressionOperator.IsNoindex,
 
             },
             authOps = new ExpressionOperator[] 
             {
 
             ExpressionOperator.Contains,
-            ExpressionOperator.ContainsMatch,
-            ExpressionOperator.NotContains,
-            ExpressionOperator.NotContainsMatch,
+            ExpressionOperator.DoesNotContain,
 
-            ExpressionOperator.BeginsWith,
-            ExpressionOperator.BeginsWithMatch,
-            ExpressionOperator.NotBeginsWith,
-            ExpressionOperator.NotBeginsWithMatch,
+            ExpressionOperator.StartsWith,
+            ExpressionOperator.DoesNotStartWith,
 
-            ExpressionOperator.Equals,
-            ExpressionOperator.EqualsMatch,
-            ExpressionOperator.NotEqual,
-            ExpressionOperator.NotEqualMatch,
-
-            ExpressionOperator.LongerThan,
-            ExpressionOperator.ShorterThan,
-            ExpressionOperator.NotLongerThan,
-            ExpressionOperator.NotShorterThan,
-
-            ExpressionOperator.None
+            ExpressionOperator.ExactlyMatches,
 
             },
             httpStatusOps = new ExpressionOperator[] 
             {
 
-            ExpressionOperator.NotEqual,
-            ExpressionOperator.NotEqualMatch,
-            ExpressionOperator.Equals,
-            ExpressionOperator.EqualsMatch,
-            ExpressionOperator.INRange,
-            ExpressionOperator.OutRange,
+            ExpressionOperator.NotEqualTo,
+            ExpressionOperator.EqualTo,
 
-            ExpressionOperator.None
+            ExpressionOperator.Is2xx,
+            ExpressionOperator.Is3xx,
+            ExpressionOperator.Is4xx,
+            ExpressionOperator.Is5xx,
+            ExpressionOperator.IsOK,
+            ExpressionOperator.IsRedirect,
+            ExpressionOperator.IsNotFound,
+            ExpressionOperator.IsNotOK,
+            ExpressionOperator.IsHttpStatusValue,
 
             },
             imageAltAttributeOps = new ExpressionOperator[]
             {
-                ExpressionOperator.NotEqual,
-                ExpressionOperator.NotEqualMatch,
-                ExpressionOperator.Equals,
-                ExpressionOperator.EqualsMatch,
-                ExpressionOperator.LongerThan,
-                ExpressionOperator.ShorterThan,
-                ExpressionOperator.NotLongerThan,
-                ExpressionOperator.NotShorterThan,
-                ExpressionOperator.INRange,
-                ExpressionOperator.OutRange,
-                ExpressionOperator.NotInRange,
-                ExpressionOperator.Null
+                ExpressionOperator.ExactlyMatches,
+                ExpressionOperator.IsNullOrEmpty,
             },
             imageTitleAttributeOps = new ExpressionOperator[]
             {
-                ExpressionOperator.NotEqual,
-                ExpressionOperator.NotEqualMatch,
-                ExpressionOperator.Equals,
-                ExpressionOperator.EqualsMatch,
-                ExpressionOperator.LongerThan,
-                ExpressionOperator.ShorterThan,
-                ExpressionOperator.NotLongerThan,
-                ExpressionOperator.NotShorterThan,
-                ExpressionOperator.INRange,
-                ExpressionOperator.OutRange,
-                ExpressionOperator.NotInRange,
-                ExpressionOperator.Null
+                ExpressionOperator.ExactlyMatches,
+                ExpressionOperator.IsNullOrEmpty,
             };
 
         /// <summary>
@@ -574,9 +408,6 @@ namespace BrameVel.BL.Filters
             switch (property)
             {
 
-                // All six heading count properties share one numeric set. It holds equality and
-                // inequality with their Match forms, INRange, OutRange, GreaterThan and LessThan,
-                // and has no None entry.
                 case QuerableProperty.H1Count:
                 case QuerableProperty.H2Count:
                 case QuerableProperty.H3Count:
@@ -587,122 +418,84 @@ namespace BrameVel.BL.Filters
                     // here.
                     return ExpressionOperatorsManager.headingsCountOps;
 
-                // The six single-level heading properties and Headings share the widest text set.
-                // It adds IsPresent, DoesNotAppear, CountExceds and AtRow to the range, text and
-                // length operators. These are the properties that Present.OccurrenceCount can
-                // match: Headings matches every heading, and the others match by heading type
-                // name.
                 case QuerableProperty.H1:
                 case QuerableProperty.H2:
                 case QuerableProperty.H3:
                 case QuerableProperty.H4:
                 case QuerableProperty.H5:
                 case QuerableProperty.H6:
-                case QuerableProperty.Headings:
+                case QuerableProperty.AnyHeading:
                     return ExpressionOperatorsManager.headingsOps;
 
-                // Raw and gzipped byte sizes use the same numeric members as crawling depth and
-                // heading counts.
                 case QuerableProperty.Bytes:
-                case QuerableProperty.BytesGZiped:
                     return ExpressionOperatorsManager.bytesOps;
 
-                // Fetch time and TTFB allow only INRange and OutRange, served from two separate
-                // arrays with identical content.
                 case QuerableProperty.FetchTime:
                     return ExpressionOperatorsManager.fetchTimeOps;
 
                 case QuerableProperty.TTFB:
                     return ExpressionOperatorsManager.ttfbOps;
 
-                // Title allows the text comparisons, the four length comparisons, NotInRange,
-                // INRange, OutRange and None, but no EndsWith operators.
                 case QuerableProperty.Title:
                     return ExpressionOperatorsManager.titleOps;
 
-                // URL and Path use sets with identical members, and they are the only sets that
-                // include the EndsWith family.
                 case QuerableProperty.URL:
                     return ExpressionOperatorsManager.urlOps;
 
                 case QuerableProperty.Path:
                     return ExpressionOperatorsManager.pathOps;
 
-                // Robots gets the text and length comparisons with None, but no range operators.
-                case QuerableProperty.Robots:
+                case QuerableProperty.RobotsDirective:
                     return ExpressionOperatorsManager.robotsOps;
 
-                // HTML admits a single operator, NoHTMLPresent.
-                case QuerableProperty.HTML:
+                case QuerableProperty.Html:
                     return ExpressionOperatorsManager.htmlOps;
 
-                // InnerText offers only Contains and NotContains with their Match forms, the
-                // length comparisons and None; prefix and equality tests are not offered for it.
                 case QuerableProperty.InnerText:
                     return ExpressionOperatorsManager.innerTextOps;
 
-                // MetaDescription gets its own array, with the same members in the same order as
-                // Title.
                 case QuerableProperty.MetaDescription:
                     return ExpressionOperatorsManager.metaDescriptionOps;
 
-                // WWWAuth reads authOps, whose members match robotsOps.
-                case QuerableProperty.WWWAuth:
+                case QuerableProperty.Authority:
                     return ExpressionOperatorsManager.authOps;
 
-                // CrawlingDepth is numeric and gets the same members as Bytes.
-                case QuerableProperty.CrawlingDepth:
+                case QuerableProperty.PageDepth:
                     return ExpressionOperatorsManager.crawlingDepthOps;
 
-                // PageLinks gets the presence and count operators, the text comparisons without
-                // EndsWith, OutsideDomain, OutboundPath, OnPath, the two range operators and None.
                 case QuerableProperty.PageLinks:
                     return ExpressionOperatorsManager.pageLinksOps;
 
-                // LinkAnchorText has no Match variants at all: only Contains, NotContains, Equals,
-                // NotEqual, the four length comparisons and None.
                 case QuerableProperty.LinkAnchorText:
                     return ExpressionOperatorsManager.linkAnchorTextOps;
 
-                // ParseErrors allows AtRow and ErrorCount only.
                 case QuerableProperty.ParseErrors:
                     return ExpressionOperatorsManager.parseErrorOps;
 
-                // HttpStatus allows the equality tests, INRange, OutRange and None, but neither
-                // GreaterThan nor LessThan.
                 case Spider.DB.Entities.QuerableProperty.HttpStatus:
                     return ExpressionOperatorsManager.httpStatusOps;
 
-                // PageImages pairs NotLarger and NotSmaller with the text comparisons and None.
                 case Spider.DB.Entities.QuerableProperty.PageImages:
                     return ExpressionOperatorsManager.pageImagesOps;
 
-                // NestedTables allows AtDepth plus the four equality operators.
                 case Spider.DB.Entities.QuerableProperty.NestedTables:
                     return ExpressionOperatorsManager.nestedTablesOps;
 
-                // DomDepth and DomElements use two separate arrays with identical members.
                 case Spider.DB.Entities.QuerableProperty.DomDepth:
                     return ExpressionOperatorsManager.domDepthOps;
 
                 case Spider.DB.Entities.QuerableProperty.DomElements:
                     return ExpressionOperatorsManager.domElementsOps;
 
-                // Scripts adds AtRow, NotInRange, NotBehindTheFold and MustBeDeferred to the text
-                // comparisons and None.
                 case Spider.DB.Entities.QuerableProperty.Scripts:
                     return ExpressionOperatorsManager.scriptsOps;
 
-                // BlockingScripts, DuplicateScriptURLs, BlockingCSSStyles and DuplicateStyleURLs
-                // each get a one-entry array holding AtRow.
                 case Spider.DB.Entities.QuerableProperty.BlockingScripts:
                     return ExpressionOperatorsManager.blockingScriptsOps;
 
                 case Spider.DB.Entities.QuerableProperty.DuplicateScriptURLs:
                     return ExpressionOperatorsManager.duplicateScriptURLsOps;
 
-                // CSSStyles has the same members as Scripts, except that MustBeAsync takes the
-                // place of MustBeDeferred.
                 case Spider.DB.Entities.QuerableProperty.CSSStyles:
                     return ExpressionOperatorsManager.cSSStylesOps;
 
@@ -713,13 +506,9 @@ namespace BrameVel.BL.Filters
                 case Spider.DB.Entities.QuerableProperty.DuplicateStyleURLs:
                     return ExpressionOperatorsManager.duplicateSiteURLsOps;
 
-                // Image alt attributes get equality, length and range operators, with Null as the
-                // last entry and no None.
                 case Spider.DB.Entities.QuerableProperty.ImageAltAttribute:
                     return ExpressionOperatorsManager.imageAltAttributeOps;
 
-                // The title attribute's array repeats the alt attribute's members in the same
-                // order.
                 case Spider.DB.Entities.QuerableProperty.ImageTitleAttribute:
                     return ExpressionOperatorsManager.imageTitleAttributeOps;
 

@@ -51,201 +51,65 @@ namespace BrameVel.BL.Filters
 
             switch (querableProperty)
             {
-                case QuerableProperty.Category:
-                    qp.Property = QuerableProperty.Category;
-                    qp.PropertyType = QuerablePropertyType.String;
-                    qp.PropertyValueValidator = defaultValidator;
-                    qp.PropertyDefaultValue = string.Empty;
-                    break;
-                case QuerableProperty.Hreflang:
-                    qp.Property = QuerableProperty.Hreflang;
-                    qp.PropertyType = QuerablePropertyType.String;
-                    qp.PropertyValueValidator = defaultValidator;
-                    qp.PropertyDefaultValue = string.Empty;
-                    break;
-                case QuerableProperty.MetaCanonical:
-                    qp.Property = QuerableProperty.MetaCanonical;
-                    qp.PropertyType = QuerablePropertyType.String;
-                    qp.PropertyValueValidator = defaultValidator;
-                    qp.PropertyDefaultValue = string.Empty;
-                    break;
+                // Text properties: the accept-all validator and an empty default.
+                case QuerableProperty.Title:
+                case QuerableProperty.URL:
+                case QuerableProperty.Path:
+                case QuerableProperty.RobotsDirective:
+                case QuerableProperty.Html:
+                case QuerableProperty.InnerText:
                 case QuerableProperty.MetaDescription:
-                    qp.Property = QuerableProperty.MetaDescription;
-                    qp.PropertyType = QuerablePropertyType.String;
-                    qp.PropertyValueValidator = defaultValidator;
-                    qp.PropertyDefaultValue = string.Empty;
-                    break;
-                case QuerableProperty.MetaKeywords:
-                    qp.Property = QuerableProperty.MetaKeywords;
-                    qp.PropertyType = QuerablePropertyType.String;
-                    qp.PropertyValueValidator = defaultValidator;
-                    qp.PropertyDefaultValue = string.Empty;
-                    break;
-                case QuerableProperty.MetaRobot:
-                    qp.Property = QuerableProperty.MetaRobot;
-                    qp.PropertyType = QuerablePropertyType.String;
-                    qp.PropertyValueValidator = defaultValidator;
-                    qp.PropertyDefaultValue = string.Empty;
-                    break;
-                case QuerableProperty.ParentNode:
-                    qp.Property = querableProperty;
-                    qp.PropertyType = QuerablePropertyType.String;
-                    qp.PropertyValueValidator = defaultValidator;
-                    qp.PropertyDefaultValue = string.Empty;
-                    break;
-                case QuerableProperty.ParentPage:
-                    qp.Property = QuerableProperty.ParentPage;
-                    qp.PropertyType = QuerablePropertyType.String;
-                    qp.PropertyValueValidator = defaultValidator;
-                    qp.PropertyDefaultValue = string.Empty;
-                    break;
-                case QuerableProperty.Anchor:
-                    qp.Property = QuerableProperty.Anchor;
-                    qp.PropertyType = QuerablePropertyType.Long;
-                    qp.PropertyValueValidator = onlyNumbersValidator;
-                    qp.PropertyDefaultValue = LongDefaultValue;
-                    break;
-                case QuerableProperty.AnchorTextLen:
-                    qp.Property = QuerableProperty.AnchorTextLen;
-                    qp.PropertyType = QuerablePropertyType.Long;
-                    qp.PropertyValueValidator = onlyNumbersValidator;
-                    qp.PropertyDefaultValue = LongDefaultValue;
-                    break;
-                // Href and RobotsTxtUrl are filtered as numbers (Long type, digits only), not as
-                // URL strings.
-                case QuerableProperty.Href:
-                case QuerableProperty.RobotsTxtUrl:
-                    qp.Property = querableProperty;
-                    qp.PropertyType = QuerablePropertyType.Long;
-                    qp.PropertyValueValidator = onlyNumbersValidator;
-                    qp.PropertyDefaultValue = LongDefaultValue;
-                    break;
+                case QuerableProperty.Authority:
                 case QuerableProperty.H1:
                 case QuerableProperty.H2:
                 case QuerableProperty.H3:
                 case QuerableProperty.H4:
                 case QuerableProperty.H5:
                 case QuerableProperty.H6:
-                case QuerableProperty.DomTree:
+                case QuerableProperty.AnyHeading:
+                case QuerableProperty.PageLinks:
+                case QuerableProperty.LinkAnchorText:
+                case QuerableProperty.ImageAltAttribute:
+                case QuerableProperty.ImageTitleAttribute:
                     qp.Property = querableProperty;
                     qp.PropertyType = QuerablePropertyType.String;
                     qp.PropertyValueValidator = defaultValidator;
                     qp.PropertyDefaultValue = string.Empty;
                     break;
-                case QuerableProperty.AdlExtLinkXpath:
-                case QuerableProperty.AdlExtLinkTargets:
-                case QuerableProperty.AdlExtLinkTargetsNF:
-                case QuerableProperty.AdlExtLinkXpathAnchor:
-                case QuerableProperty.AdlExtLinkXpathLNF:
-                case QuerableProperty.AdlExtLinkXpathNFLNF:
+                // Byte sizes are filtered as Long numbers, digits only.
+                case QuerableProperty.Bytes:
+                case QuerableProperty.ViewStateBytes:
                     qp.Property = querableProperty;
-                    qp.PropertyType = QuerablePropertyType.Int;
-                    qp.PropertyValueValidator = onlyNumbersValidator;
-                    qp.PropertyDefaultValue = IntDefaultValue;
-                    break;
-                case QuerableProperty.IncomingTreeLinks:
-                    qp.Property = QuerableProperty.IncomingTreeLinks;
                     qp.PropertyType = QuerablePropertyType.Long;
                     qp.PropertyValueValidator = onlyNumbersValidator;
                     qp.PropertyDefaultValue = LongDefaultValue;
                     break;
-                case QuerableProperty.LinkAlt:
-                    qp.Property = QuerableProperty.LinkAlt;
-                    qp.PropertyType = QuerablePropertyType.String;
-                    qp.PropertyValueValidator = defaultValidator;
-                    qp.PropertyDefaultValue = string.Empty;
-                    break;
-                case QuerableProperty.LinkRel:
-                    qp.Property = QuerableProperty.LinkRel;
-                    qp.PropertyType = QuerablePropertyType.String;
-                    qp.PropertyValueValidator = defaultValidator;
-                    qp.PropertyDefaultValue = string.Empty;
-                    break;
-                case QuerableProperty.LinkAltLen:
-                    qp.Property = querableProperty;
-                    qp.PropertyType = QuerablePropertyType.Int;
-                    qp.PropertyValueValidator = onlyNumbersValidator;
-                    qp.PropertyDefaultValue = IntDefaultValue;
-                    break;
-                case QuerableProperty.PageHtmlToTextRatio:
-                    qp.Property = querableProperty;
-                    qp.PropertyType = QuerablePropertyType.Int;
-                    qp.PropertyValueValidator = onlyNumbersValidator;
-                    // This is the only numeric property whose default is not zero: it defaults to
-                    // 200.
-                    qp.PropertyDefaultValue = 200.ToString(CultureInfo.InvariantCulture);
-                    break;
-                case QuerableProperty.LinkTarget:
-                    qp.Property = QuerableProperty.LinkTarget;
-                    qp.PropertyType = QuerablePropertyType.Int;
-                    qp.PropertyValueValidator = onlyNumbersValidator;
-                    qp.PropertyDefaultValue = IntDefaultValue;
-                    break;
-                case QuerableProperty.PageCrawlDepth:
-                    qp.Property = QuerableProperty.PageCrawlDepth;
-                    qp.PropertyType = QuerablePropertyType.Int;
-                    qp.PropertyValueValidator = onlyNumbersValidator;
-                    qp.PropertyDefaultValue = IntDefaultValue;
-                    break;
-                case QuerableProperty.PageDomNodesCount:
-                    qp.Property = QuerableProperty.PageDomNodesCount;
-                    qp.PropertyType = QuerablePropertyType.Int;
-                    qp.PropertyValueValidator = onlyNumbersValidator;
-                    qp.PropertyDefaultValue = IntDefaultValue;
-                    break;
-                case QuerableProperty.PageHtmlSize:
-                    qp.Property = QuerableProperty.PageHtmlSize;
-                    qp.PropertyType = QuerablePropertyType.Int;
-                    qp.PropertyValueValidator = onlyNumbersValidator;
-                    qp.PropertyDefaultValue = IntDefaultValue;
-                    break;
-                case QuerableProperty.PageHyperlinks:
-                    qp.Property = QuerableProperty.PageHyperlinks;
-                    qp.PropertyType = QuerablePropertyType.Int;
-                    qp.PropertyValueValidator = onlyNumbersValidator;
-                    qp.PropertyDefaultValue = IntDefaultValue;
-                    break;
+                // Times, depths and counts are filtered as Int numbers, digits only.
+                case QuerableProperty.TTFB:
+                case QuerableProperty.FetchTime:
+                case QuerableProperty.H1Count:
+                case QuerableProperty.H2Count:
+                case QuerableProperty.H3Count:
+                case QuerableProperty.H4Count:
+                case QuerableProperty.H5Count:
+                case QuerableProperty.H6Count:
+                case QuerableProperty.PageDepth:
+                case QuerableProperty.ParseErrors:
+                case QuerableProperty.HttpStatus:
                 case QuerableProperty.PageImages:
-                    qp.Property = QuerableProperty.PageImages;
+                case QuerableProperty.NestedTables:
+                case QuerableProperty.DomDepth:
+                case QuerableProperty.DomElements:
+                case QuerableProperty.Scripts:
+                case QuerableProperty.BlockingScripts:
+                case QuerableProperty.DuplicateScriptURLs:
+                case QuerableProperty.CSSStyles:
+                case QuerableProperty.BlockingCSSStyles:
+                case QuerableProperty.DuplicateStyleURLs:
+                    qp.Property = querableProperty;
                     qp.PropertyType = QuerablePropertyType.Int;
                     qp.PropertyValueValidator = onlyNumbersValidator;
                     qp.PropertyDefaultValue = IntDefaultValue;
-                    break;
-                case QuerableProperty.PageIncomingInternalLinks:
-                    qp.Property = QuerableProperty.PageIncomingInternalLinks;
-                    qp.PropertyType = QuerablePropertyType.Int;
-                    qp.PropertyValueValidator = onlyNumbersValidator;
-                    qp.PropertyDefaultValue = IntDefaultValue;
-                    break;
-                case QuerableProperty.PageInnerTextLength:
-                    qp.Property = QuerableProperty.PageInnerTextLength;
-                    qp.PropertyType = QuerablePropertyType.Int;
-                    qp.PropertyValueValidator = onlyNumbersValidator;
-                    qp.PropertyDefaultValue = IntDefaultValue;
-                    break;
-                case QuerableProperty.PageOutcomingInternalLinks:
-                    qp.Property = QuerableProperty.PageOutcomingInternalLinks;
-                    qp.PropertyType = QuerablePropertyType.Int;
-                    qp.PropertyValueValidator = onlyNumbersValidator;
-                    qp.PropertyDefaultValue = IntDefaultValue;
-                    break;
-                case QuerableProperty.PageTitleLength:
-                    qp.Property = QuerableProperty.PageTitleLength;
-                    qp.PropertyType = QuerablePropertyType.Int;
-                    qp.PropertyValueValidator = onlyNumbersValidator;
-                    qp.PropertyDefaultValue = IntDefaultValue;
-                    break;
-                case QuerableProperty.PageHreflangRecipTags:
-                    qp.Property = QuerableProperty.PageHreflangRecipTags;
-                    qp.PropertyType = QuerablePropertyType.String;
-                    qp.PropertyValueValidator = defaultValidator;
-                    qp.PropertyDefaultValue = string.Empty;
-                    break;
-                case QuerableProperty.SecurityWarningType:
-                    qp.Property = QuerableProperty.SecurityWarningType;
-                    qp.PropertyType = QuerablePropertyType.String;
-                    qp.PropertyValueValidator = defaultValidator;
-                    qp.PropertyDefaultValue = string.Empty;
                     break;
                 default:
                     // Throwing happens before the cache insert, so an unsupported value never

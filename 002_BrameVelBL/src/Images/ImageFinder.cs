@@ -9,6 +9,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using BrameVel.BL.Breakdown;
 using BrameVel.Spider;
 using BrameVel.Spider.DB.Entities;
@@ -485,7 +486,8 @@ namespace BrameVel.BL.Images
 
 
       // match by filters and add to filter dictionary
-      ImgsFilterEnum[] filters = (ImgsFilterEnum[])Enum.GetValues(typeof(ImgsFilterEnum));
+      // Distinct: an enum value with two names comes back twice.
+      ImgsFilterEnum[] filters = ((ImgsFilterEnum[])Enum.GetValues(typeof(ImgsFilterEnum))).Distinct().ToArray();
       // Every filter gets a list, even an empty one, so later lookups never miss a key.
       foreach (ImgsFilterEnum f in filters)
       {

@@ -201,7 +201,8 @@ namespace BrameVel.BL.Links
 
             // One bucket per filter value, created up front so that every key exists in
             // DicByFilterOption even when no link passes that filter.
-            var allDestTypes = (LinksFilterEnum[])Enum.GetValues(typeof(LinksFilterEnum));
+            // Distinct: an enum value with two names comes back twice.
+            var allDestTypes = Enum.GetValues(typeof(LinksFilterEnum)).Cast<LinksFilterEnum>().Distinct();
 
             foreach (var dt in allDestTypes)
             {

@@ -26,7 +26,7 @@ namespace BrameVel.WinFormGui.Controls {
             // 
             // expressionRowBindingSource
             // 
-            this.expressionRowBindingSource.DataSource = typeof(BrameVel.BL.Filters.ExpressionRow);
+            this.expressionRowBindingSource.DataSource = typeof(BrameVel.Spider.DB.Entities.ExpressionRow);
             // 
             // colProperty
             // 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using BrameVel.BL.Filters;
+using BrameVel.Spider.DB.Entities;
 
 namespace BrameVel.WinFormGui.Controls {
     /// <summary>
@@ -186,13 +187,13 @@ namespace BrameVel.WinFormGui.Controls {
 
 
         /// <summary>
-        /// A row with no Property yet gets NA written into it, so this read changes the grid as a
-        /// side effect.
+        /// A row with no Property yet gets Title, the default property, written into it, so this
+        /// read changes the grid as a side effect.
         /// </summary>
         QuerableProperty ReadCurrentQuerableProperty() {
             DataGridViewCell cell = this.CurrentRow.Cells[this.colProperty.Index];
             if (cell.Value == null) {
-                cell.Value = QuerableProperty.NA;
+                cell.Value = QuerableProperty.Title;
             }
 
             QuerableProperty property = (QuerableProperty)cell.Value;

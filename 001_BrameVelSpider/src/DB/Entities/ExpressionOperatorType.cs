@@ -8,5 +8,10 @@ namespace BrameVel.Spider.DB.Entities
         Binary,
 
         Unary,
+
+        /// <summary>
+        /// The name the filter editor uses for Binary: the operator takes a right operand.
+        /// </summary>
+        RightOperand = Binary,
     }
 }
