@@ -649,7 +649,7 @@ namespace BrameVel.WinFormGui.Forms
                             bool showChartTabs = true;
                             // The session pane hides its chart tabs when hosted by the site
                             // fetcher dialog or the session manager form.
-                            if (this.dockContent is WinFormGui.Forms.SiteFetcherDialog ||
+                            if (this.dockContent is WinFormGui.SiteFetcherDialog ||
                                 this.dockContent is WinFormGui.Forms.ManageSessionsForm)
                             {
                                 showChartTabs = false;

@@ -52,19 +52,19 @@ namespace BrameVel.WinFormGui.Forms
             Controller = controller;
 
             // Set Mandatory Columns in Suggestion Grids
-            suggGridWithGACode.SetMandatoryColumns(SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Title);
-            suggGridMissingGACode.SetMandatoryColumns(SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Title);
-            suggGridRepeatedGACode.SetMandatoryColumns(SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Title);
-            suggGridMultipleGACode.SetMandatoryColumns(SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Title);
-            suggGridGlobalSiteTagCode.SetMandatoryColumns(SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Title);
-            suggGridOldAnalyticsJsCode.SetMandatoryColumns(SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Title);
-            suggGridOldGaJsCode.SetMandatoryColumns(SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Title);
-            suggGridHavingSynchScript.SetMandatoryColumns(SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Title);
-            suggGridWithGACustomVars.SetMandatoryColumns(SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Title);
-            suggGridHavingUrchinCode.SetMandatoryColumns(SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Title);
-            suggGridWithGtmCode.SetMandatoryColumns(SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Title);
-            suggGridNoGaAndNoGtm.SetMandatoryColumns(SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Title);
-            suggGridBothGaAndGtm.SetMandatoryColumns(SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Title);
+            suggGridWithGACode.SetMandatoryColumns(new[] { SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Title });
+            suggGridMissingGACode.SetMandatoryColumns(new[] { SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Title });
+            suggGridRepeatedGACode.SetMandatoryColumns(new[] { SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Title });
+            suggGridMultipleGACode.SetMandatoryColumns(new[] { SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Title });
+            suggGridGlobalSiteTagCode.SetMandatoryColumns(new[] { SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Title });
+            suggGridOldAnalyticsJsCode.SetMandatoryColumns(new[] { SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Title });
+            suggGridOldGaJsCode.SetMandatoryColumns(new[] { SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Title });
+            suggGridHavingSynchScript.SetMandatoryColumns(new[] { SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Title });
+            suggGridWithGACustomVars.SetMandatoryColumns(new[] { SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Title });
+            suggGridHavingUrchinCode.SetMandatoryColumns(new[] { SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Title });
+            suggGridWithGtmCode.SetMandatoryColumns(new[] { SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Title });
+            suggGridNoGaAndNoGtm.SetMandatoryColumns(new[] { SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Title });
+            suggGridBothGaAndGtm.SetMandatoryColumns(new[] { SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Title });
 
             // Only detaches the page from the control; the page and its grid still exist, so
             // GetTabPage and GetSuggGridWithGACustomVars keep working for it, but it is neither

@@ -108,8 +108,8 @@ namespace BrameVel.WinFormGui.Forms
             // The mandatory columns match the visibility set in InitializeComponent. The
             // missing-title grid shows Description but not Title, and the missing-description grid
             // shows Title but not Description, so each keeps Url plus the field it shows.
-            suggGridMissingTitle.SetMandatoryColumns(SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Description);
-            suggGridMissingDescr.SetMandatoryColumns(SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Title);
+            suggGridMissingTitle.SetMandatoryColumns(new[] { SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Description });
+            suggGridMissingDescr.SetMandatoryColumns(new[] { SuggestionGridPController.ColumnP.Url, SuggestionGridPController.ColumnP.Title });
             this.AutoHideRightPanes = true;
             pieChartViewer.HighlightedPieIndexChanged += new EventHandler<HighlightedPieIndexChangedEventArgs>(PieChartViewer_HighlightedPieIndexChanged);
         }

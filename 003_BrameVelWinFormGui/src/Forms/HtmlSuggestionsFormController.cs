@@ -9,7 +9,6 @@
  */
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Globalization;
 using BrameVel.BL;
 using BrameVel.BL.Histogram;

@@ -16,7 +16,7 @@ using BrameVel.WinFormGui.Controls.DataGridViewExStuff;
 
 namespace BrameVel.WinFormGui.Forms
 {
-    public interface IDataExtractionFormView
+    public interface IDataExtractionFormView : ITabFormView, GuiInterfaces.ICloseView
     {
         void SetGwtPreferredSiteProperty(string baseUri);
 

@@ -10,7 +10,7 @@ using BrameVel.WinFormGui.Controls;
 
 namespace BrameVel.WinFormGui.Forms
 {
-    public interface IFilterCustomFormView
+    public interface IFilterCustomFormView : GuiInterfaces.ICloseView
     {
         void RemoveFilter(CustomFilter filter);
 

@@ -11,7 +11,7 @@ using BrameVel.WinFormGui.Controls.DataGridViewExStuff;
 
 namespace BrameVel.WinFormGui.Forms
 {
-    public interface IGASuggestionsFormView
+    public interface IGASuggestionsFormView : ITabFormView, GuiInterfaces.ICloseView, IView
     {
         bool Aborted { get; }
 

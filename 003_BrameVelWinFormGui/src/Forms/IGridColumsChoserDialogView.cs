@@ -6,7 +6,7 @@ using BrameVel.WinFormGui.Controls;
 
 namespace BrameVel.WinFormGui.Forms
 {
-    public interface IGridColumsChoserDialogView
+    public interface IGridColumsChoserDialogView : IView
     {
         void BindSource(IDataGridViewExView colGrid);
     }

@@ -13,7 +13,7 @@ using BrameVel.WinFormGui.Helpers;
 
 namespace BrameVel.WinFormGui.Forms
 {
-    public interface IHtmlSuggestionsFormView
+    public interface IHtmlSuggestionsFormView : ITabFormView, GuiInterfaces.ICloseView, IView
     {
         bool Aborted { get; }
 

@@ -19,7 +19,7 @@ using BrameVel.WinFormGui.Controls.DataGridViewExStuff;
 
 namespace BrameVel.WinFormGui.Forms
 {
-    public interface IImagesInspectorFormView
+    public interface IImagesInspectorFormView : GuiInterfaces.ICloseView
     {
         /// <summary>
         /// Read-only here; the view owns the flag and the controller can only read it.

@@ -13,7 +13,7 @@ using BrameVel.WinFormGui.Controls.DataGridViewExStuff;
 
 namespace BrameVel.WinFormGui.Forms
 {
-    public interface IInternationalSuggestionsFormView
+    public interface IInternationalSuggestionsFormView : GuiInterfaces.ICloseView
     {
         /// <summary>
         /// Returns true when user cancels abortable task

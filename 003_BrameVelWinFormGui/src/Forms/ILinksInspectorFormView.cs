@@ -18,7 +18,7 @@ using BrameVel.WinFormGui.Controls.DataGridViewExStuff;
 
 namespace BrameVel.WinFormGui.Forms
 {
-    public interface ILinksInspectorFormView
+    public interface ILinksInspectorFormView : GuiInterfaces.ICloseView, IView
     {
         /// <summary>
         /// Gets the EnumMatchType selected

@@ -10,7 +10,7 @@ using BrameVel.Spider.DB.Entities;
 
 namespace BrameVel.WinFormGui.Forms
 {
-    public interface IManageSessionsFormView
+    public interface IManageSessionsFormView : ITabFormView, GuiInterfaces.ICloseView
     {
         void instance_editionChanged(object sender, Spider.ItemEventArgs<EditionMediators.IEditionMediator> e);
 

@@ -12,7 +12,7 @@ using BrameVel.WinFormGui.Controls.DataGridViewExStuff;
 
 namespace BrameVel.WinFormGui.Forms
 {
-    public interface IPerfSuggestionsFormView
+    public interface IPerfSuggestionsFormView : GuiInterfaces.ICloseView, IView
     {
         /// <summary>
         /// Returns true when user cancels abortable task

@@ -15,7 +15,7 @@ using BrameVel.WinFormGui.Controls.DataGridViewExStuff;
 
 namespace BrameVel.WinFormGui.Forms
 {
-    public interface IReadabilityFormView
+    public interface IReadabilityFormView : GuiInterfaces.ICloseView
     {
         bool Aborted { get; }
         string XPathText { get; set; }

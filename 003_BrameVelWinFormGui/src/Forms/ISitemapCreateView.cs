@@ -14,7 +14,7 @@ using BrameVel.WinFormGui.Helpers;
 
 namespace BrameVel.WinFormGui.Forms
 {
-    public interface ISitemapCreateView
+    public interface ISitemapCreateView : GuiInterfaces.ICloseView
     {
         void AuthGridSortableBind(List<SitemapCreateController.ModelAndDic> data, String startAuth);
         /// <summary>

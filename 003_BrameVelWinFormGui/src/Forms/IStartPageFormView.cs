@@ -10,7 +10,7 @@ using BrameVel.WinFormGui.ObjectModel;
 
 namespace BrameVel.WinFormGui.Forms
 {
-    public interface IStartPageFormView
+    public interface IStartPageFormView : GuiInterfaces.ICloseView
     {
         void LoadSessions(ISessionCollection<CrawlingSession> sessionsList);
 

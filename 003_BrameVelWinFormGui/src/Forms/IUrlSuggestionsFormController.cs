@@ -84,7 +84,7 @@ namespace BrameVel.WinFormGui.Forms
 
         TooManyTokens,
     }
-    public interface IUrlSuggestionsFormView
+    public interface IUrlSuggestionsFormView : ITabFormView, GuiInterfaces.ICloseView
     {
         bool Aborted { get; }
         /// <summary>

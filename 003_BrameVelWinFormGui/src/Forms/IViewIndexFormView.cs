@@ -6,7 +6,7 @@ using BrameVel.WinFormGui.Controls;
 
 namespace BrameVel.WinFormGui.Forms
 {
-    public interface IViewIndexFormView
+    public interface IViewIndexFormView : ITabFormView, GuiInterfaces.ICloseView, IView
     {
         ISessionHeadDescriptorView GetSessionHeadDescriptorView();
         IViewSwitcher GetViewSwitcherView();

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace BrameVel.WinFormGui.Forms
 {
-    public interface IViewRobotsTxtFormView
+    public interface IViewRobotsTxtFormView : ITabFormView, GuiInterfaces.ICloseView, IView
     {
         void BindData(List<BrameVel.Spider.IRobotsTxt> botList);
         BrameVel.Spider.IRobotsTxt GetItemAt(int rowIndex);

@@ -6,7 +6,7 @@ using BrameVel.WinFormGui.Controls;
 
 namespace BrameVel.WinFormGui.Forms
 {
-    public interface IViewSessionFormView
+    public interface IViewSessionFormView : ITabFormView, GuiInterfaces.ICloseView, IView
     {
         ISessionHeadDescriptorView GetSessionHeadDescriptorView();
         ISiteTreeView GetSiteTreeView();

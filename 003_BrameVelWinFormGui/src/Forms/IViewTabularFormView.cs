@@ -13,7 +13,7 @@ using BrameVel.BL.SearchStuff;
 
 namespace BrameVel.WinFormGui.Forms
 {
-    public interface IViewTabularFormView
+    public interface IViewTabularFormView : GuiInterfaces.ICloseView
     {
         ISessionHeadDescriptorView GetSessionHeadDescriptorView();
         IDataGridViewExView GetDataGridViewExView();

@@ -11,7 +11,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using System.Globalization;
@@ -35,7 +34,6 @@ using BrameVel.BL.Images;
 using BrameVel.BL.Descriptors;
 using BrameVel.BL.Histogram;
 
-using Microsoft.VisualBasic;
 
 using HtmlAgilityPack;
 using BrameVel.WinFormGui.Helpers;
@@ -247,7 +245,7 @@ namespace BrameVel.WinFormGui.Forms
             {
                 // The edition mediator is queried on every read, so the answer follows the current
                 // edition without caching.
-                IEditionMediator em = this.IocContainer.GetEditionMediator();
+                IEditionMediator em = IocContainer.GetEditionMediator();
                 return em.CanInspectImages;
             }
         }

@@ -70,13 +70,13 @@ namespace BrameVel.WinFormGui.Forms
             grid.Columns.Remove(colSourceLanguage);
             grid.Columns.Remove(colDestinationLanguage);
 
-            suggGridNonMatchingPages.SetMandatoryColumns(
+            suggGridNonMatchingPages.SetMandatoryColumns(new[] {
                 SuggestionGridPController.ColumnP.Url,
-                SuggestionGridPController.ColumnP.Title);
+                SuggestionGridPController.ColumnP.Title });
 
-            suggGridMatchingPages.SetMandatoryColumns(
+            suggGridMatchingPages.SetMandatoryColumns(new[] {
                 SuggestionGridPController.ColumnP.Url,
-                SuggestionGridPController.ColumnP.Title);
+                SuggestionGridPController.ColumnP.Title });
 
             LocalizedEnumComboHelper.SetDataSource<EnumMatchType>(cmbUrlMatchType);
             // The initial index is set before SelectedIndexChanged is subscribed, so the

@@ -11,7 +11,6 @@
  */
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -239,7 +238,7 @@ namespace BrameVel.WinFormGui.Forms
 			{
 				SetButtonsStatus(contextMenuGrid.Items, false);
 				this.progressBar.Show();
-			});
+			}, null);
 		}
 
 		protected override void OnLoad(EventArgs e)
@@ -422,7 +421,7 @@ namespace BrameVel.WinFormGui.Forms
 				SetButtonsStatus(contextMenuGrid.Items, true);
 
 				progressBar.Hide();
-			});
+			}, null);
 		}
 
 		public void Sessions_ItemRemoved(object sender, ItemChangedEventArgs<CrawlingSession> e)
@@ -438,7 +437,7 @@ namespace BrameVel.WinFormGui.Forms
 				SetButtonsStatus(contextMenuGrid.Items, gridRowsCount != 0);
 
 				progressBar.Hide();
-			});
+			}, null);
 		}
 
 		public void Sessions_ItemsCleared(object sender, ItemChangedEventArgs<CrawlingSession> e)
@@ -452,7 +451,7 @@ namespace BrameVel.WinFormGui.Forms
 				SetButtonsStatus(contextMenuGrid.Items, false);
 
 				progressBar.Hide();
-			});
+			}, null);
 		}
 
 		private void grid_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)

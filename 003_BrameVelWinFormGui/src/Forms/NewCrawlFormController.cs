@@ -136,7 +136,7 @@ namespace BrameVel.WinFormGui.Forms
             // an authentication option other than None is chosen; otherwise CredentialCache is
             // left unset.
             IEditionMediator editionMediator = IocContainer.GetEditionMediator();
-            if (editionMediator.CanUseHTTPAuth && authParams.AuthenticationUsage != AuthenticationOption.None)
+            if (editionMediator.CanUseHTTPAuth && authParams.AuthenticationUsage != HttpAuthenticationUsage.None)
             {
                 crawlParams.CredentialCache = authParams.GetCredentialCache(crawlParams.BaseUri);
             }

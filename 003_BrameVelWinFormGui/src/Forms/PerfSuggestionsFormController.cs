@@ -408,7 +408,7 @@ namespace BrameVel.WinFormGui.Forms
 
             BuildReportList();
 
-            var ctx = new DataGridViewExStuff.ExportContext
+            var ctx = new Controls.DataGridViewExStuff.ExportContext
             {
                 ReportName = this.CalculateExportName(Resources.Strings.ExportPerfSuggestions, crawlSession)
             };

@@ -338,7 +338,7 @@ namespace BrameVel.WinFormGui.Forms
             // column. The column's Tag (an EnumScoreSystem or null) and the raw value decide the
             // colour and the optional replacement text.
             VssColor cellBackgroundColor = controller.GetCellBackgroundColor(
-                colorize, e.ColumnIndex == colDetectedLanguage.Index, SelectedTextLanguage, col.Tag, e.Value, out strNumberReadability);
+                colorize, e.ColumnIndex == colDetectedLanguage.Index, SelectedTextLanguage, col.Tag, e.Value, ref strNumberReadability);
 
             // When replacement text is returned, FormattingApplied stops the grid from applying
             // its own format string to it.

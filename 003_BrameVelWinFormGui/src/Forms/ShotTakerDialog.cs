@@ -411,7 +411,7 @@ namespace BrameVel.WinFormGui.Forms
                 PageScreenshot pageScreenshot;
                 // The bitmap is disposed once StoreMiniature has built the PageScreenshot from it,
                 // the two sizes, the address and the elapsed load time.
-                using (Bitmap bitmap = BrameVel.WinFormGui.Controls.ScreenCapturer.GetMiniature(zoomedSize, htmlFullSize, myBrowser, copyFromScreen: true))
+                using (Bitmap bitmap = BrameVel.WinFormGui.Controls.ScreenCapturer.GetMiniature(zoomedSize, htmlFullSize, myBrowser, fromFullSize: true))
                 {
                     pageScreenshot = BrameVel.WinFormGui.Controls.ScreenCapturer.StoreMiniature(bitmap, zoomedSize, htmlFullSize, screenshotUri, this.stopWatch.Elapsed);
                 }

@@ -422,7 +422,7 @@ namespace BrameVel.WinFormGui.Forms
                     // The upgrade offer appears only in the free edition, and only when pages plus
                     // images reach the edition limit. For example, with a limit of 500, 480 pages
                     // and 20 images give 500, and the form is shown.
-                    if (editionMediator.EditionEnum == EditionEnum.Free &&
+                    if (editionMediator.EditionEnum == AppServiceReference.Edition.Community &&
                         (summary.CrawledPages + summary.CrawledImages >= editionMediator.MaxUrlNumber))
                     {
                         bool result = view.ShowCrawlLimitReachedForm();
@@ -607,8 +607,8 @@ namespace BrameVel.WinFormGui.Forms
                             // time is recorded for every item; FetchTimeMS is truncated to whole
                             // milliseconds.
                             if (page.PageType == EnumPageType.Page)
-                                bkCollDepth.AddItem(page, page.CrawlingDepth);
-                            bkCollTime.AddItem(page, (int)page.FetchTimeMS);
+                                bkCollDepth.AddItem(page, page.CrawlingDepth, null);
+                            bkCollTime.AddItem(page, (int)page.FetchTimeMS, null);
                         }
 
                         // Values are recomputed once per batch instead of once per page.

@@ -183,7 +183,7 @@ namespace BrameVel.WinFormGui.Forms
 					if (page.PageType != EnumPageType.Html && page.PageType != EnumPageType.RedirectedHtml)
 						continue;
 
-					if (page.StatusCode < 0 || page.EunumCrawlStatus != EnumCrawlStatus.Done)
+					if (page.StatusCode < 0 || page.EunumCrawlStatus != NonExploredReason.Crawled)
 						continue;
 
 					if (page.ExplorationReason == EnumExplorationReason.Robots

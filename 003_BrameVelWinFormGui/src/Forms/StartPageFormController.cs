@@ -6,7 +6,6 @@
  * sessions grid is reloaded on data ready and after every project load.
  */
 using System;
-using System.Data;
 using System.Windows.Forms;
 
 using BrameVel.Spider;

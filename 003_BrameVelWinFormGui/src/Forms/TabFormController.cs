@@ -270,7 +270,7 @@ namespace BrameVel.WinFormGui.Forms
                     }
 
                 }
-            });
+            }, null);
         }
 
         // VAlue from 10% to almost 100%
@@ -313,7 +313,7 @@ namespace BrameVel.WinFormGui.Forms
                     view.SetDefaultCursor();
                     // Hook that lets views react after the overlay is hidden.
                     view.ProgressBarGone();
-                });
+                }, null);
             if (timer != null)
             {
                 timer.Enabled = false;
@@ -406,7 +406,7 @@ namespace BrameVel.WinFormGui.Forms
                     // With AutoReset false, enabling starts exactly one 1000 ms wait.
                     timer.Enabled = true;
                 }
-            });
+            }, null);
 
         }
 
@@ -488,7 +488,7 @@ namespace BrameVel.WinFormGui.Forms
                             || pbLoad.IsFormDisposed)
                         return;
                     pbLoad.Percentage = 0;
-                });
+                }, null);
             }
             return sessionData;
         }
@@ -520,7 +520,7 @@ namespace BrameVel.WinFormGui.Forms
                 // Values above 1 are not applied.
                 if (perc <= 1) pbLoad.Percentage = perc;
 
-            });
+            }, null);
         }
 
         /// <summary>
@@ -599,7 +599,7 @@ namespace BrameVel.WinFormGui.Forms
                 pbLoad.ShowDecimalValues = true;
                 view.SetSplitterVisible(true);
                 pbLoad.Percentage = 0;
-            });
+            }, null);
             
             // The event is raised on the calling thread. The overlay changes above are only posted
             // and may run later.
@@ -628,7 +628,7 @@ namespace BrameVel.WinFormGui.Forms
                 // subscribers may run before it.
                 pbLoad.Percentage = 1;
                 view.IsSplitProgressPanel2Collapsed = true;
-            });
+            }, null);
             
             if (DataProcessed != null)
                 DataProcessed(this, e);
@@ -733,7 +733,7 @@ namespace BrameVel.WinFormGui.Forms
                     || pbLoad.IsFormDisposed)
                     return;
                 pbLoad.Percentage = e.Percentage;
-            });
+            }, null);
         }
 
         /// <summary>

@@ -45,33 +45,33 @@ namespace BrameVel.WinFormGui.Forms
 
             // Grids of type SuggestionGridP get Url and Title as mandatory columns; the plain
             // SuggestionGrid ones further down get Url and Count instead.
-            suggGridWeirdCharacters.SetMandatoryColumns(SuggestionGridPController.ColumnP.Url,
-                SuggestionGridPController.ColumnP.Title);
-            suggGridEncodedPath.SetMandatoryColumns(SuggestionGridPController.ColumnP.Url,
-                SuggestionGridPController.ColumnP.Title);
-            suggGridEncodedFileName.SetMandatoryColumns(SuggestionGridPController.ColumnP.Url,
-                SuggestionGridPController.ColumnP.Title);
-            suggGridUpperCaseFileName.SetMandatoryColumns(SuggestionGridPController.ColumnP.Url,
-                SuggestionGridPController.ColumnP.Title);
-            suggGridQsEmptyValues.SetMandatoryColumns(SuggestionGridPController.ColumnP.Url,
-                SuggestionGridPController.ColumnP.Title);
-            suggGridQsRepeatedValues.SetMandatoryColumns(SuggestionGridPController.ColumnP.Url,
-                SuggestionGridPController.ColumnP.Title);
-            suggGridCanonicalMissing.SetMandatoryColumns(SuggestionGridPController.ColumnP.Url,
-                SuggestionGridPController.ColumnP.Title);
-            suggGridCanonicalNotMatchingPath.SetMandatoryColumns(SuggestionGridPController.ColumnP.Url,
-                SuggestionGridPController.ColumnP.Title);
-            suggGridCanonicalNotMatchingPathCasingOnly.SetMandatoryColumns(SuggestionGridPController.ColumnP.Url,
-                SuggestionGridPController.ColumnP.Title);
+            suggGridWeirdCharacters.SetMandatoryColumns(new[] { SuggestionGridPController.ColumnP.Url,
+                SuggestionGridPController.ColumnP.Title });
+            suggGridEncodedPath.SetMandatoryColumns(new[] { SuggestionGridPController.ColumnP.Url,
+                SuggestionGridPController.ColumnP.Title });
+            suggGridEncodedFileName.SetMandatoryColumns(new[] { SuggestionGridPController.ColumnP.Url,
+                SuggestionGridPController.ColumnP.Title });
+            suggGridUpperCaseFileName.SetMandatoryColumns(new[] { SuggestionGridPController.ColumnP.Url,
+                SuggestionGridPController.ColumnP.Title });
+            suggGridQsEmptyValues.SetMandatoryColumns(new[] { SuggestionGridPController.ColumnP.Url,
+                SuggestionGridPController.ColumnP.Title });
+            suggGridQsRepeatedValues.SetMandatoryColumns(new[] { SuggestionGridPController.ColumnP.Url,
+                SuggestionGridPController.ColumnP.Title });
+            suggGridCanonicalMissing.SetMandatoryColumns(new[] { SuggestionGridPController.ColumnP.Url,
+                SuggestionGridPController.ColumnP.Title });
+            suggGridCanonicalNotMatchingPath.SetMandatoryColumns(new[] { SuggestionGridPController.ColumnP.Url,
+                SuggestionGridPController.ColumnP.Title });
+            suggGridCanonicalNotMatchingPathCasingOnly.SetMandatoryColumns(new[] { SuggestionGridPController.ColumnP.Url,
+                SuggestionGridPController.ColumnP.Title });
 
-            suggGridUrlTooLong.SetMandatoryColumns(SuggestionGridController.Column.Url,
-                SuggestionGridController.Column.Count);
-            suggGridUrlTooDeep.SetMandatoryColumns(SuggestionGridController.Column.Url,
-                SuggestionGridController.Column.Count);
-            suggGridQsTooManyParams.SetMandatoryColumns(SuggestionGridController.Column.Url,
-                SuggestionGridController.Column.Count);
-            suggGridTooManyTokens.SetMandatoryColumns(SuggestionGridController.Column.Url,
-                SuggestionGridController.Column.Count);
+            suggGridUrlTooLong.SetMandatoryColumns(new[] { SuggestionGridController.Column.Url,
+                SuggestionGridController.Column.Count });
+            suggGridUrlTooDeep.SetMandatoryColumns(new[] { SuggestionGridController.Column.Url,
+                SuggestionGridController.Column.Count });
+            suggGridQsTooManyParams.SetMandatoryColumns(new[] { SuggestionGridController.Column.Url,
+                SuggestionGridController.Column.Count });
+            suggGridTooManyTokens.SetMandatoryColumns(new[] { SuggestionGridController.Column.Url,
+                SuggestionGridController.Column.Count });
 
             // These three pages are detached from the tab control but stay alive as fields;
             // GetTabPage maps no enum value to them, so the controller never receives adapters for
@@ -235,102 +235,102 @@ namespace BrameVel.WinFormGui.Forms
         /// </summary>
         public SuggestionGridPController GetSuggGridCanonicalAndNoIndex()
         {
-            return suggGridCanonicalAndNoIndex.Controller;
+            return (SuggestionGridPController)suggGridCanonicalAndNoIndex.Controller;
         }
 
         public SuggestionGridPController GetSuggGridCanonicalizedToNoIndexPages()
         {
-            return suggGridCanonicalizedToNoIndexPages.Controller;
+            return (SuggestionGridPController)suggGridCanonicalizedToNoIndexPages.Controller;
         }
 
         public SuggestionGridPController GetSuggGridCanonicalizedToHttpIssueUrls()
         {
-            return suggGridCanonicalizedToHttpIssueUrls.Controller;
+            return (SuggestionGridPController)suggGridCanonicalizedToHttpIssueUrls.Controller;
         }
 
         public SuggestionGridPController GetSuggGridCanonicalizedToNonHtmlPages()
         {
-            return suggGridCanonicalizedToNonHtmlPages.Controller;
+            return (SuggestionGridPController)suggGridCanonicalizedToNonHtmlPages.Controller;
         }
 
         public SuggestionGridPController GetSuggGridCanonicalizedToNonCanonicalPages()
         {
-            return suggGridCanonicalizedToNonCanonicalPages.Controller;
+            return (SuggestionGridPController)suggGridCanonicalizedToNonCanonicalPages.Controller;
         }
 
         public SuggestionGridPController GetSuggGridCanonicalizedToNonCrawledUrls()
         {
-            return suggGridCanonicalizedToNonCrawledUrls.Controller;
+            return (SuggestionGridPController)suggGridCanonicalizedToNonCrawledUrls.Controller;
         }
 
         public SuggestionGridPController GetSuggGridCanonicalizedToOutOfSessionUrls()
         {
-            return suggGridCanonicalizedToOutOfSessionUrls.Controller;
+            return (SuggestionGridPController)suggGridCanonicalizedToOutOfSessionUrls.Controller;
         }
 
         public SuggestionGridController GetSuggGridUrlTooLong()
         {
-            return suggGridUrlTooLong.Controller;
+            return (SuggestionGridController)suggGridUrlTooLong.Controller;
         }
 
         public SuggestionGridController GetSuggGridUrlTooDeep()
         {
-            return suggGridUrlTooDeep.Controller;
+            return (SuggestionGridController)suggGridUrlTooDeep.Controller;
         }
 
         public SuggestionGridPController GetSuggGridEncodedPath()
         {
-            return suggGridEncodedPath.Controller;
+            return (SuggestionGridPController)suggGridEncodedPath.Controller;
         }
 
         public SuggestionGridPController GetSuggGridEncodedFileName()
         {
-            return suggGridEncodedFileName.Controller;
+            return (SuggestionGridPController)suggGridEncodedFileName.Controller;
         }
 
         public SuggestionGridPController GetSuggGridUpperCaseFileName()
         {
-            return suggGridUpperCaseFileName.Controller;
+            return (SuggestionGridPController)suggGridUpperCaseFileName.Controller;
         }
 
         public SuggestionGridController GetSuggGridQsTooManyParams()
         {
-            return suggGridQsTooManyParams.Controller;
+            return (SuggestionGridController)suggGridQsTooManyParams.Controller;
         }
 
         public SuggestionGridPController GetSuggGridCanonicalMissing()
         {
-            return suggGridCanonicalMissing.Controller;
+            return (SuggestionGridPController)suggGridCanonicalMissing.Controller;
         }
 
         public SuggestionGridPController GetSuggGridCanonicalNotMatchingPath()
         {
-            return suggGridCanonicalNotMatchingPath.Controller;
+            return (SuggestionGridPController)suggGridCanonicalNotMatchingPath.Controller;
         }
 
         public SuggestionGridPController GetSuggGridCanonicalNotMatchingPathCasingOnly()
         {
-            return suggGridCanonicalNotMatchingPathCasingOnly.Controller;
+            return (SuggestionGridPController)suggGridCanonicalNotMatchingPathCasingOnly.Controller;
         }
 
         public SuggestionTreeController GetSuggTreeCanonicalDupes()
         {
-            return suggTreeCanonicalDupes.Controller;
+            return (SuggestionTreeController)suggTreeCanonicalDupes.Controller;
         }
 
         public SuggestionTreeController GetSuggTreeCanonicalDupesCI()
         {
-            return suggTreeCanonicalDupesCI.Controller;
+            return (SuggestionTreeController)suggTreeCanonicalDupesCI.Controller;
         }
 
         public SuggestionTreeController GetSuggTreeUrlsDupesCI()
         {
-            return suggTreeUrlsDupesCI.Controller;
+            return (SuggestionTreeController)suggTreeUrlsDupesCI.Controller;
         }
 
         public SuggestionGridController GetSuggGridTooManyTokens()
         {
-            return suggGridTooManyTokens.Controller;
+            return (SuggestionGridController)suggGridTooManyTokens.Controller;
         }
 
         /// <summary>

@@ -593,7 +593,7 @@ namespace BrameVel.WinFormGui.Forms
         {
             ICollection<CrawledPage> pages = null;
             SearchPageCriteria criteria = null;
-            view.GetFindPageDialogOutputs(pagesList, out pages, out criteria);
+            view.GetFindPageDialogOutputs(pagesList, ref pages, ref criteria);
             if (pages == null)
                 return;
 
@@ -832,7 +832,7 @@ namespace BrameVel.WinFormGui.Forms
 
             CustomFilter filter = LinksToUrl.GetFilterForInLinks(urlToMatch);
 
-            TheApp.Instance.Commands.Invoke(CommandType.LinksToUrl, CrawlSession, null, StartProjectFormController.StartMode.LoadProject,
+            TheApp.Instance.Commands.Invoke(CommandType.ShowPagesOnUrl, CrawlSession, null, StartProjectFormController.StartMode.LoadProject,
                                             null, null, null, -1, filter);
         }
 
