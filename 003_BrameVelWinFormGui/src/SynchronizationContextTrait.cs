@@ -57,7 +57,7 @@ namespace BrameVel.WinFormGui
         /// returns the value the function produced on the context's thread.
         /// </summary>
         public static TResult SafeSendReturnValue<TResult>(this SynchronizationContext @this,
-            Func<TResult> func, object state)
+            Func<TResult> func, object state = null)
         {
             TResult retval = default(TResult);
             @this.Send(x =>

@@ -14,6 +14,8 @@ namespace BrameVel.WinFormGui
     Gray,
     LightGray,
     Green,
-    Yellow
+    Yellow,
+    /// <summary>No colour of its own: text keeps the control's colour.</summary>
+    Default = Transparent
   }
 }

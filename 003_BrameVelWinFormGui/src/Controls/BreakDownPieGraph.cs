@@ -262,7 +262,7 @@ namespace BrameVel.WinFormGui.Controls
 			longTxt = string.Format(System.Globalization.CultureInfo.CurrentCulture, "{0} {1} ({2:0.#%})", lbl, count, countPercentage);
 
 			// actually adds the slice
-			PieSlice slice = zgc.AddPieSlice(count, color, longTxt);
+			zgc.AddPieSlice(count, color, longTxt);
 		}
 
 		/// <summary>

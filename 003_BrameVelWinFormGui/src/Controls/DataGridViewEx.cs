@@ -34,6 +34,7 @@ using BrameVel.WinFormGui.FrameworkForms;
 using BrameVel.WinFormGui.Forms;
 using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.ObjectModel;
+using BindingListOfTSortingSearching;
 
 namespace BrameVel.WinFormGui.Controls
 {

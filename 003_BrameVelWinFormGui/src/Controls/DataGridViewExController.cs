@@ -435,7 +435,7 @@ namespace BrameVel.WinFormGui.Controls
 			if (occurredExc != null)
 			{
 				prgBarCtrl.Hide();
-				Exception exc = new ApplicationException(string.Format(System.Globalization.CultureInfo.CurrentUICulture, BLStrings.AdmSitesWtErrorMsg, BLStrings.AdmSiteGwtServiceName) + Environment.NewLine + Environment.NewLine + occurredExc.Message);
+				ApplicationException exc = new ApplicationException(string.Format(System.Globalization.CultureInfo.CurrentUICulture, BLStrings.AdmSitesWtErrorMsg, BLStrings.AdmSiteGwtServiceName) + Environment.NewLine + Environment.NewLine + occurredExc.Message);
 				TheApp.Instance.CommonUIHelper.FireApplicationException(exc);
 			}
 			else
@@ -693,7 +693,7 @@ namespace BrameVel.WinFormGui.Controls
 				view.HideProgress();
 				cancelTokenSource.Dispose();
 				cancelTokenSource = null;
-				Exception exc =
+				ApplicationException exc =
 					new ApplicationException(string.Format(System.Globalization.CultureInfo.CurrentUICulture, BLStrings.AdmSitesWtErrorMsg, BLStrings.AdmSiteGwtServiceName) + Environment.NewLine +
 					                         Environment.NewLine + occurredExc.Message);
 				TheApp.Instance.CommonUIHelper.FireApplicationException(exc);
@@ -840,7 +840,7 @@ namespace BrameVel.WinFormGui.Controls
 				view.HideProgress();
 				cancelTokenSource.Dispose();
 				cancelTokenSource = null;
-				Exception exc =
+				ApplicationException exc =
 					new ApplicationException(string.Format(System.Globalization.CultureInfo.CurrentUICulture, BLStrings.AdmSitesWtErrorMsg, BLStrings.AdmSiteGIndexingAPIServiceName) + Environment.NewLine +
 											 Environment.NewLine + occurredExc.Message);
 				TheApp.Instance.CommonUIHelper.FireApplicationException(exc);
@@ -1051,7 +1051,7 @@ namespace BrameVel.WinFormGui.Controls
 			if (occurredExc != null)
 			{
 				prgBarCtrl.Hide();
-				Exception exc = new ApplicationException(string.Format(System.Globalization.CultureInfo.CurrentUICulture, BLStrings.AdmSitesWtErrorMsg, BLStrings.AdmSiteBwtServiceName) + Environment.NewLine + Environment.NewLine + occurredExc.Message);
+				ApplicationException exc = new ApplicationException(string.Format(System.Globalization.CultureInfo.CurrentUICulture, BLStrings.AdmSitesWtErrorMsg, BLStrings.AdmSiteBwtServiceName) + Environment.NewLine + Environment.NewLine + occurredExc.Message);
 				TheApp.Instance.CommonUIHelper.FireApplicationException(exc);
 			}
 			else
@@ -1442,7 +1442,7 @@ namespace BrameVel.WinFormGui.Controls
 				prgBarCtrl.Hide();
 				string errMessage = MozCredentialsPanelController.GetErrorMessage(occurredExc);
 				string txt = string.Format(System.Globalization.CultureInfo.CurrentUICulture, BLStrings.AdmSitesWtErrorMsg, BLStrings.AdmSiteMozServiceName);
-				Exception exc = new ApplicationException(txt + Environment.NewLine + Environment.NewLine + errMessage);
+				ApplicationException exc = new ApplicationException(txt + Environment.NewLine + Environment.NewLine + errMessage);
 				TheApp.Instance.CommonUIHelper.FireApplicationException(exc);
 			}
 		}

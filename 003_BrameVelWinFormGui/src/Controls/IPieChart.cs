@@ -47,6 +47,16 @@ namespace BrameVel.WinFormGui.Controls
 
         int Height { get; set; }
 
+        DockStyle Dock { get; set; }
+
+        Point Location { get; set; }
+
+        String Name { get; set; }
+
+        Size Size { get; set; }
+
+        int TabIndex { get; set; }
+
         int HighlightedPieIndex { get; }
 
         Boolean NavigateEnabled { get; set; }

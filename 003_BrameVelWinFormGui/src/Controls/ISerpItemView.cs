@@ -5,7 +5,7 @@ using System;
 
 namespace BrameVel.WinFormGui.Controls
 {
-    public interface ISerpItemView
+    public interface ISerpItemView : Forms.IView
     {
         void SetContent(String title, String description, String pagePath);
 

@@ -11,7 +11,7 @@ using BrameVel.WinFormGui.Controls.DataGridViewExStuff;
 
 namespace BrameVel.WinFormGui.Controls
 {
-    public interface ISuggestionGridPView
+    public interface ISuggestionGridPView : Forms.IView
     {
         SuggestionGridPController ItsController { get; }
 

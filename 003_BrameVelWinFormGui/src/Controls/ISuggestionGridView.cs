@@ -13,7 +13,7 @@ using BrameVel.BL;
 
 namespace BrameVel.WinFormGui.Controls
 {
-    public interface ISuggestionGridView
+    public interface ISuggestionGridView : Forms.IView
     {
         void SortableBind(List<CrawledPageCounter> list, ExportContext context);
 

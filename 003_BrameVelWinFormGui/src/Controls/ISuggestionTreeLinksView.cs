@@ -19,7 +19,7 @@ using BrameVel.WinFormGui.Controls.DataGridViewExStuff;
 
 namespace BrameVel.WinFormGui.Controls
 {
-    public interface ISuggestionTreeLinksView
+    public interface ISuggestionTreeLinksView : Forms.IView
     {
         SuggestionTreeLinksController ItsController { get; }
 
@@ -55,7 +55,7 @@ namespace BrameVel.WinFormGui.Controls
 
         void CopyToClipboard(string text);
 
-        CrawledPage GetSelectedPage(Boolean alsoInList);
+        CrawledPage GetSelectedPage(Boolean track);
 
         LinkDescriptor GetSelectedLink();
 

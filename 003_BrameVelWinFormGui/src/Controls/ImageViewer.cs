@@ -127,7 +127,11 @@ namespace BrameVel.WinFormGui.Controls
             /// <summary>
             /// Use actual size to fit the image
             /// </summary>
-            Actual = 1
+            Actual = 1,
+            /// <summary>
+            /// Scale the image to the canvas, also when it is smaller
+            /// </summary>
+            Fit = 2
         }
 
         private FitMode fitMode = FitMode.Scale;
@@ -177,11 +181,11 @@ namespace BrameVel.WinFormGui.Controls
                 var imageRect = new Rectangle(0, 0, imageSize.Width, imageSize.Height);
                 var clientRect = (RectangleF)ClientRectangle;
                 
-                // Actual mode passes the zoom factor to the helper; Scale mode passes false and
-                // does not use the zoom factor for the size.
+                // Actual mode passes the zoom factor to the helper; Scale and Fit modes do not use
+                // the zoom factor for the size, and only Fit enlarges a smaller image.
                 drawRect = UsedFitMode == FitMode.Actual 
                     ? RectangleHelper.GetDisplayRectangleActualSize(imageRect, clientRect, ZoomFactor) 
-                    : RectangleHelper.GetDisplayRectangle(imageRect, clientRect, false);
+                    : RectangleHelper.GetDisplayRectangle(imageRect, clientRect, UsedFitMode == FitMode.Fit);
 
                 var intDrawRect = RectangleHelper.RectF2Rect(drawRect);
 

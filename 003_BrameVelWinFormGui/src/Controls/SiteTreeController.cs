@@ -620,11 +620,11 @@ namespace BrameVel.WinFormGui.Controls
                 return;
             Uri absoluteUri = rightClickedPage.GetPageFullUri();
 
-            // Equals matching finds links to exactly this URL.
+            // UrlExact matching finds links to exactly this URL.
             LinkFinderParams linkFinderOptions = new LinkFinderParams
             {
                 UrlToMatch = absoluteUri,
-                MatchType = EnumMatchType.Equals
+                MatchType = EnumMatchType.UrlExact
             };
 
             CommandEventArgs args = new CommandEventArgs(CommandType.LinksInspection, crawlSession, null

@@ -9,7 +9,6 @@
  */
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -387,7 +386,7 @@ namespace BrameVel.WinFormGui.Controls
             };
 
             var expor = new TableExporter<ISuggNode>(exportable);
-            return expor.ExportToFormat(filePath, exportType, onlyVisible: null, onlySelected: null, dbColsOnly: false);
+            return expor.ExportToFormat(filePath, exportType, null, null, false);
         }
 
         /// <summary>
@@ -403,7 +402,7 @@ namespace BrameVel.WinFormGui.Controls
                 Rows = rows
             };
             var expor = new TableExporter<ISuggNode>(exportable);
-            expor.ExportTableToExcelSheet(worksheet, rowOffset, colOffset, onlyVisibles: null, onlySelecteds: null);
+            expor.ExportTableToExcelSheet(worksheet, rowOffset, colOffset, null, null);
         }
 
         private List<IColumnExporter<ISuggNode>> GetVisibleColumnsToExport()

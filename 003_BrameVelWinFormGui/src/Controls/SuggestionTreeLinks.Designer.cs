@@ -73,6 +73,30 @@ namespace BrameVel.WinFormGui.Controls
 			pieChart.LegendPosition = LegendPositionEnum.Bottom;
 		}
 
+		/// <summary>
+		/// Fits the pie chart into the pie panel, centred, with the width to height ratio taken at
+		/// construction; nothing is laid out while the panel is hidden.
+		/// </summary>
+		private void Panel1_ClientSizeChanged( object sender, EventArgs e )
+		{
+			if(splitContainer.Panel1Collapsed) return;
+
+			var clientRect = splitContainer.Panel1.ClientRectangle;
+			var h = clientRect.Height - 6;
+			var w = (int)Math.Round( h * controller.ChartRatioWH );
+
+			var size = pieChart.MinimumSize;
+			if(h < size.Height) h = size.Height;
+			if(w < size.Width) w = size.Width;
+			if(w > clientRect.Width) w = clientRect.Width;
+
+			var left = ( clientRect.Width - w ) / 2;
+			if(left < 0) left = 3;
+
+			pieChart.Location = new Point( left, 3 );
+			pieChart.Size = new Size( w, h );
+		}
+
 		private void PieChart_GraphClicked( object sender, EventArgs e )
 		{
 			if(!pieChart.NavigateEnabled) return;
@@ -588,7 +612,7 @@ namespace BrameVel.WinFormGui.Controls
 		{
 			var retval = new List<BrameVel.WinFormGui.Controls.DataGridViewExStuff.IColumnWrapper>();
 			
-			retval.Add( new BrameVel.WinFormGui.Controls.SuggTreeExport.ColumnWrapperTreeColumnDummy<ISuggNodeLink>() { ItsType = typeof( string ) } );
+			retval.Add( new BrameVel.WinFormGui.Controls.SuggTreeStuff.ColumnWrapperTreeColumnDummy<ISuggNodeLink>() { ItsType = typeof( string ) } );
 
 			foreach(Aga.Controls.Tree.NodeControls.NodeControl nc in treeViewAdv.NodeControls)
 			{
@@ -611,7 +635,7 @@ namespace BrameVel.WinFormGui.Controls
 				} else {
 					continue;
 				}
-				retval.Add( new BrameVel.WinFormGui.Controls.SuggTreeExport.ColumnWrapperWinTreeColumn( col, bc ) { ItsType = type  } );
+				retval.Add( new BrameVel.WinFormGui.Controls.SuggTreeStuff.ColumnWrapperWinTreeColumn( col, bc ) { ItsType = type  } );
 			}
 
 			return retval;

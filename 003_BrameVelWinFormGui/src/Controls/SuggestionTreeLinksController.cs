@@ -374,8 +374,8 @@ namespace BrameVel.WinFormGui.Controls
         }
 
         /// <summary>
-        /// Any existing file at the path is deleted first. The exporter's bool result is returned
-        /// boxed, because the callback is typed to return object.
+        /// Any existing file at the path is deleted first. The exporter's result (the spreadsheet
+        /// id for Google, else null) is returned as it is.
         /// </summary>
         object ExportToFormatActionBody(string filePath, ExportType exportType, ICollection<ISuggNodeLink> rows)
         {
@@ -393,7 +393,7 @@ namespace BrameVel.WinFormGui.Controls
 
             TableExporter<ISuggNodeLink> tableExporter = new TableExporter<ISuggNodeLink>(tableExportable);
 
-            bool res = tableExporter.ExportToFormat(filePath, exportType);
+            object res = tableExporter.ExportToFormat(filePath, exportType);
 
             return res;
         }

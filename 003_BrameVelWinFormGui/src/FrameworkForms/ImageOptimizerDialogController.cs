@@ -317,7 +317,7 @@ namespace BrameVel.WinFormGui.FrameworkForms
                     // depend on the GDI+ bitmap.
                     using (ImageMagick.MagickImage image = new ImageMagick.MagickImage(imgBytesOriginal))
                     {
-                        image.Quality = param;
+                        image.Quality = (uint)param;
 
                         //remove all 
                      
@@ -325,7 +325,7 @@ namespace BrameVel.WinFormGui.FrameworkForms
                         // Metadata was stripped just above, so only image data counts toward the
                         // size. Magick's Resize keeps the aspect ratio by default and fits the
                         // image inside the given box.
-                        image.Resize(newWidth, newHeight);
+                        image.Resize((uint)newWidth, (uint)newHeight);
                         image.Write(ms, ImageMagick.MagickFormat.WebP);
                         size = ms.Length;
                         if (returnBytes)
@@ -446,9 +446,9 @@ namespace BrameVel.WinFormGui.FrameworkForms
                 if (OSInfo.CanRunMagick)
                 {
                     var image = new ImageMagick.MagickImage(imgBytesOriginal);
-                    image.Quality = param;
+                    image.Quality = (uint)param;
                     image.Strip();
-                    image.Resize(width, height);
+                    image.Resize((uint)width, (uint)height);
                     image.Write(file, ImageMagick.MagickFormat.WebP);
                 }
 

@@ -59,7 +59,7 @@ namespace BrameVel.WinFormGui.Helpers
         }
 
 
-        public static Bitmap GetImageFromByteArray(byte[] imageData)
+        public static Bitmap GetImageFromByteArray(this byte[] imageData)
         {
             using (var ms = new MemoryStream(imageData))
             {

@@ -186,7 +186,7 @@ namespace BrameVel.WinFormGui.Helpers
 			return null;
 		}
 
-		public static GscTokenHolder GetGwtAccessToken(object owner, bool forceNewAccount = false)
+		public static GscTokenHolder GetGwtAccessToken(this object owner, bool forceNewAccount = false)
 		{
 			return GetGwtAccessToken(owner, GetAuthorizationCode, forceNewAccount);
 		}

@@ -32,6 +32,17 @@ namespace BrameVel.WinFormGui.Helpers
         }
 
         /// <summary>
+        /// Offers every value of the enum in a grid's combo column; its cells hold the values.
+        /// </summary>
+        public static void SetDataSource<T>(this DataGridViewComboBoxColumn column)
+        {
+            column.DataSource = null;
+            column.DisplayMember = "LocalizedDescription";
+            column.ValueMember = "Value";
+            column.DataSource = Enum.GetValues(typeof(T)).Cast<T>().Select(v => new EnumViewModel<T>(v)).ToList();
+        }
+
+        /// <summary>
         /// The chosen value, or the enum's default when nothing is chosen.
         /// </summary>
         public static T GetSelectedValue<T>(this ComboBox comboBox)

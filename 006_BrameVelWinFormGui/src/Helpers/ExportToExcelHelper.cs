@@ -48,6 +48,22 @@ namespace BrameVel.WinFormGui.Helpers
         }
 
         /// <summary>
+        /// The same mapping for a tree column's text alignment.
+        /// </summary>
+        internal static ExcelHorizontalAlignment GetColAlignment(HorizontalAlignment horizontalAlignment)
+        {
+            switch (horizontalAlignment)
+            {
+                case HorizontalAlignment.Center:
+                    return ExcelHorizontalAlignment.Center;
+                case HorizontalAlignment.Right:
+                    return ExcelHorizontalAlignment.Right;
+                default:
+                    return ExcelHorizontalAlignment.Left;
+            }
+        }
+
+        /// <summary>
         /// Returns an Excel number format for a column's type, or null when no format applies.
         /// </summary>
         internal static string GetColFormat(Type propType)

@@ -50,6 +50,28 @@ namespace BrameVel.WinFormGui.Helpers
             return null;
         }
 
+        /// <summary>
+        /// Finds a column of a DataGridViewEx by its name; null when the grid has none.
+        /// </summary>
+        public static DataGridViewColumn FindColumnByName(this Controls.DataGridViewEx grid, string colName)
+        {
+            return FindColumnByName((DataGridView)grid, colName);
+        }
+
+        /// <summary>
+        /// Creates a column as the private overload does; a valueType, when given, replaces the
+        /// float value type (for text or date cells).
+        /// </summary>
+        public static DataGridViewColumn CreateColumn(string name, string headerText, string format, System.Type valueType = null)
+        {
+            DataGridViewColumn column = CreateColumn(name, headerText, format);
+            if (valueType != null)
+            {
+                column.ValueType = valueType;
+            }
+            return column;
+        }
+
         private static DataGridViewColumn CreateColumn(string name, string headerText, string format = null)
         {
             DataGridViewTextBoxColumn dataGridViewTextBoxColumn = new DataGridViewTextBoxColumn();

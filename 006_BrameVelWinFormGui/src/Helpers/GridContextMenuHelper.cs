@@ -80,6 +80,8 @@ namespace BrameVel.WinFormGui.Helpers
             }
         }
 
+        public string VSSHelpPrefix { get; set; }
+
         public GridContextMenuHelper()
         {
             this.gearSize = this.darkGear.Size;
