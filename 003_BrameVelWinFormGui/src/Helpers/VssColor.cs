@@ -1,13 +1,14 @@
 /*
  * A colour as red, green, blue and alpha components from 0 to 255, used where colours are
  * computed or stored apart from a drawing surface (gradients, exports, options). VssColorHelper
- * converts to and from System.Drawing.Color.
+ * converts to and from System.Drawing.Color. It is a class, so null stands for "no colour"
+ * (for example a grid cell that keeps its default background).
  */
 using System.Drawing;
 
 namespace BrameVel.WinFormGui.Helpers
 {
-    public struct VssColor
+    public class VssColor
     {
         public static readonly VssColor Red = FromArgb(255, 0, 0, 255);
         public static readonly VssColor Green = FromArgb(0, 255, 0, 255);
@@ -27,6 +28,8 @@ namespace BrameVel.WinFormGui.Helpers
 
         public static bool operator ==(VssColor left, VssColor right)
         {
+            if (ReferenceEquals(left, right)) return true;
+            if (ReferenceEquals(left, null) || ReferenceEquals(right, null)) return false;
             return left.R == right.R && left.G == right.G && left.B == right.B && left.A == right.A;
         }
 
@@ -37,7 +40,7 @@ namespace BrameVel.WinFormGui.Helpers
 
         public override bool Equals(object obj)
         {
-            return obj is VssColor && this == (VssColor)obj;
+            return this == obj as VssColor;
         }
 
         public override int GetHashCode()
