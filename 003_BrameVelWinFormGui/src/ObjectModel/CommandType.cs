@@ -82,6 +82,7 @@ namespace BrameVel.WinFormGui.ObjectModel
         ResultsVinchester,
         /* other names callers use for the values above */
         ReportFilters = FilterCustom,
+        LoadProjectPages = FilterCustom,
         ShowPagesOnUrl = FilterCustom
     }
 

@@ -95,6 +95,19 @@ namespace BrameVel.WinFormGui.Tools
             return this.dataGrid.IsDisposed;
         }
 
+        public void CloseForm()
+        {
+        }
+
+        public void DisposeForm()
+        {
+        }
+
+        public bool IsFormDisposed
+        {
+            get { return IsDisposed; }
+        }
+
         /// <summary>
         /// These images are static, so every instance of the window shares them; the blank 16x16
         /// bitmap fills image cells where a check does not apply.

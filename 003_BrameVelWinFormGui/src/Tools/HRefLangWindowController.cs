@@ -315,8 +315,8 @@ namespace BrameVel.WinFormGui.Tools
 				return null;
 
 			PathDirectiveItem foundDirective = null;
-			// IsUrlAllowed fills foundDirective by ref with the rule that decided the result.
-			allowed = robotsTxt.IsUrlAllowed(link.Url, ref foundDirective, null);
+			// IsUrlAllowed fills foundDirective (out) with the rule that decided the result.
+			allowed = robotsTxt.IsUrlAllowed(link.Url, out foundDirective, null);
 
 			return foundDirective;
 		}

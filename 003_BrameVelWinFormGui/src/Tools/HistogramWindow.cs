@@ -193,6 +193,28 @@ namespace BrameVel.WinFormGui.Tools
             txtElements.Text = string.Empty;
         }
 
+        #region ICloseView Members
+
+        public void CloseForm()
+        {
+        }
+
+        public void DisposeForm()
+        {
+        }
+
+        public bool IsFormDisposed
+        {
+            get { return IsDisposed; }
+        }
+
+        public bool IsSomethingDisposed()
+        {
+            return histogramGraph.IsDisposed;
+        }
+
+        #endregion
+
         #region IView Members
 
         public IController Controller

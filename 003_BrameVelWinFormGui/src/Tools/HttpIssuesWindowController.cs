@@ -317,7 +317,7 @@ namespace BrameVel.WinFormGui.Tools
             CrawledPage page = view.GetSelectedPage();
             if (page == null)
                 return;
-            SiteSession session = page.Session;
+            CrawlingSession session = page.Session;
             if (session == null)
                 return;
 

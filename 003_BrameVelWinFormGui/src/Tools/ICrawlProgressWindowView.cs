@@ -7,7 +7,7 @@ using BrameVel.Spider.DB.Entities;
 
 namespace BrameVel.WinFormGui.Tools
 {
-    public interface ICrawlProgressWindowView
+    public interface ICrawlProgressWindowView : Forms.IView
     {
         void FillCrawlOptions(CrawlingSession crawlSession);
         void SetProgress(GuiInterfaces.CrawlProgressChangedEventArgs e, TimeSpan simTime);

@@ -19,7 +19,7 @@ using BrameVel.WinFormGui.Helpers;
 
 namespace BrameVel.WinFormGui.Tools
 {
-    public interface ICrawlSessionWindowView
+    public interface ICrawlSessionWindowView : Forms.IView, GuiInterfaces.ICloseView
     {
         void PopulateFieldsThreadSafe(CrawlingSession crawlSession);
         /// <summary>

@@ -9,7 +9,7 @@ using BrameVel.WinFormGui.Controls;
 
 namespace BrameVel.WinFormGui.Tools
 {
-    public interface IDomWindowView 
+    public interface IDomWindowView : Forms.IView
     {
         bool IsSomethingDisposed();
         bool IsToolVisible();

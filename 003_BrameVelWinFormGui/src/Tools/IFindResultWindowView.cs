@@ -8,7 +8,7 @@ using BrameVel.BL.SearchStuff;
 
 namespace BrameVel.WinFormGui.Tools
 {
-    public interface IFindResultWindowView
+    public interface IFindResultWindowView : Forms.IView
     {
         void SetResults(ICollection<CrawledPage> resultList, SearchPageCriteria searchCriteria);
         CrawledPage GetCurrentRowItem();

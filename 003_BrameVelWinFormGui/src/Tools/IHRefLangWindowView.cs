@@ -8,7 +8,7 @@ using BrameVel.BL.Descriptors;
 
 namespace BrameVel.WinFormGui.Tools
 {
-    public interface IHRefLangWindowView
+    public interface IHRefLangWindowView : Forms.IView, GuiInterfaces.ICloseView
     {
         bool IsSomethingDisposed();
         bool IsToolVisible();

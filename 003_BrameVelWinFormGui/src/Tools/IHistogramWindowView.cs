@@ -7,7 +7,7 @@ using BrameVel.Spider.DB.Entities;
 
 namespace BrameVel.WinFormGui.Tools
 {
-    public interface IHistogramWindowView 
+    public interface IHistogramWindowView : Forms.IView, GuiInterfaces.ICloseView
     {
         bool IsToolVisible();
         void DisplayGraph(HistoBucketCollection<CrawledPage> histoBucketCollection);

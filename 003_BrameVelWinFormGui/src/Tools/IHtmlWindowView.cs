@@ -6,7 +6,7 @@ using BrameVel.BL.Helpers;
 
 namespace BrameVel.WinFormGui.Tools
 {
-    public interface IHtmlWindowView 
+    public interface IHtmlWindowView : Forms.IView, GuiInterfaces.ICloseView
     {
         bool IsSomethingDisposed();
         bool IsToolVisible();

@@ -7,7 +7,7 @@ using BrameVel.Spider.DB.Entities;
 
 namespace BrameVel.WinFormGui.Tools
 {
-    public interface INonCrawledWindowView
+    public interface INonCrawledWindowView : Forms.IView
     {
         void AddItem(CrawledPage crawledPage);
         void DisplayTotItemsFound(int cnt);

@@ -5,7 +5,7 @@ using BrameVel.WinFormGui.GuiInterfaces;
 
 namespace BrameVel.WinFormGui.Tools
 {
-    public interface IOutputWindowView 
+    public interface IOutputWindowView : Forms.IView
     {
         void AppendText(OutputMessages rows, int topLines);
     }

@@ -8,7 +8,7 @@ using BrameVel.Spider;
 
 namespace BrameVel.WinFormGui.Tools
 {
-    public interface IPageCssJsWindowView
+    public interface IPageCssJsWindowView : Forms.IView, GuiInterfaces.ICloseView
     {
         bool IsToolVisible();
         void SortableBindScripts(List<ScriptDescriptor> list);

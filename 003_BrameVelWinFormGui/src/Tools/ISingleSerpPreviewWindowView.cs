@@ -5,7 +5,7 @@ using BrameVel.WinFormGui.Controls;
 
 namespace BrameVel.WinFormGui.Tools
 {
-    public interface ISingleSerpPreviewWindowView 
+    public interface ISingleSerpPreviewWindowView : Forms.IView, GuiInterfaces.ICloseView
     {
         bool IsSomethingDisposed();
         ISerpItemView GetSerpItemView();

@@ -5,7 +5,7 @@ using BrameVel.BL.Helpers;
 
 namespace BrameVel.WinFormGui.Tools
 {
-    public interface IUrlInspectionWindowView 
+    public interface IUrlInspectionWindowView : Forms.IView, GuiInterfaces.ICloseView
     {
         bool IsSomethingDisposed();
         bool IsToolVisible();

@@ -11,7 +11,7 @@ using BrameVel.WinFormGui.Forms;
 
 namespace BrameVel.WinFormGui.Tools
 {
-    public interface IValidationWindowView 
+    public interface IValidationWindowView : Forms.IView, GuiInterfaces.ICloseView
     {
         bool IsSomethingDisposed();
         bool IsToolVisible();

@@ -5,7 +5,7 @@
  */
 namespace BrameVel.WinFormGui.Tools
 {
-    public interface IViewStateWindowView
+    public interface IViewStateWindowView : Forms.IView, GuiInterfaces.ICloseView
     {
         void BindModel(object model);
         void DisplaySizeBytes(int bytesNr);

@@ -109,7 +109,7 @@ namespace BrameVel.WinFormGui.Tools
 
 		private static Spider.RobotsTxt.PathDirectiveItem GetBlockingPathDirectiveItem(System.Collections.Generic.Dictionary<string, Spider.IRobotsTxt> botsDic, CrawledPage page, out bool allowed){
 			allowed = true;
-			if (page.EunumCrawlStatus != Spider.CrawlStatus.DisallowedByRobots)
+			if (page.EunumCrawlStatus != Spider.NonExploredReason.BlockedByRobotsTxt)
 				return null;
 			
 			string baseUrl = page.UriLeftPart;
@@ -118,7 +118,7 @@ namespace BrameVel.WinFormGui.Tools
 				return null;
 
 			Spider.RobotsTxt.PathDirectiveItem item = null;
-			allowed = bot.IsUrlAllowed(page.GetPageFullUri(), ref item, null);
+			allowed = bot.IsUrlAllowed(page.GetPageFullUri(), out item, null);
 			return item;
 		}
 

@@ -171,9 +171,9 @@ namespace BrameVel.WinFormGui.Tools
 				return null;
 
 			PathDirectiveItem bl = null;
-			// bl is passed by ref, so the check can hand back the directive that decided the
+			// bl is passed out, so the check can hand back the directive that decided the
 			// result.
-			allowed = cachedBot.IsUrlAllowed(link.Url, ref bl, null);
+			allowed = cachedBot.IsUrlAllowed(link.Url, out bl, null);
 			return bl;
 		}
 

@@ -326,7 +326,7 @@ namespace BrameVel.WinFormGui.Tools
                 return null;
 
             PathDirectiveItem match = null;
-            allowed = robots.IsUrlAllowed(link.Url, ref match, null);
+            allowed = robots.IsUrlAllowed(link.Url, out match, null);
             return match;
         }
 

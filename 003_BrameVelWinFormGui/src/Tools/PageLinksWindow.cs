@@ -18,6 +18,7 @@ namespace BrameVel.WinFormGui.Tools
     using BrameVel.WinFormGui.Controls;
     using BrameVel.WinFormGui.Forms;
     using BrameVel.WinFormGui.Helpers;
+    using Images = BrameVel.WinFormGui.Images;
     using BrameVel.WinFormGui.ObjectModel;
     using BrameVel.WinFormGui.Resources;
     using System;

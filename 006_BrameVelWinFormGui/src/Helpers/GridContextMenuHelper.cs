@@ -23,8 +23,8 @@ namespace BrameVel.WinFormGui.Helpers
 
         Point gearLocation = new Point(0, 0);
         Size gearSize;
-        Bitmap darkGear = Images.ImgResources.gear;
-        Bitmap lightGear = Images.ImgResources.gearNotHover;
+        Bitmap darkGear = WinFormGui.Images.ImgResources.gear;
+        Bitmap lightGear = WinFormGui.Images.ImgResources.gearNotHover;
         Rectangle gearRect = new Rectangle();
         Region gearRegion = null;
         bool drawGear = false;
