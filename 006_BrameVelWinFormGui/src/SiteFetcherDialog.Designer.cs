@@ -74,7 +74,7 @@ namespace BrameVel.WinFormGui
             this.siteTree.Location = new System.Drawing.Point(12, 41);
             this.siteTree.Name = "siteTree";
             this.siteTree.ShowProgressiveAsDefault = true;
-            this.siteTree.ShowTitlesAsDefault = false;
+            // this.siteTree.ShowTitlesAsDefault = false; (SiteTree has no titles option now)
             this.siteTree.Size = new System.Drawing.Size(836, 406);
             this.siteTree.TabIndex = 6;
             this.siteTree.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);

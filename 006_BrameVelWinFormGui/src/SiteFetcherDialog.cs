@@ -68,7 +68,7 @@ namespace BrameVel.WinFormGui
             // The crawler instance comes from the container and is kept for the life of the form.
             // OnFormClosed detaches from it and stops it.
             crawler = BrameVel.Spider.IocContainer.GetSiteCrawler();
-            siteTree.SetPagesList(pagesList);
+            siteTree.Controller?.SetPagesList(pagesList, crawlSession);
             this.uiCulture = CultureInfo.CurrentUICulture;
             crawlSession = new CrawlingSession();
             // The view switcher and the recording status the controller drives join the designed
@@ -285,12 +285,12 @@ namespace BrameVel.WinFormGui
             // UI thread.
             using (new CultureUIIsland(uiCulture))
             {
-                OnMessage(new MessageEventArgs(Strings.OutputCrawlStopped));
+                OnMessage(new MessageEventArgs(Strings.OutputCrawlStopped, MessageEventArgs.MessageAlertLevel.Normal));
                 btnStop.SetEnable(false);
                 btnPause.SetEnable(false);
                 btnResume.SetEnable(false);
                 UpdateOverlayTimer();
-                siteTree.FireIssueLists();
+                siteTree.Controller.FireIssueLists();
             }
         }
 
@@ -298,12 +298,12 @@ namespace BrameVel.WinFormGui
         {
             using (new CultureUIIsland(uiCulture))
             {
-                OnMessage(new MessageEventArgs(Strings.OutputCrawlPaused));
+                OnMessage(new MessageEventArgs(Strings.OutputCrawlPaused, MessageEventArgs.MessageAlertLevel.Normal));
                 btnStop.SetEnable(true);
                 btnPause.SetEnable(false);
                 btnResume.SetEnable(true);
                 UpdateOverlayTimer();
-                siteTree.FireIssueLists();
+                siteTree.Controller.FireIssueLists();
             }
         }
 
@@ -311,7 +311,7 @@ namespace BrameVel.WinFormGui
         {
             using (new CultureUIIsland(uiCulture))
             {
-                OnMessage(new MessageEventArgs(Strings.OutputCrawlResumed));
+                OnMessage(new MessageEventArgs(Strings.OutputCrawlResumed, MessageEventArgs.MessageAlertLevel.Normal));
                 btnStop.SetEnable(true);
                 btnPause.SetEnable(true);
                 btnResume.SetEnable(false);
@@ -323,7 +323,7 @@ namespace BrameVel.WinFormGui
         {
             using (new CultureUIIsland(uiCulture))
             {
-                OnMessage(new MessageEventArgs(Environment.NewLine));
+                OnMessage(new MessageEventArgs(Environment.NewLine, MessageEventArgs.MessageAlertLevel.Normal));
                 var summary = e.Item;
                 if (summary != null)
                 {
@@ -334,37 +334,37 @@ namespace BrameVel.WinFormGui
                         && summary.CompletionReason != CompletionReason.UnableToAccessSite
                         && summary.CompletionReason != CompletionReason.BannedUserAgent)
                     {
-                        OnMessage(new MessageEventArgs(Strings.OutputCrawlCompleted));
+                        OnMessage(new MessageEventArgs(Strings.OutputCrawlCompleted, MessageEventArgs.MessageAlertLevel.Normal));
                     }
                     OnMessage(new MessageEventArgs(
                         string.Format(CultureInfo.CurrentCulture,
-                            Strings.OutputPagesFetched, summary.CrawledPages)));
+                            Strings.OutputPagesFetched, summary.CrawledPages), MessageEventArgs.MessageAlertLevel.Normal));
                     OnMessage(new MessageEventArgs(
                         string.Format(CultureInfo.CurrentCulture,
-                            Strings.OutputPagesPerSecond, summary.PagesPerSecond)));
+                            Strings.OutputPagesPerSecond, summary.PagesPerSecond), MessageEventArgs.MessageAlertLevel.Normal));
                     OnMessage(new MessageEventArgs(
                         string.Format(CultureInfo.CurrentCulture,
-                            Strings.OutputSecondsPerPage, summary.SecondsPerPage)));
+                            Strings.OutputSecondsPerPage, summary.SecondsPerPage), MessageEventArgs.MessageAlertLevel.Normal));
                     OnMessage(new MessageEventArgs(
                         string.Format(CultureInfo.CurrentCulture,
                             Strings.OutputTotalCrawlTime,
-                            FormatHelper.FormatTimeSpan(summary.TotElapsed))));
+                            FormatHelper.FormatTimeSpan(summary.TotElapsed)), MessageEventArgs.MessageAlertLevel.Normal));
                     OnMessage(new MessageEventArgs(
                         string.Format(CultureInfo.CurrentCulture,
                             Strings.OutputTotalTimeFetching,
-                            FormatHelper.FormatTimeSpan(summary.TotFetching))));
+                            FormatHelper.FormatTimeSpan(summary.TotFetching)), MessageEventArgs.MessageAlertLevel.Normal));
                     OnMessage(new MessageEventArgs(
                         string.Format(CultureInfo.CurrentCulture,
                             Strings.OutputCompletionReason,
-                            SessionHeadDescriptor.GetTextualCompletionReason(summary.CompletionReason))));
-                    // The header descriptor is only given end data when a summary exists. With no
-                    // summary, the session keeps its earlier values.
-                    sessionHeadDescriptor.SetSessionEnd(summary.EndTime);
-                    sessionHeadDescriptor.SetEndReason(summary.CompletionReason);
+                            SessionHeadDescriptorController.GetTextualCompletionReason(summary.CompletionReason)), MessageEventArgs.MessageAlertLevel.Normal));
+                    // The session header shows only the start URL and the session name now; the
+                    // end time and reason are kept on crawlSession below.
+                    // sessionHeadDescriptor.SetSessionEnd(summary.EndTime);
+                    // sessionHeadDescriptor.SetEndReason(summary.CompletionReason);
                 }
                 else
                 {
-                    OnMessage(new MessageEventArgs(Strings.OutputCrawlCompleted));
+                    OnMessage(new MessageEventArgs(Strings.OutputCrawlCompleted, MessageEventArgs.MessageAlertLevel.Normal));
                 }
                 btnStop.SetEnable(false);
                 btnPause.SetEnable(false);
@@ -409,7 +409,7 @@ namespace BrameVel.WinFormGui
                 }
                 else
                 {
-                    siteTree.FireIssueLists();
+                    siteTree.Controller.FireIssueLists();
                 }
             }
         }
@@ -453,20 +453,21 @@ namespace BrameVel.WinFormGui
                         // with the user's regional settings.
                         var msg = string.Format(CultureInfo.InvariantCulture,
                             Strings.OutputFetchedUrlMask, fetchEvent.Uri.ToString());
-                        OnMessage(new MessageEventArgs(msg));
+                        OnMessage(new MessageEventArgs(msg, MessageEventArgs.MessageAlertLevel.Normal));
                     }
                     pagesList.Add(crawledPage);
-                    siteTree.AppendCrawledPage(crawledPage);
+                    siteTree.AppendCrawledPage(new List<CrawledPage> { crawledPage });
                 }
                 // Progress is updated once per batch, using the last event, instead of once per
                 // page. This relies on the batch being in crawl order so that its
                 // CrawlingProgressive is the highest.
                 var lastEvent = list[list.Count - 1]; // in order to display progress in a batch way
                 ShowProgress();
-                sessionHeadDescriptor.SetTotItems(
-                    lastEvent.CrawledPage.CrawlingProgressive);
-                sessionHeadDescriptor.SetHttpRequests(crawler.TotalHttpRequests);
-                sessionHeadDescriptor.SetVisitedPages(crawler.FetchedPages);
+                // The session header no longer shows counts: the overlay timer below shows them.
+                // sessionHeadDescriptor.SetTotItems(
+                //     lastEvent.CrawledPage.CrawlingProgressive);
+                // sessionHeadDescriptor.SetHttpRequests(crawler.TotalHttpRequests);
+                // sessionHeadDescriptor.SetVisitedPages(crawler.FetchedPages);
                 UpdateOverlayTimer();
             }
         }
@@ -599,13 +600,14 @@ namespace BrameVel.WinFormGui
             crawlSession.TreatRobotsTxtRedCrossAs404 = crawlParams.TreatRobotsTxtRedCrossAs404;
             // insert the new session into TheApp.Instance.Sessions
             TheApp.Instance.Sessions.Insert(0, crawlSession);
-            sessionHeadDescriptor.SetSessionStart(crawlSession.StartDate);
+            // The session header no longer shows the start date.
+            // sessionHeadDescriptor.SetSessionStart(crawlSession.StartDate);
             siteTree.EnableProcessEvents();
             crawler.ParamsToSkip = paramsToSkip;
             crawler.ExtensionsToSkip = appState.UserExtensions != null
                 ? appState.UserExtensions.ToArray()
                 : new string[0];
-            ((SiteCrawler)crawler).AdmHosts = NewCrawlForm.GetDoubleCheckedAdmHosts();
+            ((SiteCrawler)crawler).AdmHosts = AdmSiteHelper.GetDoubleCheckedAdmHosts();
             ((SiteCrawler)crawler).DBBuilder = TheApp.Instance.TheDbBuilder;
             crawler.CrawlSite(crawlParams);
         }
@@ -757,7 +759,7 @@ namespace BrameVel.WinFormGui
                 QueuedUrls = crawler.QueuedUrls,
                 MaxRequests = crawler.MaxRequests
             };
-            overlayTimer.SetTime(td);
+            overlayTimer.Controller.SetTime(td);
         }
 
         #endregion Methods 

@@ -74,7 +74,7 @@ namespace BrameVel.WinFormGui.Controls
             if (null == bucketCollection) 
                 return;
 
-            myPane.Title.Text = bucketCollection.Title;
+            myPane.Title.Text = bucketCollection.Title?.Invoke();
 
             myPane.Title.IsVisible = true;
             myPane.Title.FontSpec.Size = 32f;

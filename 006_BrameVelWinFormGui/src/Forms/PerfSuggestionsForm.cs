@@ -789,28 +789,28 @@ namespace BrameVel.WinFormGui.Forms
 
             //Summary lnks
             this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.PagesBiggerThan,
-                tabPageSize,
-                SuggestionSummaryItem.EnumAlertLevel.Warning,
+                x => new TabPageAdapterWinForms(tabPageSize),
+                EnumAlertLevel.Warning,
                 perfSugg.PagesBiggerThan,
                 null)
             {
                 HistoBucket = perfSugg.BucketsCollByte,
-                CountName = Strings.Bytes,
-                SuggGrid = this.suggGridPageSize,
+                CountName = () => Strings.Bytes,
+                SuggGrid = (SuggestionGridController)this.suggGridPageSize.Controller,
                 Text = Strings.PerfSuggestionsPagesBiggerThan,
                 CriteriaText = Strings.PerfSuggestionsCriteriaPageSizeGreaterThan,
                 CriteriaLimit = perfSugg.CriteriaPageSizeLimit
             });
 
             this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.FetchTimeGreaterThan,
-                tabFetchTime,
-                SuggestionSummaryItem.EnumAlertLevel.Warning,
+                x => new TabPageAdapterWinForms(tabFetchTime),
+                EnumAlertLevel.Warning,
                 perfSugg.FetchTimeGreaterThan,
                 null)
             {
                 HistoBucket = perfSugg.BucketsCollTime,
-                CountName = Strings.MillSecs,
-                SuggGrid = this.suggGridFetchTime,
+                CountName = () => Strings.MillSecs,
+                SuggGrid = (SuggestionGridController)this.suggGridFetchTime.Controller,
                 Text = Strings.PerfSuggestionsHighFetchTimePages,
                 CriteriaText = Strings.PerfSuggestionsCriteriaTTFBGreaterThan,
                 CriteriaLimit = perfSugg.CriteriaFetchTimeLimit
@@ -818,14 +818,14 @@ namespace BrameVel.WinFormGui.Forms
 
 
             this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.TTFBGreaterThan,
-                tabTTFB,
-                SuggestionSummaryItem.EnumAlertLevel.Warning,
+                x => new TabPageAdapterWinForms(tabTTFB),
+                EnumAlertLevel.Warning,
                 perfSugg.TTFBGreaterThan,
                 null)
             {
                 HistoBucket = perfSugg.BucketsCollTTFB,
-                CountName = Strings.MillSecs,
-                SuggGrid = this.suggGridTTFB,
+                CountName = () => Strings.MillSecs,
+                SuggGrid = (SuggestionGridController)this.suggGridTTFB.Controller,
                 Text = Strings.PerfSuggestionsHighTTFBPages,
                 CriteriaText = Strings.PerfSuggestionsCriteriaTTFBGreaterThan,
                 CriteriaLimit = perfSugg.CriteriaTTFBLimit
@@ -833,156 +833,156 @@ namespace BrameVel.WinFormGui.Forms
 
             // The charset check has no limit and no histogram, and it uses the paged grid variant.
             this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.MetaCharset,
-                tabMetaCharset,
-                SuggestionSummaryItem.EnumAlertLevel.Warning,
+                x => new TabPageAdapterWinForms(tabMetaCharset),
+                EnumAlertLevel.Warning,
                 perfSugg.MetaCharset,
                 null)
             {
                 HistoBucket = null,
-                SuggGridP = this.suggGridMetaCharset,
+                SuggGridP = this.suggGridMetaCharset.ItsController,
                 Text = Strings.PerfSuggestionsMetaCharset,
             });
 
             this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.ViewStateSize,
-                tabViewStateSize,
-                SuggestionSummaryItem.EnumAlertLevel.Warning,
+                x => new TabPageAdapterWinForms(tabViewStateSize),
+                EnumAlertLevel.Warning,
                 perfSugg.ViewStateBiggerThan,
                 null)
             {
                 HistoBucket = perfSugg.BucketsCollViewStateSize,
-                CountName = Strings.Bytes,
-                SuggGrid = this.suggGridViewStateSize,
+                CountName = () => Strings.Bytes,
+                SuggGrid = (SuggestionGridController)this.suggGridViewStateSize.Controller,
                 Text = Strings.PerfSuggestionsViewStateSize,
                 CriteriaText = Strings.PerfSuggestionsCriteriaPageSizeGreaterThan,
                 CriteriaLimit = perfSugg.CriteriaViewStateSizeLimit
             });
 
             this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.UniqueImgsNr,
-                tabPageImages,
-                SuggestionSummaryItem.EnumAlertLevel.Warning,
+                x => new TabPageAdapterWinForms(tabPageImages),
+                EnumAlertLevel.Warning,
                 perfSugg.MoreUniqueImgsThan,
                 null)
             {
                 HistoBucket = perfSugg.BucketsCollImgNr,
-                SuggGrid = this.suggGridPageImages,
+                SuggGrid = (SuggestionGridController)this.suggGridPageImages.Controller,
                 Text = Strings.PerfSuggestionsUniqueImage,
                 CriteriaText = Strings.PerfSuggestionsCriteriaImgNrLimit,
                 CriteriaLimit = perfSugg.CriteriaImgNrLimit
             });
 
             this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.NestedTables,
-                tabNestedTables,
-                SuggestionSummaryItem.EnumAlertLevel.Error,
+                x => new TabPageAdapterWinForms(tabNestedTables),
+                EnumAlertLevel.Error,
                 perfSugg.NestedTables,
                 null)
             {
                 HistoBucket = perfSugg.BucketsCollNestedTables,
-                SuggGrid = this.suggGridNestedTables,
+                SuggGrid = (SuggestionGridController)this.suggGridNestedTables.Controller,
                 CriteriaText = Strings.PerfSuggestionsCriteriaImgNrLimit,
                 CriteriaLimit = perfSugg.CriteriaNestedTablesLimit
             });
 
             this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.DomDepth,
-                tabDomDepth,
-                SuggestionSummaryItem.EnumAlertLevel.Warning,
+                x => new TabPageAdapterWinForms(tabDomDepth),
+                EnumAlertLevel.Warning,
                 perfSugg.DomDepth,
                 null)
             {
                 HistoBucket = perfSugg.BucketsCollDomDepth,
-                SuggGrid = this.suggGridDomDepth,
+                SuggGrid = (SuggestionGridController)this.suggGridDomDepth.Controller,
                 CriteriaText = Strings.PerfSuggestionsCriteriaImgNrLimit,
                 CriteriaLimit = perfSugg.CriteriaDomDepthLimit
             });
 
             this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.DomElements,
-                tabDomElements,
-                SuggestionSummaryItem.EnumAlertLevel.Warning,
+                x => new TabPageAdapterWinForms(tabDomElements),
+                EnumAlertLevel.Warning,
                 perfSugg.DomElements,
                 null)
             {
                 HistoBucket = perfSugg.BucketsCollDomElements,
-                SuggGrid = this.suggGridDomElements,
+                SuggGrid = (SuggestionGridController)this.suggGridDomElements.Controller,
                 CriteriaText = Strings.PerfSuggestionsCriteriaImgNrLimit,
                 CriteriaLimit = perfSugg.CriteriaDomElementLimit
             });
 
             this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.ScriptsMoreThan,
-                tabScriptsMoreThan,
-                SuggestionSummaryItem.EnumAlertLevel.Warning,
+                x => new TabPageAdapterWinForms(tabScriptsMoreThan),
+                EnumAlertLevel.Warning,
                 perfSugg.ScriptsMoreThan,
                 null)
             {
                 HistoBucket = perfSugg.BucketsCollScriptsMoreThan,
-                SuggGrid = this.suggGridScriptsMoreThan,
+                SuggGrid = (SuggestionGridController)this.suggGridScriptsMoreThan.Controller,
                 CriteriaText = Strings.PerfSuggestionsCriteriaImgNrLimit,
                 CriteriaLimit = perfSugg.CriteriaScriptsMoreThanLimit
             });
 
 
             this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.BlockingScripts,
-                tabBlockingScripts,
-                SuggestionSummaryItem.EnumAlertLevel.Warning,
+                x => new TabPageAdapterWinForms(tabBlockingScripts),
+                EnumAlertLevel.Warning,
                 perfSugg.BlockingScripts,
                 null)
             {
                 HistoBucket = perfSugg.BucketsCollBlockingScripts,
-                SuggGrid = this.suggGridBlockingScripts,
+                SuggGrid = (SuggestionGridController)this.suggGridBlockingScripts.Controller,
                 CriteriaText = Strings.PerfSuggestionsCriteriaImgNrLimit,
                 CriteriaLimit = perfSugg.CriteriaBlockingScriptsLimit
             });
 
             this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.DuplicateScripts,
-                tabDuplicateScripts,
-                SuggestionSummaryItem.EnumAlertLevel.Error,
+                x => new TabPageAdapterWinForms(tabDuplicateScripts),
+                EnumAlertLevel.Error,
                 perfSugg.DuplicateScripts,
                 null)
             {
                 HistoBucket = perfSugg.BucketsCollDuplicateScripts,
-                SuggGrid = this.suggGridDuplicateScripts,
+                SuggGrid = (SuggestionGridController)this.suggGridDuplicateScripts.Controller,
                 CriteriaText = Strings.PerfSuggestionsCriteriaImgNrLimit,
                 CriteriaLimit = perfSugg.CriteriaDuplicateScriptsLimit
             });
 
 
             this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.StylesMoreThan,
-                tabStylesMoreThan,
-                SuggestionSummaryItem.EnumAlertLevel.Warning,
+                x => new TabPageAdapterWinForms(tabStylesMoreThan),
+                EnumAlertLevel.Warning,
                 perfSugg.StylesMoreThan,
                 null)
             {
                 HistoBucket = perfSugg.BucketsCollStylesMoreThan,
-                SuggGrid = this.suggGridStylesMoreThan,
+                SuggGrid = (SuggestionGridController)this.suggGridStylesMoreThan.Controller,
                 CriteriaText = Strings.PerfSuggestionsCriteriaImgNrLimit,
                 CriteriaLimit = perfSugg.CriteriaStylesMoreThanLimit
             });
 
             this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.BlockingStyles,
-                tabBlockingStyles,
-                SuggestionSummaryItem.EnumAlertLevel.Warning,
+                x => new TabPageAdapterWinForms(tabBlockingStyles),
+                EnumAlertLevel.Warning,
                 perfSugg.BlockingStyles,
                 null)
             {
                 HistoBucket = perfSugg.BucketsCollBlockingStyles,
-                SuggGrid = this.suggGridBlockingStyles,
+                SuggGrid = (SuggestionGridController)this.suggGridBlockingStyles.Controller,
                 CriteriaText = Strings.PerfSuggestionsCriteriaImgNrLimit,
                 CriteriaLimit = perfSugg.CriteriaBlockingStylesLimit
             });
 
             this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.DuplicateStyles,
-                tabDuplicateStyles,
-                SuggestionSummaryItem.EnumAlertLevel.Error,
+                x => new TabPageAdapterWinForms(tabDuplicateStyles),
+                EnumAlertLevel.Error,
                 perfSugg.DuplicateStyles,
                 null)
             {
                 HistoBucket = perfSugg.BucketsCollDuplicateStyles,
-                SuggGrid = this.suggGridDuplicateStyles,
+                SuggGrid = (SuggestionGridController)this.suggGridDuplicateStyles.Controller,
                 CriteriaText = Strings.PerfSuggestionsCriteriaImgNrLimit,
                 CriteriaLimit = perfSugg.CriteriaDuplicateStylesLimit
             });
 
             // The export name is derived from the report title and the crawl session, so exported
             // files identify their crawl.
-            DataGridViewEx.ExportContext context = new DataGridViewEx.ExportContext()
+            Controls.DataGridViewExStuff.ExportContext context = new Controls.DataGridViewExStuff.ExportContext()
             {
                 ReportName = ExportableMixin.CalculateExportName(this, Strings.ExportPerfSuggestions, crawlSession)
             };
@@ -990,7 +990,7 @@ namespace BrameVel.WinFormGui.Forms
             // Percentages are based on valid pages, not on all items. The Percentage column uses
             // the format 0.##%, so 0.1234 is shown as 12.34%.
             int totCrawled = this.perfSugg.ValidPages;
-            List<SuggestionSummaryItem> summaryList = RepDescr<PerfSuggEnum>.GetSummaryList(this.reports, totCrawled, totItems, this.crawlSession);
+            List<SuggestionSummaryItem> summaryList = RepDescr<PerfSuggEnum>.GetSummaryList(this.reports, totCrawled, totItems, this.crawlSession, GetSummaryItemBuilder()).Cast<SuggestionSummaryItem>().ToList();
 
             this.gridSummary.SortableBind<SuggestionSummaryItem>(summaryList, context);
 

@@ -222,13 +222,13 @@ namespace BrameVel.WinFormGui.Forms
                 this.totHttpRequests = this.pagesList.Count(x => x.EunumCrawlStatus == NonExploredReason.ExploredPage);
 
                 // Here we have to fill SiteTree...
-                this.siteTree.SetPagesList(pagesList);
+                this.siteTree.Controller.SetPagesList(pagesList, this.crawlSession);
                 // Subscribed on every call; if PrepareData ran more than once the handler would be
                 // attached once per run.
-                this.siteTree.PercentageChanged += Processing_PercentageChanged;
+                this.siteTree.Controller.PercentageChanged += Processing_PercentageChanged;
                 // Builds the tree model here in the background step; binding to the controls is
                 // left to LoadUIOnDataReady on the UI side.
-                this.siteTree.LoadAsCrawlView();
+                this.siteTree.Controller.LoadAsCrawlView();
               
                 // Signals the end of processing only after the tree has finished loading.
                 this.OnDataProcessed(EventArgs.Empty);
@@ -260,15 +260,17 @@ namespace BrameVel.WinFormGui.Forms
                               : "(" + Strings.EnumCrawlTypeByList + ")";
             this.sessionHeadDescriptor.SetStartURL(startURL);
 
-            this.sessionHeadDescriptor.SetTotItems(this.totItems);
-            this.sessionHeadDescriptor.SetHttpRequests(this.totHttpRequests);                       
+            // The session header shows only the name and start URL now; the counts go out with
+            // CountsComputed below.
+            // this.sessionHeadDescriptor.SetTotItems(this.totItems);
+            // this.sessionHeadDescriptor.SetHttpRequests(this.totHttpRequests);                       
             // Visited pages come from the session's FetchedUrls, not from the loaded page list, so
             // it can differ from the item and request counts.
-            this.sessionHeadDescriptor.SetVisitedPages(this.crawlSession.FetchedUrls);
+            // this.sessionHeadDescriptor.SetVisitedPages(this.crawlSession.FetchedUrls);
 
-            this.sessionHeadDescriptor.SetSessionStart(this.crawlSession.StartDate);
-            this.sessionHeadDescriptor.SetSessionEnd(this.crawlSession.EndDate);
-            this.sessionHeadDescriptor.SetEndReason(this.crawlSession.CompletionReason);
+            // this.sessionHeadDescriptor.SetSessionStart(this.crawlSession.StartDate);
+            // this.sessionHeadDescriptor.SetSessionEnd(this.crawlSession.EndDate);
+            // this.sessionHeadDescriptor.SetEndReason(this.crawlSession.CompletionReason);
 
             // Riepilogue Data Raised            
             this.OnCountsComputed(new CrawlCountsEventArgs()
@@ -416,7 +418,7 @@ namespace BrameVel.WinFormGui.Forms
             this.siteTree.Location = new Point(12, 0x29);
             this.siteTree.Name = "siteTree";
             this.siteTree.ShowProgressiveAsDefault = true;
-            this.siteTree.ShowTitlesAsDefault = false;
+            // this.siteTree.ShowTitlesAsDefault = false; (SiteTree has no titles option now)
             this.siteTree.Size = new Size(0x345, 0x24F);
             this.siteTree.TabIndex = 0x10;
             this.siteTree.AutoScaleDimensions = new SizeF(6f, 13f);

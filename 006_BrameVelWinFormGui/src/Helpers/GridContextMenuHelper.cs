@@ -7,6 +7,7 @@ using BrameVel.WinFormGui.ObjectModel;
 using BrameVel.WinFormGui.Resources;
 using System.ComponentModel;
 using BrameVel.WinFormGui.GuiInterfaces;
+using BrameVel.WinFormGui.EditionMediators;
 
 namespace BrameVel.WinFormGui.Helpers
 {
@@ -100,7 +101,7 @@ namespace BrameVel.WinFormGui.Helpers
             // These subscriptions go to an application-wide object, so they keep this helper alive
             // until Dispose removes them.
             TheApp.Instance.LanguageChanged += new EventHandler(Instance_LanguageChanged);
-            TheApp.Instance.EditionChanged += new EventHandler<EventArgs>(Instance_EditionChanged);
+            TheApp.Instance.EditionChanged += new EventHandler<Spider.ItemEventArgs<IEditionMediator>>(Instance_EditionChanged);
         }
 
         void Instance_EditionChanged(object sender, EventArgs e)
@@ -408,7 +409,7 @@ namespace BrameVel.WinFormGui.Helpers
             {
                 // Shown only when the grid has both a URL provider and a search analytics columns
                 // handler.
-                this.miAddGSearchAnalyticsData.Visible = this.grid.UrlProvider != null && this.grid.SearchAnalyticsColumnsHandler != null;
+                this.miAddGSearchAnalyticsData.Visible = this.grid.Controller.UrlProvider != null && this.grid.SearchAnalyticsColumnsHandler != null;
             }
         }
 
@@ -463,7 +464,7 @@ namespace BrameVel.WinFormGui.Helpers
             }
 
             TheApp.Instance.LanguageChanged -= new EventHandler(Instance_LanguageChanged);
-            TheApp.Instance.EditionChanged -= new EventHandler<EventArgs>(Instance_EditionChanged);
+            TheApp.Instance.EditionChanged -= new EventHandler<Spider.ItemEventArgs<IEditionMediator>>(Instance_EditionChanged);
 
             isDisposed = true;
         }

@@ -93,7 +93,7 @@ namespace BrameVel.WinFormGui.Helpers
             this.dataGrid.ColumnDisplayIndexChanged -= new DataGridViewColumnEventHandler(dataGrid_ColumnDisplayIndexChanged);
             this.dataGrid.ColumnVisibilityChanged -= new EventHandler<EventArgs>(dataGrid_ColumnVisibilityChanged);
             this.dataGrid.Disposed -= new EventHandler(dataGrid_Disposed);
-            this.dataGrid.ExtraColumnsAdded -= new EventHandler<EventArgs>(dataGrid_ExtraColumnsAdded);
+            this.dataGrid.Controller.ExtraColumnsAdded -= new EventHandler<EventArgs>(dataGrid_ExtraColumnsAdded);
         }
 
         /// <summary>
@@ -105,7 +105,7 @@ namespace BrameVel.WinFormGui.Helpers
             this.ApplyGridProfile();
 
             this.dataGrid.ColumnDisplayIndexChanged += new DataGridViewColumnEventHandler(dataGrid_ColumnDisplayIndexChanged);
-            this.dataGrid.ExtraColumnsAdded += new EventHandler<EventArgs>(dataGrid_ExtraColumnsAdded);
+            this.dataGrid.Controller.ExtraColumnsAdded += new EventHandler<EventArgs>(dataGrid_ExtraColumnsAdded);
         }
 
         /// <summary>

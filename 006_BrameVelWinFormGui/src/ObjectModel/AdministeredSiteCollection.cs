@@ -16,7 +16,7 @@ namespace BrameVel.WinFormGui.ObjectModel
             if (administeredSites == null)
                 return;
 
-            for (int i = 0; i < administeredSites.Count; i++)
+            for (int i = 0; i < administeredSites.Length; i++)
             {
                 InsertItem(i, administeredSites[i]);
             }
