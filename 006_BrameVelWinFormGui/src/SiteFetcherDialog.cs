@@ -445,9 +445,9 @@ namespace BrameVel.WinFormGui
                 foreach (var fetchEvent in list) // a foreach to log each URL 
                 {
                     var crawledPage = fetchEvent.CrawledPage;
-                    // Only pages whose status is still NotYet are logged as fetched, but every
-                    // page in the batch is added to pagesList and to the tree.
-                    if (crawledPage.EunumCrawlStatus == NonExploredReason.NotYet)
+                    // Only pages with no non-explored reason (Crawled) are logged as fetched, but
+                    // every page in the batch is added to pagesList and to the tree.
+                    if (crawledPage.EunumCrawlStatus == NonExploredReason.Crawled)
                     {
                         // The URL line uses the invariant culture, so the log text does not vary
                         // with the user's regional settings.
