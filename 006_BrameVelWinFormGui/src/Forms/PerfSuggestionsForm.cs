@@ -791,11 +791,11 @@ namespace BrameVel.WinFormGui.Forms
             this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.PagesBiggerThan,
                 x => new TabPageAdapterWinForms(tabPageSize),
                 EnumAlertLevel.Warning,
-                perfSugg.PagesBiggerThan,
+                perfSugg.PagesBiggerThanKB,
                 null)
             {
-                HistoBucket = perfSugg.BucketsCollByte,
-                CountName = () => Strings.Bytes,
+                HistoBucket = perfSugg.BucketsCollKB,
+                CountName = () => BLStrings.SymbolKB,
                 SuggGrid = (SuggestionGridController)this.suggGridPageSize.Controller,
                 Text = Strings.PerfSuggestionsPagesBiggerThan,
                 CriteriaText = Strings.PerfSuggestionsCriteriaPageSizeGreaterThan,
