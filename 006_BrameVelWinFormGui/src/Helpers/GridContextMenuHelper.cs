@@ -7,6 +7,7 @@ using BrameVel.WinFormGui.ObjectModel;
 using BrameVel.WinFormGui.Resources;
 using System.ComponentModel;
 using BrameVel.WinFormGui.GuiInterfaces;
+using BrameVel.WinFormGui.EditionMediators;
 
 namespace BrameVel.WinFormGui.Helpers
 {
@@ -23,8 +24,8 @@ namespace BrameVel.WinFormGui.Helpers
 
         Point gearLocation = new Point(0, 0);
         Size gearSize;
-        Bitmap darkGear = Images.ImgResources.gear;
-        Bitmap lightGear = Images.ImgResources.gearNotHover;
+        Bitmap darkGear = WinFormGui.Images.ImgResources.gear;
+        Bitmap lightGear = WinFormGui.Images.ImgResources.gearNotHover;
         Rectangle gearRect = new Rectangle();
         Region gearRegion = null;
         bool drawGear = false;
@@ -102,7 +103,7 @@ namespace BrameVel.WinFormGui.Helpers
             // These subscriptions go to an application-wide object, so they keep this helper alive
             // until Dispose removes them.
             TheApp.Instance.LanguageChanged += new EventHandler(Instance_LanguageChanged);
-            TheApp.Instance.EditionChanged += new EventHandler<EventArgs>(Instance_EditionChanged);
+            TheApp.Instance.EditionChanged += new EventHandler<Spider.ItemEventArgs<IEditionMediator>>(Instance_EditionChanged);
         }
 
         void Instance_EditionChanged(object sender, EventArgs e)
@@ -410,7 +411,7 @@ namespace BrameVel.WinFormGui.Helpers
             {
                 // Shown only when the grid has both a URL provider and a search analytics columns
                 // handler.
-                this.miAddGSearchAnalyticsData.Visible = this.grid.UrlProvider != null && this.grid.SearchAnalyticsColumnsHandler != null;
+                this.miAddGSearchAnalyticsData.Visible = this.grid.Controller.UrlProvider != null && this.grid.SearchAnalyticsColumnsHandler != null;
             }
         }
 
@@ -465,7 +466,7 @@ namespace BrameVel.WinFormGui.Helpers
             }
 
             TheApp.Instance.LanguageChanged -= new EventHandler(Instance_LanguageChanged);
-            TheApp.Instance.EditionChanged -= new EventHandler<EventArgs>(Instance_EditionChanged);
+            TheApp.Instance.EditionChanged -= new EventHandler<Spider.ItemEventArgs<IEditionMediator>>(Instance_EditionChanged);
 
             isDisposed = true;
         }
