@@ -1,7 +1,7 @@
 /*
  * Readability analysis of crawled pages: language detection from the shipped profile, the text
  * summary and the English score systems, the pages the analysis sets aside, and the path filter
- * in its three syntaxes.
+ * in its four syntaxes.
  */
 using System.Linq;
 using BrameVel.BL.Readability;
@@ -43,6 +43,7 @@ namespace BrameVel.Tests.BL
         [InlineData(PathFilterSyntaxType.Disallow, "/it", new[] { "/", "/UPPER.html?a=&b=1", "/dup" })]
         [InlineData(PathFilterSyntaxType.Allow, "/it", new[] { "/it" })]
         [InlineData(PathFilterSyntaxType.Regex, "^/d", new[] { "/dup" })]
+        [InlineData(PathFilterSyntaxType.PlainText, "up", new[] { "/UPPER.html?a=&b=1", "/dup" })]
         public void Compute_KeepsOnlyThePathsTheFilterLetsThrough(PathFilterSyntaxType syntax, string filter, string[] expected)
         {
             var rs = new ReadabilitySuggestions

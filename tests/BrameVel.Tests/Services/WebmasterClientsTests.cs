@@ -1,6 +1,6 @@
 /*
- * The BL's clients of the webmaster services against the stand-ins on loopback: Search Console
- * search analytics, Bing page stats and Moz URL metrics. With no address in the settings the
+ * The BL's clients of the webmaster services against the stand-ins on loopback: the Search Console
+ * sign-in and search analytics, Bing page stats and Moz URL metrics. With no address in the settings the
  * clients fall back to the services' public addresses; the test maps those address prefixes to the
  * stand-in, as a webRequestModules entry of the configuration would, so no request leaves the
  * machine (Mono's settings collection cannot be rewritten reliably inside the test run).
@@ -11,6 +11,7 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using BrameVel.BL.BWT;
 using BrameVel.BL.ConfigObjects;
@@ -42,7 +43,7 @@ namespace BrameVel.Tests.Services
 
         static WebmasterClientsTests()
         {
-            foreach (string prefix in new[] { "https://www.googleapis.com/", "https://ssl.bing.com/", "https://lsapi.seomoz.com/" })
+            foreach (string prefix in new[] { "https://accounts.google.com/", "https://www.googleapis.com/", "https://ssl.bing.com/", "https://lsapi.seomoz.com/" })
                 WebRequest.RegisterPrefix(prefix, new ToStandIn());
         }
 
@@ -75,6 +76,26 @@ namespace BrameVel.Tests.Services
             SearchAnalyticsRow row = Assert.Single(rows);
             Assert.Equal(new[] { Site + "about.html" }, row.Keys);
             Assert.Equal(0, row.Impressions);
+        }
+
+        [Fact]
+        public void GscSignIn_TheCodeShownBuysTokens_AndTheRefreshTokenANewAccessToken()
+        {
+            var builder = new GwtOAuthRequestBuilder();
+            string page;
+            using (var client = new WebClient())
+                page = client.DownloadString(builder.GetAuthorizationRequestUri());
+            string code = Regex.Match(page, "<title>Success code=([^<]+)</title>").Groups[1].Value;
+
+            TokenDescriptor first = TokenDescriptor.FromJsonString(builder.RequestAccessTokenJSon(code, null));
+            TokenDescriptor refreshed = TokenDescriptor.FromJsonString(builder.RefreshAccessTokenJSon(first.RefreshToken, null));
+
+            Assert.NotEqual(first.AccessToken, refreshed.AccessToken);
+            var service = new WebmasterToolsService();
+            service.SetAuthenticationToken(refreshed.AccessToken);
+            Assert.Equal("YOUR_CLIENT_ID.apps.googleusercontent.com", service.GetUserInfo().EMail);
+            var ex = Assert.Throws<WebException>(() => builder.RequestAccessTokenJSon(code, null));
+            Assert.Equal(HttpStatusCode.BadRequest, ((HttpWebResponse)ex.Response).StatusCode);
         }
 
         [Fact]
