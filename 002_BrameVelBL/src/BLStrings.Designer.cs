@@ -716,6 +716,15 @@ namespace BrameVel.BL {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Plain text.
+        /// </summary>
+        public static string PathFilterSyntaxTypePlainText {
+            get {
+                return ResourceManager.GetString("PathFilterSyntaxTypePlainText", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Regex.
         /// </summary>
         public static string PathFilterSyntaxTypeRegex {
