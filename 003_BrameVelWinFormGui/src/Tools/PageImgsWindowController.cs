@@ -310,7 +310,7 @@ namespace BrameVel.WinFormGui.Tools
         {
             // Starting at true makes every early return report the image as allowed with no
             // directive. Only internal, non-embedded images with a Url and cached rules reach
-            // IsUrlAllowed, which fills match through ref.
+            // IsUrlAllowed, which fills match as its out argument.
             allowed = true;
             if (!link.Internal)
                 return null;

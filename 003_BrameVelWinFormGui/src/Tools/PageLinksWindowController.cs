@@ -286,7 +286,7 @@ namespace BrameVel.WinFormGui.Tools
         {
             // Starting at true makes every early return report the link as allowed with no
             // directive. Only internal links whose authority has cached rules reach IsUrlAllowed,
-            // which fills match through ref.
+            // which fills match as its out argument.
             allowed = true;
             if (!link.Internal)
                 return null;

@@ -1,0 +1,179 @@
+/*
+ * The session-view tool panes over the crawled site: each pane's controller takes the selected
+ * page (or a batch of pages) as the program hands it over and drives its view, here a recording
+ * view in place of the window.
+ */
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Xml.XPath;
+using BrameVel.BL.Descriptors;
+using BrameVel.BL.Filters;
+using BrameVel.Spider;
+using BrameVel.Spider.DB.Entities;
+using BrameVel.Spider.Links;
+using BrameVel.Tests.BL;
+using BrameVel.WinFormGui.Controls;
+using BrameVel.WinFormGui.Forms;
+using BrameVel.WinFormGui.Tools;
+using Xunit;
+
+namespace BrameVel.Tests.Tools
+{
+    [Collection("DBBuilder")]
+    public class ToolPanesTests : IClassFixture<CrawledSite>
+    {
+        private readonly CrawledSite site;
+
+        public ToolPanesTests(CrawledSite site)
+        {
+            this.site = site;
+        }
+
+        private PageHolder Holder(string path)
+        {
+            return new PageHolder { Page = site.Page(path) };
+        }
+
+        [Fact]
+        public void HeadingsPane_ListsThePageHeadings_OnlyOnceVisible_AndShowsTheSelectedOneInCode()
+        {
+            var view = new HeadingsView();
+            var controller = new HeadingsWindowController(view);
+
+            controller.SetContent(Holder("/dup"));
+            Assert.Empty(view.Bound);
+
+            view.Visible = true;
+            controller.LoadContent();
+            Assert.Equal(new[] { "Copy", "Second" }, view.Bound.Select(x => x.Content.Trim()));
+            Assert.Equal(2, view.Count);
+
+            view.Current = view.Bound[1];
+            CodeCoord shown = default(CodeCoord);
+            controller.ShowInCode += (s, e) => shown = e.Item;
+            controller.DoShowInCode();
+            Assert.Equal(view.Current.LineNumber, shown.Line);
+            Assert.Equal("H1", shown.TagName, StringComparer.OrdinalIgnoreCase);
+        }
+
+        [Fact]
+        public void LinksPane_CountsAndFiltersTheLinks_AndTellsWhichOnesRobotsTxtBlocks()
+        {
+            var robots = new RobotsTxt(BotIdentifier.Pigafetta) { StatusCode = HttpStatusCode.OK };
+            robots.ParseContents(site.Page("/robots.txt").GetContentText());
+            var bots = new Dictionary<string, IRobotsTxt> { { site.Root.GetLeftPart(UriPartial.Authority), robots } };
+            var view = new LinksView { Visible = true, ShowExternal = false };
+            var controller = new PageLinksWindowController(view) { BotsDic = bots };
+
+            controller.SetContent(Holder("/"));
+
+            Assert.Equal(site.Root.ToString(), view.Url);
+            Assert.True(view.Internals >= 6);
+            Assert.Equal(view.Total, view.Internals + view.Externals);
+            Assert.All(view.Bound, l => Assert.True(l.Internal));
+            var blocked = controller.GetBlockingPathDirectiveItem(view.Bound.First(l => l.HRef == "/private"));
+            Assert.False(blocked.Allowed);
+            Assert.Equal("/private", blocked.BlockingDirective.PathDirective);
+            Assert.True(controller.GetBlockingPathDirectiveItem(view.Bound.First(l => l.HRef == "/it")).Allowed);
+        }
+
+        [Fact]
+        public void DomPane_BuildsTheTreeOfAnHtmlPage_AndNoneForAnImage()
+        {
+            var view = new DomView { Visible = true };
+            var controller = new DomWindowController(view);
+
+            controller.SetContent(Holder("/it"));
+            Assert.Equal("Casa", view.Navigator.SelectSingleNode("//title").Value);
+
+            controller.SetContent(Holder("/logo.png"));
+            Assert.Null(view.Navigator);
+            Assert.EndsWith("/logo.png", view.Url);
+        }
+
+        [Fact]
+        public void HttpIssuesPane_CountsErrorsAndWarnings_AndFiltersByThem()
+        {
+            var view = new IssuesView { ShowWarnings = false };
+            var controller = new HttpIssuesWindowController(view);
+            var issues = site.Pages.Where(p => (int)p.StatusCode >= 300).ToList();
+
+            controller.AddIssues(issues);
+            controller.BindFilteredList();
+
+            Assert.Equal(issues.Count, view.Total);
+            Assert.Equal(issues.Count(p => (int)p.StatusCode >= 400), view.Errors);
+            Assert.Equal(issues.Count(p => (int)p.StatusCode < 400), view.Warnings);
+            Assert.Contains(view.Bound, p => p.Path == "/missing");
+            Assert.DoesNotContain(view.Bound, p => p.StatusCode == HttpStatusCode.Redirect);
+        }
+
+        private class HeadingsView : IHeadingsWindowView, IView
+        {
+            public bool Visible;
+            public List<HeadingDescriptor> Bound;
+            public int Count;
+            public HeadingDescriptor Current;
+            public IController Controller { get; set; }
+            public void SortableBind(List<HeadingDescriptor> list) { Bound = list; }
+            public bool IsSomethingDisposed() { return false; }
+            public void DisplayHeadingsCount(int count) { Count = count; }
+            public HeadingDescriptor GetCurrentRowItemInView() { return Current; }
+            public bool IsToolVisible() { return Visible; }
+            public void DisplayPageURL(string pageUrl) { }
+        }
+
+        private class LinksView : IPageLinksWindow
+        {
+            public bool Visible, ShowExternal;
+            public List<LinkDescriptor> Bound;
+            public int Total, Internals, Externals;
+            public string Url;
+            public IController Controller { get; set; }
+            public void SortableBind(List<LinkDescriptor> list) { Bound = list; }
+            public bool IsButtonSelectedInternal() { return true; }
+            public bool IsButtonSelectedExternal() { return ShowExternal; }
+            public bool IsSomethingDisposed() { return false; }
+            public void DisplayTotItemsCount(int count) { Total = count; }
+            public void DisplayCountInternals(int totInternal) { Internals = totInternal; }
+            public void DisplayCountExternals(int totExternal) { Externals = totExternal; }
+            public void DisplayPageURL(string pagePath) { Url = pagePath; }
+            public LinkDescriptor GetCurrentRowItem() { return null; }
+            public bool IsToolVisible() { return Visible; }
+            public void ShowMessageBox(string message) { }
+        }
+
+        private class DomView : IDomWindowView
+        {
+            public bool Visible;
+            public XPathNavigator Navigator;
+            public string Url;
+            public IController Controller { get; set; }
+            public bool IsSomethingDisposed() { return false; }
+            public bool IsToolVisible() { return Visible; }
+            public void DisplayDomTree(string resourceUrl, XPathNavigator nav) { Url = resourceUrl; Navigator = nav; }
+            public ISourceCoordItem GetSelectedSourceCoordItem() { return null; }
+            public IDomNode GetSelectedDomNode() { return null; }
+            public void CopyToClipboard(string text) { }
+        }
+
+        private class IssuesView : IHttpIssuesWindowView, IView
+        {
+            public bool ShowWarnings;
+            public List<CrawledPage> Bound;
+            public int Total, Errors, Warnings;
+            public IController Controller { get; set; }
+            public void SortableBind(List<CrawledPage> list) { Bound = list; }
+            public CrawledPage GetSelectedPage() { return null; }
+            public void DisplayTotItemsCount(int count) { Total = count; }
+            public void AddIssue(CrawledPage page) { }
+            public void DisplayCountErrors(int errors) { Errors = errors; }
+            public void DisplayCountWarnings(int warnings) { Warnings = warnings; }
+            public bool IsButtonSelectedErrors() { return true; }
+            public bool IsButtonSelectedWarnings() { return ShowWarnings; }
+            public void CopyToClipboard(string text) { }
+        }
+    }
+}
