@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Xml.XPath;
+using BrameVel.BL;
 using BrameVel.BL.Descriptors;
 using BrameVel.BL.Filters;
 using BrameVel.Spider;
@@ -110,6 +111,21 @@ namespace BrameVel.Tests.Tools
             Assert.DoesNotContain(view.Bound, p => p.StatusCode == HttpStatusCode.Redirect);
         }
 
+        [Fact]
+        public void HRefLangPane_ListsThePageAlternates_AndTheLanguagesItMisses()
+        {
+            var ints = new IntSuggestions();
+            ints.Compute(site.Pages);
+            var view = new HRefLangView { Visible = true };
+            var controller = new HRefLangWindowController(view) { HRefLangDic = ints.HRefLangDic };
+
+            controller.SetContent(Holder("/"));
+
+            Assert.Equal(new[] { "en", "it" }, view.Bound.Select(x => x.HRefLang).OrderBy(x => x));
+            Assert.StartsWith("1: x-default", view.Missing);
+            Assert.Equal(site.Root.ToString(), view.Url);
+        }
+
         private class HeadingsView : IHeadingsWindowView, IView
         {
             public bool Visible;
@@ -157,6 +173,25 @@ namespace BrameVel.Tests.Tools
             public ISourceCoordItem GetSelectedSourceCoordItem() { return null; }
             public IDomNode GetSelectedDomNode() { return null; }
             public void CopyToClipboard(string text) { }
+        }
+
+        private class HRefLangView : IHRefLangWindowView
+        {
+            public bool Visible;
+            public List<HRefLangDescriptor> Bound;
+            public string Missing, Url;
+            public IController Controller { get; set; }
+            public bool IsSomethingDisposed() { return false; }
+            public bool IsToolVisible() { return Visible; }
+            public void DisplayGenLangMissing(string txt) { Missing = txt; }
+            public void DisplayPageUrl(string pageUrlTxt) { Url = pageUrlTxt; }
+            public HRefLangDescriptor GetCurrentRowItem() { return null; }
+            public HRefLangWindowController.HrefLangTagIssueFilterEnum GetFilterIssue() { return HRefLangWindowController.HrefLangTagIssueFilterEnum.All; }
+            public void SortableBind(List<HRefLangDescriptor> list) { Bound = list; }
+            public void DisplayShownItemsNumber(string txt) { }
+            public void CloseForm() { }
+            public void DisposeForm() { }
+            public bool IsFormDisposed { get { return false; } }
         }
 
         private class IssuesView : IHttpIssuesWindowView, IView
