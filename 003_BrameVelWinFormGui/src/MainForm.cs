@@ -441,6 +441,8 @@ namespace BrameVel.WinFormGui
         /// <param name="e"></param>
         private void Application_Idle(object sender, EventArgs e)
         {
+            // Under Mono, Idle is raised on every thread's message loop (the splash runs one too).
+            if ( InvokeRequired ) return ;
             //We must remove this event handler first
             Application.Idle -= Application_Idle ;
             // The handler is removed before this check, so a disposed form skips the setup and is

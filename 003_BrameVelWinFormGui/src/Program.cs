@@ -109,6 +109,9 @@ namespace BrameVel.WinFormGui
 
            try
             {
+                // Mono marshals the calls of every UI thread to the thread that made the first
+                // WindowsFormsSynchronizationContext: this one, before the splash thread starts.
+                SafeGui.Init();
                 Splash.ShowSplashScreen();
                 // Polls every 500 ms until the splash has created its instance; the loop has no
                 // time limit.

@@ -40,6 +40,7 @@ namespace BrameVel.WinFormGui.Forms
             WeifenLuo.WinFormsUI.Docking.TabGradient tabGradient6 = new WeifenLuo.WinFormsUI.Docking.TabGradient();
             WeifenLuo.WinFormsUI.Docking.TabGradient tabGradient7 = new WeifenLuo.WinFormsUI.Docking.TabGradient();
             this.dockPanel = new WeifenLuo.WinFormsUI.Docking.DockPanel();
+            this.dockPanel.Theme = new WeifenLuo.WinFormsUI.Docking.VS2005Theme();
             this.SuspendLayout();
             // 
             // dockPanel

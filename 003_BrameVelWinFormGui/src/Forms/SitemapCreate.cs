@@ -10,6 +10,7 @@
  */
 using System.ComponentModel;
 using System;
+using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
@@ -163,7 +164,8 @@ namespace BrameVel.WinFormGui.Forms
 
             // CurrentCell must be a visible cell, so the first visible column is used instead of
             // column 0, which the user may have hidden.
-            var index = dataGrid.Columns.GetFirstColumn(DataGridViewElementStates.Visible).Index;
+            // Mono's GetFirstColumn finds no column: the first visible one in display order is taken here.
+            var index = dataGrid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).First().Index;
 
             foreach (DataGridViewRow row in this.dataGrid.Rows)
             {

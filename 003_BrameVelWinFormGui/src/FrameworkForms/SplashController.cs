@@ -36,8 +36,15 @@ namespace BrameVel.WinFormGui.FrameworkForms
         /// </summary>
         public static void ShowSplashScreen(ISplashView splashView)
         {
+            // On Mono the single-instance controller starts before Program hands it the splash:
+            // the splash that Program opened serves; with none there is nothing to wait for.
             if (splashView == null)
+                splashView = Splash.Instance;
+            if (splashView == null)
+            {
+                loaded = true;
                 return;
+            }
             splashView.Controller = instance;
             instance.View = splashView;
             instance.Splash_Load(true);

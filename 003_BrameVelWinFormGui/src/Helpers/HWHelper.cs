@@ -29,9 +29,9 @@ namespace BrameVel.WinFormGui.Helpers
 
         public static HWSignatureElements GetHWSignatureElements()
         {
-            string systemRoot = Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.System));
-            if (string.IsNullOrEmpty(systemRoot))
-                systemRoot = Path.GetPathRoot(Path.GetTempPath());
+            // Mono on Linux has no system folder: the temp folder's root stands in for it.
+            string systemFolder = Environment.GetFolderPath(Environment.SpecialFolder.System);
+            string systemRoot = Path.GetPathRoot(string.IsNullOrEmpty(systemFolder) ? Path.GetTempPath() : systemFolder);
             long totalSize = 0;
             try
             {

@@ -51,7 +51,7 @@ namespace BrameVel.WinFormGui.Helpers
 
       // Both lookups run once here and throw at construction if the docking library lacks these
       // members, rather than failing later inside a mouse event.
-      piTsc = typeof(DockPane).GetProperty("TabStripControl", BindingFlags.Instance | BindingFlags.NonPublic);
+      piTsc = typeof(DockPane).GetProperty("TabStripControl", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
       if (piTsc == null)
         throw new ApplicationException("Note for the developer: check for proper tab context menu working after updating docking library");
 
