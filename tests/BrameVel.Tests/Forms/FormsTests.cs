@@ -4,21 +4,117 @@
  * colours its cells by the detected language and by each score's range.
  */
 using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
 using BrameVel.BL.Readability;
+using BrameVel.Spider.DB.Entities;
+using BrameVel.Tests.BL;
 using BrameVel.WinFormGui;
 using BrameVel.WinFormGui.Forms;
 using BrameVel.WinFormGui.Helpers;
+using BrameVel.WinFormGui.ObjectModel;
 using Xunit;
 
 namespace BrameVel.Tests.Forms
 {
-    public class FormsTests
+    [Collection("DBBuilder")]
+    public class FormsTests : IClassFixture<CrawledSite>
     {
+        private readonly CrawledSite site;
+
+        public FormsTests(CrawledSite site)
+        {
+            this.site = site;
+            BrameVel.Spider.IocContainer.Bootstrap();
+            IocContainer.Bootstrap();
+            TheApp.Instance.SessionDataPool.AddNewSessionPages(site.Session, site.Pages, this);
+        }
+
+        /// <summary>
+        /// Loads a report tab on the crawled session as the tabs helper does, and pumps the UI
+        /// thread until the tab has shown its data.
+        /// </summary>
+        private static TController Load<TController>(TabFormView form, object startingData) where TController : TabFormController
+        {
+            var controller = (TController)form.Controller;
+            bool shown = false;
+            controller.DataLoadedInUI += (s, e) => shown = true;
+            controller.SetStartingData(startingData);
+            controller.PrepareDataMain();
+            var watch = Stopwatch.StartNew();
+            while (!shown && watch.Elapsed < TimeSpan.FromSeconds(30))
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            Assert.True(shown);
+            return controller;
+        }
+
+        [Fact]
+        public void HtmlSuggestions_ReportTheTitleShared_AndThePageWithoutDescription()
+        {
+            using (var form = new HtmlSuggestionsForm())
+            {
+                var controller = Load<HtmlSuggestionsFormController>(form, site.Session);
+
+                var dupes = controller.Reports.Single(r => r.SuggEnum == HtmlSuggEnum.TitleDupes).Dic;
+                Assert.Equal(new[] { "/", "/dup" }, dupes["Home"].Select(p => p.Path).OrderBy(p => p));
+                var noDescr = controller.Reports.Single(r => r.SuggEnum == HtmlSuggEnum.MissingDescr).List.Cast<CrawledPage>();
+                Assert.Contains(noDescr, p => p.Path == "/dup");
+                Assert.DoesNotContain(noDescr, p => p.Path == "/");
+            }
+        }
+
+        private static string[] Paths<TEnum>(RepDescr<TEnum> report) where TEnum : struct, IComparable, IConvertible, IFormattable
+        {
+            var pages = report.List != null ? report.List.Cast<CrawledPage>() : report.Dic.Values.SelectMany(x => x);
+            return pages.Select(p => p.Path).Distinct().OrderBy(p => p).ToArray();
+        }
+
+        [Fact]
+        public void UrlSuggestions_ReportTheUpperCaseFileName_AndTheCanonicalPointingElsewhere()
+        {
+            using (var form = new UrlSuggestionsForm())
+            {
+                var reports = Load<UrlSuggestionsFormController>(form, site.Session).Reports;
+
+                Assert.Equal(new[] { "/UPPER.html?a=&b=1" }, Paths(reports.Single(r => r.SuggEnum == UrlSuggEnum.UpperCaseFileName)));
+                Assert.Contains("/UPPER.html?a=&b=1", Paths(reports.Single(r => r.SuggEnum == UrlSuggEnum.CanonicalNotMatchingPath)));
+                Assert.DoesNotContain("/", Paths(reports.Single(r => r.SuggEnum == UrlSuggEnum.CanonicalNotMatchingPath)));
+            }
+        }
+
+        [Fact]
+        public void InternationalSuggestions_SplitThePagesWithAndWithoutHRefLang()
+        {
+            using (var form = new InternationalSuggestionsForm())
+            {
+                var reports = Load<InternationalSuggestionsFormController>(form, site.Session).Reports;
+
+                Assert.Equal(new[] { "/", "/it" }, Paths(reports.Single(r => r.SuggEnum == InterSuggEnum.WithHRefLang)));
+                Assert.Contains("/dup", Paths(reports.Single(r => r.SuggEnum == InterSuggEnum.WithoutHRefLang)));
+            }
+        }
+
+        [Fact]
+        public void SitemapCreate_OffersOnlyTheCrawledIndexableHtmlPages()
+        {
+            using (var form = new SitemapCreate())
+            {
+                Load<SitemapCreateController>(form, site.Session);
+
+                var model = ((ISitemapCreateView)form).GetModel(0);
+                Assert.Equal(site.Root.GetLeftPart(UriPartial.Authority), model.Authority, StringComparer.OrdinalIgnoreCase);
+                Assert.Equal(4, model.Pages);
+            }
+        }
+
         [Fact]
         public void NewCrawlDialog_GivesTheCrawlParameters_AndUnlocksTheAdmOptionsOnlyForAnAdministeredSite()
         {
-            BrameVel.Spider.IocContainer.Bootstrap();
-            IocContainer.Bootstrap();
             using (var form = new NewCrawlForm())
             {
                 var controller = new NewCrawlFormController(form);
