@@ -8,6 +8,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using BrameVel.BL.Links;
 using BrameVel.BL.Readability;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.Tests.BL;
@@ -109,6 +110,19 @@ namespace BrameVel.Tests.Forms
                 var model = ((ISitemapCreateView)form).GetModel(0);
                 Assert.Equal(site.Root.GetLeftPart(UriPartial.Authority), model.Authority, StringComparer.OrdinalIgnoreCase);
                 Assert.Equal(4, model.Pages);
+            }
+        }
+
+        [Fact]
+        public void LinksInspection_StartedForAUrl_FindsThePagesLinkingToIt()
+        {
+            using (var form = new LinksInspectorForm())
+            {
+                var options = new LinkFinderParams { UrlToMatch = site.Root, MatchType = EnumMatchType.Equal };
+                var finder = Load<LinksInspectorFormController>(form, new LinkInspectorStartData(site.Session, options)).LinkFinder;
+
+                Assert.Equal(new[] { "/dup", "/it" }, finder.LinksFound.Select(l => l.SourcePage.Path).Distinct().OrderBy(p => p));
+                Assert.All(finder.LinksFound, l => Assert.Equal(site.Root, l.Url));
             }
         }
 
