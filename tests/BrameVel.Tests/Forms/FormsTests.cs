@@ -37,7 +37,7 @@ namespace BrameVel.Tests.Forms
         /// Loads a report tab on the crawled session as the tabs helper does, and pumps the UI
         /// thread until the tab has shown its data.
         /// </summary>
-        private static TController Load<TController>(TabFormView form, object startingData) where TController : TabFormController
+        private static TController Load<TController>(IView form, object startingData) where TController : TabFormController
         {
             var controller = (TController)form.Controller;
             bool shown = false;
