@@ -770,7 +770,7 @@ namespace BrameVel.WinFormGui.Forms
 
         public ISplitProgressView GetTextProgressBarView()
         {
-            return this.splitProgress;
+            return null;
         }
 
         public bool IsFormHandleCreated
