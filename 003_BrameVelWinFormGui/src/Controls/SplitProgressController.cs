@@ -29,7 +29,9 @@ namespace BrameVel.WinFormGui.Controls {
 		}
 
 		public SplitProgressController(ISplitProgressView view) {
-			this.view = view;
+			// A tab with no progress display passes null; a SplitProgress that is never shown then
+			// takes the calls.
+			this.view = view ?? new SplitProgress();
 			pbLoad = view.GetTextProgerssBarView().Controller;
 
 			//initialization:
