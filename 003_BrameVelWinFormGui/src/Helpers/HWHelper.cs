@@ -29,7 +29,10 @@ namespace BrameVel.WinFormGui.Helpers
 
         public static HWSignatureElements GetHWSignatureElements()
         {
-            string systemRoot = Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.System));
+            // Mono on Linux has no system folder (an empty path, which GetPathRoot refuses): the
+            // temp folder's root stands in.
+            string systemFolder = Environment.GetFolderPath(Environment.SpecialFolder.System);
+            string systemRoot = string.IsNullOrEmpty(systemFolder) ? null : Path.GetPathRoot(systemFolder);
             if (string.IsNullOrEmpty(systemRoot))
                 systemRoot = Path.GetPathRoot(Path.GetTempPath());
             long totalSize = 0;
