@@ -770,7 +770,7 @@ namespace BrameVel.WinFormGui.Forms
 
         public ISplitProgressView GetTextProgressBarView()
         {
-            return null;
+            return this.splitProgress;
         }
 
         public bool IsFormHandleCreated
