@@ -14,6 +14,7 @@ using BrameVel.Spider.DB.Entities;
 using BrameVel.Tests.BL;
 using BrameVel.WinFormGui;
 using BrameVel.WinFormGui.Forms;
+using BrameVel.WinFormGui.GuiInterfaces;
 using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.ObjectModel;
 using Xunit;
@@ -34,15 +35,17 @@ namespace BrameVel.Tests.Forms
         }
 
         /// <summary>
-        /// Loads a report tab on the crawled session as the tabs helper does, and pumps the UI
-        /// thread until the tab has shown its data.
+        /// Loads a report tab on the crawled session as the tabs helper does (titled: the tabs that
+        /// it titles before loading), and pumps the UI thread until the tab has shown its data.
         /// </summary>
-        private static TController Load<TController>(IView form, object startingData) where TController : TabFormController
+        private static TController Load<TController>(IView form, object startingData, bool titled = false) where TController : TabFormController
         {
             var controller = (TController)form.Controller;
             bool shown = false;
             controller.DataLoadedInUI += (s, e) => shown = true;
             controller.SetStartingData(startingData);
+            if (titled)
+                controller.SetSpecializedLocalText();
             controller.PrepareDataMain();
             var watch = Stopwatch.StartNew();
             while (!shown && watch.Elapsed < TimeSpan.FromSeconds(30))
@@ -123,6 +126,27 @@ namespace BrameVel.Tests.Forms
 
                 Assert.Equal(new[] { "/dup", "/it" }, finder.LinksFound.Select(l => l.SourcePage.Path).Distinct().OrderBy(p => p));
                 Assert.All(finder.LinksFound, l => Assert.Equal(site.Root, l.Url));
+            }
+        }
+
+        [Fact]
+        public void TabularView_OfASubset_CountsItAgainstTheWholeSession()
+        {
+            var home = site.Pages.Where(p => p.Title == "Home").ToList();
+            using (var form = new ViewTabularForm())
+            {
+                var controller = (ViewTabularFormController)form.Controller;
+                CrawlCountsEventArgs counts = null;
+                controller.CountsComputed += (s, e) => counts = e;
+                Load<ViewTabularFormController>(form, new CrawlingSessionHolder
+                {
+                    CrawlingSession = site.Session, CrawledPages = home, TotPages = site.Pages.Count, FilterText = "Home titles"
+                }, true);
+
+                Assert.Equal(site.Pages.Count, counts.Items);
+                Assert.StartsWith("2 (", counts.FilterText);
+                Assert.EndsWith(") - Home titles", counts.FilterText);
+                Assert.Contains(" - subset: 2 (", form.TabTitle);
             }
         }
 
