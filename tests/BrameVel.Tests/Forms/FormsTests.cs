@@ -1,0 +1,204 @@
+/*
+ * The forms over their controllers, joined as the program joins them: the new-crawl dialog turns
+ * its settings into crawl parameters within the edition's limits, and the readability report
+ * colours its cells by the detected language and by each score's range.
+ */
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using BrameVel.BL.Links;
+using BrameVel.BL.Readability;
+using BrameVel.Spider.DB.Entities;
+using BrameVel.Tests.BL;
+using BrameVel.WinFormGui;
+using BrameVel.WinFormGui.Forms;
+using BrameVel.WinFormGui.GuiInterfaces;
+using BrameVel.WinFormGui.Helpers;
+using BrameVel.WinFormGui.ObjectModel;
+using Xunit;
+
+namespace BrameVel.Tests.Forms
+{
+    [Collection("DBBuilder")]
+    public class FormsTests : IClassFixture<CrawledSite>
+    {
+        private readonly CrawledSite site;
+
+        public FormsTests(CrawledSite site)
+        {
+            this.site = site;
+            BrameVel.Spider.IocContainer.Bootstrap();
+            IocContainer.Bootstrap();
+            TheApp.Instance.SessionDataPool.AddNewSessionPages(site.Session, site.Pages, this);
+        }
+
+        /// <summary>
+        /// Loads a report tab on the crawled session as the tabs helper does (titled: the tabs that
+        /// it titles before loading), and pumps the UI thread until the tab has shown its data.
+        /// </summary>
+        private static TController Load<TController>(IView form, object startingData, bool titled = false) where TController : TabFormController
+        {
+            var controller = (TController)form.Controller;
+            bool shown = false;
+            controller.DataLoadedInUI += (s, e) => shown = true;
+            controller.SetStartingData(startingData);
+            if (titled)
+                controller.SetSpecializedLocalText();
+            controller.PrepareDataMain();
+            var watch = Stopwatch.StartNew();
+            while (!shown && watch.Elapsed < TimeSpan.FromSeconds(30))
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            Assert.True(shown);
+            return controller;
+        }
+
+        [Fact]
+        public void HtmlSuggestions_ReportTheTitleShared_AndThePageWithoutDescription()
+        {
+            using (var form = new HtmlSuggestionsForm())
+            {
+                var controller = Load<HtmlSuggestionsFormController>(form, site.Session);
+
+                var dupes = controller.Reports.Single(r => r.SuggEnum == HtmlSuggEnum.TitleDupes).Dic;
+                Assert.Equal(new[] { "/", "/dup" }, dupes["Home"].Select(p => p.Path).OrderBy(p => p));
+                var noDescr = controller.Reports.Single(r => r.SuggEnum == HtmlSuggEnum.MissingDescr).List.Cast<CrawledPage>();
+                Assert.Contains(noDescr, p => p.Path == "/dup");
+                Assert.DoesNotContain(noDescr, p => p.Path == "/");
+            }
+        }
+
+        private static string[] Paths<TEnum>(RepDescr<TEnum> report) where TEnum : struct, IComparable, IConvertible, IFormattable
+        {
+            var pages = report.List != null ? report.List.Cast<CrawledPage>() : report.Dic.Values.SelectMany(x => x);
+            return pages.Select(p => p.Path).Distinct().OrderBy(p => p).ToArray();
+        }
+
+        [Fact]
+        public void UrlSuggestions_ReportTheUpperCaseFileName_AndTheCanonicalPointingElsewhere()
+        {
+            using (var form = new UrlSuggestionsForm())
+            {
+                var reports = Load<UrlSuggestionsFormController>(form, site.Session).Reports;
+
+                Assert.Equal(new[] { "/UPPER.html?a=&b=1" }, Paths(reports.Single(r => r.SuggEnum == UrlSuggEnum.UpperCaseFileName)));
+                Assert.Contains("/UPPER.html?a=&b=1", Paths(reports.Single(r => r.SuggEnum == UrlSuggEnum.CanonicalNotMatchingPath)));
+                Assert.DoesNotContain("/", Paths(reports.Single(r => r.SuggEnum == UrlSuggEnum.CanonicalNotMatchingPath)));
+            }
+        }
+
+        [Fact]
+        public void InternationalSuggestions_SplitThePagesWithAndWithoutHRefLang()
+        {
+            using (var form = new InternationalSuggestionsForm())
+            {
+                var reports = Load<InternationalSuggestionsFormController>(form, site.Session).Reports;
+
+                Assert.Equal(new[] { "/", "/it" }, Paths(reports.Single(r => r.SuggEnum == InterSuggEnum.WithHRefLang)));
+                Assert.Contains("/dup", Paths(reports.Single(r => r.SuggEnum == InterSuggEnum.WithoutHRefLang)));
+            }
+        }
+
+        [Fact]
+        public void SitemapCreate_OffersOnlyTheCrawledIndexableHtmlPages()
+        {
+            using (var form = new SitemapCreate())
+            {
+                Load<SitemapCreateController>(form, site.Session);
+
+                var model = ((ISitemapCreateView)form).GetModel(0);
+                Assert.Equal(site.Root.GetLeftPart(UriPartial.Authority), model.Authority, StringComparer.OrdinalIgnoreCase);
+                Assert.Equal(4, model.Pages);
+            }
+        }
+
+        [Fact]
+        public void LinksInspection_StartedForAUrl_FindsThePagesLinkingToIt()
+        {
+            using (var form = new LinksInspectorForm())
+            {
+                var options = new LinkFinderParams { UrlToMatch = site.Root, MatchType = EnumMatchType.Equal };
+                var finder = Load<LinksInspectorFormController>(form, new LinkInspectorStartData(site.Session, options)).LinkFinder;
+
+                Assert.Equal(new[] { "/dup", "/it" }, finder.LinksFound.Select(l => l.SourcePage.Path).Distinct().OrderBy(p => p));
+                Assert.All(finder.LinksFound, l => Assert.Equal(site.Root, l.Url));
+            }
+        }
+
+        [Fact]
+        public void TabularView_OfASubset_CountsItAgainstTheWholeSession()
+        {
+            var home = site.Pages.Where(p => p.Title == "Home").ToList();
+            using (var form = new ViewTabularForm())
+            {
+                var controller = (ViewTabularFormController)form.Controller;
+                CrawlCountsEventArgs counts = null;
+                controller.CountsComputed += (s, e) => counts = e;
+                Load<ViewTabularFormController>(form, new CrawlingSessionHolder
+                {
+                    CrawlingSession = site.Session, CrawledPages = home, TotPages = site.Pages.Count, FilterText = "Home titles"
+                }, true);
+
+                Assert.Equal(site.Pages.Count, counts.Items);
+                Assert.StartsWith("2 (", counts.FilterText);
+                Assert.EndsWith(") - Home titles", counts.FilterText);
+                Assert.Contains(" - subset: 2 (", form.TabTitle);
+            }
+        }
+
+        [Fact]
+        public void NewCrawlDialog_GivesTheCrawlParameters_AndUnlocksTheAdmOptionsOnlyForAnAdministeredSite()
+        {
+            using (var form = new NewCrawlForm())
+            {
+                var controller = new NewCrawlFormController(form);
+                INewCrawlFormView view = form;
+                controller.NewCrawlForm_Load();
+                Assert.Equal(IocContainer.GetEditionMediator().MaxUrlNumber, view.MaxUrlNumberMaximum);
+
+                view.AddressText = "http://127.0.0.1:8080/shop/";
+                controller.ReactOnAddressChanges();
+                Assert.True(view.PanelAdmSitesOnlyEnabled);
+                view.AdditionalDisallowPathsText = "/cart";
+                view.MaxCrawlDepthValue = 3;
+
+                var p = controller.GetCrawlParameters();
+                Assert.Equal(new Uri("http://127.0.0.1:8080/shop/"), p.BaseUri);
+                Assert.Equal(3, p.MaximumCrawlDepth);
+                Assert.Contains("/cart", p.AdditionalDisallowPaths);
+                Assert.Null(p.CredentialCache);
+
+                view.AddressText = "http://www.example.com/";
+                controller.ReactOnAddressChanges();
+                Assert.False(view.PanelAdmSitesOnlyEnabled);
+                Assert.Empty(controller.GetCrawlParameters().AdditionalDisallowPaths);
+            }
+        }
+
+        [Fact]
+        public void ReadabilityCells_AreRedForAnotherLanguage_AndShadedAlongEachScoreRange()
+        {
+            using (var form = new ReadabilityForm())
+            {
+                var controller = (ReadabilityFormController)form.Controller;
+                string language = null;
+
+                Assert.Null(controller.GetCellBackgroundColor(false, true, "en", null, "it", ref language));
+                Assert.Equal(VssColor.Red, controller.GetCellBackgroundColor(true, true, "en", null, "it", ref language));
+                Assert.Equal("Italian", language);
+                Assert.Null(controller.GetCellBackgroundColor(true, true, "xx", null, "it", ref language));
+                Assert.Null(controller.GetCellBackgroundColor(true, false, "en", null, "it", ref language));
+
+                // Grade levels run green to red, ease scores red to green.
+                Assert.Equal(VssColor.Green, controller.GetCellBackgroundColor(true, false, "en", EnumScoreSystem.kincaid, 0.0, ref language));
+                Assert.Equal(VssColor.Red, controller.GetCellBackgroundColor(true, false, "en", EnumScoreSystem.kincaid, 20.0, ref language));
+                Assert.Equal(VssColor.Red, controller.GetCellBackgroundColor(true, false, "en", EnumScoreSystem.gulpease, 0.0, ref language));
+                Assert.Null(controller.GetCellBackgroundColor(true, false, "en", "not a score", 5.0, ref language));
+            }
+        }
+    }
+}
