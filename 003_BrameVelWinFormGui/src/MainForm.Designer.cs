@@ -126,6 +126,7 @@ namespace BrameVel.WinFormGui
             // 
             // dockPanel
             // 
+            this.dockPanel.Theme = new WeifenLuo.WinFormsUI.Docking.VS2005Theme();
             this.dockPanel.AllowEndUserDocking = false;
             this.dockPanel.AllowEndUserNestedDocking = false;
             resources.ApplyResources(this.dockPanel, "dockPanel");

@@ -44,6 +44,7 @@ namespace BrameVel.WinFormGui.Forms
             // 
             // dockPanel
             // 
+            this.dockPanel.Theme = new WeifenLuo.WinFormsUI.Docking.VS2005Theme();
             this.dockPanel.ActiveAutoHideContent = null;
             this.dockPanel.AllowEndUserDocking = false;
             this.dockPanel.AllowEndUserNestedDocking = false;

@@ -51,7 +51,8 @@ namespace BrameVel.WinFormGui.Helpers
 
       // Both lookups run once here and throw at construction if the docking library lacks these
       // members, rather than failing later inside a mouse event.
-      piTsc = typeof(DockPane).GetProperty("TabStripControl", BindingFlags.Instance | BindingFlags.NonPublic);
+      // Internal in the 2.x docking library, public in 3.x.
+      piTsc = typeof(DockPane).GetProperty("TabStripControl", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
       if (piTsc == null)
         throw new ApplicationException("Note for the developer: check for proper tab context menu working after updating docking library");
 
@@ -275,8 +276,15 @@ namespace BrameVel.WinFormGui.Helpers
       {
         // Looked up on the runtime type of the strip at first use and then reused.
         this.miGetTabRectangle = this.tsc.GetType().GetMethod("GetTabRectangle_Document", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(int) }, null);
+        // The 3.x docking library measures a tab object instead (GetTabBounds of Tabs[index]).
+        if (this.miGetTabRectangle == null)
+          this.miGetTabRectangle = this.tsc.GetType().GetMethod("GetTabBounds", BindingFlags.Instance | BindingFlags.NonPublic);
       }
-      Rectangle tabRec = (Rectangle)this.miGetTabRectangle.Invoke(this.tsc, new object[] { tabIdx });
+      object tab = tabIdx;
+      if (this.miGetTabRectangle.Name == "GetTabBounds")
+        tab = ((System.Collections.IEnumerable)typeof(DockPaneStripBase).GetProperty("Tabs", BindingFlags.Instance | BindingFlags.NonPublic)
+          .GetValue(this.tsc, null)).Cast<object>().ElementAt(tabIdx);
+      Rectangle tabRec = (Rectangle)this.miGetTabRectangle.Invoke(this.tsc, new object[] { tab });
 
       Rectangle xRec = GetTabXRect(tabRec);
       return xRec;

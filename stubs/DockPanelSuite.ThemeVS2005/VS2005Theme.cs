@@ -1,0 +1,158 @@
+/*
+ * Stands in for DockPanelSuite.ThemeVS2005, which no package registry serves. The docking library
+ * shows no content until its panel has a theme. This one keeps the library's own default parts
+ * (dock windows, splitters, indicators, auto-hide) and supplies the two that the default leaves
+ * empty: a tab strip that lays out, paints and hit-tests the tabs of a pane, and a caption that
+ * shows the title of a tool window pane.
+ */
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+
+namespace WeifenLuo.WinFormsUI.Docking
+{
+    public class VS2005Theme : ThemeBase
+    {
+        public VS2005Theme()
+        {
+            DockPanelExtender defaults;
+            using (var panel = new DockPanel())
+            {
+                defaults = panel.Theme.Extender;
+            }
+            Extender.AutoHideStripFactory = defaults.AutoHideStripFactory;
+            Extender.AutoHideWindowFactory = defaults.AutoHideWindowFactory;
+            Extender.DockIndicatorFactory = defaults.DockIndicatorFactory;
+            Extender.DockOutlineFactory = defaults.DockOutlineFactory;
+            Extender.DockPaneFactory = defaults.DockPaneFactory;
+            Extender.DockPaneSplitterControlFactory = defaults.DockPaneSplitterControlFactory;
+            Extender.DockWindowFactory = defaults.DockWindowFactory;
+            Extender.FloatWindowFactory = defaults.FloatWindowFactory;
+            Extender.PaneIndicatorFactory = defaults.PaneIndicatorFactory;
+            Extender.PanelIndicatorFactory = defaults.PanelIndicatorFactory;
+            Extender.WindowSplitterControlFactory = defaults.WindowSplitterControlFactory;
+            Extender.DockPaneStripFactory = new StripFactory();
+            Extender.DockPaneCaptionFactory = new CaptionFactory();
+        }
+
+        private class StripFactory : DockPanelExtender.IDockPaneStripFactory
+        {
+            public DockPaneStripBase CreateDockPaneStrip(DockPane pane)
+            {
+                return new TabStrip(pane);
+            }
+        }
+
+        private class CaptionFactory : DockPanelExtender.IDockPaneCaptionFactory
+        {
+            public DockPaneCaptionBase CreateDockPaneCaption(DockPane pane)
+            {
+                return new Caption(pane);
+            }
+        }
+
+        /// <summary>
+        /// Tabs side by side from the left, each as wide as its text plus room for its icon (drawn
+        /// 10 pixels in and 4 down, where the program draws its close box).
+        /// </summary>
+        private class TabStrip : DockPaneStripBase
+        {
+            private const int TabHeight = 22;
+
+            public TabStrip(DockPane pane) : base(pane)
+            {
+                SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint, true);
+            }
+
+            protected override int MeasureHeight()
+            {
+                return TabHeight;
+            }
+
+            protected override void EnsureTabVisible(IDockContent content)
+            {
+            }
+
+            protected override int HitTest(Point point)
+            {
+                for (int i = 0; i < Tabs.Count; i++)
+                {
+                    if (GetTabBounds(Tabs[i]).Contains(point))
+                        return i;
+                }
+                return -1;
+            }
+
+            public override GraphicsPath GetOutline(int index)
+            {
+                var path = new GraphicsPath();
+                path.AddRectangle(RectangleToScreen(GetTabBounds(Tabs[index])));
+                return path;
+            }
+
+            protected override Rectangle GetTabBounds(Tab tab)
+            {
+                int x = 0;
+                foreach (Tab t in Tabs)
+                {
+                    int width = TextRenderer.MeasureText(t.Content.DockHandler.TabText ?? string.Empty, Font).Width + 36;
+                    if (t == tab)
+                        return new Rectangle(x, 0, width, TabHeight);
+                    x += width;
+                }
+                return Rectangle.Empty;
+            }
+
+            protected override void OnPaint(PaintEventArgs e)
+            {
+                e.Graphics.Clear(SystemColors.Control);
+                foreach (Tab tab in Tabs)
+                {
+                    Rectangle bounds = GetTabBounds(tab);
+                    bool active = tab.Content == DockPane.ActiveContent;
+                    e.Graphics.FillRectangle(active ? SystemBrushes.Window : SystemBrushes.ControlLight, bounds);
+                    e.Graphics.DrawRectangle(SystemPens.ControlDark, bounds.X, bounds.Y, bounds.Width - 1, bounds.Height - 1);
+                    var form = tab.Content as Form;
+                    if (form != null && form.Icon != null && DockPane.DockPanel.ShowDocumentIcon)
+                        e.Graphics.DrawIcon(form.Icon, new Rectangle(bounds.X + 10, bounds.Y + 4, 14, 14));
+                    TextRenderer.DrawText(e.Graphics, tab.Content.DockHandler.TabText, Font,
+                        new Rectangle(bounds.X + 28, bounds.Y, bounds.Width - 30, bounds.Height), SystemColors.ControlText,
+                        TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The title bar of a tool window pane: the active content's text, highlighted while the
+        /// pane has the focus.
+        /// </summary>
+        private class Caption : DockPaneCaptionBase
+        {
+            public Caption(DockPane pane) : base(pane)
+            {
+                SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint, true);
+            }
+
+            protected override int MeasureHeight()
+            {
+                return 20;
+            }
+
+            protected override void OnRefreshChanges()
+            {
+                Invalidate();
+            }
+
+            protected override void OnPaint(PaintEventArgs e)
+            {
+                bool active = DockPane.IsActivated;
+                e.Graphics.FillRectangle(active ? SystemBrushes.ActiveCaption : SystemBrushes.InactiveCaption, ClientRectangle);
+                IDockContent content = DockPane.ActiveContent;
+                if (content != null)
+                    TextRenderer.DrawText(e.Graphics, content.DockHandler.TabText, Font, ClientRectangle,
+                        active ? SystemColors.ActiveCaptionText : SystemColors.InactiveCaptionText,
+                        TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
+            }
+        }
+    }
+}
