@@ -115,14 +115,31 @@ namespace BrameVel.WinFormGui.Forms
 
         #region IPerfSuggestionsFormView, ICloseView
 
+        /// <summary>
+        /// The tab of each check, as the designer built it; the report tags it with its check
+        /// afterwards. Unknown has no tab.
+        /// </summary>
         public ITabPageAdapter GetTabWrapper(PerfSuggEnum suggEnum)
         {
-            foreach (TabPage tabPage in tabControl.TabPages)
+            switch (suggEnum)
             {
-                if (GetSelectedSuggEnum(tabPage) == suggEnum)
-                    return new TabPageAdapterWinForms(tabPage);
+                case PerfSuggEnum.PagesBiggerThan: return new TabPageAdapterWinForms(tabPageSize);
+                case PerfSuggEnum.FetchTimeGreaterThan: return new TabPageAdapterWinForms(tabFetchTime);
+                case PerfSuggEnum.TTFBGreaterThan: return new TabPageAdapterWinForms(tabTTFB);
+                case PerfSuggEnum.MetaCharset: return new TabPageAdapterWinForms(tabMetaCharset);
+                case PerfSuggEnum.ViewStateSize: return new TabPageAdapterWinForms(tabViewStateSize);
+                case PerfSuggEnum.UniqueImgsNr: return new TabPageAdapterWinForms(tabPageImages);
+                case PerfSuggEnum.NestedTables: return new TabPageAdapterWinForms(tabNestedTables);
+                case PerfSuggEnum.DomDepth: return new TabPageAdapterWinForms(tabDomDepth);
+                case PerfSuggEnum.DomElements: return new TabPageAdapterWinForms(tabDomElements);
+                case PerfSuggEnum.ScriptsMoreThan: return new TabPageAdapterWinForms(tabScriptsMoreThan);
+                case PerfSuggEnum.BlockingScripts: return new TabPageAdapterWinForms(tabBlockingScripts);
+                case PerfSuggEnum.DuplicateScripts: return new TabPageAdapterWinForms(tabDuplicateScripts);
+                case PerfSuggEnum.StylesMoreThan: return new TabPageAdapterWinForms(tabStylesMoreThan);
+                case PerfSuggEnum.BlockingStyles: return new TabPageAdapterWinForms(tabBlockingStyles);
+                case PerfSuggEnum.DuplicateStyles: return new TabPageAdapterWinForms(tabDuplicateStyles);
+                default: throw new ArgumentOutOfRangeException("suggEnum");
             }
-            return null;
         }
 
         public SuggestionGridController GetSuggGridPageSize() { return (SuggestionGridController)suggGridPageSize.Controller; }

@@ -79,5 +79,25 @@ namespace BrameVel.Tests.Tools
             // the new session is stored before the fixture's project goes
             Assert.True(SpinWait.SpinUntil(() => DBBuilder.UnsavedItems == 0, TimeSpan.FromSeconds(30)));
         }
+
+        [Fact]
+        public void PerformanceTab_FillsOneReportPerTab_AndCountsTheCheckedPages()
+        {
+            CrawlCountsEventArgs counts = null;
+            using (var form = new PerfSuggestionsForm())
+            {
+                var controller = (PerfSuggestionsFormController)form.Controller;
+                controller.SetStartingData(site.Session);
+                controller.DataLoadsAsynchronically = true;
+                form.CountsComputed += (s, e) => counts = e;
+
+                form.Show();
+                Assert.True(SpinWait.SpinUntil(() => { Application.DoEvents(); return counts != null; }, TimeSpan.FromSeconds(30)));
+
+                Assert.Equal(15, controller.Reports.Select(r => r.TabPage.Text).Distinct().Count());
+                Assert.Equal(site.Pages.Count, counts.Items);
+                form.Close();
+            }
+        }
     }
 }
