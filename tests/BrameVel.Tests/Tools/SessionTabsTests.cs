@@ -39,13 +39,8 @@ namespace BrameVel.Tests.Tools
             CrawlCountsEventArgs counts = null;
             using (var form = new ViewSessionForm())
             {
-                var controller = (ViewSessionFormController)form.Controller;
-                controller.SetStartingData(site.Session);
-                controller.DataLoadsAsynchronically = true;
                 form.CountsComputed += (s, e) => counts = e;
-
-                form.Show();
-                Assert.True(SpinWait.SpinUntil(() => { Application.DoEvents(); return counts != null; }, TimeSpan.FromSeconds(30)));
+                var controller = (ViewSessionFormController)OpenOnSession(form, () => counts != null);
 
                 Assert.Same(site.Session, form.CrawlSession);
                 Assert.Equal(site.Pages.Count, counts.Items);
@@ -86,18 +81,27 @@ namespace BrameVel.Tests.Tools
             CrawlCountsEventArgs counts = null;
             using (var form = new PerfSuggestionsForm())
             {
-                var controller = (PerfSuggestionsFormController)form.Controller;
-                controller.SetStartingData(site.Session);
-                controller.DataLoadsAsynchronically = true;
                 form.CountsComputed += (s, e) => counts = e;
-
-                form.Show();
-                Assert.True(SpinWait.SpinUntil(() => { Application.DoEvents(); return counts != null; }, TimeSpan.FromSeconds(30)));
+                var controller = (PerfSuggestionsFormController)OpenOnSession(form, () => counts != null);
 
                 Assert.Equal(15, controller.Reports.Select(r => r.TabPage.Text).Distinct().Count());
                 Assert.Equal(site.Pages.Count, counts.Items);
                 form.Close();
             }
+        }
+
+        /// <summary>
+        /// Hands the session to the form's controller and shows the form, as TabsHelper does, then
+        /// runs the message loop until the load is done.
+        /// </summary>
+        private TabFormController OpenOnSession(Form form, Func<bool> loaded)
+        {
+            var controller = (TabFormController)((IView)form).Controller;
+            controller.SetStartingData(site.Session);
+            controller.DataLoadsAsynchronically = true;
+            form.Show();
+            Assert.True(SpinWait.SpinUntil(() => { Application.DoEvents(); return loaded(); }, TimeSpan.FromSeconds(30)));
+            return controller;
         }
     }
 }
