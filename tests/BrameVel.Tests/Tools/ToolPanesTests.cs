@@ -17,7 +17,9 @@ using BrameVel.Spider.Links;
 using BrameVel.Tests.BL;
 using BrameVel.WinFormGui.Controls;
 using BrameVel.WinFormGui.Forms;
+using BrameVel.WinFormGui.GuiInterfaces;
 using BrameVel.WinFormGui.Tools;
+using BrameVel.WinFormGui.Tools.PropertyWindowModels;
 using Xunit;
 
 namespace BrameVel.Tests.Tools
@@ -126,6 +128,22 @@ namespace BrameVel.Tests.Tools
             Assert.Equal(site.Root.ToString(), view.Url);
         }
 
+        [Fact]
+        public void PropertiesPane_ShowsTheSelectedPage_WhenItIsShown()
+        {
+            var view = new PropertiesView();
+            var controller = new PropertyWindowController(view);
+
+            controller.SetContent(site.Page("/dup"), null);
+            Assert.Null(view.Shown);
+
+            view.Show();
+            Assert.Equal(site.Page("/dup").Url, view.Shown.Url);
+            Assert.Equal("Home", view.Shown.Title);
+            Assert.Equal(2, view.Shown.H1Nr);
+            Assert.True(view.PageStuffVisible);
+        }
+
         private class HeadingsView : IHeadingsWindowView, IView
         {
             public bool Visible;
@@ -192,6 +210,24 @@ namespace BrameVel.Tests.Tools
             public void CloseForm() { }
             public void DisposeForm() { }
             public bool IsFormDisposed { get { return false; } }
+        }
+
+        private class PropertiesView : IPropertyWindowView, IView, ICloseView
+        {
+            public CrawledPageViewModel Shown;
+            public bool PageStuffVisible;
+            public bool Visible { get; private set; }
+            public event EventHandler VisibleChanged;
+            public IController Controller { get; set; }
+            public void Show() { Visible = true; VisibleChanged(this, EventArgs.Empty); }
+            public void ShowNothing() { Shown = null; }
+            public void SetFolderGraphContent(BrameVel.Spider.Folder.FolderDescriptor folder) { }
+            public void RefreshPropertyGrid(BrameVel.Spider.Folder.FolderDescriptor folder, FolderDescriptorViewModel folderModel, CrawledPage page, CrawledPageViewModel pageModel) { Shown = pageModel; }
+            public void SetPageStuffVisibility(bool visible) { PageStuffVisible = visible; }
+            public void CloseForm() { }
+            public void DisposeForm() { }
+            public bool IsFormDisposed { get { return false; } }
+            public bool IsSomethingDisposed() { return false; }
         }
 
         private class IssuesView : IHttpIssuesWindowView, IView
