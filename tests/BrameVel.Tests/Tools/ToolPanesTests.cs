@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Threading;
 using System.Xml.XPath;
 using BrameVel.BL;
 using BrameVel.BL.Descriptors;
@@ -15,6 +16,7 @@ using BrameVel.Spider;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.Spider.Links;
 using BrameVel.Tests.BL;
+using BrameVel.WinFormGui;
 using BrameVel.WinFormGui.Controls;
 using BrameVel.WinFormGui.Forms;
 using BrameVel.WinFormGui.GuiInterfaces;
@@ -144,6 +146,25 @@ namespace BrameVel.Tests.Tools
             Assert.True(view.PageStuffVisible);
         }
 
+        [Fact]
+        public void OutputPane_WritesAMessageAtOnce_AndHoldsThoseThatFollowCloselyForOneBatch()
+        {
+            var view = new OutputView();
+            var controller = new OutputWindowController(view);
+
+            foreach (var text in new[] { "first", "second", "third" })
+            {
+                var rows = new OutputMessages();
+                rows.Add(UIColor.Blue, text);
+                controller.AppendText(rows);
+            }
+            Assert.Equal(new[] { "first" }, view.Batches.Single());
+
+            Assert.True(SpinWait.SpinUntil(() => view.Batches.Count == 2, TimeSpan.FromSeconds(5)));
+            Assert.Equal(new[] { "second", "third" }, view.Batches[1]);
+            Assert.Equal(500, view.TopLines);
+        }
+
         private class HeadingsView : IHeadingsWindowView, IView
         {
             public bool Visible;
@@ -228,6 +249,14 @@ namespace BrameVel.Tests.Tools
             public void DisposeForm() { }
             public bool IsFormDisposed { get { return false; } }
             public bool IsSomethingDisposed() { return false; }
+        }
+
+        private class OutputView : IOutputWindowView
+        {
+            public readonly List<string[]> Batches = new List<string[]>();
+            public int TopLines;
+            public IController Controller { get; set; }
+            public void AppendText(OutputMessages rows, int topLines) { TopLines = topLines; lock (Batches) Batches.Add(rows.Messages.ToArray()); }
         }
 
         private class IssuesView : IHttpIssuesWindowView, IView
