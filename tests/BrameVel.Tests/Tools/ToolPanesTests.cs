@@ -41,6 +41,16 @@ namespace BrameVel.Tests.Tools
             return new PageHolder { Page = site.Page(path) };
         }
 
+        /// <summary>
+        /// The site's robots.txt as the crawl stored it, keyed by the site's authority.
+        /// </summary>
+        private Dictionary<string, IRobotsTxt> SiteRobots()
+        {
+            var robots = new RobotsTxt(BotIdentifier.Pigafetta) { StatusCode = HttpStatusCode.OK };
+            robots.ParseContents(site.Page("/robots.txt").GetContentText());
+            return new Dictionary<string, IRobotsTxt> { { site.Root.GetLeftPart(UriPartial.Authority), robots } };
+        }
+
         [Fact]
         public void HeadingsPane_ListsThePageHeadings_OnlyOnceVisible_AndShowsTheSelectedOneInCode()
         {
@@ -66,11 +76,8 @@ namespace BrameVel.Tests.Tools
         [Fact]
         public void LinksPane_CountsAndFiltersTheLinks_AndTellsWhichOnesRobotsTxtBlocks()
         {
-            var robots = new RobotsTxt(BotIdentifier.Pigafetta) { StatusCode = HttpStatusCode.OK };
-            robots.ParseContents(site.Page("/robots.txt").GetContentText());
-            var bots = new Dictionary<string, IRobotsTxt> { { site.Root.GetLeftPart(UriPartial.Authority), robots } };
             var view = new LinksView { Visible = true, ShowExternal = false };
-            var controller = new PageLinksWindowController(view) { BotsDic = bots };
+            var controller = new PageLinksWindowController(view) { BotsDic = SiteRobots() };
 
             controller.SetContent(Holder("/"));
 
@@ -165,6 +172,26 @@ namespace BrameVel.Tests.Tools
             Assert.Equal(500, view.TopLines);
         }
 
+        [Fact]
+        public void NonCrawledPane_ListsTheUrlsLeftOut_AndShowsTheRuleThatBlockedOne()
+        {
+            var view = new NonCrawledView();
+            var controller = new NonCrawledWindowController(view) { BotsDic = SiteRobots() };
+            var leftOut = site.Pages.Where(p => p.EunumCrawlStatus != NonExploredReason.Crawled).ToList();
+            Uri robotsUrl = null;
+            RobotsTxt.PathDirectiveItem rule = null;
+            controller.GoToUrl += (s, e) => robotsUrl = e.Item;
+            controller.ShowInRobotsTxt += (s, e) => rule = e.Item;
+
+            controller.AddItems(leftOut);
+            view.Selected = leftOut.Single(p => p.Path == "/private");
+            controller.DoShowBlockingRobotsTxt();
+
+            Assert.Equal(leftOut.Count, view.Found);
+            Assert.Equal(new Uri(site.Root, "/robots.txt"), robotsUrl);
+            Assert.Equal("/private", rule.PathDirective);
+        }
+
         private class HeadingsView : IHeadingsWindowView, IView
         {
             public bool Visible;
@@ -257,6 +284,17 @@ namespace BrameVel.Tests.Tools
             public int TopLines;
             public IController Controller { get; set; }
             public void AppendText(OutputMessages rows, int topLines) { TopLines = topLines; lock (Batches) Batches.Add(rows.Messages.ToArray()); }
+        }
+
+        private class NonCrawledView : INonCrawledWindowView
+        {
+            public int Found;
+            public CrawledPage Selected;
+            public IController Controller { get; set; }
+            public void AddItem(CrawledPage crawledPage) { }
+            public void DisplayTotItemsFound(int cnt) { Found = cnt; }
+            public CrawledPage GetSelectedPage() { return Selected; }
+            public void SortableBind(List<CrawledPage> list) { }
         }
 
         private class IssuesView : IHttpIssuesWindowView, IView
