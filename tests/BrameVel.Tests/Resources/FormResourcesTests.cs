@@ -1,6 +1,6 @@
 /*
- * Every form and control of the program is created and shown once: each reads its layout and
- * texts from the resources embedded under its type's name, and none may miss them.
+ * Every form and control of the program is created, and every dialog shown once: each reads its
+ * layout and texts from the resources embedded under its type's name, and none may miss them.
  */
 using System;
 using System.Collections.Generic;
@@ -17,6 +17,10 @@ namespace BrameVel.Tests.Resources
         [Fact]
         public void EachFormAndControl_IsCreatedAndShown_WithoutAMissingResource()
         {
+            // As Program joins them: the forms ask the containers for their services.
+            BrameVel.Spider.IocContainer.Bootstrap();
+            BrameVel.WinFormGui.IocContainer.Bootstrap();
+            BrameVel.WinFormGui.ObjectModel.TheApp.Instance.CommonUIHelper = BrameVel.WinFormGui.Helpers.CommonUIHelper.Instance;
             Type[] all;
             try { all = Assembly.Load("BrameVel").GetTypes(); }
             catch (ReflectionTypeLoadException ex) { all = ex.Types.Where(t => t != null).ToArray(); }
@@ -34,12 +38,17 @@ namespace BrameVel.Tests.Resources
                 {
                     try
                     {
+                        // Each reads its resources when it is made. The dialogs are shown too; the
+                        // panes and tab pages load a crawl session when shown, so they are only made.
                         var control = (Control)Activator.CreateInstance(type, true);
-                        var form = control as Form ?? new Form { Controls = { control } };
-                        form.Show();
-                        Application.DoEvents();
-                        form.Close();
-                        form.Dispose();
+                        var form = control as Form;
+                        if (form != null && !(form is WeifenLuo.WinFormsUI.Docking.DockContent))
+                        {
+                            form.Show();
+                            Application.DoEvents();
+                            form.Close();
+                        }
+                        control.Dispose();
                     }
                     catch (Exception ex)
                     {
