@@ -10,6 +10,7 @@ using System.Threading;
 using System.Windows.Forms;
 using BrameVel.BL.Links;
 using BrameVel.BL.Readability;
+using EnumCrawlType = BrameVel.Spider.EnumCrawlType;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.Tests.BL;
 using BrameVel.WinFormGui;
@@ -147,6 +148,34 @@ namespace BrameVel.Tests.Forms
                 Assert.StartsWith("2 (", counts.FilterText);
                 Assert.EndsWith(") - Home titles", counts.FilterText);
                 Assert.Contains(" - subset: 2 (", form.TabTitle);
+            }
+        }
+
+        [Fact]
+        public void CrawlListDialog_TakesThePastedUrlsOnce_AndGivesAListCrawl()
+        {
+            using (var form = new CrawlListForm())
+            using (var watchdog = new System.Windows.Forms.Timer { Interval = 500 })
+            {
+                var controller = new CrawlListFormController(form);
+                // the import ends with a message box, which the watchdog closes
+                watchdog.Tick += (s, e) => { foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList()) f.Close(); };
+                form.Show();
+                Clipboard.SetText("http://127.0.0.1:8080/a\r\nnot an address\r\nhttp://127.0.0.1:8080/a\r\nhttp://127.0.0.1:8080/b\r\n");
+                watchdog.Start();
+                controller.AddFromClipboard();
+                var watch = Stopwatch.StartNew();
+                while (!(form.GetUrlList() ?? new BrameVel.BL.UrlImport.UrlDescriptor[0]).Any() && watch.Elapsed < TimeSpan.FromSeconds(20))
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+
+                Assert.True(controller.btnOK_Click());
+                Assert.Equal(new[] { "http://127.0.0.1:8080/a", "http://127.0.0.1:8080/b" }, controller.UriList.Select(u => u.ToString()));
+                var p = controller.GetCrawlParameters();
+                Assert.Equal(EnumCrawlType.CrawlList, p.CrawlType);
+                Assert.Same(controller.UriList, p.List);
             }
         }
 
