@@ -29,12 +29,9 @@ namespace BrameVel.WinFormGui.Helpers
 
         public static HWSignatureElements GetHWSignatureElements()
         {
-            // Mono on Linux has no system folder (an empty path, which GetPathRoot refuses): the
-            // temp folder's root stands in.
+            // Mono on Linux has no system folder: the temp folder's root stands in for it.
             string systemFolder = Environment.GetFolderPath(Environment.SpecialFolder.System);
-            string systemRoot = string.IsNullOrEmpty(systemFolder) ? null : Path.GetPathRoot(systemFolder);
-            if (string.IsNullOrEmpty(systemRoot))
-                systemRoot = Path.GetPathRoot(Path.GetTempPath());
+            string systemRoot = Path.GetPathRoot(string.IsNullOrEmpty(systemFolder) ? Path.GetTempPath() : systemFolder);
             long totalSize = 0;
             try
             {

@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Threading;
 using System.Xml.XPath;
 using BrameVel.BL;
 using BrameVel.BL.Descriptors;
@@ -15,9 +16,12 @@ using BrameVel.Spider;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.Spider.Links;
 using BrameVel.Tests.BL;
+using BrameVel.WinFormGui;
 using BrameVel.WinFormGui.Controls;
 using BrameVel.WinFormGui.Forms;
+using BrameVel.WinFormGui.GuiInterfaces;
 using BrameVel.WinFormGui.Tools;
+using BrameVel.WinFormGui.Tools.PropertyWindowModels;
 using Xunit;
 
 namespace BrameVel.Tests.Tools
@@ -35,6 +39,16 @@ namespace BrameVel.Tests.Tools
         private PageHolder Holder(string path)
         {
             return new PageHolder { Page = site.Page(path) };
+        }
+
+        /// <summary>
+        /// The site's robots.txt as the crawl stored it, keyed by the site's authority.
+        /// </summary>
+        private Dictionary<string, IRobotsTxt> SiteRobots()
+        {
+            var robots = new RobotsTxt(BotIdentifier.Pigafetta) { StatusCode = HttpStatusCode.OK };
+            robots.ParseContents(site.Page("/robots.txt").GetContentText());
+            return new Dictionary<string, IRobotsTxt> { { site.Root.GetLeftPart(UriPartial.Authority), robots } };
         }
 
         [Fact]
@@ -62,11 +76,8 @@ namespace BrameVel.Tests.Tools
         [Fact]
         public void LinksPane_CountsAndFiltersTheLinks_AndTellsWhichOnesRobotsTxtBlocks()
         {
-            var robots = new RobotsTxt(BotIdentifier.Pigafetta) { StatusCode = HttpStatusCode.OK };
-            robots.ParseContents(site.Page("/robots.txt").GetContentText());
-            var bots = new Dictionary<string, IRobotsTxt> { { site.Root.GetLeftPart(UriPartial.Authority), robots } };
             var view = new LinksView { Visible = true, ShowExternal = false };
-            var controller = new PageLinksWindowController(view) { BotsDic = bots };
+            var controller = new PageLinksWindowController(view) { BotsDic = SiteRobots() };
 
             controller.SetContent(Holder("/"));
 
@@ -124,6 +135,61 @@ namespace BrameVel.Tests.Tools
             Assert.Equal(new[] { "en", "it" }, view.Bound.Select(x => x.HRefLang).OrderBy(x => x));
             Assert.StartsWith("1: x-default", view.Missing);
             Assert.Equal(site.Root.ToString(), view.Url);
+        }
+
+        [Fact]
+        public void PropertiesPane_ShowsTheSelectedPage_WhenItIsShown()
+        {
+            var view = new PropertiesView();
+            var controller = new PropertyWindowController(view);
+
+            controller.SetContent(site.Page("/dup"), null);
+            Assert.Null(view.Shown);
+
+            view.Show();
+            Assert.Equal(site.Page("/dup").Url, view.Shown.Url);
+            Assert.Equal("Home", view.Shown.Title);
+            Assert.Equal(2, view.Shown.H1Nr);
+            Assert.True(view.PageStuffVisible);
+        }
+
+        [Fact]
+        public void OutputPane_WritesAMessageAtOnce_AndHoldsThoseThatFollowCloselyForOneBatch()
+        {
+            var view = new OutputView();
+            var controller = new OutputWindowController(view);
+
+            foreach (var text in new[] { "first", "second", "third" })
+            {
+                var rows = new OutputMessages();
+                rows.Add(UIColor.Blue, text);
+                controller.AppendText(rows);
+            }
+            Assert.Equal(new[] { "first" }, view.Batches.Single());
+
+            Assert.True(SpinWait.SpinUntil(() => view.Batches.Count == 2, TimeSpan.FromSeconds(5)));
+            Assert.Equal(new[] { "second", "third" }, view.Batches[1]);
+            Assert.Equal(500, view.TopLines);
+        }
+
+        [Fact]
+        public void NonCrawledPane_ListsTheUrlsLeftOut_AndShowsTheRuleThatBlockedOne()
+        {
+            var view = new NonCrawledView();
+            var controller = new NonCrawledWindowController(view) { BotsDic = SiteRobots() };
+            var leftOut = site.Pages.Where(p => p.EunumCrawlStatus != NonExploredReason.Crawled).ToList();
+            Uri robotsUrl = null;
+            RobotsTxt.PathDirectiveItem rule = null;
+            controller.GoToUrl += (s, e) => robotsUrl = e.Item;
+            controller.ShowInRobotsTxt += (s, e) => rule = e.Item;
+
+            controller.AddItems(leftOut);
+            view.Selected = leftOut.Single(p => p.Path == "/private");
+            controller.DoShowBlockingRobotsTxt();
+
+            Assert.Equal(leftOut.Count, view.Found);
+            Assert.Equal(new Uri(site.Root, "/robots.txt"), robotsUrl);
+            Assert.Equal("/private", rule.PathDirective);
         }
 
         private class HeadingsView : IHeadingsWindowView, IView
@@ -192,6 +258,43 @@ namespace BrameVel.Tests.Tools
             public void CloseForm() { }
             public void DisposeForm() { }
             public bool IsFormDisposed { get { return false; } }
+        }
+
+        private class PropertiesView : IPropertyWindowView, IView, ICloseView
+        {
+            public CrawledPageViewModel Shown;
+            public bool PageStuffVisible;
+            public bool Visible { get; private set; }
+            public event EventHandler VisibleChanged;
+            public IController Controller { get; set; }
+            public void Show() { Visible = true; VisibleChanged(this, EventArgs.Empty); }
+            public void ShowNothing() { Shown = null; }
+            public void SetFolderGraphContent(BrameVel.Spider.Folder.FolderDescriptor folder) { }
+            public void RefreshPropertyGrid(BrameVel.Spider.Folder.FolderDescriptor folder, FolderDescriptorViewModel folderModel, CrawledPage page, CrawledPageViewModel pageModel) { Shown = pageModel; }
+            public void SetPageStuffVisibility(bool visible) { PageStuffVisible = visible; }
+            public void CloseForm() { }
+            public void DisposeForm() { }
+            public bool IsFormDisposed { get { return false; } }
+            public bool IsSomethingDisposed() { return false; }
+        }
+
+        private class OutputView : IOutputWindowView
+        {
+            public readonly List<string[]> Batches = new List<string[]>();
+            public int TopLines;
+            public IController Controller { get; set; }
+            public void AppendText(OutputMessages rows, int topLines) { TopLines = topLines; lock (Batches) Batches.Add(rows.Messages.ToArray()); }
+        }
+
+        private class NonCrawledView : INonCrawledWindowView
+        {
+            public int Found;
+            public CrawledPage Selected;
+            public IController Controller { get; set; }
+            public void AddItem(CrawledPage crawledPage) { }
+            public void DisplayTotItemsFound(int cnt) { Found = cnt; }
+            public CrawledPage GetSelectedPage() { return Selected; }
+            public void SortableBind(List<CrawledPage> list) { }
         }
 
         private class IssuesView : IHttpIssuesWindowView, IView
