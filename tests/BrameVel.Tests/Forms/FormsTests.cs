@@ -179,6 +179,43 @@ namespace BrameVel.Tests.Forms
             }
         }
 
+        private class MultiCrawlView : ICrawlMultiFormView
+        {
+            public string[] Rows;
+            public string Message;
+            public void FillCombos(string[] arrStr) { }
+            public int GetAddressesCount() { return Rows.Length; }
+            public Uri GetBaseUri(int pos) { return UrlHelper.GetUriFromAddressString(Rows[pos]); }
+            public bool GetHasUrlErrors(int pos) { return Rows[pos].Length > 0 && GetBaseUri(pos) == null; }
+            public string GetSessionName(int pos) { return "row " + pos; }
+            public bool OptionsVisible { get; set; }
+            public decimal MaxThreadsMaximum { set { } }
+            public decimal MaxThreadsValue { get; set; }
+            public decimal MaxCrawlDepthValue { get { return 4; } }
+            public decimal MaxUrlNumberValue { get { return 100; } }
+            public void ShowMessageBox(string message, string title) { Message = message; }
+            public string CrawlOptionsText { set { } }
+        }
+
+        [Fact]
+        public void MultiCrawl_GivesOneCrawlPerFilledRow_WithinTheThreadLimit_AndNoneIfARowIsWrong()
+        {
+            var view = new MultiCrawlView { Rows = new[] { "http://127.0.0.1:8081/", "", "http://www.example.com/shop" } };
+            var controller = new CrawlMultiFormController(view);
+            view.MaxThreadsValue = 50;
+
+            Assert.True(controller.Crawl());
+            Assert.Equal(new[] { "http://127.0.0.1:8081/", "http://www.example.com/shop" }, controller.Result.Select(p => p.BaseUri.ToString()));
+            Assert.All(controller.Result, p => Assert.True(p.MaxThreads <= IocContainer.GetEditionMediator().MaxThreadsAdmSites));
+            Assert.Equal(new[] { 4, 4 }, controller.Result.Select(p => p.MaximumCrawlDepth));
+            Assert.True(controller.Result[0].OverrideCrawlDelay);
+            Assert.False(controller.Result[1].OverrideCrawlDelay);
+
+            view.Rows = new[] { "http://127.0.0.1:8081/", "http://exa mple" };
+            Assert.False(new CrawlMultiFormController(view).Crawl());
+            Assert.NotNull(view.Message);
+        }
+
         [Fact]
         public void NewCrawlDialog_GivesTheCrawlParameters_AndUnlocksTheAdmOptionsOnlyForAnAdministeredSite()
         {
