@@ -217,6 +217,20 @@ namespace BrameVel.Tests.Forms
         }
 
         [Fact]
+        public void RobotsTxtView_ListsTheStoredFileOfTheSite_WithItsRules()
+        {
+            using (var form = new ViewRobotsTxtForm())
+            {
+                Load<ViewRobotsTxtFormController>(form, site.Session);
+
+                var robots = ((IViewRobotsTxtFormView)form).GetItemAt(0);
+                Assert.Equal(site.Root.GetLeftPart(UriPartial.Authority), robots.UriLeftPart.TrimEnd('/'), StringComparer.OrdinalIgnoreCase);
+                Assert.False(robots.IsUrlAllowed(new Uri(site.Root, "/private")));
+                Assert.True(robots.IsUrlAllowed(new Uri(site.Root, "/it")));
+            }
+        }
+
+        [Fact]
         public void NewCrawlDialog_GivesTheCrawlParameters_AndUnlocksTheAdmOptionsOnlyForAnAdministeredSite()
         {
             using (var form = new NewCrawlForm())
