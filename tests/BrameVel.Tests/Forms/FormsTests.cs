@@ -4,16 +4,19 @@
  * colours its cells by the detected language and by each score's range.
  */
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using BrameVel.BL.Links;
 using BrameVel.BL.Readability;
+using BrameVel.BL.SearchStuff;
 using EnumCrawlType = BrameVel.Spider.EnumCrawlType;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.Tests.BL;
 using BrameVel.WinFormGui;
+using BrameVel.WinFormGui.Controls;
 using BrameVel.WinFormGui.Forms;
 using BrameVel.WinFormGui.GuiInterfaces;
 using BrameVel.WinFormGui.Helpers;
@@ -228,6 +231,43 @@ namespace BrameVel.Tests.Forms
                 Assert.False(robots.IsUrlAllowed(new Uri(site.Root, "/private")));
                 Assert.True(robots.IsUrlAllowed(new Uri(site.Root, "/it")));
             }
+        }
+
+        private class FindView : IFindPageDialogView
+        {
+            public SearchPageCriteria Criteria;
+            public string Error;
+            public List<CrawledPage> Found;
+            public readonly ManualResetEvent Done = new ManualResetEvent(false);
+            private readonly SplitProgress progress = new SplitProgress();
+            public FindPageDialogController Controller { get { return null; } }
+            public SearchPageCriteria GetSearchPageCriteria() { return Criteria; }
+            public void SetErrorFindWhat(string error) { Error = error; }
+            public void SetErrorFindOptions(string error) { Error = error; }
+            public ISplitProgressView GetSplitProgress() { return progress; }
+            public void ProgressBarShow() { }
+            public void SetControlsEnabled(bool enabled) { }
+            public void FinalizeGetFilteredListException(List<CrawledPage> filteredList, Exception occurredExc) { Found = filteredList; Done.Set(); }
+            public bool DidUserCancel { get { return false; } }
+        }
+
+        [Fact]
+        public void FindPages_AsksForAQueryAndAField_ThenListsThePagesThatMatch()
+        {
+            var view = new FindView { Criteria = new SearchPageCriteria { FindWhat = "home", InTitle = false } };
+            var controller = new FindPageDialogController(view) { InitialList = site.Pages };
+
+            controller.DoFindAll();
+            Assert.NotNull(view.Error);
+            Assert.Null(controller.SearchCriteria);
+
+            view.Criteria.InTitle = true;
+            controller.DoFindAll();
+            var watch = Stopwatch.StartNew();
+            while (!view.Done.WaitOne(10) && watch.Elapsed < TimeSpan.FromSeconds(20))
+                Application.DoEvents();
+            Assert.NotNull(view.Found);
+            Assert.Equal(new[] { "/", "/dup" }, view.Found.Select(p => p.Path).OrderBy(p => p));
         }
 
         [Fact]
