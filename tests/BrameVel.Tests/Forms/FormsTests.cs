@@ -13,6 +13,7 @@ using BrameVel.BL.Links;
 using BrameVel.BL.Readability;
 using BrameVel.BL.SearchStuff;
 using EnumCrawlType = BrameVel.Spider.EnumCrawlType;
+using HttpAuthenticationUsage = BrameVel.Spider.HttpAuthenticationUsage;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.Tests.BL;
 using BrameVel.WinFormGui;
@@ -268,6 +269,31 @@ namespace BrameVel.Tests.Forms
                 Application.DoEvents();
             Assert.NotNull(view.Found);
             Assert.Equal(new[] { "/", "/dup" }, view.Found.Select(p => p.Path).OrderBy(p => p));
+        }
+
+        [Fact]
+        public void SitemapCrawlDialog_TellsASitemapFromARobotsTxt_AndRefusesAnUnreadableAddress()
+        {
+            using (var form = new CrawlSitemapForm())
+            {
+                var controller = form.Controller;
+                ICrawlSitemapFormView view = form;
+                controller.CrawlSitemapForm_Load();
+
+                view.SitemapUrlText = "http://127.0.0.1:8080/sitemap.xml";
+                var p = controller.GetCrawlParameters();
+                Assert.Equal(EnumCrawlType.Sitemap, p.CrawlType);
+                Assert.True(p.OverrideCrawlDelay);
+                Assert.Equal(HttpAuthenticationUsage.None, p.AuthenticationUsage);
+
+                view.SitemapUrlText = "http://www.example.com/robots.txt";
+                p = controller.GetCrawlParameters();
+                Assert.Equal(EnumCrawlType.SitemapRobotTxt, p.CrawlType);
+                Assert.False(p.OverrideCrawlDelay);
+
+                view.SitemapUrlText = "http://exa mple";
+                Assert.Null(controller.GetCrawlParameters());
+            }
         }
 
         [Fact]
