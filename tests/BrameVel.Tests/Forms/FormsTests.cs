@@ -4,15 +4,20 @@
  * colours its cells by the detected language and by each score's range.
  */
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using BrameVel.BL.Links;
 using BrameVel.BL.Readability;
+using BrameVel.BL.SearchStuff;
+using EnumCrawlType = BrameVel.Spider.EnumCrawlType;
+using HttpAuthenticationUsage = BrameVel.Spider.HttpAuthenticationUsage;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.Tests.BL;
 using BrameVel.WinFormGui;
+using BrameVel.WinFormGui.Controls;
 using BrameVel.WinFormGui.Forms;
 using BrameVel.WinFormGui.GuiInterfaces;
 using BrameVel.WinFormGui.Helpers;
@@ -147,6 +152,147 @@ namespace BrameVel.Tests.Forms
                 Assert.StartsWith("2 (", counts.FilterText);
                 Assert.EndsWith(") - Home titles", counts.FilterText);
                 Assert.Contains(" - subset: 2 (", form.TabTitle);
+            }
+        }
+
+        [Fact]
+        public void CrawlListDialog_TakesThePastedUrlsOnce_AndGivesAListCrawl()
+        {
+            using (var form = new CrawlListForm())
+            using (var watchdog = new System.Windows.Forms.Timer { Interval = 500 })
+            {
+                var controller = new CrawlListFormController(form);
+                // the import ends with a message box, which the watchdog closes
+                watchdog.Tick += (s, e) => { foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList()) f.Close(); };
+                form.Show();
+                Clipboard.SetText("http://127.0.0.1:8080/a\r\nnot an address\r\nhttp://127.0.0.1:8080/a\r\nhttp://127.0.0.1:8080/b\r\n");
+                watchdog.Start();
+                controller.AddFromClipboard();
+                var watch = Stopwatch.StartNew();
+                while (!(form.GetUrlList() ?? new BrameVel.BL.UrlImport.UrlDescriptor[0]).Any() && watch.Elapsed < TimeSpan.FromSeconds(20))
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+
+                Assert.True(controller.btnOK_Click());
+                Assert.Equal(new[] { "http://127.0.0.1:8080/a", "http://127.0.0.1:8080/b" }, controller.UriList.Select(u => u.ToString()));
+                var p = controller.GetCrawlParameters();
+                Assert.Equal(EnumCrawlType.CrawlList, p.CrawlType);
+                Assert.Same(controller.UriList, p.List);
+            }
+        }
+
+        private class MultiCrawlView : ICrawlMultiFormView
+        {
+            public string[] Rows;
+            public string Message;
+            public void FillCombos(string[] arrStr) { }
+            public int GetAddressesCount() { return Rows.Length; }
+            public Uri GetBaseUri(int pos) { return UrlHelper.GetUriFromAddressString(Rows[pos]); }
+            public bool GetHasUrlErrors(int pos) { return Rows[pos].Length > 0 && GetBaseUri(pos) == null; }
+            public string GetSessionName(int pos) { return "row " + pos; }
+            public bool OptionsVisible { get; set; }
+            public decimal MaxThreadsMaximum { set { } }
+            public decimal MaxThreadsValue { get; set; }
+            public decimal MaxCrawlDepthValue { get { return 4; } }
+            public decimal MaxUrlNumberValue { get { return 100; } }
+            public void ShowMessageBox(string message, string title) { Message = message; }
+            public string CrawlOptionsText { set { } }
+        }
+
+        [Fact]
+        public void MultiCrawl_GivesOneCrawlPerFilledRow_WithinTheThreadLimit_AndNoneIfARowIsWrong()
+        {
+            var view = new MultiCrawlView { Rows = new[] { "http://127.0.0.1:8081/", "", "http://www.example.com/shop" } };
+            var controller = new CrawlMultiFormController(view);
+            view.MaxThreadsValue = 50;
+
+            Assert.True(controller.Crawl());
+            Assert.Equal(new[] { "http://127.0.0.1:8081/", "http://www.example.com/shop" }, controller.Result.Select(p => p.BaseUri.ToString()));
+            Assert.All(controller.Result, p => Assert.True(p.MaxThreads <= IocContainer.GetEditionMediator().MaxThreadsAdmSites));
+            Assert.Equal(new[] { 4, 4 }, controller.Result.Select(p => p.MaximumCrawlDepth));
+            Assert.True(controller.Result[0].OverrideCrawlDelay);
+            Assert.False(controller.Result[1].OverrideCrawlDelay);
+
+            view.Rows = new[] { "http://127.0.0.1:8081/", "http://exa mple" };
+            Assert.False(new CrawlMultiFormController(view).Crawl());
+            Assert.NotNull(view.Message);
+        }
+
+        [Fact]
+        public void RobotsTxtView_ListsTheStoredFileOfTheSite_WithItsRules()
+        {
+            using (var form = new ViewRobotsTxtForm())
+            {
+                Load<ViewRobotsTxtFormController>(form, site.Session);
+
+                var robots = ((IViewRobotsTxtFormView)form).GetItemAt(0);
+                Assert.Equal(site.Root.GetLeftPart(UriPartial.Authority), robots.UriLeftPart.TrimEnd('/'), StringComparer.OrdinalIgnoreCase);
+                Assert.False(robots.IsUrlAllowed(new Uri(site.Root, "/private")));
+                Assert.True(robots.IsUrlAllowed(new Uri(site.Root, "/it")));
+            }
+        }
+
+        private class FindView : IFindPageDialogView
+        {
+            public SearchPageCriteria Criteria;
+            public string Error;
+            public List<CrawledPage> Found;
+            public readonly ManualResetEvent Done = new ManualResetEvent(false);
+            private readonly SplitProgress progress = new SplitProgress();
+            public FindPageDialogController Controller { get { return null; } }
+            public SearchPageCriteria GetSearchPageCriteria() { return Criteria; }
+            public void SetErrorFindWhat(string error) { Error = error; }
+            public void SetErrorFindOptions(string error) { Error = error; }
+            public ISplitProgressView GetSplitProgress() { return progress; }
+            public void ProgressBarShow() { }
+            public void SetControlsEnabled(bool enabled) { }
+            public void FinalizeGetFilteredListException(List<CrawledPage> filteredList, Exception occurredExc) { Found = filteredList; Done.Set(); }
+            public bool DidUserCancel { get { return false; } }
+        }
+
+        [Fact]
+        public void FindPages_AsksForAQueryAndAField_ThenListsThePagesThatMatch()
+        {
+            var view = new FindView { Criteria = new SearchPageCriteria { FindWhat = "home", InTitle = false } };
+            var controller = new FindPageDialogController(view) { InitialList = site.Pages };
+
+            controller.DoFindAll();
+            Assert.NotNull(view.Error);
+            Assert.Null(controller.SearchCriteria);
+
+            view.Criteria.InTitle = true;
+            controller.DoFindAll();
+            var watch = Stopwatch.StartNew();
+            while (!view.Done.WaitOne(10) && watch.Elapsed < TimeSpan.FromSeconds(20))
+                Application.DoEvents();
+            Assert.NotNull(view.Found);
+            Assert.Equal(new[] { "/", "/dup" }, view.Found.Select(p => p.Path).OrderBy(p => p));
+        }
+
+        [Fact]
+        public void SitemapCrawlDialog_TellsASitemapFromARobotsTxt_AndRefusesAnUnreadableAddress()
+        {
+            using (var form = new CrawlSitemapForm())
+            {
+                var controller = form.Controller;
+                ICrawlSitemapFormView view = form;
+                controller.CrawlSitemapForm_Load();
+
+                view.SitemapUrlText = "http://127.0.0.1:8080/sitemap.xml";
+                var p = controller.GetCrawlParameters();
+                Assert.Equal(EnumCrawlType.Sitemap, p.CrawlType);
+                Assert.True(p.OverrideCrawlDelay);
+                Assert.Equal(HttpAuthenticationUsage.None, p.AuthenticationUsage);
+
+                view.SitemapUrlText = "http://www.example.com/robots.txt";
+                p = controller.GetCrawlParameters();
+                Assert.Equal(EnumCrawlType.SitemapRobotTxt, p.CrawlType);
+                Assert.False(p.OverrideCrawlDelay);
+
+                view.SitemapUrlText = "http://exa mple";
+                Assert.Null(controller.GetCrawlParameters());
             }
         }
 
