@@ -192,6 +192,19 @@ namespace BrameVel.Tests.Tools
             Assert.Equal("/private", rule.PathDirective);
         }
 
+        [Fact]
+        public void ImagesPane_ListsThePageImages_WithTheirRobotsTxtVerdict()
+        {
+            var view = new ImagesView { Visible = true };
+            var controller = new PageImgsWindowController(view) { BotsDic = SiteRobots() };
+
+            controller.SetContent(Holder("/"));
+
+            Assert.Equal(new[] { "/logo.png", "/missing.png" }, view.Bound.Select(i => i.Src).OrderBy(x => x));
+            Assert.All(view.Bound, i => Assert.True(controller.GetBlockingPathDirectiveItem(i).Allowed));
+            Assert.Equal(2, view.Bound.Single(i => i.Src == "/logo.png").Width);
+        }
+
         private class HeadingsView : IHeadingsWindowView, IView
         {
             public bool Visible;
@@ -295,6 +308,18 @@ namespace BrameVel.Tests.Tools
             public void DisplayTotItemsFound(int cnt) { Found = cnt; }
             public CrawledPage GetSelectedPage() { return Selected; }
             public void SortableBind(List<CrawledPage> list) { }
+        }
+
+        private class ImagesView : IPageImgsWindowView
+        {
+            public bool Visible;
+            public List<ImgDescriptor> Bound;
+            public IController Controller { get; set; }
+            public void SortableBind(List<ImgDescriptor> list) { Bound = list; }
+            public bool IsSomethingDisposed() { return false; }
+            public ImgDescriptor GetCurrentRowItemInView() { return null; }
+            public bool IsToolVisible() { return Visible; }
+            public void ShowImageOptimizeDialog(BrameVel.BL.Images.ImageResource imgResource) { }
         }
 
         private class IssuesView : IHttpIssuesWindowView, IView
