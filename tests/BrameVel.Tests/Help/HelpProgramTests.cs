@@ -23,9 +23,11 @@ namespace BrameVel.Tests.Help
     {
         public HelpProgramTests()
         {
-            // The IPC controller is one per process: drop the one an earlier test left behind.
+            // The IPC controllers are one per process: drop those an earlier test left behind (a
+            // main side left watching the folder would take the help program's answers).
             HelpFormIPCController.Instance?.StopIPC();
             typeof(HelpFormIPCController).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            MainFormIPCController.Instance?.StopIPC();
         }
 
         [Fact]
