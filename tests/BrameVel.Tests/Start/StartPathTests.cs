@@ -46,8 +46,8 @@ namespace BrameVel.Tests.Start
                 }
                 finally
                 {
+                    // The domain stays: Mono's unloading aborts the program's threads and may fail.
                     Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
-                    AppDomain.Unload(domain);
                 }
 
                 Assert.Equal("My first project - BrameVel Community edition", seen[0]);
