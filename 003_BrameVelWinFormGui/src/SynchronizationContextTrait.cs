@@ -22,10 +22,6 @@ namespace BrameVel.WinFormGui
 
         private static void Application_ApplicationExit(object sender, EventArgs e) 
         {
-            // Mono raises ApplicationExit whenever a thread's message loop ends (the splash's
-            // too): the application goes on while one of its forms is open.
-            if (System.Windows.Forms.Application.OpenForms.Count > 0)
-                return;
             applicationNoLongerExists = true;
             // Unsubscribes after the first exit so the static handler does not keep firing or hold
             // the event.

@@ -152,7 +152,14 @@ namespace BrameVel.WinFormGui.ObjectModel
                 lock (syncRoot)
                 {
                     if (dbBuilder == null)
+                    {
+                        // The projects stand where the saved state puts them, and the last project
+                        // is the one the main window asks for at startup.
+                        DBBuilder.Storage = AppState.Storage;
+                        DBBuilder.ProjectsPath = AppState.CustomProjectPath;
                         dbBuilder = new DBBuilder();
+                        dbBuilder.ProjectsManager.ProjectName = AppState.LastProject;
+                    }
                     return dbBuilder;
                 }
             }
