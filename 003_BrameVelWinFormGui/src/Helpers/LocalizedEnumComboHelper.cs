@@ -13,11 +13,11 @@ namespace BrameVel.WinFormGui.Helpers
     public static class LocalizedEnumComboHelper
     {
         /// <summary>
-        /// Offers every value of the enum.
+        /// Offers every value of the enum once (a value with other names is listed by one of them).
         /// </summary>
         public static void SetDataSource<T>(this ComboBox comboBox)
         {
-            SetDataSource(comboBox, Enum.GetValues(typeof(T)).Cast<T>());
+            SetDataSource(comboBox, Enum.GetValues(typeof(T)).Cast<T>().Distinct());
         }
 
         /// <summary>
@@ -32,14 +32,14 @@ namespace BrameVel.WinFormGui.Helpers
         }
 
         /// <summary>
-        /// Offers every value of the enum in a grid's combo column; its cells hold the values.
+        /// Offers every value of the enum once (a value with other names is listed by one of them).in a grid's combo column; its cells hold the values.
         /// </summary>
         public static void SetDataSource<T>(this DataGridViewComboBoxColumn column)
         {
             column.DataSource = null;
             column.DisplayMember = "LocalizedDescription";
             column.ValueMember = "Value";
-            column.DataSource = Enum.GetValues(typeof(T)).Cast<T>().Select(v => new EnumViewModel<T>(v)).ToList();
+            column.DataSource = Enum.GetValues(typeof(T)).Cast<T>().Distinct().Select(v => new EnumViewModel<T>(v)).ToList();
         }
 
         /// <summary>
