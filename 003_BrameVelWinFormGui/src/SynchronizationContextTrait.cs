@@ -22,6 +22,9 @@ namespace BrameVel.WinFormGui
 
         private static void Application_ApplicationExit(object sender, EventArgs e) 
         {
+            // Mono raises the exit whenever a thread's message loop ends (the splash's): it counts
+            // only once no form is left open.
+            if (System.Windows.Forms.Application.OpenForms.Count > 0) return;
             applicationNoLongerExists = true;
             // Unsubscribes after the first exit so the static handler does not keep firing or hold
             // the event.

@@ -1,0 +1,210 @@
+/*
+ * Runs the program as a user starts it, for the tests that follow a job through the program's own
+ * command path: the service stand-in on a free port, the program's settings pointed at it, a new
+ * user data folder, the test site on loopback, and BrameVel.exe's Main on a thread of its own in an
+ * application domain of its own, where the program's message loop pumps its forms for as long as
+ * they live. A test hands Run a static method (the delegate crosses into the program's domain, so
+ * it captures nothing): it runs there on the test's thread, and InApp runs parts of it on the main
+ * window's thread. Exit ends Main through the program's own exit command.
+ */
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using BrameVel.Tests.BL;
+using BrameVel.WinFormGui;
+using BrameVel.WinFormGui.Forms;
+using BrameVel.WinFormGui.FrameworkForms;
+using BrameVel.WinFormGui.ObjectModel;
+using StandInServer = BrameVel.ServiceStandIns.StandInServer;
+
+namespace BrameVel.Tests
+{
+    public sealed class ProgramHost : IDisposable
+    {
+        private readonly AppDomain domain;
+        private readonly Thread main;
+        private readonly InProgram inProgram;
+
+        public StandInServer Server { get; private set; }
+        public TestSite Site { get; private set; }
+        public string Home { get; private set; }
+
+        public ProgramHost()
+        {
+            string bin = Path.GetDirectoryName(typeof(Program).Assembly.Location);
+            Home = Path.Combine(Path.GetTempPath(), "bv-program-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Home);
+            Site = new TestSite();
+            Server = new StandInServer(0, new[] { Site.Root.ToString() });
+            string config = Path.Combine(Home, "BrameVel.exe.config");
+            File.WriteAllText(config, File.ReadAllText(Path.Combine(bin, "BrameVel.exe.config")).Replace("http://127.0.0.1:8733/", Server.Address.ToString()));
+            // the user data folder; it stays set while the program runs, which reads it when it needs it
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Home);
+            domain = AppDomain.CreateDomain("BrameVel", null, new AppDomainSetup { ApplicationBase = bin, ConfigurationFile = config });
+            inProgram = (InProgram)domain.CreateInstanceAndUnwrap(typeof(InProgram).Assembly.FullName, typeof(InProgram).FullName);
+            main = new Thread(() => domain.ExecuteAssembly(Path.Combine(bin, "BrameVel.exe")));
+            main.SetApartmentState(ApartmentState.STA);
+            main.IsBackground = true;
+            main.Start();
+            inProgram.WaitForMainWindow();
+        }
+
+        /// <summary>Runs the scenario in the program's domain.</summary>
+        public void Run(Action scenario)
+        {
+            inProgram.Run(scenario);
+        }
+
+        /// <summary>Runs the scenario in the program's domain with the test site's address.</summary>
+        public void Run(Action<Uri> scenario)
+        {
+            inProgram.Run(scenario, Site.Root);
+        }
+
+        /// <summary>Ends Main through the program's exit command; true when it ended.</summary>
+        public bool Exit()
+        {
+            if (!main.IsAlive)
+                return true;
+            inProgram.Run(() => InApp.Command(CommandType.ProgramExit));
+            return main.Join(TimeSpan.FromSeconds(120));
+        }
+
+        public void Dispose()
+        {
+            // The domain stays: Mono's unloading aborts the program's threads and may fail.
+            Exit();
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
+            Server.Dispose();
+            Site.Dispose();
+        }
+    }
+
+    /// <summary>Lives in the program's domain and runs the scenarios there.</summary>
+    public class InProgram : MarshalByRefObject
+    {
+        public void WaitForMainWindow()
+        {
+            // the notices shown at start are closed as a user closes them
+            InApp.WaitUntil(() =>
+            {
+                var window = Application.OpenForms.OfType<MainForm>().FirstOrDefault();
+                if (window == null || !window.IsHandleCreated)
+                    return false;
+                return InApp.Ui(() =>
+                {
+                    foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                        dialog.BeginInvoke((Action)dialog.Close);
+                    return window.Visible && TheApp.Instance.MainForm == window && Application.OpenForms.OfType<StartPageForm>().Any(f => f.Visible);
+                });
+            }, false);
+        }
+
+        public void Run(Action scenario)
+        {
+            scenario();
+            InApp.NoExceptionBox();
+        }
+
+        public void Run(Action<Uri> scenario, Uri site)
+        {
+            scenario(site);
+            InApp.NoExceptionBox();
+        }
+
+        public override object InitializeLifetimeService()
+        {
+            return null;
+        }
+    }
+
+    /// <summary>What a scenario does in the program: runs on or posts to the main window's thread, waits.</summary>
+    public static class InApp
+    {
+        public static MainForm Window
+        {
+            get { return TheApp.Instance.MainForm; }
+        }
+
+        public static T Ui<T>(Func<T> func)
+        {
+            return (T)Window.Invoke(func);
+        }
+
+        public static void Ui(Action action)
+        {
+            Window.Invoke(action);
+        }
+
+        /// <summary>Runs the action later on the main window's thread: for what shows a modal dialog.</summary>
+        public static void Post(Action action)
+        {
+            Window.BeginInvoke(action);
+        }
+
+        /// <summary>Invokes a command as the menus do.</summary>
+        public static void Command(CommandType command)
+        {
+            Post(() => TheApp.Instance.Commands.Invoke(command));
+        }
+
+        /// <summary>Clicks the main window's menu item of that name, as a user does.</summary>
+        public static void Menu(string name)
+        {
+            Post(() => ((ToolStripMenuItem)Window.MainMenuStrip.Items.Find(name, true).Single()).PerformClick());
+        }
+
+        /// <summary>The control of that name and type on the form.</summary>
+        public static T Control<T>(Control form, string name) where T : Control
+        {
+            return Ui(() => form.Controls.Find(name, true).OfType<T>().First());
+        }
+
+        /// <summary>Waits, with a generous limit, until the condition holds; fails with what the program shows.</summary>
+        public static void WaitUntil(Func<bool> condition, bool onUi = true, int seconds = 180)
+        {
+            var end = DateTime.UtcNow.AddSeconds(seconds);
+            while (!(onUi ? Ui(condition) : condition()))
+            {
+                if (DateTime.UtcNow > end)
+                    throw new TimeoutException("waited " + seconds + " s; open forms: " + Describe());
+                Thread.Sleep(100);
+            }
+        }
+
+        /// <summary>Waits for a visible open form of the type and gives it.</summary>
+        public static T Form<T>(Func<T, bool> which = null) where T : Form
+        {
+            T form = null;
+            WaitUntil(() =>
+            {
+                NoExceptionBox();
+                form = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible && (which == null || which(f)));
+                return form != null;
+            });
+            return form;
+        }
+
+        /// <summary>Fails with the exception that an exception box shows.</summary>
+        public static void NoExceptionBox()
+        {
+            var box = Application.OpenForms.OfType<ExceptionBox>().FirstOrDefault();
+            if (box != null)
+                throw new InvalidOperationException("exception box: " + Shown(box));
+        }
+
+        private static string Shown(ExceptionBox box)
+        {
+            var controller = typeof(ExceptionBox).GetField("controller", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
+            return Convert.ToString(controller.GetType().GetField("exception", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(controller));
+        }
+
+        private static string Describe()
+        {
+            return string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + (f is ExceptionBox ? " (" + Shown((ExceptionBox)f) + ")" : "")));
+        }
+    }
+}
