@@ -1,7 +1,8 @@
 /*
  * Runs the setup's front end. Run builds the shared static Model, restores the saved shortcut
- * choice and install path, hooks the detect and apply events, and starts detection. It then shows
- * a window for passive or full display and pumps the WPF dispatcher until the UI shuts it down.
+ * choice and install path, hooks the detect, plan and apply events, and starts detection. It then
+ * shows a window for passive or full display and pumps the WPF dispatcher until the UI shuts it
+ * down, or, without a full display, until the chain has completed.
  * After that loop it may launch the installed program, posts telemetry, and only then quits the
  * engine with the model's result. The static Model, View and Dispatcher are shared with the UI and
  * stay null until Run sets them, so Plan and PlanLayout must not be called earlier.
@@ -101,7 +102,7 @@ namespace BrameVel.Bootstrapper
 		public static void PlanLayout()
 		{
 			// With no layout folder on the command line, the current directory is the default.
-			// Only full display asks the user; in other modes no plan is started here.
+			// Only full display asks the user; other modes lay the bundle out there at once.
 			if (string.IsNullOrEmpty(Model.Command.LayoutDirectory))
 			{
 	            Model.LayoutDirectory = Directory.GetCurrentDirectory();
@@ -132,6 +133,8 @@ namespace BrameVel.Bootstrapper
 									}
 					            }));
 	            }
+	            else
+		            Plan(Model.Command.Action);
 			}
 			else
 			{
@@ -192,6 +195,13 @@ namespace BrameVel.Bootstrapper
 					}
 				};
 
+            // Detection goes on to planning, planning to apply, and apply to completion.
+            Model.Bootstrapper.DetectRelatedBundle += this.rootViewModel.InstallationViewModel.DetectRelatedBundle;
+            Model.Bootstrapper.DetectComplete += this.rootViewModel.InstallationViewModel.DetectComplete;
+            Model.Bootstrapper.PlanComplete += this.rootViewModel.InstallationViewModel.PlanComplete;
+            Model.Bootstrapper.Error += this.rootViewModel.InstallationViewModel.Error;
+            Model.Bootstrapper.ApplyComplete += this.rootViewModel.InstallationViewModel.ApplyComplete;
+
             // Detect events queue work with BeginInvoke, which runs once Dispatcher.Run starts
             // pumping.
             Engine.Detect();
@@ -205,7 +215,7 @@ namespace BrameVel.Bootstrapper
             }
 
             // Blocks until the dispatcher shuts down, so everything below runs after the UI has
-            // finished.
+            // finished, or without a full display after the chain has completed.
             Dispatcher.Run();
 
 			// The program is launched only when the option was both shown and checked.

@@ -10,7 +10,7 @@ namespace BrameVel.Bootstrapper
     {
         public RootViewModel()
         {
-            this.InstallationViewModel = new InstallationViewModel();
+            this.InstallationViewModel = new InstallationViewModel(this);
         }
 
         public InstallationViewModel InstallationViewModel { get; private set; }
