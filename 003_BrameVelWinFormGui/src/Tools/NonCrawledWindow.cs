@@ -47,7 +47,7 @@ using ToolStripTextBox = System.Windows.Forms.ToolStripTextBox;
 
 namespace BrameVel.WinFormGui.Tools
 {
-    public partial class NonCrawledWindow : ToolWindow, INonCrawledWindowView
+    public partial class NonCrawledWindow : ToolWindow, INonCrawledWindowView, ICloseView
     {
         /// <summary>
         /// Assigned only through the Controller property setter.

@@ -18,7 +18,7 @@ namespace BrameVel.WinFormGui.Tools
     /// <summary>
     /// Window for crawling output informations
     /// </summary>
-    public class OutputWindow : ToolWindow, IOutputWindowView
+    public class OutputWindow : ToolWindow, IOutputWindowView, ICloseView
     {
         #region Fields
 
