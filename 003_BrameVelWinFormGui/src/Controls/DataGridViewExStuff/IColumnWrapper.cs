@@ -7,6 +7,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Windows.Forms;
 namespace BrameVel.WinFormGui.Controls.DataGridViewExStuff
 {
@@ -44,7 +45,18 @@ namespace BrameVel.WinFormGui.Controls.DataGridViewExStuff
         }
         public Type ItsType
         {
-            get { return column.ValueType; }
+            get
+            {
+                // Mono leaves ValueType null on a data-bound column; .NET puts the bound
+                // property's type there
+                if (column.ValueType == null && column.IsDataBound)
+                {
+                    PropertyDescriptor bound = ListBindingHelper.GetListItemProperties(column.DataGridView.DataSource).Find(column.DataPropertyName, true);
+                    if (bound != null)
+                        return bound.PropertyType;
+                }
+                return column.ValueType;
+            }
         }
         public string DataPropertyName
         {
