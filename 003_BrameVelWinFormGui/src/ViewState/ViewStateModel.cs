@@ -31,7 +31,8 @@ namespace BrameVel.WinFormGui.ViewState {
             LosFormatter formatter = new LosFormatter();
             object root;
             try {
-                root = formatter.Deserialize(viewStateAsString);
+                // Mono's LosFormatter reads only its own token numbering, not the view state sites send
+                root = Type.GetType("Mono.Runtime") == null ? formatter.Deserialize(viewStateAsString) : ViewStateReader.Deserialize(viewStateAsString);
             } catch (ArgumentException error) {
                 ErrorMessage = error.Message;
                 return model;
