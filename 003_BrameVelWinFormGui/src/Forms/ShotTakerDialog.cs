@@ -394,6 +394,11 @@ namespace BrameVel.WinFormGui.Forms
             var screenshotUri = BrameVel.Spider.Helper.LinkHelper.GetPrettyCrawlableAjaxUri(this.uri); // The pretty one is as the one we got from the spider
             try
             {
+                // Nothing was laid out (the page never appeared, as with a host not found or a
+                // browser that does not load): there is nothing to capture
+                if (htmlFullSize.IsEmpty)
+                    throw new InvalidOperationException("The page was not loaded.");
+
                 // Scale for the stored image is maxMiniatureWidth divided by the page width,
                 // capped at 1 so that small pages are not enlarged. For example, a limit of 300
                 // and a page 1200 wide give 0.25.
@@ -421,16 +426,16 @@ namespace BrameVel.WinFormGui.Forms
             }
             catch (Exception ex)
             {
-                // Any failure is rethrown as a ScreenshotException that carries the screenshot
-                // address.
+                // Any failure is shown as a ScreenshotException, with its cause, while the dialog
+                // is still open, as navigation errors are.
                 var exps = new ScreenshotException(ex);
                 exps.ScreenshotUri = screenshotUri;
-                throw exps;
+                string message = string.Format(CultureInfo.CurrentCulture, Strings.MessageErrorOccurredMask, exps.Message + " " + ex.Message);
+                MessageBox.Show(this, message, Strings.MessageTitleError, MessageBoxButtons.OK, MessageBoxIcon.Stop);
             }
             finally
             {
-                // The dialog closes with OK whether or not saving succeeded, before any exception
-                // leaves this handler.
+                // The dialog closes with OK whether or not saving succeeded.
                 DialogResult = DialogResult.OK;
                 Close();
             } // try
