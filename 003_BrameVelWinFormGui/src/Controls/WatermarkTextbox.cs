@@ -34,7 +34,8 @@ namespace BrameVel.WinFormGui.Controls
 
 		private void UpdateWatermark()
 		{
-			if (IsHandleCreated && watermark != null && watermark.Trim().Length > 0)
+			// Mono has no user32 to take the native message: the box stays without its hint there
+			if (IsHandleCreated && watermark != null && watermark.Trim().Length > 0 && Type.GetType("Mono.Runtime") == null)
 			{
 				// A wParam of 1 keeps the hint visible while the empty box has focus.
 				NativeMethods.SendMessage(Handle, NativeMethods.EM_SETCUEBANNER, (IntPtr)1, watermark);
