@@ -16,6 +16,7 @@ using BrameVel.Spider.DB.Entities;
 
 namespace BrameVel.BL.DataExtraction
 {
+    [TypeDescriptionProvider(typeof(DataGridViewSnippetsRowTypeDescriptionProvider))]
     public class DataGridViewSnippetsRow : DynamicObject, ICustomTypeDescriptor
     {
         readonly CrawledPage page;
@@ -182,5 +183,17 @@ namespace BrameVel.BL.DataExtraction
             return null;
         }
         #endregion Custom type descriptor implementation
+    }
+
+    /// <summary>
+    /// Gives the row's columns to a binding that asks the row type rather than a row (Mono's
+    /// grid binding does): every row exposes the same columns.
+    /// </summary>
+    public class DataGridViewSnippetsRowTypeDescriptionProvider : TypeDescriptionProvider
+    {
+        public override ICustomTypeDescriptor GetTypeDescriptor(Type objectType, object instance)
+        {
+            return (instance as ICustomTypeDescriptor) ?? new DataGridViewSnippetsRow(null);
+        }
     }
 }

@@ -18,7 +18,7 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options
             "Largest page size (KB)",
             "Longest download time (ms)",
             "Longest time to first byte (ms)",
-            "Largest view state (bytes)",
+            "Largest view state (KB)",
             "Most images per page",
             "Most nested tables",
             "Deepest DOM",
