@@ -308,7 +308,7 @@ namespace BrameVel.Spider
         }
 
         /// <summary>
-        /// Start URLs sit at depth 1; the URLs a sitemap lists sit one level below the sitemap.
+        /// Start URLs sit at depth 0, as robots.txt does; the URLs a sitemap lists sit one level below the sitemap.
         /// </summary>
         private void Seed()
         {
@@ -316,10 +316,10 @@ namespace BrameVel.Spider
             {
                 case EnumCrawlType.ByList:
                     foreach (Uri uri in crawlParams.List ?? new List<Uri>())
-                        queue.Enqueue(new QueuedUri(uri, null, 1, 0, EnumExplorationReason.UrlList));
+                        queue.Enqueue(new QueuedUri(uri, null, 0, 0, EnumExplorationReason.UrlList));
                     break;
                 case EnumCrawlType.BySitemap:
-                    SeedFromSitemap(crawlParams.BaseUri, null, 1, true);
+                    SeedFromSitemap(crawlParams.BaseUri, null, 0, true);
                     break;
                 case EnumCrawlType.ByRobotsTxt:
                     var robotsTxt = GetRobotsTxt(crawlParams.BaseUri);
@@ -328,7 +328,7 @@ namespace BrameVel.Spider
                             SeedFromSitemap(sitemap, robotsTxt.Uri, 1, true);
                     break;
                 default:
-                    queue.Enqueue(new QueuedUri(crawlParams.BaseUri, null, 1, 0, EnumExplorationReason.LinkExploration));
+                    queue.Enqueue(new QueuedUri(crawlParams.BaseUri, null, 0, 0, EnumExplorationReason.LinkExploration));
                     break;
             }
         }
@@ -515,7 +515,7 @@ namespace BrameVel.Spider
                 IRobotsTxt robotsTxt = GetRobotsTxt(url);
                 if (robotsTxt != null && !robotsTxt.IsUrlAllowed(url, crawlParams))
                 {
-                    if (item.Depth == 1 && crawlParams.CrawlType == EnumCrawlType.Explore)
+                    if (item.Depth == 0 && crawlParams.CrawlType == EnumCrawlType.Explore)
                     {
                         completionReason = (int)robotsTxt.StatusCode < 0 ? CompletionReason.UnexpectedRobotsTxtDownloadError
                             : HttpFetcher.IsOKLikeResponse(robotsTxt.StatusCode) ? CompletionReason.BlockedByRobotsTxt

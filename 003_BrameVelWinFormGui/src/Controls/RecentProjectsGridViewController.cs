@@ -36,7 +36,7 @@ namespace BrameVel.WinFormGui.Controls
 
         /// <summary>
         /// Assigned only outside design mode, and used by DeleteProject to open a project's
-        /// database.
+        /// database to count its sessions, then the current project's again.
         /// </summary>
         DBBuilder dbBuilder;
 
@@ -143,6 +143,11 @@ namespace BrameVel.WinFormGui.Controls
             {
                 this.view.ShowErrorMessageBox(Resources.Strings.MessageTitleError, String.Format(CultureInfo.InvariantCulture, Resources.Strings.ErrorOccurredWhileDeletingProject, toBeDeleted.Name, ex.Message));
                 return false;
+            }
+            finally
+            {
+                // the current project is loaded again, whatever the answer
+                dbBuilder.Init(lastProjectName, false);
             }
 
             // confirm deletion

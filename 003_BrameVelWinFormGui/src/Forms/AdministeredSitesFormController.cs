@@ -141,6 +141,14 @@ namespace BrameVel.WinFormGui.Forms
                 siteChecker = customChecker;
             }
 
+            // The checker is asked first; its message is shown and nothing is sent when it cannot run.
+            string message = null;
+            if (!siteChecker.CanRunCheck(ref message))
+            {
+                view.ShowErrorMessage(message);
+                return;
+            }
+
             // Each run gets a new dictionary, so the merge sees only this run's results.
             var uriSiteCache = new Dictionary<Uri, AdministeredSite>();
 

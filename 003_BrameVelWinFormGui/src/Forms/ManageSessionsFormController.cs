@@ -98,7 +98,7 @@ namespace BrameVel.WinFormGui.Forms {
 
       private void Sessions_ItemsCleared(object sender, ItemChangedEventArgs<CrawlingSession> e) {
          if (!processEvents) return;
-         Sessions_ItemsCleared(sender, e);
+         view.Sessions_ItemsCleared(sender, e);
       }
 
       /// <summary>

@@ -102,6 +102,9 @@ namespace BrameVel.WinFormGui.FrameworkForms
 					btnOK.Enabled = txtNewProject.Text.Length > 0;
 					txtNewProject.SelectAll();
 				}
+				// OK waits for a name that passes the check, as it does once the name is typed.
+				string errorMessage;
+				btnOK.Enabled = controller.IsValidPrjName(txtNewProject.Text, out errorMessage);
 
 				txtNewProject.Focus();
 				ActiveControl = txtNewProject;

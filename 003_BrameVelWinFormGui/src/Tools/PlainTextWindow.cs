@@ -17,7 +17,7 @@ using BrameVel.WinFormGui.ObjectModel;
 
 namespace BrameVel.WinFormGui.Tools
 {
-    public class PlainTextWindow : ToolWindow, IPlainTextWindowView
+    public class PlainTextWindow : ToolWindow, IPlainTextWindowView, IView
     {
         /// <summary>
         /// Assigned through the Controller property when a PlainTextWindowController is constructed

@@ -16,7 +16,7 @@ using BrameVel.WinFormGui.Forms;
 
 namespace BrameVel.WinFormGui.Tools
 {
-    public class ScreenshotWindow : ToolWindow, IScreenshotWindowView
+    public class ScreenshotWindow : ToolWindow, IScreenshotWindowView, IView
     {
         /// <summary>
         /// Set through the Controller property by the controller's constructor.
