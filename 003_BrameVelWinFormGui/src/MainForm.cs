@@ -256,6 +256,8 @@ namespace BrameVel.WinFormGui
                 } catch ( Exception ) {
                     //ignore
                 }
+                // Help follows the language: sent to it while it runs, kept for its next start.
+                MainFormIPCController.Instance.Language( langMenuItem.ChosenCulture.Name ) ;
             } ;
             // Reloads menu texts from this form's resources; layout is suspended on both the form
             // and the menu so the many text changes cause a single relayout.

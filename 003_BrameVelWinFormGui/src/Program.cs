@@ -89,6 +89,12 @@ namespace BrameVel.WinFormGui
                     {
                         TheApp.Instance.CurrentLanguage = CultureInfo.GetCultureInfo(appState.Language);
                     }
+                    else
+                    {
+                        // No saved language (a first start): English, the language of the
+                        // built-in texts and the language menu's default.
+                        TheApp.Instance.CurrentLanguage = CultureInfo.GetCultureInfo("en");
+                    }
                 }
             }
             catch(Exception)

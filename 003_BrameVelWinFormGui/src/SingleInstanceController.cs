@@ -17,8 +17,8 @@ namespace BrameVel.WinFormGui
     public class SingleInstanceController : WindowsFormsApplicationBase
     {
         /// <summary>
-        /// Created eagerly when the type is first touched, so the constructor, and on Mono or Eto
-        /// the whole startup, runs at that moment.
+        /// Created eagerly when the type is first touched; the startup (OnStartup) runs once, from
+        /// the base Run, on Mono as well.
         /// </summary>
         private static readonly SingleInstanceController instance = new SingleInstanceController ();
         private ISplashView splashView;
@@ -28,13 +28,6 @@ namespace BrameVel.WinFormGui
         private SingleInstanceController()
         {
             IsSingleInstance = true;
-
-            // On Mono or with Eto the base run loop is not relied on to raise startup, so it is
-            // invoked here by hand with an empty argument list.
-            if(IsRunningOnMono() || IsUsingEto()) {
-                var args = new ReadOnlyCollection<string>(new System.Collections.Generic.List<string>());
-                OnStartup(new StartupEventArgs(args));
-            }
         }
 
         public static SingleInstanceController Instance

@@ -41,9 +41,17 @@ namespace BrameVel.WinFormGui.Helpers
 
         public static void RefreshSingleString(ResourceManager resources, Control ctrl)
         {
-            // Looks up the key formed from the control name, such as btnOk.Text; a missing entry
-            // returns null and leaves the current text unchanged.
-            var ts = resources.GetString(ctrl.Name + ".Text");
+            // Looks up the key formed from the control name, such as btnOk.Text; a missing entry,
+            // or a control type with no resources of its own, leaves the current text unchanged.
+            string ts;
+            try
+            {
+                ts = resources.GetString(ctrl.Name + ".Text");
+            }
+            catch (MissingManifestResourceException)
+            {
+                ts = null;
+            }
 
             if (ts != null) ctrl.Text = ts;
         }

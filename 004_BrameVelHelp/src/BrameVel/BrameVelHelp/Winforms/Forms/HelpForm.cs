@@ -54,6 +54,11 @@ namespace BrameVel.BrameVelHelp.Winforms.Forms
             // Each completed load resets the navigation flag and, unless it was an in-page jump,
             // scrolls to the topic.
             webBrowser1.DocumentCompleted += WebBrowser1_DocumentCompleted;
+
+            // Hooked once the controller and the IPC exist: size and activation are reported to
+            // the main program.
+            SizeChanged += HelpForm_SizeChanged;
+            Activated += HelpForm_Activated;
         }
 
         //-------------- public methods --------------------------------------
@@ -195,6 +200,16 @@ namespace BrameVel.BrameVelHelp.Winforms.Forms
             // The width and the device name of the screen holding the form go into the closing
             // message.
             controller.HelpForm_Closing(Width, screen.DeviceName);
+        }
+
+        void HelpForm_SizeChanged(object sender, EventArgs e)
+        {
+            controller.HelpForm_SizeChanged(Width);
+        }
+
+        void HelpForm_Activated(object sender, EventArgs e)
+        {
+            controller.HelpForm_Activated();
         }
 
         public bool ShowMessageBoxYesNo(string caption, string message)
