@@ -1,0 +1,232 @@
+/*
+ * The tool panes of the session tabs, through the program's own commands: a new crawl of a small
+ * site with an ASP.NET view state opens the crawl tab, whose DockedToolsForm creates every pane the
+ * crawl feeds, and ends with the pages in its tree; the view state pane of the session view shows
+ * the decoded tree of the selected page; a screenshot taken from an address ends in a stored
+ * screenshot or a shown failure. The site is served in the program's domain.
+ */
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using BrameVel.Spider.DB.Entities;
+using BrameVel.WinFormGui;
+using BrameVel.WinFormGui.Forms;
+using BrameVel.WinFormGui.ObjectModel;
+using BrameVel.WinFormGui.Tools;
+using Xunit;
+
+namespace BrameVel.Tests.ProgramPath
+{
+    public class PanesTests : IClassFixture<ProgramHost>
+    {
+        private readonly ProgramHost program;
+
+        public PanesTests(ProgramHost program)
+        {
+            this.program = program;
+        }
+
+        // a view state as ASP.NET writes it: Pair(Pair("1234567890", Pair(null, [3, Pair(null, [1, ...
+        // Pair(Pair([IndexedString "Text", "Hello"], null), null)])])), null)
+        private const string ViewState = "/wEPDwUKMTIzNDU2Nzg5MA9kFgICAw9kFgICAQ8PFgIeBFRleHQFBUhlbGxvZGRk";
+
+        private static Uri site;
+
+        /// <summary>The site, served in the program's domain from the first call on.</summary>
+        private static Uri Site()
+        {
+            if (site != null)
+                return site;
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Start();
+            new Thread(() =>
+            {
+                while (listener.IsListening)
+                {
+                    var context = listener.GetContext();
+                    string path = context.Request.Url.AbsolutePath, body;
+                    if (path == "/robots.txt")
+                        body = "User-agent: *\nDisallow: /private\n";
+                    else if (path == "/")
+                        body = "<html><head><title>Views</title></head><body><form><input type=\"hidden\" name=\"__VIEWSTATE\" id=\"__VIEWSTATE\" value=\"" + ViewState + "\"></form>" +
+                               "<h1>Views</h1><a href=\"/a\">a</a> <a href=\"/private\">p</a></body></html>";
+                    else if (path == "/a")
+                        body = "<html><head><title>A</title></head><body><h1>A</h1><a href=\"/\">home</a></body></html>";
+                    else
+                    {
+                        context.Response.StatusCode = 404;
+                        body = "";
+                    }
+                    context.Response.ContentType = path == "/robots.txt" ? "text/plain" : "text/html";
+                    byte[] bytes = Encoding.UTF8.GetBytes(body);
+                    context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                    context.Response.Close();
+                }
+            }) { IsBackground = true }.Start();
+            return site = new Uri("http://127.0.0.1:" + port + "/");
+        }
+
+        internal static object Field(object target, string name)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                    return field.GetValue(target);
+            }
+            throw new MissingFieldException(target.GetType().Name, name);
+        }
+
+        /// <summary>Crawls the site from Crawl › New crawl session and waits for the crawl's end.</summary>
+        internal static SiteFetcherDialog Crawl(Uri root)
+        {
+            InApp.Command(CommandType.NewCrawl);
+            var form = InApp.Form<NewCrawlForm>();
+            var address = InApp.Control<ComboBox>(form, "cmbAddress");
+            var fetch = InApp.Control<Button>(form, "btnFetch");
+            InApp.Ui(() => address.Text = root.ToString());
+            InApp.Post(fetch.PerformClick);
+            var crawl = InApp.Form<SiteFetcherDialog>();
+            InApp.WaitUntil(() => ((SiteFetcherDialogController)crawl.Controller).CanClose);
+            return crawl;
+        }
+
+        /// <summary>The DockedToolsForm that hosts the tab.</summary>
+        internal static DockedToolsForm Host(Form tab)
+        {
+            return InApp.Ui(() => Application.OpenForms.OfType<DockedToolsForm>().Single(f => Field(f, "dockContent") == tab));
+        }
+
+        /// <summary>The tab's pane of that type, created with the tab whether it shows or not.</summary>
+        internal static T Pane<T>(Form tab) where T : ToolWindow
+        {
+            DockedToolsForm host = Host(tab);
+            return InApp.Ui(() => Application.OpenForms.OfType<T>().Single(w => w.TabToolsOrchestrator == host));
+        }
+
+        /// <summary>The pages in the tab's site tree.</summary>
+        internal static List<CrawledPage> TreePages(Control tab)
+        {
+            var tree = InApp.Control<Control>(tab, "treeViewAdv");
+            return InApp.Ui(() => ((IEnumerable)tree.GetType().GetProperty("AllNodes").GetValue(tree)).Cast<object>()
+                .Select(n => n.GetType().GetProperty("Tag").GetValue(n))
+                .Select(t => t == null ? null : (CrawledPage)t.GetType().GetProperty("Page").GetValue(t))
+                .Where(p => p != null).ToList());
+        }
+
+        /// <summary>Selects the page's node in the tab's site tree, as a click on it does.</summary>
+        internal static CrawledPage SelectPage(Control tab, string path)
+        {
+            var tree = InApp.Control<Control>(tab, "treeViewAdv");
+            // the tree is filled from the stored session after the tab shows
+            InApp.WaitUntil(() => TreePages(tab).Any(p => p.Path == path), false);
+            return InApp.Ui(() =>
+            {
+                object node = ((IEnumerable)tree.GetType().GetProperty("AllNodes").GetValue(tree)).Cast<object>().First(n =>
+                {
+                    object tag = n.GetType().GetProperty("Tag").GetValue(n);
+                    var page = tag == null ? null : (CrawledPage)tag.GetType().GetProperty("Page").GetValue(tag);
+                    return page != null && page.Path == path;
+                });
+                tree.GetType().GetProperty("SelectedNode").SetValue(tree, node);
+                object selected = node.GetType().GetProperty("Tag").GetValue(node);
+                return (CrawledPage)selected.GetType().GetProperty("Page").GetValue(selected);
+            });
+        }
+
+        private static SiteFetcherDialog crawled;
+
+        private static void Crawled()
+        {
+            if (crawled == null)
+                crawled = Crawl(Site());
+        }
+
+        [Fact]
+        public void CrawlTab_CreatesThePanesItsCrawlFeeds_AndEndsWithThePagesInTheTree()
+        {
+            program.Run(() =>
+            {
+                Crawled();
+
+                Assert.Equal(new[] { "/", "/a", "/private", "/robots.txt" }, TreePages(crawled).Select(p => p.Path).OrderBy(p => p, StringComparer.Ordinal));
+                DockedToolsForm host = Host(crawled);
+                var panes = InApp.Ui(() => Application.OpenForms.OfType<ToolWindow>().Where(w => w.TabToolsOrchestrator == host).Select(w => w.GetType().Name).OrderBy(n => n).ToList());
+                Assert.Equal(new[] { "CrawlProgressWindow", "CrawlSessionWindow", "DomWindow", "FindResultWindow", "HeadingsWindow", "HtmlWindow", "HttpIssuesWindow",
+                    "NonCrawledWindow", "OutputWindow", "PageCssJsWindow", "PageImgsWindow", "PageLinksWindow", "PropertyWindow", "ScreenshotWindow",
+                    "SingleSerpPreviewWindow", "ValidationWindow", "ViewStateWindow" }, panes);
+            });
+        }
+
+        [Fact]
+        public void ViewStatePane_ShowsTheDecodedTreeOfTheSelectedPage()
+        {
+            program.Run(() =>
+            {
+                Crawled();
+                InApp.Command(CommandType.ViewSession);
+                var view = InApp.Form<ViewSessionForm>();
+                var pane = Pane<ViewStateWindow>(view);
+                // a click on the pane's tab makes it the current one and loads it
+                InApp.Ui(() => typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pane, new object[] { EventArgs.Empty }));
+                SelectPage(view, "/");
+
+                var size = InApp.Control<TextBox>(pane, "txtSizeBytes");
+                var tree = InApp.Control<Control>(pane, "treeViewAdv");
+                InApp.WaitUntil(() => size.Text == "~" + ViewState.Length);
+                var values = InApp.Ui(() => ((IEnumerable)tree.GetType().GetProperty("AllNodes").GetValue(tree)).Cast<object>()
+                    .Select(n => n.GetType().GetProperty("Tag").GetValue(n))
+                    .Select(t => (string)t.GetType().GetProperty("DisplayValue").GetValue(t)).ToList());
+                Assert.Contains("1234567890", values);
+                Assert.Contains("Text", values);
+                Assert.Contains("Hello", values);
+            });
+        }
+
+        [Fact]
+        public void ScreenshotFromAnAddress_EndsInAStoredScreenshotOrAShownFailure()
+        {
+            program.Run(() =>
+            {
+                Uri root = Site();
+                InApp.Command(CommandType.ScreenshotFromUrl);
+                var ask = InApp.Form<InsertUrlDialog>();
+                var address = InApp.Ui(() => ask.Controls.OfType<TextBox>().Single());
+                InApp.Ui(() => address.Text = root.ToString());
+                InApp.Ui(() => ask.AcceptButton.PerformClick());
+
+                var taker = InApp.Form<ShotTakerDialog>();
+                var stop = InApp.Control<Button>(taker, "btnStop");
+                var save = InApp.Control<Button>(taker, "btnSaveMiniature");
+                // a page still loading is stopped as a user does; Mono's browser never loads one
+                InApp.Ui(() => { if (stop.Enabled) stop.PerformClick(); });
+                InApp.WaitUntil(() => save.Enabled);
+                InApp.Post(save.PerformClick);
+
+                InApp.WaitUntil(() => taker.IsDisposed || !taker.Visible
+                                      || Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm"));
+                var failure = InApp.Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm"));
+                if (failure != null)
+                {
+                    Assert.Contains("screenshot", (string)Field(failure, "msgbox_text"));
+                    InApp.Ui(failure.Close);
+                    InApp.WaitUntil(() => taker.IsDisposed || !taker.Visible);
+                }
+                else
+                    Assert.NotNull(TheApp.Instance.TheDbBuilder.FetchScreenshot(root));
+            });
+        }
+    }
+}
