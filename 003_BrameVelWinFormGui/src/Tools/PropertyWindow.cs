@@ -23,7 +23,7 @@ namespace BrameVel.WinFormGui.Tools
     /// Window allowing the development to look for the attributes of the objects
     /// during the run of the application
     /// </summary>
-    public class PropertyWindow : ToolWindow, IPropertyWindowView, IView
+    public class PropertyWindow : ToolWindow, IPropertyWindowView, IView, ICloseView
     {
         #region Fields
 

@@ -1,0 +1,358 @@
+/*
+ * The site analysis reports, through the program's own commands on a small site of their own
+ * (crawled once through Crawl › New crawl): each report opens from its Site analysis menu item on
+ * the crawled session and computes its figures from it; readability and links inspection compute
+ * through their Compute link, data extraction applies an XPath expression, a custom filter made in
+ * the editor opens the tabular view filtered, and GA suggestions stay closed to the Community
+ * edition.
+ */
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using BrameVel.BL;
+using BrameVel.BL.Images;
+using BrameVel.Spider.DB.Entities;
+using BrameVel.WinFormGui;
+using BrameVel.WinFormGui.Controls;
+using BrameVel.WinFormGui.Forms;
+using BrameVel.WinFormGui.Helpers;
+using BrameVel.WinFormGui.ObjectModel;
+using Xunit;
+
+namespace BrameVel.Tests.ProgramPath
+{
+    public class ReportsTests : IClassFixture<ProgramHost>, IClassFixture<ReportsTests.ReportsSite>
+    {
+        private readonly ProgramHost program;
+
+        public ReportsTests(ProgramHost program, ReportsSite site)
+        {
+            this.program = program;
+            // the program's domain finds the site's address here
+            Environment.SetEnvironmentVariable("BV_REPORTS_SITE", site.Root.ToString());
+        }
+
+        /// <summary>The reports' site on loopback: duplicate titles, parameters, view state, images, hreflang.</summary>
+        public sealed class ReportsSite : IDisposable
+        {
+            private readonly HttpListener listener = new HttpListener();
+
+            public Uri Root { get; private set; }
+
+            public ReportsSite()
+            {
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                Root = new Uri("http://127.0.0.1:" + port + "/");
+                listener.Prefixes.Add(Root.ToString());
+                listener.Start();
+                new Thread(Serve) { IsBackground = true }.Start();
+            }
+
+            private static string Html(string head, string body)
+            {
+                return "<!DOCTYPE html><html><head><meta charset=\"utf-8\">" + head + "</head><body>" + body + "</body></html>";
+            }
+
+            private string Page(string path)
+            {
+                string hreflang = "<link rel=\"alternate\" hreflang=\"en\" href=\"" + Root + "\"><link rel=\"alternate\" hreflang=\"it\" href=\"" + Root + "it\">";
+                switch (path)
+                {
+                    case "/":
+                        return Html("<title>Home</title><meta name=\"description\" content=\"Our home page\">" + hreflang,
+                            "<h1>Welcome</h1><p>" + BL.CrawledSite.EnglishText + "</p><img src=\"/img/a.png\" alt=\"a\">" +
+                            "<a href=\"/about\">about</a> <a href=\"/UPPER.html\">u</a> <a href=\"/Products.html\">p</a> <a href=\"/p?a=1&amp;b=2&amp;c=3\">q</a> " +
+                            "<a href=\"/vs\">vs</a> <a href=\"/it\">it</a> <a href=\"/team\">team</a> <a href=\"/missing\">m</a>");
+                    case "/about":
+                        return Html("<title>Home</title>", "<h1>About</h1><a href=\"/\">home</a>");
+                    case "/it":
+                        return Html("<title>Casa</title><meta name=\"description\" content=\"Casa\">" + hreflang, "<h1>Casa</h1><p>" + BL.CrawledSite.ItalianText + "</p><a href=\"/\">home</a>");
+                    case "/vs":
+                        return Html("<title>View state</title>", "<form><input type=\"hidden\" name=\"__VIEWSTATE\" id=\"__VIEWSTATE\" value=\"" +
+                            Convert.ToBase64String(new byte[3000]) + "\"></form><a href=\"/\">home</a>");
+                    case "/team":
+                        return Html("<title>Team</title>", string.Concat(Enumerable.Range(0, 6).Select(i => "<img src=\"/img/t" + i + ".png\">")) + "<a href=\"/\">home</a>");
+                    case "/UPPER.html":
+                    case "/Products.html":
+                    case "/p":
+                        return Html("<title>" + path.Substring(1) + "</title>", "<a href=\"/\">home</a>");
+                    default:
+                        return null;
+                }
+            }
+
+            private void Serve()
+            {
+                while (listener.IsListening)
+                {
+                    HttpListenerContext context;
+                    try { context = listener.GetContext(); }
+                    catch (Exception) { return; }
+                    var response = context.Response;
+                    string path = context.Request.Url.AbsolutePath;
+                    byte[] bytes;
+                    if (path.StartsWith("/img/", StringComparison.Ordinal))
+                    {
+                        response.ContentType = "image/png";
+                        bytes = new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 };
+                    }
+                    else
+                    {
+                        string html = Page(path);
+                        response.StatusCode = html == null ? 404 : 200;
+                        response.ContentType = "text/html; charset=utf-8";
+                        bytes = Encoding.UTF8.GetBytes(html ?? "not here");
+                    }
+                    response.ContentLength64 = bytes.Length;
+                    response.OutputStream.Write(bytes, 0, bytes.Length);
+                    response.Close();
+                }
+            }
+
+            public void Dispose()
+            {
+                listener.Close();
+            }
+        }
+
+        private static bool crawled;
+
+        /// <summary>Crawls the reports' site once, through Crawl › New crawl, as a user does.</summary>
+        private static void Crawled()
+        {
+            if (crawled)
+                return;
+            InApp.Command(CommandType.NewCrawl);
+            var form = InApp.Form<NewCrawlForm>();
+            var address = InApp.Control<ComboBox>(form, "cmbAddress");
+            var fetch = InApp.Control<Button>(form, "btnFetch");
+            InApp.Ui(() => address.Text = Environment.GetEnvironmentVariable("BV_REPORTS_SITE"));
+            InApp.Post(fetch.PerformClick);
+            var crawl = InApp.Form<SiteFetcherDialog>();
+            InApp.WaitUntil(() => ((SiteFetcherDialogController)crawl.Controller).CanClose);
+            // the session is listed once it is stored; the reports pick it from the list
+            InApp.WaitUntil(() => TheApp.Instance.Sessions.Count == 1);
+            crawled = true;
+        }
+
+        /// <summary>The form's tool strip or menu item of that name (Mono's Items.Find looks into no drop-down).</summary>
+        private static ToolStripItem Item(Control form, string name)
+        {
+            return InApp.Ui(() => All(form).OfType<ToolStrip>().SelectMany(s => Items(s.Items)).First(i => i.Name == name));
+        }
+
+        private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
+        {
+            return items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripDropDownItem ? Items(((ToolStripDropDownItem)i).DropDownItems) : new ToolStripItem[0]));
+        }
+
+        private static IEnumerable<Control> All(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        }
+
+        /// <summary>Opens the report from its Site analysis menu item on the crawled session.</summary>
+        private static T Report<T>(string menuItem) where T : Form
+        {
+            Crawled();
+            var item = Item(InApp.Window, menuItem);
+            InApp.Post(item.PerformClick);
+            return InApp.Form<T>();
+        }
+
+        private static object Field(object owner, string name)
+        {
+            for (var type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                var field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                    return field.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+
+        /// <summary>The paths of a report's pages, once the report has computed.</summary>
+        private static string[] Paths<TEnum>(Func<List<RepDescr<TEnum>>> reports, TEnum which) where TEnum : struct, IComparable, IConvertible, IFormattable
+        {
+            RepDescr<TEnum> report = null;
+            InApp.WaitUntil(() => (report = (reports() ?? new List<RepDescr<TEnum>>()).FirstOrDefault(r => r.SuggEnum.Equals(which))) != null);
+            return InApp.Ui(() =>
+            {
+                IEnumerable pages = report.List ?? (IEnumerable)report.Dic.Values.SelectMany(x => x);
+                return pages.Cast<object>().Select(p => p is CrawledPage ? ((CrawledPage)p).Path : ((CrawledPageCounter)p).Page.Path).Distinct().OrderBy(p => p, StringComparer.Ordinal).ToArray();
+            });
+        }
+
+        /// <summary>Clicks the link a report shows in its empty grid, as a user does.</summary>
+        private static void ClickComputeLink(Control form)
+        {
+            var link = InApp.Control<LinkLabel>(form, "lnkAddFirstItem");
+            InApp.Post(() => typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) }));
+        }
+
+        private static string[][] Rows(DataGridView grid)
+        {
+            return InApp.Ui(() => grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.FormattedValue)).ToArray()).ToArray());
+        }
+
+        [Fact]
+        public void HtmlSuggestions_ReportTheSharedTitle_AndThePageWithoutDescription()
+        {
+            program.Run(() =>
+            {
+                var controller = (HtmlSuggestionsFormController)Report<HtmlSuggestionsForm>("miHtmlSuggestions").Controller;
+
+                Assert.Equal(new[] { "/", "/about" }, Paths(() => controller.Reports, HtmlSuggEnum.TitleDupes));
+                Assert.Contains("/about", Paths(() => controller.Reports, HtmlSuggEnum.MissingDescr));
+                Assert.DoesNotContain("/", Paths(() => controller.Reports, HtmlSuggEnum.MissingDescr));
+            });
+        }
+
+        [Fact]
+        public void UrlSuggestions_ReportTheParameters_AndOnlyAnAllUpperCaseFileName()
+        {
+            program.Run(() =>
+            {
+                var controller = (UrlSuggestionsFormController)Report<UrlSuggestionsForm>("miUrlSuggestions").Controller;
+
+                Assert.Equal(new[] { "/p?a=1&b=2&c=3" }, Paths(() => controller.Reports, UrlSuggEnum.QsTooManyParams));
+                Assert.Equal(new[] { "/UPPER.html" }, Paths(() => controller.Reports, UrlSuggEnum.UpperCaseFileName));
+            });
+        }
+
+        [Fact]
+        public void PerfSuggestions_ReportTheViewStateAndTheImagesOverTheThresholds()
+        {
+            program.Run(() =>
+            {
+                var controller = (PerfSuggestionsFormController)Report<PerfSuggestionsForm>("miPerformanceSuggestions").Controller;
+
+                Assert.Equal(new[] { "/vs" }, Paths(() => controller.Reports, PerfSuggEnum.ViewStateSize));
+                Assert.Equal(new[] { "/team" }, Paths(() => controller.Reports, PerfSuggEnum.UniqueImgsNr));
+            });
+        }
+
+        [Fact]
+        public void InternationalSuggestions_SplitThePagesWithAndWithoutHRefLang()
+        {
+            program.Run(() =>
+            {
+                var controller = (InternationalSuggestionsFormController)Report<InternationalSuggestionsForm>("miInternationalSuggestions").Controller;
+
+                Assert.Equal(new[] { "/", "/it" }, Paths(() => controller.Reports, InterSuggEnum.WithHRefLang));
+                Assert.Contains("/about", Paths(() => controller.Reports, InterSuggEnum.WithoutHRefLang));
+            });
+        }
+
+        [Fact]
+        public void ImagesInspection_ListsEachImageTag_WithItsPageAndAlt()
+        {
+            program.Run(() =>
+            {
+                var form = Report<ImagesInspectorForm>("miImagesInspection");
+                ImageFinder finder = null;
+                InApp.WaitUntil(() => (finder = (ImageFinder)Field(form.Controller, "imgFinder")) != null && finder.ImagesFound != null);
+
+                Assert.Equal(7, InApp.Ui(() => finder.ImagesFound.Count));
+                Assert.Equal(new[] { "/" }, InApp.Ui(() => finder.DicImagesByAltPresence[true].Select(i => i.SourcePage.Path).ToArray()));
+            });
+        }
+
+        [Fact]
+        public void Readability_ComputeLink_ScoresTheEnglishHomePage()
+        {
+            program.Run(() =>
+            {
+                var form = Report<ReadabilityForm>("miReadability");
+                var grid = InApp.Control<DataGridView>(form, "grid");
+                ClickComputeLink(form);
+                InApp.WaitUntil(() => grid.Rows.Count > 0);
+
+                string[] home = Rows(grid).Single(r => r[0] == Environment.GetEnvironmentVariable("BV_REPORTS_SITE"));
+                Assert.Contains("English", home);
+            });
+        }
+
+        [Fact]
+        public void LinksInspection_ComputeLink_FindsThePagesLinkingToTheUrl()
+        {
+            program.Run(() =>
+            {
+                var form = Report<LinksInspectorForm>("miLinksInspection");
+                InApp.Ui(() => InApp.Control<TextBox>(form, "txtUrlToMatch").Text = Environment.GetEnvironmentVariable("BV_REPORTS_SITE"));
+                var controller = (LinksInspectorFormController)form.Controller;
+                ClickComputeLink(form);
+                InApp.WaitUntil(() => controller.LinkFinder != null && controller.LinkFinder.LinksFound != null && controller.LinkFinder.LinksFound.Count > 0);
+
+                string[] toHome = InApp.Ui(() => controller.LinkFinder.LinksFound.Where(l => l.Url.AbsolutePath == "/").Select(l => l.SourcePage.Path).ToArray());
+                Assert.Contains("/about", toHome);
+                Assert.Contains("/it", toHome);
+                Assert.DoesNotContain("/", toHome);
+            });
+        }
+        /// <summary>Clicks the tool strip item of that name on the form.</summary>
+        private static void ClickItem(Control form, string name)
+        {
+            var item = Item(form, name);
+            InApp.Post(item.PerformClick);
+        }
+
+        [Fact]
+        public void DataExtraction_AnXPathExpression_GivesItsColumnForEachPage()
+        {
+            program.Run(() =>
+            {
+                var form = Report<DataExtractionForm>("miDataExtraction");
+                ClickItem(form, "tsmiNew");
+                var value = InApp.Control<TextBox>(form, "txtExpressionValue");
+                InApp.WaitUntil(() => value.Enabled);
+                InApp.Ui(() => value.Text = "//h1");
+                ClickItem(form, "tsApplyExpression");
+                var grid = InApp.Control<DataGridView>(form, "dgResults");
+                InApp.WaitUntil(() => grid.Rows.Count > 0);
+
+                string root = Environment.GetEnvironmentVariable("BV_REPORTS_SITE");
+                Assert.Equal(new[] { root, "Home", "Welcome" }, Rows(grid).Single(r => r[0] == root));
+                Assert.Equal(new[] { root + "about", "Home", "About" }, Rows(grid).Single(r => r[0] == root + "about"));
+            });
+        }
+
+        [Fact]
+        public void CustomFilter_MadeInTheEditor_OpensTheTabularViewFiltered()
+        {
+            program.Run(() =>
+            {
+                var form = Report<FilterCustomForm>("miCustomFilter");
+                ClickItem(form, "newFilterToolStripMenuItem");
+                ClickItem(form, "btnAddNew");
+                var value = InApp.Control<TextBox>(form, "txtValue");
+                InApp.WaitUntil(() => value.Enabled);
+                InApp.Ui(() => value.Text = "Home");
+                ClickItem(form, "btnUpdate");
+                ClickItem(form, "tsApplyFilterButton");
+                var tabular = InApp.Form<ViewTabularForm>();
+                var grid = InApp.Control<DataGridView>(tabular, "dataGrid");
+                InApp.WaitUntil(() => grid.Rows.Count > 0);
+
+                Assert.Equal(new[] { "/", "/about" }, InApp.Ui(() => grid.Rows.Cast<DataGridViewRow>().Select(r => ((CrawledPage)r.DataBoundItem).Path).OrderBy(p => p, StringComparer.Ordinal).ToArray()));
+            });
+        }
+
+        [Fact]
+        public void GASuggestions_AreClosedToTheCommunityEdition()
+        {
+            program.Run(() => Assert.False(InApp.Ui(() => Item(InApp.Window, "miGASuggestions").Enabled)));
+        }
+    }
+}
