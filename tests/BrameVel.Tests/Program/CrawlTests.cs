@@ -126,27 +126,32 @@ namespace BrameVel.Tests.Jobs
                 Action<CrawlingSession> closeTab = session => InApp.Ui(() => Application.OpenForms.OfType<MyDockableDoc>()
                     .Single(d => d.Controls.Find("SiteFetcherDialog", true).Cast<SiteFetcherDialog>().Any(f => f.CrawlSession == session)).Close());
 
-                // rename: refused while the crawl tab holds the session, then the name is edited and stored
+                // rename is refused while the crawl tab holds the session
                 click("miRenameSession");
                 Assert.Contains(strings.GetString("MessageBodyCannotRenameCrawlSession"), Answer(DialogResult.OK));
-                closeTab(first);
-                click("miRenameSession");
-                InApp.WaitUntil(() => grid.IsCurrentCellInEditMode);
-                InApp.Ui(() => { grid.EditingControl.Text = "Renamed"; grid.EndEdit(); });
-                InApp.WaitUntil(() => DBBuilder.UnsavedItems == 0);
-                Assert.Contains(TheApp.Instance.TheDbBuilder.GetAllCrawlingSessions(), s => s.SessionName == "Renamed");
 
                 // crawl again: the dialog comes filled in, and the new session shows in the list
                 click("miCrawlAgain");
+                InApp.WaitUntil(() => Application.OpenForms.OfType<NewCrawlForm>().Any(), true, 60);
                 var dialog = InApp.Form<NewCrawlForm>();
                 InApp.Ui(() => Assert.Equal("/dup", dialog.Controls.Find("txtAdditionalDisallowPaths", true)[0].Text));
                 InApp.Post(() => ((Button)dialog.Controls.Find("btnFetch", true)[0]).PerformClick());
                 var tab = InApp.Form<SiteFetcherDialog>(f => f.CrawlSession != null && f.CrawlSession != first);
-                InApp.WaitUntil(() => tab.CanClose && DBBuilder.UnsavedItems == 0 && grid.Rows.Count == 2);
+                InApp.WaitUntil(() => tab.CanClose && DBBuilder.UnsavedItems == 0, true, 70);
+                InApp.WaitUntil(() => grid.Rows.Count == 2, true, 40);
 
-                // remove the new session once its tab is closed
+                // rename once the tabs are closed: the name is edited and stored
                 var again = tab.CrawlSession;
+                closeTab(first);
                 closeTab(again);
+                InApp.Ui(() => grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => r.DataBoundItem == first).Cells[1]);
+                click("miRenameSession");
+                InApp.WaitUntil(() => grid.IsCurrentCellInEditMode, true, 30);
+                InApp.Ui(() => { grid.EditingControl.Text = "Renamed"; grid.EndEdit(); });
+                InApp.WaitUntil(() => DBBuilder.UnsavedItems == 0, true, 50);
+                Assert.Contains(TheApp.Instance.TheDbBuilder.GetAllCrawlingSessions(), s => s.SessionName == "Renamed");
+
+                // remove the new session
                 InApp.Ui(() => grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => r.DataBoundItem == again).Cells[1]);
                 click("miRemoveSession");
                 Answer(DialogResult.Yes);
