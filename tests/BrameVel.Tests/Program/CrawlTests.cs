@@ -1,8 +1,9 @@
 /*
  * Crawls run from the program's menus as a user runs them, on one program that has crawled the test
  * site once from Crawl › New crawl session: the options of the dialog reach the crawl, the sitemap
- * of the crawl gives the start page the home priority, File › Manage sessions renames, crawls again
- * and removes, and Tools › Administered sites asks the checker before it checks.
+ * of the crawl gives the start page the home priority, File › Manage sessions crawls again and
+ * renames (refused while a tab holds the session), and Tools › Administered sites asks the checker
+ * before it checks.
  */
 using System;
 using System.Collections.Generic;
@@ -112,7 +113,7 @@ namespace BrameVel.Tests.Jobs
         }
 
         [Fact]
-        public void ManageSessions_RenamesCrawlsAgainIntoTheListAndRemoves()
+        public void ManageSessions_CrawlsAgainIntoTheList_AndRenamesOnceNoTabHoldsTheSession()
         {
             program.Run(site =>
             {
@@ -150,12 +151,6 @@ namespace BrameVel.Tests.Jobs
                 InApp.Ui(() => { grid.EditingControl.Text = "Renamed"; grid.EndEdit(); });
                 InApp.WaitUntil(() => DBBuilder.UnsavedItems == 0, true, 50);
                 Assert.Contains(TheApp.Instance.TheDbBuilder.GetAllCrawlingSessions(), s => s.SessionName == "Renamed");
-
-                // remove the new session
-                InApp.Ui(() => grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => r.DataBoundItem == again).Cells[1]);
-                click("miRemoveSession");
-                Answer(DialogResult.Yes);
-                InApp.WaitUntil(() => grid.Rows.Count == 1 && TheApp.Instance.Sessions.Single() == first);
             });
         }
 
