@@ -1,6 +1,8 @@
 #!/bin/bash
 # Builds the whole solution and runs the xunit tests under Mono (inside xvfb-run when there is no
-# display), then prints the totals as "N passed, N failed".
+# display), then prints the totals as "N passed, N failed". The tests that run the program's own
+# Main (namespace BrameVel.Tests.Jobs, under tests/BrameVel.Tests/Program) run one class a process:
+# each program holds the single-instance slot and its own WinForms domain while it lives.
 set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
@@ -9,11 +11,22 @@ runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.
 xvfb=""
 [ -z "${DISPLAY:-}" ] && xvfb="xvfb-run -a"
 status=0
-rm -f bin/Release/test-results.xml
-$xvfb mono "$runner" bin/Release/BrameVel.Tests.dll -noshadow -parallel none -xml bin/Release/test-results.xml || status=$?
+rm -f bin/Release/test-results*.xml
+run() {
+    local xml=$1; shift
+    timeout 1200 $xvfb mono "$runner" bin/Release/BrameVel.Tests.dll -noshadow -parallel none -xml "bin/Release/$xml" "$@" || status=1
+}
+run test-results.xml -nonamespace BrameVel.Tests.Jobs
+for class in $(sed -n 's/^    public class \([A-Za-z]*Tests\)\b.*/\1/p' tests/BrameVel.Tests/Program/*.cs); do
+    run "test-results-$class.xml" -class "BrameVel.Tests.Jobs.$class"
+done
 python3 - <<'PY'
-import xml.etree.ElementTree as ET
-a = ET.parse("bin/Release/test-results.xml").getroot().find("assembly")
-print("tests: %s passed, %s failed, %s skipped" % (a.get("passed"), a.get("failed"), a.get("skipped")))
+import glob, xml.etree.ElementTree as ET
+t = {"passed": 0, "failed": 0, "skipped": 0}
+for f in glob.glob("bin/Release/test-results*.xml"):
+    a = ET.parse(f).getroot().find("assembly")
+    for k in t:
+        t[k] += int(a.get(k))
+print("tests: %(passed)d passed, %(failed)d failed, %(skipped)d skipped" % t)
 PY
 exit $status

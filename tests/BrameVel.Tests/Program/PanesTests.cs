@@ -22,7 +22,7 @@ using BrameVel.WinFormGui.ObjectModel;
 using BrameVel.WinFormGui.Tools;
 using Xunit;
 
-namespace BrameVel.Tests.ProgramPath
+namespace BrameVel.Tests.Jobs
 {
     public class PanesTests : IClassFixture<ProgramHost>
     {

@@ -26,7 +26,7 @@ using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.ObjectModel;
 using Xunit;
 
-namespace BrameVel.Tests.ProgramPath
+namespace BrameVel.Tests.Jobs
 {
     public class ReportsTests : IClassFixture<ProgramHost>, IClassFixture<ReportsTests.ReportsSite>
     {

@@ -17,7 +17,7 @@ using BrameVel.WinFormGui.Tools;
 using BrameVel.WinFormGui.Tools.PropertyWindowModels;
 using Xunit;
 
-namespace BrameVel.Tests.ProgramPath
+namespace BrameVel.Tests.Jobs
 {
     public class ViewsTests : IClassFixture<ProgramHost>
     {
