@@ -25,7 +25,6 @@ namespace BrameVel.Tests
     public sealed class ProgramHost : IDisposable
     {
         private readonly AppDomain domain;
-        private readonly Thread main;
         private readonly InProgram inProgram;
 
         public StandInServer Server { get; private set; }
@@ -34,7 +33,7 @@ namespace BrameVel.Tests
 
         public ProgramHost()
         {
-            string bin = Path.GetDirectoryName(typeof(Program).Assembly.Location);
+            string bin = Path.GetDirectoryName(typeof(WinFormGui.Program).Assembly.Location);
             Home = Path.Combine(Path.GetTempPath(), "bv-program-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Home);
             Site = new TestSite();
@@ -45,10 +44,7 @@ namespace BrameVel.Tests
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Home);
             domain = AppDomain.CreateDomain("BrameVel", null, new AppDomainSetup { ApplicationBase = bin, ConfigurationFile = config });
             inProgram = (InProgram)domain.CreateInstanceAndUnwrap(typeof(InProgram).Assembly.FullName, typeof(InProgram).FullName);
-            main = new Thread(() => domain.ExecuteAssembly(Path.Combine(bin, "BrameVel.exe")));
-            main.SetApartmentState(ApartmentState.STA);
-            main.IsBackground = true;
-            main.Start();
+            inProgram.Start(Path.Combine(bin, "BrameVel.exe"));
             inProgram.WaitForMainWindow();
         }
 
@@ -67,25 +63,103 @@ namespace BrameVel.Tests
         /// <summary>Ends Main through the program's exit command; true when it ended.</summary>
         public bool Exit()
         {
-            if (!main.IsAlive)
-                return true;
-            inProgram.Run(() => InApp.Command(CommandType.ProgramExit));
-            return main.Join(TimeSpan.FromSeconds(120));
+            return inProgram.Exit();
         }
 
         public void Dispose()
         {
             // The domain stays: Mono's unloading aborts the program's threads and may fail.
-            Exit();
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
-            Server.Dispose();
-            Site.Dispose();
+            try
+            {
+                Exit();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
+                Server.Dispose();
+                Site.Dispose();
+            }
         }
     }
 
     /// <summary>Lives in the program's domain and runs the scenarios there.</summary>
     public class InProgram : MarshalByRefObject
     {
+        private Thread main;
+        // a control of Main's thread that outlives its windows
+        private Control invoker;
+
+        /// <summary>
+        /// Starts Main on a thread of the program's domain: a thread begun in the tests' domain
+        /// would hold the end of the test run while it lives, as Mono unloads that domain then.
+        /// </summary>
+        public void Start(string exe)
+        {
+            main = new Thread(() => AppDomain.CurrentDomain.ExecuteAssembly(exe));
+            main.SetApartmentState(ApartmentState.STA);
+            main.IsBackground = true;
+            main.Start();
+        }
+
+        /// <summary>
+        /// Ends Main through the program's exit command, once the dialogs that a failed scenario
+        /// left open are closed as a user closes them; an exception box is left as a user leaves a
+        /// program that keeps failing, by its choice to quit. True when Main ended.
+        /// </summary>
+        public bool Exit()
+        {
+            var end = DateTime.UtcNow.AddSeconds(120);
+            bool asked = false;
+            while (main.IsAlive && DateTime.UtcNow < end)
+            {
+                try
+                {
+                    // not Invoke: a thread that ends meanwhile would never answer
+                    var step = invoker.BeginInvoke((Func<bool>)ExitStep);
+                    if (step.AsyncWaitHandle.WaitOne(5000) && (bool)invoker.EndInvoke(step) && !asked)
+                    {
+                        InApp.Command(CommandType.ProgramExit);
+                        asked = true;
+                    }
+                }
+                catch (InvalidOperationException)
+                {
+                    // the thread's handles are gone: Main is ending
+                }
+                main.Join(500);
+            }
+            return !main.IsAlive;
+        }
+
+        /// <summary>True when nothing stands in the way of the exit command.</summary>
+        private static bool ExitStep()
+        {
+            if (CloseDialogs(DialogResult.Abort))
+                return false;
+            // Under Mono a quit goes to the main window, which a quit asked from a dialog has
+            // already closed: Main's loop goes on until the quit is posted with no main form.
+            if (InApp.Window.IsDisposed)
+            {
+                SingleInstanceController.Instance.ApplicationContext.MainForm = null;
+                Application.ExitThread();
+            }
+            return !InApp.Window.IsDisposed;
+        }
+
+        private static bool CloseDialogs(DialogResult onExceptionBox)
+        {
+            var dialogs = Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList();
+            foreach (var dialog in dialogs)
+            {
+                var each = dialog;
+                if (each is ExceptionBox && onExceptionBox != DialogResult.None)
+                    each.BeginInvoke((Action)(() => each.DialogResult = onExceptionBox));
+                else
+                    each.BeginInvoke((Action)each.Close);
+            }
+            return dialogs.Any();
+        }
+
         public void WaitForMainWindow()
         {
             // the notices shown at start are closed as a user closes them
@@ -96,8 +170,12 @@ namespace BrameVel.Tests
                     return false;
                 return InApp.Ui(() =>
                 {
-                    foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                        dialog.BeginInvoke((Action)dialog.Close);
+                    if (invoker == null)
+                    {
+                        invoker = new Control();
+                        invoker.CreateControl();
+                    }
+                    CloseDialogs(DialogResult.None);
                     return window.Visible && TheApp.Instance.MainForm == window && Application.OpenForms.OfType<StartPageForm>().Any(f => f.Visible);
                 });
             }, false);

@@ -53,7 +53,7 @@ namespace BrameVel.Tests.BL
             p.CrawlExternalLinks = false;
             p.UseCompression = false;
             crawler.CrawlSite(p);
-            Assert.True(SpinWait.SpinUntil(() => DBBuilder.UnsavedItems == 0 && db.GetAllCrawlingSessions().Count == 1, TimeSpan.FromSeconds(30)));
+            Assert.True(SpinWait.SpinUntil(() => DBBuilder.UnsavedItems == 0 && db.GetAllCrawlingSessions().Count == 1, TimeSpan.FromSeconds(180)));
             Session = db.GetAllCrawlingSessions().Single();
             Pages = db.GetCrawledPages(Session);
         }

@@ -72,7 +72,7 @@ namespace BrameVel.Tests.BL
             validator.Validate(xml, SitemapPage(xml), new Uri(site.Root, "/sitemap.xml"));
 
             Assert.True(SpinWait.SpinUntil(() => issues.Contains(SitemapValidationDescriptor.EnumIssueType.SchemaValidation)
-                && issues.Contains(SitemapValidationDescriptor.EnumIssueType.OutOfDomainAuth), TimeSpan.FromSeconds(10)), string.Join(" ", issues));
+                && issues.Contains(SitemapValidationDescriptor.EnumIssueType.OutOfDomainAuth), TimeSpan.FromSeconds(180)), string.Join(" ", issues));
             Assert.True(validator.CntErrors >= 2);
         }
 

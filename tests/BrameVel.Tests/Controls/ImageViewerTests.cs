@@ -30,13 +30,16 @@ namespace BrameVel.Tests.Controls
         [Fact]
         public void Paint_PlacesTheImageAsTheFitModeSays()
         {
-            using (var image = new Bitmap(100, 50))
-            using (var viewer = new Viewer { Size = new Size(400, 400), Image = image })
+            UiThread.Run(() =>
             {
-                Assert.Equal(new RectangleF(150, 175, 100, 50), viewer.Paint(ImageViewer.FitMode.Scale, 1));
-                Assert.Equal(new RectangleF(0, 100, 400, 200), viewer.Paint(ImageViewer.FitMode.Fit, 1));
-                Assert.Equal(new RectangleF(0, 0, 800, 400), viewer.Paint(ImageViewer.FitMode.Actual, 8));
-            }
+                using (var image = new Bitmap(100, 50))
+                using (var viewer = new Viewer { Size = new Size(400, 400), Image = image })
+                {
+                    Assert.Equal(new RectangleF(150, 175, 100, 50), viewer.Paint(ImageViewer.FitMode.Scale, 1));
+                    Assert.Equal(new RectangleF(0, 100, 400, 200), viewer.Paint(ImageViewer.FitMode.Fit, 1));
+                    Assert.Equal(new RectangleF(0, 0, 800, 400), viewer.Paint(ImageViewer.FitMode.Actual, 8));
+                }
+            });
         }
     }
 }

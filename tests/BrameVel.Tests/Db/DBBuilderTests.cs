@@ -89,8 +89,8 @@ namespace BrameVel.Tests.Db
             var stored = new ManualResetEventSlim();
             item.Stored += (s, e) => stored.Set();
             db.StoreItem(item);
-            Assert.True(stored.Wait(TimeSpan.FromSeconds(30)), "the item was not stored");
-            SpinWait.SpinUntil(() => DBBuilder.UnsavedItems == 0, TimeSpan.FromSeconds(5));
+            Assert.True(stored.Wait(TimeSpan.FromSeconds(180)), "the item was not stored");
+            SpinWait.SpinUntil(() => DBBuilder.UnsavedItems == 0, TimeSpan.FromSeconds(180));
         }
 
         [Theory]

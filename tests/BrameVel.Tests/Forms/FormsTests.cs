@@ -5,7 +5,6 @@
  */
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -34,9 +33,12 @@ namespace BrameVel.Tests.Forms
         public FormsTests(CrawledSite site)
         {
             this.site = site;
-            BrameVel.Spider.IocContainer.Bootstrap();
-            IocContainer.Bootstrap();
-            TheApp.Instance.SessionDataPool.AddNewSessionPages(site.Session, site.Pages, this);
+            UiThread.Run(() =>
+            {
+                BrameVel.Spider.IocContainer.Bootstrap();
+                IocContainer.Bootstrap();
+                TheApp.Instance.SessionDataPool.AddNewSessionPages(site.Session, site.Pages, this);
+            });
         }
 
         /// <summary>
@@ -52,29 +54,26 @@ namespace BrameVel.Tests.Forms
             if (titled)
                 controller.SetSpecializedLocalText();
             controller.PrepareDataMain();
-            var watch = Stopwatch.StartNew();
-            while (!shown && watch.Elapsed < TimeSpan.FromSeconds(30))
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            Assert.True(shown);
+            UiThread.WaitUntil(() => shown);
             return controller;
         }
 
         [Fact]
         public void HtmlSuggestions_ReportTheTitleShared_AndThePageWithoutDescription()
         {
-            using (var form = new HtmlSuggestionsForm())
+            UiThread.Run(() =>
             {
-                var controller = Load<HtmlSuggestionsFormController>(form, site.Session);
+                using (var form = new HtmlSuggestionsForm())
+                {
+                    var controller = Load<HtmlSuggestionsFormController>(form, site.Session);
 
-                var dupes = controller.Reports.Single(r => r.SuggEnum == HtmlSuggEnum.TitleDupes).Dic;
-                Assert.Equal(new[] { "/", "/dup" }, dupes["Home"].Select(p => p.Path).OrderBy(p => p));
-                var noDescr = controller.Reports.Single(r => r.SuggEnum == HtmlSuggEnum.MissingDescr).List.Cast<CrawledPage>();
-                Assert.Contains(noDescr, p => p.Path == "/dup");
-                Assert.DoesNotContain(noDescr, p => p.Path == "/");
-            }
+                    var dupes = controller.Reports.Single(r => r.SuggEnum == HtmlSuggEnum.TitleDupes).Dic;
+                    Assert.Equal(new[] { "/", "/dup" }, dupes["Home"].Select(p => p.Path).OrderBy(p => p));
+                    var noDescr = controller.Reports.Single(r => r.SuggEnum == HtmlSuggEnum.MissingDescr).List.Cast<CrawledPage>();
+                    Assert.Contains(noDescr, p => p.Path == "/dup");
+                    Assert.DoesNotContain(noDescr, p => p.Path == "/");
+                }
+            });
         }
 
         private static string[] Paths<TEnum>(RepDescr<TEnum> report) where TEnum : struct, IComparable, IConvertible, IFormattable
@@ -86,101 +85,114 @@ namespace BrameVel.Tests.Forms
         [Fact]
         public void UrlSuggestions_ReportTheUpperCaseFileName_AndTheCanonicalPointingElsewhere()
         {
-            using (var form = new UrlSuggestionsForm())
+            UiThread.Run(() =>
             {
-                var reports = Load<UrlSuggestionsFormController>(form, site.Session).Reports;
+                using (var form = new UrlSuggestionsForm())
+                {
+                    var reports = Load<UrlSuggestionsFormController>(form, site.Session).Reports;
 
-                Assert.Equal(new[] { "/UPPER.html?a=&b=1" }, Paths(reports.Single(r => r.SuggEnum == UrlSuggEnum.UpperCaseFileName)));
-                Assert.Contains("/UPPER.html?a=&b=1", Paths(reports.Single(r => r.SuggEnum == UrlSuggEnum.CanonicalNotMatchingPath)));
-                Assert.DoesNotContain("/", Paths(reports.Single(r => r.SuggEnum == UrlSuggEnum.CanonicalNotMatchingPath)));
-            }
+                    Assert.Equal(new[] { "/UPPER.html?a=&b=1" }, Paths(reports.Single(r => r.SuggEnum == UrlSuggEnum.UpperCaseFileName)));
+                    Assert.Contains("/UPPER.html?a=&b=1", Paths(reports.Single(r => r.SuggEnum == UrlSuggEnum.CanonicalNotMatchingPath)));
+                    Assert.DoesNotContain("/", Paths(reports.Single(r => r.SuggEnum == UrlSuggEnum.CanonicalNotMatchingPath)));
+                }
+            });
         }
 
         [Fact]
         public void InternationalSuggestions_SplitThePagesWithAndWithoutHRefLang()
         {
-            using (var form = new InternationalSuggestionsForm())
+            UiThread.Run(() =>
             {
-                var reports = Load<InternationalSuggestionsFormController>(form, site.Session).Reports;
+                using (var form = new InternationalSuggestionsForm())
+                {
+                    var reports = Load<InternationalSuggestionsFormController>(form, site.Session).Reports;
 
-                Assert.Equal(new[] { "/", "/it" }, Paths(reports.Single(r => r.SuggEnum == InterSuggEnum.WithHRefLang)));
-                Assert.Contains("/dup", Paths(reports.Single(r => r.SuggEnum == InterSuggEnum.WithoutHRefLang)));
-            }
+                    Assert.Equal(new[] { "/", "/it" }, Paths(reports.Single(r => r.SuggEnum == InterSuggEnum.WithHRefLang)));
+                    Assert.Contains("/dup", Paths(reports.Single(r => r.SuggEnum == InterSuggEnum.WithoutHRefLang)));
+                }
+            });
         }
 
         [Fact]
         public void SitemapCreate_OffersOnlyTheCrawledIndexableHtmlPages()
         {
-            using (var form = new SitemapCreate())
+            UiThread.Run(() =>
             {
-                Load<SitemapCreateController>(form, site.Session);
+                using (var form = new SitemapCreate())
+                {
+                    Load<SitemapCreateController>(form, site.Session);
 
-                var model = ((ISitemapCreateView)form).GetModel(0);
-                Assert.Equal(site.Root.GetLeftPart(UriPartial.Authority), model.Authority, StringComparer.OrdinalIgnoreCase);
-                Assert.Equal(4, model.Pages);
-            }
+                    var model = ((ISitemapCreateView)form).GetModel(0);
+                    Assert.Equal(site.Root.GetLeftPart(UriPartial.Authority), model.Authority, StringComparer.OrdinalIgnoreCase);
+                    Assert.Equal(4, model.Pages);
+                }
+            });
         }
 
         [Fact]
         public void LinksInspection_StartedForAUrl_FindsThePagesLinkingToIt()
         {
-            using (var form = new LinksInspectorForm())
+            UiThread.Run(() =>
             {
-                var options = new LinkFinderParams { UrlToMatch = site.Root, MatchType = EnumMatchType.Equal };
-                var finder = Load<LinksInspectorFormController>(form, new LinkInspectorStartData(site.Session, options)).LinkFinder;
+                using (var form = new LinksInspectorForm())
+                {
+                    var options = new LinkFinderParams { UrlToMatch = site.Root, MatchType = EnumMatchType.Equal };
+                    var finder = Load<LinksInspectorFormController>(form, new LinkInspectorStartData(site.Session, options)).LinkFinder;
 
-                Assert.Equal(new[] { "/dup", "/it" }, finder.LinksFound.Select(l => l.SourcePage.Path).Distinct().OrderBy(p => p));
-                Assert.All(finder.LinksFound, l => Assert.Equal(site.Root, l.Url));
-            }
+                    Assert.Equal(new[] { "/dup", "/it" }, finder.LinksFound.Select(l => l.SourcePage.Path).Distinct().OrderBy(p => p));
+                    Assert.All(finder.LinksFound, l => Assert.Equal(site.Root, l.Url));
+                }
+            });
         }
 
         [Fact]
         public void TabularView_OfASubset_CountsItAgainstTheWholeSession()
         {
-            var home = site.Pages.Where(p => p.Title == "Home").ToList();
-            using (var form = new ViewTabularForm())
+            UiThread.Run(() =>
             {
-                var controller = (ViewTabularFormController)form.Controller;
-                CrawlCountsEventArgs counts = null;
-                controller.CountsComputed += (s, e) => counts = e;
-                Load<ViewTabularFormController>(form, new CrawlingSessionHolder
+                var home = site.Pages.Where(p => p.Title == "Home").ToList();
+                using (var form = new ViewTabularForm())
                 {
-                    CrawlingSession = site.Session, CrawledPages = home, TotPages = site.Pages.Count, FilterText = "Home titles"
-                }, true);
+                    var controller = (ViewTabularFormController)form.Controller;
+                    CrawlCountsEventArgs counts = null;
+                    controller.CountsComputed += (s, e) => counts = e;
+                    Load<ViewTabularFormController>(form, new CrawlingSessionHolder
+                    {
+                        CrawlingSession = site.Session, CrawledPages = home, TotPages = site.Pages.Count, FilterText = "Home titles"
+                    }, true);
 
-                Assert.Equal(site.Pages.Count, counts.Items);
-                Assert.StartsWith("2 (", counts.FilterText);
-                Assert.EndsWith(") - Home titles", counts.FilterText);
-                Assert.Contains(" - subset: 2 (", form.TabTitle);
-            }
+                    Assert.Equal(site.Pages.Count, counts.Items);
+                    Assert.StartsWith("2 (", counts.FilterText);
+                    Assert.EndsWith(") - Home titles", counts.FilterText);
+                    Assert.Contains(" - subset: 2 (", form.TabTitle);
+                }
+            });
         }
 
         [Fact]
         public void CrawlListDialog_TakesThePastedUrlsOnce_AndGivesAListCrawl()
         {
-            using (var form = new CrawlListForm())
-            using (var watchdog = new System.Windows.Forms.Timer { Interval = 500 })
+            UiThread.Run(() =>
             {
-                var controller = new CrawlListFormController(form);
-                // the import ends with a message box, which the watchdog closes
-                watchdog.Tick += (s, e) => { foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList()) f.Close(); };
-                form.Show();
-                Clipboard.SetText("http://127.0.0.1:8080/a\r\nnot an address\r\nhttp://127.0.0.1:8080/a\r\nhttp://127.0.0.1:8080/b\r\n");
-                watchdog.Start();
-                controller.AddFromClipboard();
-                var watch = Stopwatch.StartNew();
-                while (!(form.GetUrlList() ?? new BrameVel.BL.UrlImport.UrlDescriptor[0]).Any() && watch.Elapsed < TimeSpan.FromSeconds(20))
+                using (var form = new CrawlListForm())
+                using (var watchdog = new System.Windows.Forms.Timer { Interval = 500 })
                 {
-                    Application.DoEvents();
-                    Thread.Sleep(10);
-                }
+                    var controller = new CrawlListFormController(form);
+                    // the import ends with a message box, which the watchdog closes
+                    watchdog.Tick += (s, e) => { foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList()) f.Close(); };
+                    form.Show();
+                    Clipboard.SetText("http://127.0.0.1:8080/a\r\nnot an address\r\nhttp://127.0.0.1:8080/a\r\nhttp://127.0.0.1:8080/b\r\n");
+                    watchdog.Start();
+                    controller.AddFromClipboard();
+                    UiThread.WaitUntil(() => (form.GetUrlList() ?? new BrameVel.BL.UrlImport.UrlDescriptor[0]).Any());
 
-                Assert.True(controller.btnOK_Click());
-                Assert.Equal(new[] { "http://127.0.0.1:8080/a", "http://127.0.0.1:8080/b" }, controller.UriList.Select(u => u.ToString()));
-                var p = controller.GetCrawlParameters();
-                Assert.Equal(EnumCrawlType.CrawlList, p.CrawlType);
-                Assert.Same(controller.UriList, p.List);
-            }
+                    Assert.True(controller.btnOK_Click());
+                    Assert.Equal(new[] { "http://127.0.0.1:8080/a", "http://127.0.0.1:8080/b" }, controller.UriList.Select(u => u.ToString()));
+                    var p = controller.GetCrawlParameters();
+                    Assert.Equal(EnumCrawlType.CrawlList, p.CrawlType);
+                    Assert.Same(controller.UriList, p.List);
+                }
+            });
         }
 
         private class MultiCrawlView : ICrawlMultiFormView
@@ -223,15 +235,18 @@ namespace BrameVel.Tests.Forms
         [Fact]
         public void RobotsTxtView_ListsTheStoredFileOfTheSite_WithItsRules()
         {
-            using (var form = new ViewRobotsTxtForm())
+            UiThread.Run(() =>
             {
-                Load<ViewRobotsTxtFormController>(form, site.Session);
+                using (var form = new ViewRobotsTxtForm())
+                {
+                    Load<ViewRobotsTxtFormController>(form, site.Session);
 
-                var robots = ((IViewRobotsTxtFormView)form).GetItemAt(0);
-                Assert.Equal(site.Root.GetLeftPart(UriPartial.Authority), robots.UriLeftPart.TrimEnd('/'), StringComparer.OrdinalIgnoreCase);
-                Assert.False(robots.IsUrlAllowed(new Uri(site.Root, "/private")));
-                Assert.True(robots.IsUrlAllowed(new Uri(site.Root, "/it")));
-            }
+                    var robots = ((IViewRobotsTxtFormView)form).GetItemAt(0);
+                    Assert.Equal(site.Root.GetLeftPart(UriPartial.Authority), robots.UriLeftPart.TrimEnd('/'), StringComparer.OrdinalIgnoreCase);
+                    Assert.False(robots.IsUrlAllowed(new Uri(site.Root, "/private")));
+                    Assert.True(robots.IsUrlAllowed(new Uri(site.Root, "/it")));
+                }
+            });
         }
 
         private class FindView : IFindPageDialogView
@@ -255,96 +270,106 @@ namespace BrameVel.Tests.Forms
         [Fact]
         public void FindPages_AsksForAQueryAndAField_ThenListsThePagesThatMatch()
         {
-            var view = new FindView { Criteria = new SearchPageCriteria { FindWhat = "home", InTitle = false } };
-            var controller = new FindPageDialogController(view) { InitialList = site.Pages };
+            UiThread.Run(() =>
+            {
+                var view = new FindView { Criteria = new SearchPageCriteria { FindWhat = "home", InTitle = false } };
+                var controller = new FindPageDialogController(view) { InitialList = site.Pages };
 
-            controller.DoFindAll();
-            Assert.NotNull(view.Error);
-            Assert.Null(controller.SearchCriteria);
+                controller.DoFindAll();
+                Assert.NotNull(view.Error);
+                Assert.Null(controller.SearchCriteria);
 
-            view.Criteria.InTitle = true;
-            controller.DoFindAll();
-            var watch = Stopwatch.StartNew();
-            while (!view.Done.WaitOne(10) && watch.Elapsed < TimeSpan.FromSeconds(20))
-                Application.DoEvents();
-            Assert.NotNull(view.Found);
-            Assert.Equal(new[] { "/", "/dup" }, view.Found.Select(p => p.Path).OrderBy(p => p));
+                view.Criteria.InTitle = true;
+                controller.DoFindAll();
+                UiThread.WaitUntil(() => view.Done.WaitOne(0));
+                Assert.NotNull(view.Found);
+                Assert.Equal(new[] { "/", "/dup" }, view.Found.Select(p => p.Path).OrderBy(p => p));
+            });
         }
 
         [Fact]
         public void SitemapCrawlDialog_TellsASitemapFromARobotsTxt_AndRefusesAnUnreadableAddress()
         {
-            using (var form = new CrawlSitemapForm())
+            UiThread.Run(() =>
             {
-                var controller = form.Controller;
-                ICrawlSitemapFormView view = form;
-                controller.CrawlSitemapForm_Load();
+                using (var form = new CrawlSitemapForm())
+                {
+                    var controller = form.Controller;
+                    ICrawlSitemapFormView view = form;
+                    controller.CrawlSitemapForm_Load();
 
-                view.SitemapUrlText = "http://127.0.0.1:8080/sitemap.xml";
-                var p = controller.GetCrawlParameters();
-                Assert.Equal(EnumCrawlType.Sitemap, p.CrawlType);
-                Assert.True(p.OverrideCrawlDelay);
-                Assert.Equal(HttpAuthenticationUsage.None, p.AuthenticationUsage);
+                    view.SitemapUrlText = "http://127.0.0.1:8080/sitemap.xml";
+                    var p = controller.GetCrawlParameters();
+                    Assert.Equal(EnumCrawlType.Sitemap, p.CrawlType);
+                    Assert.True(p.OverrideCrawlDelay);
+                    Assert.Equal(HttpAuthenticationUsage.None, p.AuthenticationUsage);
 
-                view.SitemapUrlText = "http://www.example.com/robots.txt";
-                p = controller.GetCrawlParameters();
-                Assert.Equal(EnumCrawlType.SitemapRobotTxt, p.CrawlType);
-                Assert.False(p.OverrideCrawlDelay);
+                    view.SitemapUrlText = "http://www.example.com/robots.txt";
+                    p = controller.GetCrawlParameters();
+                    Assert.Equal(EnumCrawlType.SitemapRobotTxt, p.CrawlType);
+                    Assert.False(p.OverrideCrawlDelay);
 
-                view.SitemapUrlText = "http://exa mple";
-                Assert.Null(controller.GetCrawlParameters());
-            }
+                    view.SitemapUrlText = "http://exa mple";
+                    Assert.Null(controller.GetCrawlParameters());
+                }
+            });
         }
 
         [Fact]
         public void NewCrawlDialog_GivesTheCrawlParameters_AndUnlocksTheAdmOptionsOnlyForAnAdministeredSite()
         {
-            using (var form = new NewCrawlForm())
+            UiThread.Run(() =>
             {
-                var controller = new NewCrawlFormController(form);
-                INewCrawlFormView view = form;
-                controller.NewCrawlForm_Load();
-                Assert.Equal(IocContainer.GetEditionMediator().MaxUrlNumber, view.MaxUrlNumberMaximum);
+                using (var form = new NewCrawlForm())
+                {
+                    var controller = new NewCrawlFormController(form);
+                    INewCrawlFormView view = form;
+                    controller.NewCrawlForm_Load();
+                    Assert.Equal(IocContainer.GetEditionMediator().MaxUrlNumber, view.MaxUrlNumberMaximum);
 
-                view.AddressText = "http://127.0.0.1:8080/shop/";
-                controller.ReactOnAddressChanges();
-                Assert.True(view.PanelAdmSitesOnlyEnabled);
-                view.AdditionalDisallowPathsText = "/cart";
-                view.MaxCrawlDepthValue = 3;
+                    view.AddressText = "http://127.0.0.1:8080/shop/";
+                    controller.ReactOnAddressChanges();
+                    Assert.True(view.PanelAdmSitesOnlyEnabled);
+                    view.AdditionalDisallowPathsText = "/cart";
+                    view.MaxCrawlDepthValue = 3;
 
-                var p = controller.GetCrawlParameters();
-                Assert.Equal(new Uri("http://127.0.0.1:8080/shop/"), p.BaseUri);
-                Assert.Equal(3, p.MaximumCrawlDepth);
-                Assert.Contains("/cart", p.AdditionalDisallowPaths);
-                Assert.Null(p.CredentialCache);
+                    var p = controller.GetCrawlParameters();
+                    Assert.Equal(new Uri("http://127.0.0.1:8080/shop/"), p.BaseUri);
+                    Assert.Equal(3, p.MaximumCrawlDepth);
+                    Assert.Contains("/cart", p.AdditionalDisallowPaths);
+                    Assert.Null(p.CredentialCache);
 
-                view.AddressText = "http://www.example.com/";
-                controller.ReactOnAddressChanges();
-                Assert.False(view.PanelAdmSitesOnlyEnabled);
-                Assert.Empty(controller.GetCrawlParameters().AdditionalDisallowPaths);
-            }
+                    view.AddressText = "http://www.example.com/";
+                    controller.ReactOnAddressChanges();
+                    Assert.False(view.PanelAdmSitesOnlyEnabled);
+                    Assert.Empty(controller.GetCrawlParameters().AdditionalDisallowPaths);
+                }
+            });
         }
 
         [Fact]
         public void ReadabilityCells_AreRedForAnotherLanguage_AndShadedAlongEachScoreRange()
         {
-            using (var form = new ReadabilityForm())
+            UiThread.Run(() =>
             {
-                var controller = (ReadabilityFormController)form.Controller;
-                string language = null;
+                using (var form = new ReadabilityForm())
+                {
+                    var controller = (ReadabilityFormController)form.Controller;
+                    string language = null;
 
-                Assert.Null(controller.GetCellBackgroundColor(false, true, "en", null, "it", ref language));
-                Assert.Equal(VssColor.Red, controller.GetCellBackgroundColor(true, true, "en", null, "it", ref language));
-                Assert.Equal("Italian", language);
-                Assert.Null(controller.GetCellBackgroundColor(true, true, "xx", null, "it", ref language));
-                Assert.Null(controller.GetCellBackgroundColor(true, false, "en", null, "it", ref language));
+                    Assert.Null(controller.GetCellBackgroundColor(false, true, "en", null, "it", ref language));
+                    Assert.Equal(VssColor.Red, controller.GetCellBackgroundColor(true, true, "en", null, "it", ref language));
+                    Assert.Equal("Italian", language);
+                    Assert.Null(controller.GetCellBackgroundColor(true, true, "xx", null, "it", ref language));
+                    Assert.Null(controller.GetCellBackgroundColor(true, false, "en", null, "it", ref language));
 
-                // Grade levels run green to red, ease scores red to green.
-                Assert.Equal(VssColor.Green, controller.GetCellBackgroundColor(true, false, "en", EnumScoreSystem.kincaid, 0.0, ref language));
-                Assert.Equal(VssColor.Red, controller.GetCellBackgroundColor(true, false, "en", EnumScoreSystem.kincaid, 20.0, ref language));
-                Assert.Equal(VssColor.Red, controller.GetCellBackgroundColor(true, false, "en", EnumScoreSystem.gulpease, 0.0, ref language));
-                Assert.Null(controller.GetCellBackgroundColor(true, false, "en", "not a score", 5.0, ref language));
-            }
+                    // Grade levels run green to red, ease scores red to green.
+                    Assert.Equal(VssColor.Green, controller.GetCellBackgroundColor(true, false, "en", EnumScoreSystem.kincaid, 0.0, ref language));
+                    Assert.Equal(VssColor.Red, controller.GetCellBackgroundColor(true, false, "en", EnumScoreSystem.kincaid, 20.0, ref language));
+                    Assert.Equal(VssColor.Red, controller.GetCellBackgroundColor(true, false, "en", EnumScoreSystem.gulpease, 0.0, ref language));
+                    Assert.Null(controller.GetCellBackgroundColor(true, false, "en", "not a score", 5.0, ref language));
+                }
+            });
         }
     }
 }

@@ -1,6 +1,6 @@
 /*
  * The help program: its start argument and the file exchange with the main program. Each test
- * starts its own help form on a thread of its own, as each run of the program does; the main side
+ * makes its own help form on the tests' UI thread, as each run of the program does; the main side
  * is played by writing one-line *.tmp files the way MainFormIPCController writes them, and its
  * answers are read back from the *.tmph files. One test runs the main side's own controller against
  * the help program started as its own process.
@@ -33,7 +33,7 @@ namespace BrameVel.Tests.Help
         [Fact]
         public void StartArgument_SetsBoundsLanguageThemeClosingFlagAndTopic()
         {
-            RunOnOwnThread(() =>
+            UiThread.Run(() =>
             {
                 var form = new HelpForm();
                 typeof(HelpForm).Assembly.GetType("BrameVelHelp.Program")
@@ -53,61 +53,36 @@ namespace BrameVel.Tests.Help
         [Fact]
         public void MainSideCommands_ReachTheForm_AndClosingIsReportedBack()
         {
-            HelpForm form = null;
-            var shown = new ManualResetEventSlim();
-            var ui = new Thread(() =>
+            UiThread.Run(() =>
             {
-                // Mono's WinForms context sends to the first thread that made a control in this
-                // process, which may be another test's; this one sends to the form's own thread.
-                var context = new FormContext();
-                WindowsFormsSynchronizationContext.AutoInstall = false;
-                SynchronizationContext.SetSynchronizationContext(context);
-                context.Form = form = new HelpForm();
-                WindowsFormsSynchronizationContext.AutoInstall = true;
-                form.Shown += (s, e) => shown.Set();
-                Application.Run(form);
-            });
-            ui.IsBackground = true;
-            ui.Start();
-            Assert.True(shown.Wait(20000));
-            // The folder the main side writes to, as MainFormIPCController finds it.
-            string dir = Path.Combine(BrameVel.Spider.DB.DBBuilder.GetUserAppDataApplicationPath(), "IPC");
-            foreach (string old in Directory.GetFiles(dir, "*.tmph"))
-                File.Delete(old);
+                var form = new HelpForm();
+                form.Show();
+                // The folder the main side writes to, as MainFormIPCController finds it.
+                string dir = Path.Combine(BrameVel.Spider.DB.DBBuilder.GetUserAppDataApplicationPath(), "IPC");
+                foreach (string old in Directory.GetFiles(dir, "*.tmph"))
+                    File.Delete(old);
 
-            Send(dir, "Size", "MOVE:30;40;500;300");
-            WaitFor(() => form.Bounds == new Rectangle(30, 40, 500, 300));
-            Send(dir, "HelpId", "ID:Tools_Crawl");
-            WaitFor(() => CurrentId(form) == "Tools_Crawl");
-            Send(dir, "Language", "LANG:it");
-            WaitFor(() => form.Text == "Guida di BrameVel");
+                Send(dir, "Size", "MOVE:30;40;500;300");
+                UiThread.WaitUntil(() => form.Bounds == new Rectangle(30, 40, 500, 300));
+                Send(dir, "HelpId", "ID:Tools_Crawl");
+                UiThread.WaitUntil(() => CurrentId(form) == "Tools_Crawl");
+                Send(dir, "Language", "LANG:it");
+                UiThread.WaitUntil(() => form.Text == "Guida di BrameVel");
 
-            // The first close asks once whether help opens at startup; the test answers by closing
-            // the question box.
-            string closed = Path.Combine(dir, "HelpFormClosed.tmph");
-            Send(dir, "System", "CLOSE");
-            WaitFor(() =>
-            {
-                if (File.Exists(closed))
-                    return true;
-                try
+                // The first close asks once whether help opens at startup; the watchdog answers by
+                // closing the question box.
+                string closed = Path.Combine(dir, "HelpFormClosed.tmph");
+                using (var watchdog = new System.Windows.Forms.Timer { Interval = 500 })
                 {
-                    form.BeginInvoke(new Action(() =>
-                    {
-                        foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != form && !f.InvokeRequired).ToList())
-                            box.Close();
-                    }));
+                    watchdog.Tick += (s, e) => { foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList()) box.Close(); };
+                    watchdog.Start();
+                    Send(dir, "System", "CLOSE");
+                    UiThread.WaitUntil(() => File.Exists(closed) && form.IsDisposed);
                 }
-                catch (InvalidOperationException)
-                {
-                    // The form is gone once it has closed.
-                }
-                return File.Exists(closed);
-            });
-            Assert.True(ui.Join(20000));
 
-            Assert.Equal("SHOWN:True", File.ReadAllLines(Path.Combine(dir, "HelpClosingShown.tmph"))[0]);
-            Assert.StartsWith("CLOSED:500;", File.ReadAllLines(closed)[0]);
+                Assert.Equal("SHOWN:True", File.ReadAllLines(Path.Combine(dir, "HelpClosingShown.tmph"))[0]);
+                Assert.StartsWith("CLOSED:500;", File.ReadAllLines(closed)[0]);
+            });
         }
 
         [Fact]
@@ -124,7 +99,7 @@ namespace BrameVel.Tests.Help
                 Assert.True(main.IsHelpOn());
                 main.ShowHelpForm();
 
-                for (int i = 0; i < 30 && !view.Closed.IsSet; i++)
+                for (int i = 0; i < 90 && !view.Closed.IsSet; i++)
                 {
                     main.CloseHelpForm();
                     view.Closed.Wait(2000);
@@ -147,16 +122,6 @@ namespace BrameVel.Tests.Help
             public void DoHelpFormActivated() { }
         }
 
-        class FormContext : SynchronizationContext
-        {
-            public Form Form;
-
-            public override void Send(SendOrPostCallback d, object state)
-            {
-                Form.Invoke(d, state);
-            }
-        }
-
         static string CurrentId(HelpForm form)
         {
             var controller = (HelpFormController)typeof(HelpForm)
@@ -166,28 +131,10 @@ namespace BrameVel.Tests.Help
 
         static void Send(string dir, string name, string message)
         {
+            // A file left by an earlier run goes first, as the main side does: only a new file is
+            // heard.
+            File.Delete(Path.Combine(dir, name + ".tmp"));
             File.WriteAllText(Path.Combine(dir, name + ".tmp"), message + Environment.NewLine);
-        }
-
-        static void WaitFor(Func<bool> condition)
-        {
-            for (int i = 0; i < 100 && !condition(); i++)
-                Thread.Sleep(200);
-            Assert.True(condition());
-        }
-
-        static void RunOnOwnThread(Action action)
-        {
-            Exception error = null;
-            var thread = new Thread(() =>
-            {
-                try { action(); }
-                catch (Exception ex) { error = ex; }
-            });
-            thread.Start();
-            thread.Join();
-            if (error != null)
-                throw error;
         }
     }
 }

@@ -17,49 +17,52 @@ namespace BrameVel.Tests.Resources
         [Fact]
         public void EachFormAndControl_IsCreatedAndShown_WithoutAMissingResource()
         {
-            // As Program joins them: the forms ask the containers for their services.
-            BrameVel.Spider.IocContainer.Bootstrap();
-            BrameVel.WinFormGui.IocContainer.Bootstrap();
-            BrameVel.WinFormGui.ObjectModel.TheApp.Instance.CommonUIHelper = BrameVel.WinFormGui.Helpers.CommonUIHelper.Instance;
-            Type[] all;
-            try { all = Assembly.Load("BrameVel").GetTypes(); }
-            catch (ReflectionTypeLoadException ex) { all = ex.Types.Where(t => t != null).ToArray(); }
-            var types = all.Where(t => !t.IsAbstract && !t.ContainsGenericParameters
-                && (typeof(Form).IsAssignableFrom(t) || typeof(UserControl).IsAssignableFrom(t))
-                && t.GetConstructor(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null) != null);
-            var missing = new List<string>();
-
-            // A form that opens a message box while it loads is closed by the watchdog.
-            using (var watchdog = new Timer { Interval = 3000 })
+            UiThread.Run(() =>
             {
-                watchdog.Tick += (s, e) => { foreach (var f in Application.OpenForms.Cast<Form>().ToList()) f.Close(); };
-                watchdog.Start();
-                foreach (var type in types)
+                // As Program joins them: the forms ask the containers for their services.
+                BrameVel.Spider.IocContainer.Bootstrap();
+                BrameVel.WinFormGui.IocContainer.Bootstrap();
+                BrameVel.WinFormGui.ObjectModel.TheApp.Instance.CommonUIHelper = BrameVel.WinFormGui.Helpers.CommonUIHelper.Instance;
+                Type[] all;
+                try { all = Assembly.Load("BrameVel").GetTypes(); }
+                catch (ReflectionTypeLoadException ex) { all = ex.Types.Where(t => t != null).ToArray(); }
+                var types = all.Where(t => !t.IsAbstract && !t.ContainsGenericParameters
+                    && (typeof(Form).IsAssignableFrom(t) || typeof(UserControl).IsAssignableFrom(t))
+                    && t.GetConstructor(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null) != null);
+                var missing = new List<string>();
+
+                // A form that opens a message box while it loads is closed by the watchdog.
+                using (var watchdog = new Timer { Interval = 3000 })
                 {
-                    try
+                    watchdog.Tick += (s, e) => { foreach (var f in Application.OpenForms.Cast<Form>().ToList()) f.Close(); };
+                    watchdog.Start();
+                    foreach (var type in types)
                     {
-                        // Each reads its resources when it is made. The dialogs are shown too; the
-                        // panes and tab pages load a crawl session when shown, so they are only made.
-                        var control = (Control)Activator.CreateInstance(type, true);
-                        var form = control as Form;
-                        if (form != null && !(form is WeifenLuo.WinFormsUI.Docking.DockContent))
+                        try
                         {
-                            form.Show();
-                            Application.DoEvents();
-                            form.Close();
+                            // Each reads its resources when it is made. The dialogs are shown too; the
+                            // panes and tab pages load a crawl session when shown, so they are only made.
+                            var control = (Control)Activator.CreateInstance(type, true);
+                            var form = control as Form;
+                            if (form != null && !(form is WeifenLuo.WinFormsUI.Docking.DockContent))
+                            {
+                                form.Show();
+                                Application.DoEvents();
+                                form.Close();
+                            }
+                            control.Dispose();
                         }
-                        control.Dispose();
-                    }
-                    catch (Exception ex)
-                    {
-                        for (var inner = ex; inner != null; inner = inner.InnerException)
-                            if (inner is MissingManifestResourceException)
-                                missing.Add(type.FullName + ": " + inner.Message);
+                        catch (Exception ex)
+                        {
+                            for (var inner = ex; inner != null; inner = inner.InnerException)
+                                if (inner is MissingManifestResourceException)
+                                    missing.Add(type.FullName + ": " + inner.Message);
+                        }
                     }
                 }
-            }
 
-            Assert.Empty(missing);
+                Assert.Empty(missing);
+            });
         }
     }
 }

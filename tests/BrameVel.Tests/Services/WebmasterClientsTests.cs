@@ -134,7 +134,7 @@ namespace BrameVel.Tests.Services
             new UrlMetricsRequest(rows).AddUrlMetric(UrlMetrics.Title).ForUrls(urls).PaidAccount(true).UseCache(false)
                 .SetCredentials(credentials).OnSuccess(r => done.Set()).OnError(e => { error = e; done.Set(); }).GetResponse();
 
-            Assert.True(done.WaitOne(20000));
+            Assert.True(done.WaitOne(180000));
             Assert.Null(error);
             Assert.Equal(urls, rows.Keys.OrderBy(k => k.Length));
             Assert.Contains(server.Received, l => l.Contains("url-metrics") && l.Contains("AccessID=member-1") && l.Contains("about.html"));

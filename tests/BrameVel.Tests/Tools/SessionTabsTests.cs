@@ -28,66 +28,78 @@ namespace BrameVel.Tests.Tools
         public SessionTabsTests(CrawledSite site)
         {
             this.site = site;
-            // as the program's start does
-            WinFormGui.IocContainer.Bootstrap();
-            TheApp.Instance.CommonUIHelper = CommonUIHelper.Instance;
+            // as the program's start does, on its UI thread
+            UiThread.Run(() =>
+            {
+                WinFormGui.IocContainer.Bootstrap();
+                TheApp.Instance.CommonUIHelper = CommonUIHelper.Instance;
+            });
         }
 
         [Fact]
         public void SessionView_LoadsTheStoredSessionIntoItsTree_AndReportsItsCounts()
         {
-            CrawlCountsEventArgs counts = null;
-            using (var form = new ViewSessionForm())
+            UiThread.Run(() =>
             {
-                form.CountsComputed += (s, e) => counts = e;
-                var controller = (ViewSessionFormController)OpenOnSession(form, () => counts != null);
+                CrawlCountsEventArgs counts = null;
+                using (var form = new ViewSessionForm())
+                {
+                    form.CountsComputed += (s, e) => counts = e;
+                    var controller = (ViewSessionFormController)OpenOnSession(form, () => counts != null);
 
-                Assert.Same(site.Session, form.CrawlSession);
-                Assert.Equal(site.Pages.Count, counts.Items);
-                Assert.Equal(site.Session.FetchedUrls, counts.Pages);
-                Assert.Equal("/it", controller.GetPage(new Uri(site.Root, "/it")).Path);
-                form.Close();
-            }
+                    Assert.Same(site.Session, form.CrawlSession);
+                    Assert.Equal(site.Pages.Count, counts.Items);
+                    Assert.Equal(site.Session.FetchedUrls, counts.Pages);
+                    Assert.Equal("/it", controller.GetPage(new Uri(site.Root, "/it")).Path);
+                    form.Close();
+                }
+            });
         }
 
         [Fact]
         public void CrawlTab_CrawlsTheSiteIntoItsTree_AndListsThePagesWithIssues()
         {
-            List<CrawledPage> issues = null;
-            using (var form = new SiteFetcherDialog())
+            UiThread.Run(() =>
             {
-                var controller = (SiteFetcherDialogController)form.Controller;
-                var parameters = CrawlingSessionParameters.CreateGeneric(site.Root);
-                parameters.CrawlExternalLinks = false;
-                controller.SetStartingData(parameters);
-                form.IssuesFound += (s, e) => issues = e.Pages;
+                List<CrawledPage> issues = null;
+                using (var form = new SiteFetcherDialog())
+                {
+                    var controller = (SiteFetcherDialogController)form.Controller;
+                    var parameters = CrawlingSessionParameters.CreateGeneric(site.Root);
+                    parameters.CrawlExternalLinks = false;
+                    controller.SetStartingData(parameters);
+                    form.IssuesFound += (s, e) => issues = e.Pages;
 
-                form.Show();
-                Assert.True(SpinWait.SpinUntil(() => { Application.DoEvents(); return form.CanClose && issues != null; }, TimeSpan.FromSeconds(60)));
+                    form.Show();
+                    UiThread.WaitUntil(() => form.CanClose && issues != null);
 
-                Assert.Equal(site.Session.FetchedUrls, form.CrawlSession.FetchedUrls);
-                Assert.Equal("/it", controller.GetPage(new Uri(site.Root, "/it")).Path);
-                Assert.Contains(issues, p => p.Path == "/missing");
-                Assert.DoesNotContain(issues, p => p.Path == "/it");
-                form.Close();
-            }
-            // the new session is stored before the fixture's project goes
-            Assert.True(SpinWait.SpinUntil(() => DBBuilder.UnsavedItems == 0, TimeSpan.FromSeconds(30)));
+                    Assert.Equal(site.Session.FetchedUrls, form.CrawlSession.FetchedUrls);
+                    Assert.Equal("/it", controller.GetPage(new Uri(site.Root, "/it")).Path);
+                    Assert.Contains(issues, p => p.Path == "/missing");
+                    Assert.DoesNotContain(issues, p => p.Path == "/it");
+                    form.Close();
+                }
+                // the new session is stored before the fixture's project goes
+                UiThread.WaitUntil(() => DBBuilder.UnsavedItems == 0);
+            });
         }
 
         [Fact]
         public void PerformanceTab_FillsOneReportPerTab_AndCountsTheCheckedPages()
         {
-            CrawlCountsEventArgs counts = null;
-            using (var form = new PerfSuggestionsForm())
+            UiThread.Run(() =>
             {
-                form.CountsComputed += (s, e) => counts = e;
-                var controller = (PerfSuggestionsFormController)OpenOnSession(form, () => counts != null);
+                CrawlCountsEventArgs counts = null;
+                using (var form = new PerfSuggestionsForm())
+                {
+                    form.CountsComputed += (s, e) => counts = e;
+                    var controller = (PerfSuggestionsFormController)OpenOnSession(form, () => counts != null);
 
-                Assert.Equal(15, controller.Reports.Select(r => r.TabPage.Text).Distinct().Count());
-                Assert.Equal(site.Pages.Count, counts.Items);
-                form.Close();
-            }
+                    Assert.Equal(15, controller.Reports.Select(r => r.TabPage.Text).Distinct().Count());
+                    Assert.Equal(site.Pages.Count, counts.Items);
+                    form.Close();
+                }
+            });
         }
 
         /// <summary>
@@ -100,7 +112,7 @@ namespace BrameVel.Tests.Tools
             controller.SetStartingData(site.Session);
             controller.DataLoadsAsynchronically = true;
             form.Show();
-            Assert.True(SpinWait.SpinUntil(() => { Application.DoEvents(); return loaded(); }, TimeSpan.FromSeconds(30)));
+            UiThread.WaitUntil(loaded);
             return controller;
         }
     }

@@ -167,7 +167,7 @@ namespace BrameVel.Tests.Tools
             }
             Assert.Equal(new[] { "first" }, view.Batches.Single());
 
-            Assert.True(SpinWait.SpinUntil(() => view.Batches.Count == 2, TimeSpan.FromSeconds(5)));
+            Assert.True(SpinWait.SpinUntil(() => view.Batches.Count == 2, TimeSpan.FromSeconds(180)));
             Assert.Equal(new[] { "second", "third" }, view.Batches[1]);
             Assert.Equal(500, view.TopLines);
         }

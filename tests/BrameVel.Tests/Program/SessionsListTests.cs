@@ -1,0 +1,48 @@
+/*
+ * The sessions list: a crawl of the test site, started as the menu starts it and ended in the
+ * program's own crawl tab, adds its session to the project's sessions (the list is filled across
+ * threads), and the tabular view opened through the program's command, which takes the one session
+ * without asking, lists the pages stored for it.
+ */
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using BrameVel.Spider.DB;
+using BrameVel.Spider.DB.Entities;
+using BrameVel.WinFormGui;
+using BrameVel.WinFormGui.Forms;
+using BrameVel.WinFormGui.ObjectModel;
+using Xunit;
+
+namespace BrameVel.Tests.Program
+{
+    public class SessionsListTests
+    {
+        [Fact]
+        public void ACrawlEndedInItsTab_IsInTheSessions_AndTheTabularViewListsItsPages()
+        {
+            using (var program = new ProgramHost())
+                program.Run(CrawlThenViewTabular);
+        }
+
+        static void CrawlThenViewTabular(Uri site)
+        {
+            InApp.Command(CommandType.NewCrawl);
+            var dialog = InApp.Form<NewCrawlForm>();
+            var address = InApp.Control<ComboBox>(dialog, "cmbAddress");
+            InApp.Ui(() => { address.Text = site.ToString(); });
+            var fetch = InApp.Control<Button>(dialog, "btnFetch");
+            InApp.Post(fetch.PerformClick);
+            var tab = InApp.Form<SiteFetcherDialog>();
+            InApp.WaitUntil(() => tab.CanClose && DBBuilder.UnsavedItems == 0);
+            Assert.Same(tab.CrawlSession, InApp.Ui(() => TheApp.Instance.Sessions.Single()));
+
+            InApp.Command(CommandType.ViewTabular);
+            var grid = InApp.Control<DataGridView>(InApp.Form<ViewTabularForm>(), "dataGrid");
+            var stored = TheApp.Instance.TheDbBuilder.GetCrawledPages(tab.CrawlSession).Select(p => p.Url.ToString()).OrderBy(u => u).ToArray();
+            InApp.WaitUntil(() => grid.Rows.Count == stored.Length);
+            Assert.Equal(stored, InApp.Ui(() => grid.Rows.Cast<DataGridViewRow>().Select(r => ((CrawledPage)r.DataBoundItem).Url.ToString()).OrderBy(u => u).ToArray()));
+            Assert.Contains(new Uri(site, "/it").ToString(), stored);
+        }
+    }
+}
