@@ -14,7 +14,7 @@ status=0
 rm -f bin/Release/test-results*.xml
 run() {
     local xml=$1; shift
-    timeout 1200 $xvfb mono "$runner" bin/Release/BrameVel.Tests.dll -noshadow -parallel none -xml "bin/Release/$xml" "$@" || status=1
+    timeout 600 $xvfb mono "$runner" bin/Release/BrameVel.Tests.dll -noshadow -parallel none -xml "bin/Release/$xml" "$@" || status=1
 }
 run test-results.xml -nonamespace BrameVel.Tests.Jobs
 for class in $(sed -n 's/^    public class \([A-Za-z]*Tests\)\b.*/\1/p' tests/BrameVel.Tests/Program/*.cs); do

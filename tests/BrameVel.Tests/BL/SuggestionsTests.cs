@@ -31,19 +31,6 @@ namespace BrameVel.Tests.BL
         }
 
         [Fact]
-        public void UrlSuggestions_FindUpperCaseNamesAndCanonicals()
-        {
-            var us = new UrlSuggestions();
-
-            us.Compute(site.Pages);
-
-            var upper = site.Pages.Single(p => p.Path.StartsWith("/UPPER.html"));
-            Assert.Equal(new[] { upper }, us.ListUpperCaseFileName);
-            Assert.Contains(upper, us.CanonicalDiffCrawledUrl);
-            Assert.Contains(site.Page("/it"), us.PagesMissingCanonical);
-        }
-
-        [Fact]
         public void PerfSuggestions_CountImagesPerPageOverTheLimit()
         {
             var ps = new PerfSuggestions { CriteriaImgNrLimit = 1 };

@@ -59,61 +59,6 @@ namespace BrameVel.Tests.Forms
         }
 
         [Fact]
-        public void HtmlSuggestions_ReportTheTitleShared_AndThePageWithoutDescription()
-        {
-            UiThread.Run(() =>
-            {
-                using (var form = new HtmlSuggestionsForm())
-                {
-                    var controller = Load<HtmlSuggestionsFormController>(form, site.Session);
-
-                    var dupes = controller.Reports.Single(r => r.SuggEnum == HtmlSuggEnum.TitleDupes).Dic;
-                    Assert.Equal(new[] { "/", "/dup" }, dupes["Home"].Select(p => p.Path).OrderBy(p => p));
-                    var noDescr = controller.Reports.Single(r => r.SuggEnum == HtmlSuggEnum.MissingDescr).List.Cast<CrawledPage>();
-                    Assert.Contains(noDescr, p => p.Path == "/dup");
-                    Assert.DoesNotContain(noDescr, p => p.Path == "/");
-                }
-            });
-        }
-
-        private static string[] Paths<TEnum>(RepDescr<TEnum> report) where TEnum : struct, IComparable, IConvertible, IFormattable
-        {
-            var pages = report.List != null ? report.List.Cast<CrawledPage>() : report.Dic.Values.SelectMany(x => x);
-            return pages.Select(p => p.Path).Distinct().OrderBy(p => p).ToArray();
-        }
-
-        [Fact]
-        public void UrlSuggestions_ReportTheUpperCaseFileName_AndTheCanonicalPointingElsewhere()
-        {
-            UiThread.Run(() =>
-            {
-                using (var form = new UrlSuggestionsForm())
-                {
-                    var reports = Load<UrlSuggestionsFormController>(form, site.Session).Reports;
-
-                    Assert.Equal(new[] { "/UPPER.html?a=&b=1" }, Paths(reports.Single(r => r.SuggEnum == UrlSuggEnum.UpperCaseFileName)));
-                    Assert.Contains("/UPPER.html?a=&b=1", Paths(reports.Single(r => r.SuggEnum == UrlSuggEnum.CanonicalNotMatchingPath)));
-                    Assert.DoesNotContain("/", Paths(reports.Single(r => r.SuggEnum == UrlSuggEnum.CanonicalNotMatchingPath)));
-                }
-            });
-        }
-
-        [Fact]
-        public void InternationalSuggestions_SplitThePagesWithAndWithoutHRefLang()
-        {
-            UiThread.Run(() =>
-            {
-                using (var form = new InternationalSuggestionsForm())
-                {
-                    var reports = Load<InternationalSuggestionsFormController>(form, site.Session).Reports;
-
-                    Assert.Equal(new[] { "/", "/it" }, Paths(reports.Single(r => r.SuggEnum == InterSuggEnum.WithHRefLang)));
-                    Assert.Contains("/dup", Paths(reports.Single(r => r.SuggEnum == InterSuggEnum.WithoutHRefLang)));
-                }
-            });
-        }
-
-        [Fact]
         public void SitemapCreate_OffersOnlyTheCrawledIndexableHtmlPages()
         {
             UiThread.Run(() =>

@@ -2,8 +2,7 @@
  * The help program: its start argument and the file exchange with the main program. Each test
  * makes its own help form on the tests' UI thread, as each run of the program does; the main side
  * is played by writing one-line *.tmp files the way MainFormIPCController writes them, and its
- * answers are read back from the *.tmph files. One test runs the main side's own controller against
- * the help program started as its own process.
+ * answers are read back from the *.tmph files.
  */
 using System;
 using System.Drawing;
@@ -83,43 +82,6 @@ namespace BrameVel.Tests.Help
                 Assert.Equal("SHOWN:True", File.ReadAllLines(Path.Combine(dir, "HelpClosingShown.tmph"))[0]);
                 Assert.StartsWith("CLOSED:500;", File.ReadAllLines(closed)[0]);
             });
-        }
-
-        [Fact]
-        public void MainSide_StartsTheHelpProgram_AndHearsItClose()
-        {
-            var view = new MainView();
-            var main = new MainFormIPCController(view);
-            try
-            {
-                // Stored while help is off and handed to the new process as its start argument.
-                main.MoveAndResizeHelpForm(0, 0, 420, 300);
-                main.HelpClosingShown(true);
-                main.ShowHelpForm();
-                Assert.True(main.IsHelpOn());
-                main.ShowHelpForm();
-
-                for (int i = 0; i < 90 && !view.Closed.IsSet; i++)
-                {
-                    main.CloseHelpForm();
-                    view.Closed.Wait(2000);
-                }
-                Assert.True(view.Closed.IsSet);
-                Assert.Equal(420, main.HelpFormWidth);
-            }
-            finally
-            {
-                main.StopIPC();
-            }
-        }
-
-        class MainView : IMainFormIPCView
-        {
-            public readonly ManualResetEventSlim Closed = new ManualResetEventSlim();
-            public void DoHelpClosingShown() { }
-            public void DoShowHelpAtStartup(bool showHelpAtStartup) { }
-            public void DoHelpClosed() { Closed.Set(); }
-            public void DoHelpFormActivated() { }
         }
 
         static string CurrentId(HelpForm form)

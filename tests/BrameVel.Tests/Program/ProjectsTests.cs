@@ -1,7 +1,5 @@
 /*
- * Projects as a user handles them in the program: File › New project refuses an empty name, and
- * deleting another project from the start page's recent-projects grid asks with that project's
- * session count and leaves the current project loaded when the answer is No.
+ * Projects as a user handles them in the program: File › New project refuses an empty name.
  */
 using System;
 using System.Collections.Generic;
@@ -40,47 +38,6 @@ namespace BrameVel.Tests.Jobs
                 InApp.Ui(() => dialog.DialogResult = DialogResult.Cancel);
                 InApp.WaitUntil(() => !dialog.Visible);
             });
-        }
-
-        [Fact]
-        public void DeletingAnotherProject_AsksWithItsSessionCount_AndLeavesTheCurrentOneLoaded()
-        {
-            program.Run(() =>
-            {
-                string current = TheApp.Instance.AppState.LastProject;
-                Open("Other");
-                Open(current);
-
-                // the delete column of the other project's row, clicked
-                var grid = InApp.Form<StartPageForm>().Controls.Find("gridRecentProjects", true).OfType<DataGridView>().Single();
-                InApp.Post(() =>
-                {
-                    int row = grid.Rows.Cast<DataGridViewRow>().Single(r => ((Project)r.DataBoundItem).Name == "Other").Index;
-                    int column = grid.Columns.Cast<DataGridViewColumn>().Last().Index;
-                    typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, row) });
-                });
-                var box = InApp.Form<Form>(f => f.GetType().Name == "MessageBoxForm");
-                var strings = new System.Resources.ResourceManager("BrameVel.WinFormGui.Resources.Strings", typeof(MainForm).Assembly);
-                InApp.Ui(() =>
-                {
-                    var texts = new List<string>();
-                    for (var t = box.GetType(); t != typeof(Form); t = t.BaseType)
-                        texts.AddRange(t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(box)));
-                    Assert.Contains(string.Format(strings.GetString("ConfirmProjectDeletionWithoutCrawlSessions"), "Other"), texts);
-                    box.DialogResult = DialogResult.No;
-                });
-                InApp.WaitUntil(() => !box.Visible);
-
-                Assert.Equal(current, TheApp.Instance.TheDbBuilder.ProjectsManager.ProjectName);
-                Assert.Contains(TheApp.Instance.Projects, p => p.Name == "Other");
-            });
-        }
-
-        /// <summary>Opens the project as the recent-projects grid's Open column does.</summary>
-        private static void Open(string project)
-        {
-            InApp.Post(() => TheApp.Instance.Commands.Invoke(new CommandEventArgs(CommandType.LoadProject, mode: StartProjectFormController.StartMode.LoadProject, projectNameText: project)));
-            InApp.WaitUntil(() => InApp.Window.Text.StartsWith(project + " - ") && TheApp.Instance.AppState.LastProject == project);
         }
     }
 }

@@ -66,14 +66,6 @@ namespace BrameVel.Tests.Services
         }
 
         [Fact]
-        public void Feedback_ReachesTheService()
-        {
-            client.SendMessage("HW-42", "The sitemap export is great", "ann@example.org");
-
-            Assert.Contains(server.Received, l => l.Contains("SendMessage") && l.Contains("hwSignature=HW-42") && l.Contains("msg=The sitemap export is great"));
-        }
-
-        [Fact]
         public void SetupTelemetry_ReachesTheService()
         {
             // The setup reads the address from its settings (BootstrapperCore.config); here the

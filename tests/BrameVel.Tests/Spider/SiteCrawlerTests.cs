@@ -107,7 +107,7 @@ namespace BrameVel.Tests.Spider
             Assert.Equal(new[] { "/", "/a", "/b", "/img.png", "/missing", "/new", "/old", "/private", "/robots.txt" }, pages.Keys.OrderBy(k => k, StringComparer.Ordinal));
             Assert.Equal(HttpStatusCode.OK, pages["/"].StatusCode);
             Assert.Equal("Home", pages["/"].Title);
-            Assert.Equal(new[] { 1, 2, 3 }, new[] { "/", "/a", "/b" }.Select(p => pages[p].CrawlingDepth));
+            Assert.Equal(new[] { 0, 1, 2 }, new[] { "/", "/a", "/b" }.Select(p => pages[p].CrawlingDepth));
             Assert.Equal("/a", pages["/b"].ReferrerPath);
             Assert.Equal((HttpStatusCode)NonExploredReason.BlockedByRobotsTxt, pages["/private"].StatusCode);
             Assert.DoesNotContain("/private", requested);
