@@ -300,7 +300,7 @@ namespace BrameVel.WinFormGui.Helpers
 
         public void ShowExceptionBox(object sender, Exception ex)
         {
-            throw ex;
+            ExceptionHelper.ShowExceptionBox(sender, ex);
         }
 
         /// <summary>
