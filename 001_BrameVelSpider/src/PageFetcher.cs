@@ -39,6 +39,8 @@ namespace BrameVel.Spider
 
         public CrawlingSessionParameters CrawlParams { get; set; }
 
+        public HttpFetcher.ContentTypeFamily UseContentTypeFamily { get => httpFetcher.UseContentTypeFamily; set => httpFetcher.UseContentTypeFamily = value; }
+
         public byte[] Content { get => content; }
         public HtmlDocument HtmlDom { get; set; }
 

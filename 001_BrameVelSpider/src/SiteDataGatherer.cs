@@ -97,7 +97,11 @@ namespace BrameVel.Spider
 			Uri uri = queuedUri.Url;
 			Uri referrer = queuedUri.Referrer;
 
-			IPageFetcher httpToFetch = new PageFetcher(useJar, referrer, multiSubDomainCrawling, this.UseCompression, CrawlParams, ParamsToSkip);
+			var pageFetcher = new PageFetcher(useJar, referrer, multiSubDomainCrawling, this.UseCompression, CrawlParams, ParamsToSkip);
+			// Stored images need their bodies, which the fetcher reads only for the Image family.
+			if (CrawlParams.StoreImages && (queuedUri.ExplorationReason == EnumExplorationReason.Image || queuedUri.ExplorationReason == EnumExplorationReason.ExternalImage))
+				pageFetcher.UseContentTypeFamily = HttpFetcher.ContentTypeFamily.Image;
+			IPageFetcher httpToFetch = pageFetcher;
 			// Once a server rejects compression, UseCompression stays false for every later fetch
 			// by this instance, because each new PageFetcher receives the current value when it is
 			// constructed.
@@ -170,6 +174,7 @@ namespace BrameVel.Spider
 				ReferrerUri = referrer,
 				RedirectIssue = httpToFetch.RedirectIssue,
 				ContentLength = httpToFetch.ContentLength,
+				ImgBytes = httpToFetch.Content != null && HttpFetcher.IsContentTypeImg(httpToFetch.ContentType) ? (int?)httpToFetch.ContentLength : null,
 				Truncated = httpToFetch.Truncated,
 				BytesRead = httpToFetch.BytesRead,
 				Exception = httpToFetch.Exception,

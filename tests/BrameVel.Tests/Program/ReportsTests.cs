@@ -1,9 +1,9 @@
 /*
  * The site analysis reports, through the program's own commands on a small site of their own
  * (crawled once through Crawl › New crawl): each report opens from its Site analysis menu item on
- * the crawled session and computes its figures from it; readability computes through its Compute
- * link, data extraction applies an XPath expression, a custom filter made in
- * the editor opens the tabular view filtered, and GA suggestions stay closed to the Community
+ * the crawled session and computes its figures from it (images stored, so their sizes are known);
+ * readability and links inspection compute through their Compute link, data extraction applies an
+ * XPath expression, a custom filter made in the editor opens the tabular view filtered, and GA suggestions stay closed to the Community
  * edition.
  */
 using System;
@@ -137,6 +137,8 @@ namespace BrameVel.Tests.Jobs
             var address = InApp.Control<ComboBox>(form, "cmbAddress");
             var fetch = InApp.Control<Button>(form, "btnFetch");
             InApp.Ui(() => address.Text = Environment.GetEnvironmentVariable("BV_REPORTS_SITE"));
+            // images stored: the images inspection shows their sizes
+            InApp.Ui(() => InApp.Control<CheckBox>(form, "chkStoreImages").Checked = true);
             InApp.Post(fetch.PerformClick);
             var crawl = InApp.Form<SiteFetcherDialog>();
             InApp.WaitUntil(() => ((SiteFetcherDialogController)crawl.Controller).CanClose);
@@ -256,7 +258,7 @@ namespace BrameVel.Tests.Jobs
         }
 
         [Fact]
-        public void ImagesInspection_ListsEachImageTag_WithItsPageAndAlt()
+        public void ImagesInspection_ListsEachImageTag_WithItsPageAltAndStoredSize()
         {
             program.Run(() =>
             {
@@ -266,6 +268,7 @@ namespace BrameVel.Tests.Jobs
 
                 Assert.Equal(7, InApp.Ui(() => finder.ImagesFound.Count));
                 Assert.Equal(new[] { "/" }, InApp.Ui(() => finder.DicImagesByAltPresence[true].Select(i => i.SourcePage.Path).ToArray()));
+                Assert.All(InApp.Ui(() => finder.UniqueImages.Select(i => i.ImgBytes).ToArray()), size => Assert.Equal(8, size));
             });
         }
 
@@ -281,6 +284,27 @@ namespace BrameVel.Tests.Jobs
 
                 string[] home = Rows(grid).First(r => r[0] == Environment.GetEnvironmentVariable("BV_REPORTS_SITE"));
                 Assert.Contains("English", home);
+            });
+        }
+
+        [Fact]
+        public void LinksInspection_ComputeLink_FindsThePagesLinkingToTheUrl()
+        {
+            program.Run(() =>
+            {
+                var form = Report<LinksInspectorForm>("miLinksInspection");
+                var controller = (LinksInspectorFormController)form.Controller;
+                // as a user sees it: the session's pages are loaded before Compute is clicked (two
+                // computes at once, each on its own thread, abort Mono's runtime in the test runner)
+                InApp.WaitUntil(() => Field(controller, "pagesList") != null && !controller.LoadingData);
+                InApp.Ui(() => InApp.Control<TextBox>(form, "txtUrlToMatch").Text = Environment.GetEnvironmentVariable("BV_REPORTS_SITE"));
+                ClickComputeLink(form);
+                InApp.WaitUntil(() => controller.LinkFinder != null && controller.LinkFinder.LinksFound != null && controller.LinkFinder.LinksFound.Count > 0);
+
+                string[] toHome = InApp.Ui(() => controller.LinkFinder.LinksFound.Where(l => l.Url.AbsolutePath == "/").Select(l => l.SourcePage.Path).ToArray());
+                Assert.Contains("/about", toHome);
+                Assert.Contains("/it", toHome);
+                Assert.DoesNotContain("/", toHome);
             });
         }
 
