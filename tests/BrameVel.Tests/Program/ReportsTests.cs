@@ -3,8 +3,8 @@
  * (crawled once through Crawl › New crawl): each report opens from its Site analysis menu item on
  * the crawled session and computes its figures from it (images stored, so their sizes are known);
  * readability and links inspection compute through their Compute link, data extraction applies an
- * XPath expression, a custom filter made in the editor opens the tabular view filtered, and GA suggestions stay closed to the Community
- * edition.
+ * XPath expression, a custom filter made in the editor opens the tabular view filtered, and GA
+ * suggestions stay closed to the Community edition.
  */
 using System;
 using System.Collections;
@@ -294,8 +294,8 @@ namespace BrameVel.Tests.Jobs
             {
                 var form = Report<LinksInspectorForm>("miLinksInspection");
                 var controller = (LinksInspectorFormController)form.Controller;
-                // as a user sees it: the session's pages are loaded before Compute is clicked (two
-                // computes at once, each on its own thread, abort Mono's runtime in the test runner)
+                // as a user sees it: the session's pages are loaded before Compute is clicked (a
+                // compute before the load finds no pages and its error ends the loader thread)
                 InApp.WaitUntil(() => Field(controller, "pagesList") != null && !controller.LoadingData);
                 InApp.Ui(() => InApp.Control<TextBox>(form, "txtUrlToMatch").Text = Environment.GetEnvironmentVariable("BV_REPORTS_SITE"));
                 ClickComputeLink(form);
