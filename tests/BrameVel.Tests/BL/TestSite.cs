@@ -2,6 +2,8 @@
  * The small site that the tests crawl, served on 127.0.0.1 from a free port: a home page with an
  * Italian twin (hreflang both ways), a page sharing the home title, an upper-case file name with a
  * canonical elsewhere, a redirect loop, a 404 page and image, a robots.txt Disallow and an image.
+ * A test that needs other pages hands its own responder to the constructor; each request is
+ * answered on a pool thread, so a page that waits holds no other.
  */
 using System;
 using System.Net;
@@ -14,10 +16,25 @@ namespace BrameVel.Tests.BL
     public sealed class TestSite : IDisposable
     {
         private readonly HttpListener listener = new HttpListener();
+        private readonly Action<HttpListenerContext> respond;
 
         public Uri Root { get; private set; }
 
+        /// <summary>The site's own pages.</summary>
         public TestSite()
+        {
+            respond = ServePage;
+            Start();
+        }
+
+        /// <summary>A site whose requests the responder answers; it writes and closes the response.</summary>
+        public TestSite(Action<HttpListenerContext> respond)
+        {
+            this.respond = respond;
+            Start();
+        }
+
+        private void Start()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -89,16 +106,26 @@ namespace BrameVel.Tests.BL
                 HttpListenerContext context;
                 try { context = listener.GetContext(); }
                 catch (Exception) { return; }
-                var response = context.Response;
-                string type = "text/html; charset=utf-8";
-                byte[] bytes = null;
-                string body = Respond(context.Request.Url.AbsolutePath, response, ref type, ref bytes);
-                bytes = bytes ?? Encoding.UTF8.GetBytes(body ?? "");
-                response.ContentType = type;
-                response.ContentLength64 = bytes.Length;
-                response.OutputStream.Write(bytes, 0, bytes.Length);
-                response.Close();
+                ThreadPool.QueueUserWorkItem(_ =>
+                {
+                    // a client that went away must not end the test run
+                    try { respond(context); }
+                    catch (Exception) { }
+                });
             }
+        }
+
+        private void ServePage(HttpListenerContext context)
+        {
+            var response = context.Response;
+            string type = "text/html; charset=utf-8";
+            byte[] bytes = null;
+            string body = Respond(context.Request.Url.AbsolutePath, response, ref type, ref bytes);
+            bytes = bytes ?? Encoding.UTF8.GetBytes(body ?? "");
+            response.ContentType = type;
+            response.ContentLength64 = bytes.Length;
+            response.OutputStream.Write(bytes, 0, bytes.Length);
+            response.Close();
         }
     }
 }

@@ -10,12 +10,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using BrameVel.BL.Descriptors;
+using BrameVel.Tests.BL;
 using BrameVel.Spider.Links;
 using BrameVel.BL.Sites;
 using BrameVel.BL.XmlSitemaps;
@@ -171,14 +171,28 @@ namespace BrameVel.Tests.Jobs
                 Assert.Contains(strings.GetString("NoCustAuthUri"), Answer(DialogResult.OK));
                 Assert.True(InApp.Ui(() => check.Enabled));
 
-                using (var verified = new VerificationSite())
+                // a loopback site that serves this machine's verification file
+                byte[] file = System.Text.Encoding.UTF8.GetBytes(AdministeredSite.GetSiteAdmXml((string)typeof(MainForm).Assembly.GetType("BrameVel.WinFormGui.Helpers.HWHelper").GetMethod("GetHWSignature", Type.EmptyTypes).Invoke(null, null)).OuterXml);
+                int requests = 0;
+                Uri root;
+                using (var verified = new TestSite(context =>
                 {
-                    InApp.Ui(() => address.Text = verified.Root.ToString());
+                    Interlocked.Increment(ref requests);
+                    bool known = context.Request.Url.AbsolutePath == "/BrameVel.SiteAdm.xml";
+                    context.Response.StatusCode = known ? 200 : 404;
+                    context.Response.ContentType = "text/xml";
+                    if (known)
+                        context.Response.OutputStream.Write(file, 0, file.Length);
+                    context.Response.Close();
+                }))
+                {
+                    root = verified.Root;
+                    InApp.Ui(() => address.Text = root.ToString());
                     InApp.Post(check.PerformClick);
                     Answer(DialogResult.OK);
-                    Assert.Equal(1, verified.Requests);
+                    Assert.Equal(1, requests);
                 }
-                Assert.Contains(TheApp.Instance.AdministeredSites, s => s.BaseUrl == VerificationSite.Last.ToString() && s.LastVerifiedWith == VerifiedWith.VSS);
+                Assert.Contains(TheApp.Instance.AdministeredSites, s => s.BaseUrl == root.ToString() && s.LastVerifiedWith == VerifiedWith.VSS);
                 InApp.Ui(form.Close);
             });
         }
@@ -195,49 +209,6 @@ namespace BrameVel.Tests.Jobs
                 box.DialogResult = answer;
                 return texts.ToArray();
             });
-        }
-
-        /// <summary>A loopback site that serves this machine's verification file.</summary>
-        private sealed class VerificationSite : IDisposable
-        {
-            private readonly HttpListener listener = new HttpListener();
-            private int requests;
-
-            public static Uri Last { get; private set; }
-            public Uri Root { get; private set; }
-            public int Requests { get { return requests; } }
-
-            public VerificationSite()
-            {
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-                Last = Root = new Uri("http://127.0.0.1:" + port + "/");
-                byte[] file = System.Text.Encoding.UTF8.GetBytes(AdministeredSite.GetSiteAdmXml((string)typeof(MainForm).Assembly.GetType("BrameVel.WinFormGui.Helpers.HWHelper").GetMethod("GetHWSignature", Type.EmptyTypes).Invoke(null, null)).OuterXml);
-                listener.Prefixes.Add(Root.ToString());
-                listener.Start();
-                new Thread(() =>
-                {
-                    while (listener.IsListening)
-                    {
-                        HttpListenerContext context;
-                        try { context = listener.GetContext(); } catch (Exception) { return; }
-                        Interlocked.Increment(ref requests);
-                        bool known = context.Request.Url.AbsolutePath == "/BrameVel.SiteAdm.xml";
-                        context.Response.StatusCode = known ? 200 : 404;
-                        context.Response.ContentType = "text/xml";
-                        if (known)
-                            context.Response.OutputStream.Write(file, 0, file.Length);
-                        context.Response.Close();
-                    }
-                }) { IsBackground = true }.Start();
-            }
-
-            public void Dispose()
-            {
-                listener.Close();
-            }
         }
     }
 }
