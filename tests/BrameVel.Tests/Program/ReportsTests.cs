@@ -11,7 +11,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Threading;
@@ -19,6 +18,7 @@ using System.Windows.Forms;
 using BrameVel.BL;
 using BrameVel.BL.Images;
 using BrameVel.Spider.DB.Entities;
+using BrameVel.Tests.BL;
 using BrameVel.WinFormGui;
 using BrameVel.WinFormGui.Controls;
 using BrameVel.WinFormGui.Forms;
@@ -42,20 +42,13 @@ namespace BrameVel.Tests.Jobs
         /// <summary>The reports' site on loopback: duplicate titles, parameters, view state, images, hreflang.</summary>
         public sealed class ReportsSite : IDisposable
         {
-            private readonly HttpListener listener = new HttpListener();
+            private readonly TestSite site;
 
-            public Uri Root { get; private set; }
+            public Uri Root { get { return site.Root; } }
 
             public ReportsSite()
             {
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-                Root = new Uri("http://127.0.0.1:" + port + "/");
-                listener.Prefixes.Add(Root.ToString());
-                listener.Start();
-                new Thread(Serve) { IsBackground = true }.Start();
+                site = new TestSite(Serve);
             }
 
             private static string Html(string head, string body)
@@ -91,37 +84,31 @@ namespace BrameVel.Tests.Jobs
                 }
             }
 
-            private void Serve()
+            private void Serve(HttpListenerContext context)
             {
-                while (listener.IsListening)
+                var response = context.Response;
+                string path = context.Request.Url.AbsolutePath;
+                byte[] bytes;
+                if (path.StartsWith("/img/", StringComparison.Ordinal))
                 {
-                    HttpListenerContext context;
-                    try { context = listener.GetContext(); }
-                    catch (Exception) { return; }
-                    var response = context.Response;
-                    string path = context.Request.Url.AbsolutePath;
-                    byte[] bytes;
-                    if (path.StartsWith("/img/", StringComparison.Ordinal))
-                    {
-                        response.ContentType = "image/png";
-                        bytes = new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 };
-                    }
-                    else
-                    {
-                        string html = Page(path);
-                        response.StatusCode = html == null ? 404 : 200;
-                        response.ContentType = "text/html; charset=utf-8";
-                        bytes = Encoding.UTF8.GetBytes(html ?? "not here");
-                    }
-                    response.ContentLength64 = bytes.Length;
-                    response.OutputStream.Write(bytes, 0, bytes.Length);
-                    response.Close();
+                    response.ContentType = "image/png";
+                    bytes = new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 };
                 }
+                else
+                {
+                    string html = Page(path);
+                    response.StatusCode = html == null ? 404 : 200;
+                    response.ContentType = "text/html; charset=utf-8";
+                    bytes = Encoding.UTF8.GetBytes(html ?? "not here");
+                }
+                response.ContentLength64 = bytes.Length;
+                response.OutputStream.Write(bytes, 0, bytes.Length);
+                response.Close();
             }
 
             public void Dispose()
             {
-                listener.Close();
+                site.Dispose();
             }
         }
 
