@@ -8,6 +8,7 @@
  * window's thread. Exit ends Main through the program's own exit command.
  */
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -183,14 +184,29 @@ namespace BrameVel.Tests
 
         public void Run(Action scenario)
         {
-            scenario();
-            InApp.NoExceptionBox();
+            Crossing(() =>
+            {
+                scenario();
+                InApp.NoExceptionBox();
+            });
         }
 
         public void Run(Action<Uri> scenario, Uri site)
         {
-            scenario(site);
-            InApp.NoExceptionBox();
+            Run(() => scenario(site));
+        }
+
+        /// <summary>Runs the part; a failure that cannot cross to the tests' domain (xunit's assertions) crosses as its text.</summary>
+        private static void Crossing(Action part)
+        {
+            try
+            {
+                part();
+            }
+            catch (Exception ex) when (!ex.GetType().IsSerializable)
+            {
+                throw new InvalidOperationException(ex.ToString());
+            }
         }
 
         public override object InitializeLifetimeService()
@@ -232,7 +248,23 @@ namespace BrameVel.Tests
         /// <summary>Clicks the main window's menu item of that name, as a user does.</summary>
         public static void Menu(string name)
         {
-            Post(() => ((ToolStripMenuItem)Window.MainMenuStrip.Items.Find(name, true).Single()).PerformClick());
+            Post(Item(Window, name).PerformClick);
+        }
+
+        /// <summary>The tool strip or menu item of that name on the form, drop-downs searched too (Mono's Find does not).</summary>
+        public static ToolStripItem Item(Control form, string name)
+        {
+            return Ui(() => All(form).OfType<ToolStrip>().SelectMany(s => Items(s.Items)).First(i => i.Name == name));
+        }
+
+        private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
+        {
+            return items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripDropDownItem ? Items(((ToolStripDropDownItem)i).DropDownItems) : new ToolStripItem[0]));
+        }
+
+        private static IEnumerable<Control> All(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
 
         /// <summary>The control of that name and type on the form.</summary>

@@ -134,28 +134,11 @@ namespace BrameVel.Tests.Jobs
             crawled = true;
         }
 
-        /// <summary>The form's tool strip or menu item of that name (Mono's Items.Find looks into no drop-down).</summary>
-        private static ToolStripItem Item(Control form, string name)
-        {
-            return InApp.Ui(() => All(form).OfType<ToolStrip>().SelectMany(s => Items(s.Items)).First(i => i.Name == name));
-        }
-
-        private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
-        {
-            return items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripDropDownItem ? Items(((ToolStripDropDownItem)i).DropDownItems) : new ToolStripItem[0]));
-        }
-
-        private static IEnumerable<Control> All(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
-        }
-
         /// <summary>Opens the report from its Site analysis menu item on the crawled session.</summary>
         private static T Report<T>(string menuItem) where T : Form
         {
             Crawled();
-            var item = Item(InApp.Window, menuItem);
-            InApp.Post(item.PerformClick);
+            InApp.Menu(menuItem);
             return InApp.Form<T>();
         }
 
@@ -298,7 +281,7 @@ namespace BrameVel.Tests.Jobs
         /// <summary>Clicks the tool strip item of that name on the form.</summary>
         private static void ClickItem(Control form, string name)
         {
-            var item = Item(form, name);
+            var item = InApp.Item(form, name);
             InApp.Post(item.PerformClick);
         }
 
@@ -346,7 +329,7 @@ namespace BrameVel.Tests.Jobs
         [Fact]
         public void GASuggestions_AreClosedToTheCommunityEdition()
         {
-            program.Run(() => Assert.False(InApp.Ui(() => Item(InApp.Window, "miGASuggestions").Enabled)));
+            program.Run(() => Assert.False(InApp.Ui(() => InApp.Item(InApp.Window, "miGASuggestions").Enabled)));
         }
     }
 }
