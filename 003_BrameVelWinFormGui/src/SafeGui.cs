@@ -126,7 +126,7 @@ namespace BrameVel.WinFormGui
                 {
                     if (control == null || control.IsDisposed) return;
                     IntPtr ptr = new IntPtr();
-                    if (!control.IsHandleCreated) ptr = control.Handle;
+                    if (!control.IsHandleCreated && ParentWindowMade(control)) ptr = control.Handle;
                     control.Text = text;
                 }, null);
         }
@@ -301,9 +301,19 @@ namespace BrameVel.WinFormGui
                 {
                     if (control == null || control.IsDisposed) return;
                     IntPtr ptr = new IntPtr();
-                    if (!control.IsHandleCreated) ptr = control.Handle;
+                    if (!control.IsHandleCreated && ParentWindowMade(control)) ptr = control.Handle;
                     control.Visible = visible;
                 }, null);
+        }
+
+        /// <summary>
+        /// False under Mono for a control whose parent has no window yet: Mono parks the window it
+        /// makes for such a control and never moves it into the parent's window once that is made,
+        /// so the control would never show. The parent makes it with its own.
+        /// </summary>
+        private static bool ParentWindowMade(Control control)
+        {
+            return control.Parent == null || control.Parent.IsHandleCreated || Type.GetType("Mono.Runtime") == null;
         }
 
         public static void SetTrackBarValue(TrackBar trackBar, int index)

@@ -177,6 +177,14 @@ namespace BrameVel.WinFormGui.Forms
 
         }
 
+        /// <summary>
+        /// Called when the dock panel makes this tab the current one.
+        /// </summary>
+        internal void OnTabActivated()
+        {
+            OnActivated(EventArgs.Empty);
+        }
+
         void toolsForm_TextChanged(object sender, EventArgs e)
         {
             // The check is needed because toolsForm is set to null during closing.

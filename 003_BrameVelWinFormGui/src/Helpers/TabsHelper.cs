@@ -51,6 +51,9 @@ namespace BrameVel.WinFormGui.Helpers
             // TabsHack gets the same owner, dock panel and container, and CreateNewDocument asks
             // it to redecorate the tab strip after every new document is shown.
             tabsHack = new TabsHack(owner, dockPanel, container);
+            // A docked tab is a child window, which gets no activation of its own: the panel tells
+            // which tab became the current one.
+            dockPanel.ActiveDocumentChanged += (sender, e) => { var doc = dockPanel.ActiveDocument as MyDockableDoc; if (doc != null) doc.OnTabActivated(); };
         }
 
         /// <summary>
