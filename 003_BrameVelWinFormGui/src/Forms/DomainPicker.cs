@@ -17,6 +17,8 @@ namespace BrameVel.WinFormGui.Forms
         private readonly TreeView treeDomains = new TreeView();
         private readonly Button btnOk = new Button();
         private readonly Button btnCancel = new Button();
+        // the node chosen, kept for the caller: Mono's TreeView forgets its selection once the dialog closes
+        private TreeNode chosen;
 
         public DomainPicker()
         {
@@ -28,7 +30,7 @@ namespace BrameVel.WinFormGui.Forms
         /// </summary>
         public WebDomainAuthority SelectedAuthority
         {
-            get { return treeDomains.SelectedNode == null ? null : treeDomains.SelectedNode.Tag as WebDomainAuthority; }
+            get { return chosen == null ? null : chosen.Tag as WebDomainAuthority; }
         }
 
         /// <summary>
@@ -38,7 +40,7 @@ namespace BrameVel.WinFormGui.Forms
         {
             get
             {
-                TreeNode node = treeDomains.SelectedNode;
+                TreeNode node = chosen;
                 if (node == null)
                     return null;
                 return node.Tag as WebDomain ?? (node.Parent == null ? null : node.Parent.Tag as WebDomain);
@@ -79,7 +81,7 @@ namespace BrameVel.WinFormGui.Forms
             treeDomains.SetBounds(12, 12, 356, 300);
             treeDomains.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             treeDomains.HideSelection = false;
-            treeDomains.AfterSelect += (sender, e) => btnOk.Enabled = true;
+            treeDomains.AfterSelect += (sender, e) => { chosen = e.Node; btnOk.Enabled = true; };
             treeDomains.NodeMouseDoubleClick += (sender, e) => { DialogResult = DialogResult.OK; };
             btnOk.SetBounds(208, 322, 76, 26);
             btnOk.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;

@@ -129,7 +129,7 @@ namespace BrameVel.WinFormGui.Tools
 		/// same object.
 		/// </summary>
 		static Image emptyImage		= new Bitmap(16, 16);
-		static Icon	 blockedIcon	= ImgResources.Annotate_Blocked_tiny;
+		static Image blockedIcon	= ImgResources.Annotate_Blocked_tiny.ToBitmap();	// Mono's image cells take no Icon
 		static Image allowedIcon	= emptyImage;
 		static Image asyncDeferIcon	= ImgResources._112_Tick_Green_16x16_72;
 		static Image internalIcon	= ImgResources._112_Tick_Grey_16x16_72;

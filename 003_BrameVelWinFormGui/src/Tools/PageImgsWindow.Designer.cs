@@ -15,7 +15,7 @@ namespace BrameVel.WinFormGui.Tools
 	partial class PageImgsWindow
 	{
 		private static Image emptyImage = new Bitmap(16, 16);
-		internal static Icon blockedIcon = ImgResources.Annotate_Blocked_tiny;
+		internal static Image blockedIcon = ImgResources.Annotate_Blocked_tiny.ToBitmap();	// Mono's image cells take no Icon
 		internal static Image allowedIcon = emptyImage;
 		internal static Image internalIcon = ImgResources._112_Tick_Grey_16x16_72;
 		internal static Image externalIcon = ImgResources.external_link;

@@ -39,7 +39,7 @@ namespace BrameVel.WinFormGui.Tools
         static Image emptyImage = new Bitmap(16, 16);
         static Image nofollowIcon = Images.ImgResources.nofollow;
         static Image followIcon = emptyImage;
-        static Icon blockedIcon = Images.ImgResources.Annotate_Blocked_tiny;
+        static Image blockedIcon = Images.ImgResources.Annotate_Blocked_tiny.ToBitmap(); // Mono's image cells take no Icon
         static Image allowedIcon = emptyImage;
         static Image internalIcon = Images.ImgResources._112_Tick_Grey_16x16_72;
         static Image externalIcon = Images.ImgResources.external_link;
