@@ -8,6 +8,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.WinFormGui.Controls;
@@ -66,8 +67,9 @@ namespace BrameVel.WinFormGui.Forms {
 		//---
 		void Shots_ScreenshotRemoved(object sender, ItemEventArgs<PageScreenshot> e) {
 			// There is no group check: every removed screenshot is passed to RemoveItem, and the
-			// count is then reread from the grid.
-			dgvShots.RemoveItem(e.Item);
+			// count is then reread from the grid. Each view reads its own copy of a shot, so the
+			// row removed is the one whose shot has the removed shot's Id.
+			SafeGui.SafeSend(() => dgvShots.RemoveItem(dgvShots.Rows.Cast<DataGridViewRow>().Select(r => (PageScreenshot)r.DataBoundItem).FirstOrDefault(s => s.Id == e.Item.Id) ?? e.Item));
 			SafeGui.SetText(txtTotScreenshots, dgvShots.Rows.Count.ToString(CultureInfo.CurrentCulture));
 		}
 		

@@ -3,11 +3,16 @@
  * selecting a page in the session view's site tree feeds the properties pane and the panes after
  * it; the tabular view's Find button refuses an empty query and lists the matching pages in the
  * find-results pane; its Export to CSV writes the grid's visible columns and rows to the file named
- * in the save dialog.
+ * in the save dialog. A stored screenshot of a crawled page is browsed from Screen shots › View
+ * domain screenshots, the page menu's Screenshot history and the session's Screenshot pane, and
+ * removing it asks first, then deletes it. The validation pane shows the results of the selected
+ * page and none for an error answer.
  */
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.WinFormGui.Controls;
@@ -120,6 +125,87 @@ namespace BrameVel.Tests.Jobs
                 Assert.Equal(rows, lines.Count(l => l.Contains(site.Authority)));
                 Assert.Contains(InApp.Ui(() => grid.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == "Title").HeaderText), lines[0]);
                 Assert.Contains(lines, l => l.Contains("/dup"));
+            });
+        }
+
+        [Fact]
+        public void StoredScreenshot_IsBrowsedFromTheMenusAndThePane_AndRemoveAsksThenDeletes()
+        {
+            program.Run(site =>
+            {
+                Crawled(site);
+                // Mono's browser control loads no page: the shot is stored as the shot taker stores it
+                int id = InApp.Ui(() =>
+                {
+                    using (var bitmap = new Bitmap(64, 48))
+                    {
+                        var stored = ScreenCapturer.StoreMiniature(bitmap, new Size(64, 48), new Size(1024, 768), site, TimeSpan.FromSeconds(1));
+                        TheApp.Instance.Shots.OnScreenShot(stored);
+                        return stored.Id;
+                    }
+                });
+
+                // Screen shots › View domain screenshots, the site's host chosen in the picker
+                InApp.Command(CommandType.ScreenshotsByDomain);
+                var picker = InApp.Form<DomainPicker>();
+                InApp.Ui(() =>
+                {
+                    var hosts = picker.Controls.OfType<TreeView>().Single();
+                    hosts.SelectedNode = hosts.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Single(n => n.Text == site.GetLeftPart(UriPartial.Authority));
+                    picker.AcceptButton.PerformClick();
+                });
+                var byHost = InApp.Form<ScreenshotsByDomainForm>(f => f.Text.Contains(site.Authority));
+                var rows = InApp.Control<DataGridView>(byHost, "dgvShots");
+                InApp.WaitUntil(() => rows.Rows.Count == 1 && ((PageScreenshot)rows.Rows[0].DataBoundItem).Id == id);
+
+                // the site tree's page menu: Screenshot history; and the session's Screenshot pane
+                InApp.Command(CommandType.ViewSession);
+                var view = InApp.Form<ViewSessionForm>();
+                PanesTests.SelectPage(view, "/");
+                var history = (ToolStripMenuItem)PanesTests.Field(InApp.Control<SiteTree>(view, "siteTree"), "miScreenshotHistory");
+                InApp.Post(history.PerformClick);
+                var byPage = InApp.Form<ScreenshotsByDomainForm>(f => f.Text.Contains(site.ToString()));
+                var pageRows = InApp.Control<DataGridView>(byPage, "dgvShots");
+                InApp.WaitUntil(() => pageRows.Rows.Count == 1);
+                var pane = PanesTests.Pane<ScreenshotWindow>(view);
+                InApp.Ui(() => typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pane, new object[] { EventArgs.Empty }));
+                var viewer = InApp.Control<ShotViewerTooled>(pane, "shotViewerTooled");
+                InApp.WaitUntil(() => viewer.Screenshot != null && viewer.Screenshot.Id == id);
+
+                // remove: No keeps the shot, Yes deletes it and both grids drop it
+                var remove = (ToolStripMenuItem)PanesTests.Field(byPage, "miRemoveScreenshot");
+                foreach (string answer in new[] { "No", "Yes" })
+                {
+                    InApp.Ui(() => pageRows.CurrentCell = pageRows.Rows[0].Cells[1]);
+                    InApp.Post(remove.PerformClick);
+                    var ask = InApp.Form<Form>(f => f.GetType().Name == "MessageBoxForm");
+                    InApp.Ui(() => ask.Controls.OfType<Button>().Single(b => b.Text == answer).PerformClick());
+                    InApp.WaitUntil(() => !ask.Visible);
+                }
+                InApp.WaitUntil(() => pageRows.Rows.Count == 0 && rows.Rows.Count == 0);
+                Assert.DoesNotContain(TheApp.Instance.TheDbBuilder.GetAllScreenshots(), s => s.Id == id);
+            });
+        }
+
+        [Fact]
+        public void ValidationPane_ShowsTheSelectedPagesResults_AndNoneForAnErrorAnswer()
+        {
+            program.Run(site =>
+            {
+                Crawled(site);
+                InApp.Command(CommandType.ViewSession);
+                var view = InApp.Form<ViewSessionForm>();
+                var pane = PanesTests.Pane<ValidationWindow>(view);
+                var panel = InApp.Control<ValidationPanel>(pane, "validationPanel");
+                var rows = InApp.Control<DataGridView>(panel, "dataGrid");
+                // each page is shown as a click on the pane's tab after the selection shows it
+                PanesTests.SelectPage(view, "/");
+                InApp.Ui(() => typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pane, new object[] { EventArgs.Empty }));
+                InApp.WaitUntil(() => panel.Enabled && rows.Rows.Count > 0 && rows.Rows[0].DataBoundItem is BrameVel.BL.ValidationDescriptor);
+
+                PanesTests.SelectPage(view, "/missing");
+                InApp.Ui(() => typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pane, new object[] { EventArgs.Empty }));
+                InApp.WaitUntil(() => !panel.Enabled && rows.Rows.Count == 0);
             });
         }
     }
