@@ -2,8 +2,9 @@
  * The tool panes of the session tabs, through the program's own commands: a new crawl of a small
  * site with an ASP.NET view state opens the crawl tab, whose DockedToolsForm creates every pane the
  * crawl feeds, and ends with the pages in its tree; the view state pane of the session view shows
- * the decoded tree of the selected page; a screenshot taken from an address ends in a stored
- * screenshot or a shown failure. The site is served in the program's domain.
+ * the decoded tree of the selected page, the CSS/JS pane its scripts and styles with robots.txt's
+ * verdict; a screenshot taken from an address ends in a stored screenshot or a shown failure. The
+ * site is served in the program's domain.
  */
 using System;
 using System.Collections;
@@ -15,6 +16,7 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using BrameVel.BL.Descriptors;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.WinFormGui;
 using BrameVel.WinFormGui.Forms;
@@ -60,7 +62,7 @@ namespace BrameVel.Tests.Jobs
                     if (path == "/robots.txt")
                         body = "User-agent: *\nDisallow: /private\n";
                     else if (path == "/")
-                        body = "<html><head><title>Views</title></head><body><form><input type=\"hidden\" name=\"__VIEWSTATE\" id=\"__VIEWSTATE\" value=\"" + ViewState + "\"></form>" +
+                        body = "<html><head><title>Views</title><link rel=\"stylesheet\" href=\"/s.css\"><script src=\"/private/p.js\"></script></head><body><form><input type=\"hidden\" name=\"__VIEWSTATE\" id=\"__VIEWSTATE\" value=\"" + ViewState + "\"></form>" +
                                "<h1>Views</h1><a href=\"/a\">a</a> <a href=\"/private\">p</a></body></html>";
                     else if (path == "/a")
                         body = "<html><head><title>A</title></head><body><h1>A</h1><a href=\"/\">home</a></body></html>";
@@ -192,6 +194,30 @@ namespace BrameVel.Tests.Jobs
                 Assert.Contains("1234567890", values);
                 Assert.Contains("Text", values);
                 Assert.Contains("Hello", values);
+            });
+        }
+
+        [Fact]
+        public void CssJsPane_ListsTheSelectedPagesScriptsAndStyles_AndWhichOnesRobotsTxtBlocks()
+        {
+            program.Run(() =>
+            {
+                Crawled();
+                InApp.Command(CommandType.ViewSession);
+                var view = InApp.Form<ViewSessionForm>();
+                var pane = Pane<PageCssJsWindow>(view);
+                SelectPage(view, "/");
+                InApp.Ui(() => typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pane, new object[] { EventArgs.Empty }));
+
+                var scripts = InApp.Control<DataGridView>(pane, "gridScripts");
+                var styles = InApp.Control<DataGridView>(pane, "gridStyles");
+                InApp.WaitUntil(() => scripts.Rows.Count == 1 && styles.Rows.Count == 1);
+                var controller = (PageCssJsWindowController)Field(Host(view), "pageAssetsWindowController");
+                var script = InApp.Ui(() => (ScriptDescriptor)scripts.Rows[0].DataBoundItem);
+                var style = InApp.Ui(() => (CssBlockDescriptor)styles.Rows[0].DataBoundItem);
+                Assert.Equal("/private/p.js", script.Src);
+                Assert.Equal("/private", controller.GetBlockingPathDirectiveItem(script).BlockingDirective.PathDirective);
+                Assert.True(controller.GetBlockingPathDirectiveItem(style).Allowed);
             });
         }
 
