@@ -6,7 +6,8 @@
  * in the save dialog. A stored screenshot of a crawled page is browsed from Screen shots › View
  * domain screenshots, the page menu's Screenshot history and the session's Screenshot pane, and
  * removing it asks first, then deletes it. The validation pane shows the results of the selected
- * page and none for an error answer.
+ * page and none for an error answer; the international suggestions tab's plain text and language
+ * directives panes show the page chosen in its grid.
  */
 using System;
 using System.Drawing;
@@ -206,6 +207,29 @@ namespace BrameVel.Tests.Jobs
                 PanesTests.SelectPage(view, "/missing");
                 InApp.Ui(() => typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pane, new object[] { EventArgs.Empty }));
                 InApp.WaitUntil(() => !panel.Enabled && rows.Rows.Count == 0);
+            });
+        }
+
+        [Fact]
+        public void InternationalTab_PlainTextAndLanguageDirectivesPanes_ShowThePageChosenInItsGrid()
+        {
+            program.Run(site =>
+            {
+                Crawled(site);
+                InApp.Command(CommandType.InternationalSuggestions);
+                var tab = InApp.Form<InternationalSuggestionsForm>();
+                var pages = InApp.Control<DataGridView>(InApp.Control<Control>(tab, "suggGridWithHRefLang"), "grid");
+                InApp.WaitUntil(() => pages.Rows.Cast<DataGridViewRow>().Any(r => ((CrawledPage)r.DataBoundItem).Path == "/"));
+                InApp.Ui(() => pages.CurrentCell = pages.Rows.Cast<DataGridViewRow>().First(r => ((CrawledPage)r.DataBoundItem).Path == "/").Cells[1]);
+
+                var text = PanesTests.Pane<PlainTextWindow>(tab);
+                var languages = PanesTests.Pane<LangDirectivesWindow>(tab);
+                foreach (Form pane in new Form[] { text, languages })
+                    InApp.Ui(() => typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pane, new object[] { EventArgs.Empty }));
+                var plain = InApp.Control<TextBox>(text, "textBox");
+                var rows = InApp.Control<DataGridView>(languages, "dataGrid");
+                InApp.WaitUntil(() => plain.Text.Contains("Home") && !plain.Text.Contains("<") && rows.Rows.Count == 1);
+                Assert.StartsWith("en", InApp.Ui(() => ((BrameVel.BL.Descriptors.HRefLangHolder)rows.Rows[0].DataBoundItem).DetectedLanguageContent));
             });
         }
     }
