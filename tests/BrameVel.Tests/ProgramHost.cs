@@ -273,6 +273,18 @@ namespace BrameVel.Tests
             return Ui(() => form.Controls.Find(name, true).OfType<T>().First());
         }
 
+        /// <summary>The value of the object's field of that name, public or not, its base types searched too.</summary>
+        public static object Field(object target, string name)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                    return field.GetValue(target);
+            }
+            throw new MissingFieldException(target.GetType().Name, name);
+        }
+
         /// <summary>Waits, with a generous limit, until the condition holds; fails with what the program shows.</summary>
         public static void WaitUntil(Func<bool> condition, bool onUi = true, int seconds = 180)
         {

@@ -11,13 +11,13 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using BrameVel.BL.Descriptors;
 using BrameVel.Spider.DB.Entities;
+using BrameVel.Tests.BL;
 using BrameVel.WinFormGui;
 using BrameVel.WinFormGui.Forms;
 using BrameVel.WinFormGui.ObjectModel;
@@ -46,49 +46,26 @@ namespace BrameVel.Tests.Jobs
         {
             if (site != null)
                 return site;
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            var listener = new HttpListener();
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            listener.Start();
-            new Thread(() =>
+            return site = new TestSite(context =>
             {
-                while (listener.IsListening)
+                string path = context.Request.Url.AbsolutePath, body;
+                if (path == "/robots.txt")
+                    body = "User-agent: *\nDisallow: /private\n";
+                else if (path == "/")
+                    body = "<html><head><title>Views</title><link rel=\"stylesheet\" href=\"/s.css\"><script src=\"/private/p.js\"></script></head><body><form><input type=\"hidden\" name=\"__VIEWSTATE\" id=\"__VIEWSTATE\" value=\"" + ViewState + "\"></form>" +
+                           "<h1>Views</h1><a href=\"/a\">a</a> <a href=\"/private\">p</a></body></html>";
+                else if (path == "/a")
+                    body = "<html><head><title>A</title></head><body><h1>A</h1><a href=\"/\">home</a></body></html>";
+                else
                 {
-                    var context = listener.GetContext();
-                    string path = context.Request.Url.AbsolutePath, body;
-                    if (path == "/robots.txt")
-                        body = "User-agent: *\nDisallow: /private\n";
-                    else if (path == "/")
-                        body = "<html><head><title>Views</title><link rel=\"stylesheet\" href=\"/s.css\"><script src=\"/private/p.js\"></script></head><body><form><input type=\"hidden\" name=\"__VIEWSTATE\" id=\"__VIEWSTATE\" value=\"" + ViewState + "\"></form>" +
-                               "<h1>Views</h1><a href=\"/a\">a</a> <a href=\"/private\">p</a></body></html>";
-                    else if (path == "/a")
-                        body = "<html><head><title>A</title></head><body><h1>A</h1><a href=\"/\">home</a></body></html>";
-                    else
-                    {
-                        context.Response.StatusCode = 404;
-                        body = "";
-                    }
-                    context.Response.ContentType = path == "/robots.txt" ? "text/plain" : "text/html";
-                    byte[] bytes = Encoding.UTF8.GetBytes(body);
-                    context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                    context.Response.Close();
+                    context.Response.StatusCode = 404;
+                    body = "";
                 }
-            }) { IsBackground = true }.Start();
-            return site = new Uri("http://127.0.0.1:" + port + "/");
-        }
-
-        internal static object Field(object target, string name)
-        {
-            for (Type type = target.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null)
-                    return field.GetValue(target);
-            }
-            throw new MissingFieldException(target.GetType().Name, name);
+                context.Response.ContentType = path == "/robots.txt" ? "text/plain" : "text/html";
+                byte[] bytes = Encoding.UTF8.GetBytes(body);
+                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                context.Response.Close();
+            }).Root;
         }
 
         /// <summary>Crawls the site from Crawl › New crawl session and waits for the crawl's end.</summary>
@@ -108,7 +85,7 @@ namespace BrameVel.Tests.Jobs
         /// <summary>The DockedToolsForm that hosts the tab.</summary>
         internal static DockedToolsForm Host(Form tab)
         {
-            return InApp.Ui(() => Application.OpenForms.OfType<DockedToolsForm>().Single(f => Field(f, "dockContent") == tab));
+            return InApp.Ui(() => Application.OpenForms.OfType<DockedToolsForm>().Single(f => InApp.Field(f, "dockContent") == tab));
         }
 
         /// <summary>The tab's pane of that type, created with the tab whether it shows or not.</summary>
@@ -212,7 +189,7 @@ namespace BrameVel.Tests.Jobs
                 var scripts = InApp.Control<DataGridView>(pane, "gridScripts");
                 var styles = InApp.Control<DataGridView>(pane, "gridStyles");
                 InApp.WaitUntil(() => scripts.Rows.Count == 1 && styles.Rows.Count == 1);
-                var controller = (PageCssJsWindowController)Field(Host(view), "pageAssetsWindowController");
+                var controller = (PageCssJsWindowController)InApp.Field(Host(view), "pageAssetsWindowController");
                 var script = InApp.Ui(() => (ScriptDescriptor)scripts.Rows[0].DataBoundItem);
                 var style = InApp.Ui(() => (CssBlockDescriptor)styles.Rows[0].DataBoundItem);
                 Assert.Equal("/private/p.js", script.Src);
@@ -246,7 +223,7 @@ namespace BrameVel.Tests.Jobs
                 var failure = InApp.Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm"));
                 if (failure != null)
                 {
-                    Assert.Contains("screenshot", (string)Field(failure, "msgbox_text"));
+                    Assert.Contains("screenshot", (string)InApp.Field(failure, "msgbox_text"));
                     InApp.Ui(failure.Close);
                     InApp.WaitUntil(() => taker.IsDisposed || !taker.Visible);
                 }

@@ -142,17 +142,6 @@ namespace BrameVel.Tests.Jobs
             return InApp.Form<T>();
         }
 
-        private static object Field(object owner, string name)
-        {
-            for (var type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                var field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null)
-                    return field.GetValue(owner);
-            }
-            throw new MissingFieldException(owner.GetType().Name, name);
-        }
-
         /// <summary>The paths of a report's pages, once the report has computed.</summary>
         private static string[] Paths<TEnum>(Func<List<RepDescr<TEnum>>> reports, TEnum which) where TEnum : struct, IComparable, IConvertible, IFormattable
         {
@@ -234,7 +223,7 @@ namespace BrameVel.Tests.Jobs
             {
                 var form = Report<ImagesInspectorForm>("miImagesInspection");
                 ImageFinder finder = null;
-                InApp.WaitUntil(() => (finder = (ImageFinder)Field(form.Controller, "imgFinder")) != null && finder.ImagesFound != null);
+                InApp.WaitUntil(() => (finder = (ImageFinder)InApp.Field(form.Controller, "imgFinder")) != null && finder.ImagesFound != null);
 
                 Assert.Equal(7, InApp.Ui(() => finder.ImagesFound.Count));
                 Assert.Equal(new[] { "/" }, InApp.Ui(() => finder.DicImagesByAltPresence[true].Select(i => i.SourcePage.Path).ToArray()));
@@ -265,8 +254,8 @@ namespace BrameVel.Tests.Jobs
                 var form = Report<LinksInspectorForm>("miLinksInspection");
                 var controller = (LinksInspectorFormController)form.Controller;
                 // as a user sees it: the session's pages are loaded before Compute is clicked (a
-                // compute before the load finds no pages and its error ends the loader thread)
-                InApp.WaitUntil(() => Field(controller, "pagesList") != null && !controller.LoadingData);
+                // compute before the load finds no pages and fails)
+                InApp.WaitUntil(() => InApp.Field(controller, "pagesList") != null && !controller.LoadingData);
                 InApp.Ui(() => InApp.Control<TextBox>(form, "txtUrlToMatch").Text = Environment.GetEnvironmentVariable("BV_REPORTS_SITE"));
                 ClickComputeLink(form);
                 InApp.WaitUntil(() => controller.LinkFinder != null && controller.LinkFinder.LinksFound != null && controller.LinkFinder.LinksFound.Count > 0);

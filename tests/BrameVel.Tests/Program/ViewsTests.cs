@@ -68,7 +68,7 @@ namespace BrameVel.Tests.Jobs
                 var grid = InApp.Control<PropertyGrid>(properties, "propertyGrid");
                 InApp.WaitUntil(() => grid.SelectedObject is CrawledPageViewModel && ((CrawledPageViewModel)grid.SelectedObject).CrawledPage == page);
                 foreach (string pane in new[] { "htmlWindowController", "headingsWindowController", "viewStateWindowController" })
-                    Assert.Same(page, ((BrameVel.BL.Filters.PageHolder)PanesTests.Field(PanesTests.Field(host, pane), "pageHolder")).Page);
+                    Assert.Same(page, ((BrameVel.BL.Filters.PageHolder)InApp.Field(InApp.Field(host, pane), "pageHolder")).Page);
             });
         }
 
@@ -85,7 +85,7 @@ namespace BrameVel.Tests.Jobs
                 var findAll = InApp.Control<Button>(dialog, "btnFindAll");
 
                 InApp.Ui(findAll.PerformClick);
-                var errors = (ErrorProvider)PanesTests.Field(dialog, "errorProvider");
+                var errors = (ErrorProvider)InApp.Field(dialog, "errorProvider");
                 Assert.NotEqual("", InApp.Ui(() => errors.GetError(query)));
                 Assert.True(InApp.Ui(() => dialog.Visible));
 
@@ -118,7 +118,7 @@ namespace BrameVel.Tests.Jobs
                 });
                 // then the program offers to open the file: no
                 var offer = InApp.Form<Form>(f => f.GetType().Name == "MessageBoxForm");
-                Assert.True(File.Exists(file), (string)PanesTests.Field(offer, "msgbox_text"));
+                Assert.True(File.Exists(file), (string)InApp.Field(offer, "msgbox_text"));
                 InApp.Ui(offer.Close);
 
                 string[] lines = File.ReadAllLines(file);
@@ -163,7 +163,7 @@ namespace BrameVel.Tests.Jobs
                 InApp.Command(CommandType.ViewSession);
                 var view = InApp.Form<ViewSessionForm>();
                 PanesTests.SelectPage(view, "/");
-                var history = (ToolStripMenuItem)PanesTests.Field(InApp.Control<SiteTree>(view, "siteTree"), "miScreenshotHistory");
+                var history = (ToolStripMenuItem)InApp.Field(InApp.Control<SiteTree>(view, "siteTree"), "miScreenshotHistory");
                 InApp.Post(history.PerformClick);
                 var byPage = InApp.Form<ScreenshotsByDomainForm>(f => f.Text.Contains(site.ToString()));
                 var pageRows = InApp.Control<DataGridView>(byPage, "dgvShots");
@@ -174,7 +174,7 @@ namespace BrameVel.Tests.Jobs
                 InApp.WaitUntil(() => viewer.Screenshot != null && viewer.Screenshot.Id == id);
 
                 // remove: No keeps the shot, Yes deletes it and both grids drop it
-                var remove = (ToolStripMenuItem)PanesTests.Field(byPage, "miRemoveScreenshot");
+                var remove = (ToolStripMenuItem)InApp.Field(byPage, "miRemoveScreenshot");
                 foreach (string answer in new[] { "No", "Yes" })
                 {
                     InApp.Ui(() => pageRows.CurrentCell = pageRows.Rows[0].Cells[1]);
