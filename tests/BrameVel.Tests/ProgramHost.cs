@@ -5,7 +5,8 @@
  * application domain of its own, where the program's message loop pumps its forms for as long as
  * they live. A test hands Run a static method (the delegate crosses into the program's domain, so
  * it captures nothing): it runs there on the test's thread, and InApp runs parts of it on the main
- * window's thread. Exit ends Main through the program's own exit command.
+ * window's thread. Exit ends Main through the program's own exit command; NextStart starts the
+ * program again on the same user data folder.
  */
 using System;
 using System.IO;
@@ -26,20 +27,38 @@ namespace BrameVel.Tests
     {
         private readonly AppDomain domain;
         private readonly InProgram inProgram;
+        // the program started before this one on the same user data folder, which owns the stand-in and the site
+        private readonly ProgramHost previous;
 
         public StandInServer Server { get; private set; }
         public TestSite Site { get; private set; }
         public string Home { get; private set; }
 
-        public ProgramHost()
+        public ProgramHost() : this(null)
+        {
+        }
+
+        private ProgramHost(ProgramHost previous)
         {
             string bin = Path.GetDirectoryName(typeof(WinFormGui.Program).Assembly.Location);
-            Home = Path.Combine(Path.GetTempPath(), "bv-program-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Home);
-            Site = new TestSite();
-            Server = new StandInServer(0, new[] { Site.Root.ToString() });
-            string config = Path.Combine(Home, "BrameVel.exe.config");
-            File.WriteAllText(config, File.ReadAllText(Path.Combine(bin, "BrameVel.exe.config")).Replace("http://127.0.0.1:8733/", Server.Address.ToString()));
+            string config;
+            this.previous = previous;
+            if (previous == null)
+            {
+                Home = Path.Combine(Path.GetTempPath(), "bv-program-" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(Home);
+                Site = new TestSite();
+                Server = new StandInServer(0, new[] { Site.Root.ToString() });
+                config = Path.Combine(Home, "BrameVel.exe.config");
+                File.WriteAllText(config, File.ReadAllText(Path.Combine(bin, "BrameVel.exe.config")).Replace("http://127.0.0.1:8733/", Server.Address.ToString()));
+            }
+            else
+            {
+                Home = previous.Home;
+                Site = previous.Site;
+                Server = previous.Server;
+                config = Path.Combine(Home, "BrameVel.exe.config");
+            }
             // the user data folder; it stays set while the program runs, which reads it when it needs it
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Home);
             domain = AppDomain.CreateDomain("BrameVel", null, new AppDomainSetup { ApplicationBase = bin, ConfigurationFile = config });
@@ -66,6 +85,17 @@ namespace BrameVel.Tests
             return inProgram.Exit();
         }
 
+        /// <summary>
+        /// Ends this program and starts it again, as a user does, on the same user data folder,
+        /// stand-in and test site; the next program's Dispose leaves those to this one's.
+        /// </summary>
+        public ProgramHost NextStart()
+        {
+            if (!Exit())
+                throw new TimeoutException("the program did not end");
+            return new ProgramHost(this);
+        }
+
         public void Dispose()
         {
             // The domain stays: Mono's unloading aborts the program's threads and may fail.
@@ -75,9 +105,12 @@ namespace BrameVel.Tests
             }
             finally
             {
-                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
-                Server.Dispose();
-                Site.Dispose();
+                if (previous == null)
+                {
+                    Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
+                    Server.Dispose();
+                    Site.Dispose();
+                }
             }
         }
     }

@@ -1,12 +1,18 @@
 /*
- * Projects as a user handles them in the program: File › New project refuses an empty name.
+ * Projects as a user handles them in the program: File › New project refuses an empty name; the
+ * project made with File › New project reopens at the next start, and deleting another project from
+ * the start page's recent-projects grid asks with that project's session count, deletes it and
+ * leaves the current project loaded. The two starts run in a class of their own, without the first
+ * class's program.
  */
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using BrameVel.Spider.DB;
 using BrameVel.WinFormGui;
+using BrameVel.WinFormGui.Controls;
 using BrameVel.WinFormGui.Forms;
 using BrameVel.WinFormGui.FrameworkForms;
 using BrameVel.WinFormGui.ObjectModel;
@@ -38,6 +44,72 @@ namespace BrameVel.Tests.Jobs
                 InApp.Ui(() => dialog.DialogResult = DialogResult.Cancel);
                 InApp.WaitUntil(() => !dialog.Visible);
             });
+        }
+    }
+
+    public class ProjectsNextStartTests
+    {
+        private const string First = "My first project";
+
+        [Fact]
+        public void NewProject_ReopensAtTheNextStart_WhereDeletingAnotherProjectLeavesItLoaded()
+        {
+            using (var first = new ProgramHost())
+            {
+                first.Run(MakeProjectBAndCrawl);
+                using (var next = first.NextStart())
+                {
+                    next.Run(DeleteTheFirstProject);
+                }
+            }
+        }
+
+        /// <summary>File › New project "B", then a crawl of the site in it.</summary>
+        private static void MakeProjectBAndCrawl(Uri site)
+        {
+            Assert.Equal(First, TheApp.Instance.AppState.LastProject);
+            // File › New project, clicked
+            InApp.Post(() => InApp.Window.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripItem>()).Single(i => i.Name == "miNewProject").PerformClick());
+            var dialog = InApp.Form<StartProjectForm>();
+            InApp.Ui(() => InApp.Control<TextBox>(dialog, "txtNewProject").Text = "B");
+            InApp.Post(() => InApp.Control<Button>(dialog, "btnOK").PerformClick());
+            InApp.WaitUntil(() => InApp.Window.Text.StartsWith("B - ") && TheApp.Instance.AppState.LastProject == "B");
+            PanesTests.Crawl(site);
+        }
+
+        private static void DeleteTheFirstProject()
+        {
+            // B reopened
+            Assert.Equal("B", TheApp.Instance.AppState.LastProject);
+            Assert.Equal("B", TheApp.Instance.TheDbBuilder.ProjectsManager.ProjectName);
+            Assert.StartsWith("B - ", InApp.Ui(() => InApp.Window.Text));
+
+            // the delete column of the first project's row, clicked
+            var grid = InApp.Form<StartPageForm>().Controls.Find("gridRecentProjects", true).OfType<DataGridView>().Single();
+            InApp.Post(() =>
+            {
+                int row = grid.Rows.Cast<DataGridViewRow>().Single(r => ((Project)r.DataBoundItem).Name == First).Index;
+                typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["colDelete"].Index, row) });
+            });
+            var box = InApp.Form<Form>(f => f.GetType().Name == "MessageBoxForm");
+            var strings = new System.Resources.ResourceManager("BrameVel.WinFormGui.Resources.Strings", typeof(MainForm).Assembly);
+            InApp.Ui(() =>
+            {
+                var texts = new List<string>();
+                for (var t = box.GetType(); t != typeof(Form); t = t.BaseType)
+                    texts.AddRange(t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(box)));
+                // the first project's database opened, and it holds no session
+                Assert.Contains(string.Format(strings.GetString("ConfirmProjectDeletionWithoutCrawlSessions"), First), texts);
+                box.DialogResult = DialogResult.Yes;
+            });
+            InApp.WaitUntil(() => !box.Visible);
+
+            var db = TheApp.Instance.TheDbBuilder;
+            Assert.DoesNotContain(db.ProjectsManager.GetProjects(), p => p.Name == First);
+            Assert.DoesNotContain(TheApp.Instance.Projects, p => p.Name == First);
+            // the sessions are read from B's database, which holds the crawl
+            Assert.Equal("B", db.ProjectsManager.ProjectName);
+            Assert.Single(db.GetAllCrawlingSessions());
         }
     }
 }
