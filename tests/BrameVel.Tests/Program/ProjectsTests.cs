@@ -68,18 +68,31 @@ namespace BrameVel.Tests.Jobs
         private static void MakeProjectBAndCrawl(Uri site)
         {
             Assert.Equal(First, TheApp.Instance.AppState.LastProject);
+            SplashGone();
             // File › New project, clicked
             InApp.Post(() => InApp.Window.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripItem>()).Single(i => i.Name == "miNewProject").PerformClick());
             var dialog = InApp.Form<StartProjectForm>();
             InApp.Ui(() => InApp.Control<TextBox>(dialog, "txtNewProject").Text = "B");
             InApp.Post(() => InApp.Control<Button>(dialog, "btnOK").PerformClick());
             InApp.WaitUntil(() => InApp.Window.Text.StartsWith("B - ") && TheApp.Instance.AppState.LastProject == "B");
+            SplashGone();
             PanesTests.Crawl(site);
+        }
+
+        /// <summary>
+        /// Waits until the splash, which fades out on a UI thread of its own, has closed: under Mono a
+        /// window scrolled on the main thread meanwhile (the crawl's output, a grid row brought into
+        /// view) can wait forever for an X event that the splash's thread takes.
+        /// </summary>
+        private static void SplashGone()
+        {
+            InApp.WaitUntil(() => !Application.OpenForms.OfType<Splash>().Any());
         }
 
         private static void DeleteTheFirstProject()
         {
             // B reopened
+            SplashGone();
             Assert.Equal("B", TheApp.Instance.AppState.LastProject);
             Assert.Equal("B", TheApp.Instance.TheDbBuilder.ProjectsManager.ProjectName);
             Assert.StartsWith("B - ", InApp.Ui(() => InApp.Window.Text));
