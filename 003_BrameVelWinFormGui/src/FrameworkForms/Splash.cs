@@ -126,6 +126,7 @@ namespace BrameVel.WinFormGui.FrameworkForms
 
 		public void CloseForm()
 		{
+			Thread fading = null;
 			if (splash != null)
 			{
 				if (!splash.IsDisposed)
@@ -133,10 +134,16 @@ namespace BrameVel.WinFormGui.FrameworkForms
 					// A negative increment makes timer_Tick fade the window out and then close it.
 					// The statics are cleared so another splash can be started.
 					splash.opacityIncrement = -splash.opacityDecrement;
+					fading = thread;
 				}
 			}
 			thread = null;
 			splash = null;
+			// Under Mono both UI threads read one X connection: a window that scrolls on the
+			// caller's thread while the splash fades can wait forever for an event the splash's
+			// thread takes, so the caller goes on once the splash has closed.
+			if (fading != null && fading != Thread.CurrentThread && Type.GetType("Mono.Runtime") != null)
+				fading.Join();
 		}
 
 

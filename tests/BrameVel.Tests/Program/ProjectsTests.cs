@@ -6,7 +6,6 @@
  * class's program.
  */
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -68,31 +67,18 @@ namespace BrameVel.Tests.Jobs
         private static void MakeProjectBAndCrawl(Uri site)
         {
             Assert.Equal(First, TheApp.Instance.AppState.LastProject);
-            SplashGone();
             // File › New project, clicked
-            InApp.Post(() => InApp.Window.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripItem>()).Single(i => i.Name == "miNewProject").PerformClick());
+            InApp.Menu("miNewProject");
             var dialog = InApp.Form<StartProjectForm>();
             InApp.Ui(() => InApp.Control<TextBox>(dialog, "txtNewProject").Text = "B");
             InApp.Post(() => InApp.Control<Button>(dialog, "btnOK").PerformClick());
             InApp.WaitUntil(() => InApp.Window.Text.StartsWith("B - ") && TheApp.Instance.AppState.LastProject == "B");
-            SplashGone();
             PanesTests.Crawl(site);
-        }
-
-        /// <summary>
-        /// Waits until the splash, which fades out on a UI thread of its own, has closed: under Mono a
-        /// window scrolled on the main thread meanwhile (the crawl's output, a grid row brought into
-        /// view) can wait forever for an X event that the splash's thread takes.
-        /// </summary>
-        private static void SplashGone()
-        {
-            InApp.WaitUntil(() => !Application.OpenForms.OfType<Splash>().Any());
         }
 
         private static void DeleteTheFirstProject()
         {
             // B reopened
-            SplashGone();
             Assert.Equal("B", TheApp.Instance.AppState.LastProject);
             Assert.Equal("B", TheApp.Instance.TheDbBuilder.ProjectsManager.ProjectName);
             Assert.StartsWith("B - ", InApp.Ui(() => InApp.Window.Text));
@@ -106,15 +92,9 @@ namespace BrameVel.Tests.Jobs
             });
             var box = InApp.Form<Form>(f => f.GetType().Name == "MessageBoxForm");
             var strings = new System.Resources.ResourceManager("BrameVel.WinFormGui.Resources.Strings", typeof(MainForm).Assembly);
-            InApp.Ui(() =>
-            {
-                var texts = new List<string>();
-                for (var t = box.GetType(); t != typeof(Form); t = t.BaseType)
-                    texts.AddRange(t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(box)));
-                // the first project's database opened, and it holds no session
-                Assert.Contains(string.Format(strings.GetString("ConfirmProjectDeletionWithoutCrawlSessions"), First), texts);
-                box.DialogResult = DialogResult.Yes;
-            });
+            // the first project's database opened, and it holds no session
+            Assert.Equal(string.Format(strings.GetString("ConfirmProjectDeletionWithoutCrawlSessions"), First), (string)InApp.Field(box, "msgbox_text"));
+            InApp.Ui(() => box.DialogResult = DialogResult.Yes);
             InApp.WaitUntil(() => !box.Visible);
 
             var db = TheApp.Instance.TheDbBuilder;
