@@ -12,9 +12,12 @@ xvfb=""
 [ -z "${DISPLAY:-}" ] && xvfb="xvfb-run -a"
 status=0
 rm -f bin/Release/test-results*.xml
+# The tests run in the runner's own domain (-appdomains denied): Mono's unload of a test domain at
+# the end of a run can deadlock with the timers of the tests' HTTP listeners. The time limit sits on
+# mono itself, which a TERM sent to xvfb-run never reaches.
 run() {
     local xml=$1; shift
-    timeout 600 $xvfb mono "$runner" bin/Release/BrameVel.Tests.dll -noshadow -parallel none -xml "bin/Release/$xml" "$@" || status=1
+    $xvfb timeout -k 30 600 mono "$runner" bin/Release/BrameVel.Tests.dll -noshadow -parallel none -appdomains denied -xml "bin/Release/$xml" "$@" || status=1
 }
 run test-results.xml -nonamespace BrameVel.Tests.Jobs
 for class in $(sed -n 's/^    public class \([A-Za-z]*Tests\)\b.*/\1/p' tests/BrameVel.Tests/Program/*.cs); do
