@@ -8,82 +8,70 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using BrameVel.Spider;
 using BrameVel.Spider.DB.Entities;
+using BrameVel.Tests.BL;
 using Xunit;
 
 namespace BrameVel.Tests.Spider
 {
     public sealed class SiteCrawlerTests : IDisposable
     {
-        private readonly HttpListener listener = new HttpListener();
+        private readonly TestSite site;
         private readonly ConcurrentBag<string> requested = new ConcurrentBag<string>();
         private readonly Uri root;
 
         public SiteCrawlerTests()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            root = new Uri("http://127.0.0.1:" + port + "/");
-            listener.Prefixes.Add(root.ToString());
-            listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
+            site = new TestSite(Serve);
+            root = site.Root;
         }
 
         public void Dispose()
         {
-            listener.Close();
+            site.Dispose();
         }
 
-        private void Serve()
+        private void Serve(HttpListenerContext context)
         {
-            while (listener.IsListening)
+            string path = context.Request.Url.AbsolutePath;
+            requested.Add(path);
+            var response = context.Response;
+            string type = "text/html; charset=utf-8", body = null;
+            byte[] bytes = null;
+            switch (path)
             {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); }
-                catch (Exception) { return; }
-                string path = context.Request.Url.AbsolutePath;
-                requested.Add(path);
-                var response = context.Response;
-                string type = "text/html; charset=utf-8", body = null;
-                byte[] bytes = null;
-                switch (path)
-                {
-                    case "/robots.txt": type = "text/plain"; body = "User-agent: *\nDisallow: /private\nSitemap: " + root + "sitemap.xml\n"; break;
-                    case "/sitemap.xml":
-                        type = "application/xml";
-                        body = "<urlset xmlns=\"http://www.sitemaps.org/schemas/sitemap/0.9\"><url><loc>" + root + "a</loc></url><url><loc>" + root + "private</loc></url></urlset>";
-                        break;
-                    case "/":
-                        body = "<html><head><title>Home</title></head><body><a href=\"/a\">a</a> <a href=\"/private\">p</a> " +
-                               "<a href=\"/old\">old</a> <a href=\"/missing\">m</a> <a href=\"http://localhost:" + root.Port + "/ext\">ext</a> " +
-                               "<img src=\"/img.png\"></body></html>";
-                        break;
-                    case "/a": body = "<html><body><a href=\"/b\">b</a> <a href=\"/\">home</a></body></html>"; break;
-                    case "/b": case "/new": body = "<html><body>leaf</body></html>"; break;
-                    case "/old": response.StatusCode = 301; response.RedirectLocation = "/new"; break;
-                    case "/img.png": type = "image/png"; bytes = new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }; break;
-                    default:
-                        if (path.StartsWith("/n/", StringComparison.Ordinal))
-                        {
-                            int n = int.Parse(path.Substring(3));
-                            Thread.Sleep(50);
-                            body = "<html><body><a href=\"/n/" + (n + 1) + "\">next</a> <a href=\"/n/" + (n + 1000) + "\">other</a></body></html>";
-                        }
-                        else { response.StatusCode = 404; body = "<html><body>not here</body></html>"; }
-                        break;
-                }
-                bytes = bytes ?? (body != null ? Encoding.UTF8.GetBytes(body) : new byte[0]);
-                response.ContentType = type;
-                response.ContentLength64 = bytes.Length;
-                response.OutputStream.Write(bytes, 0, bytes.Length);
-                response.Close();
+                case "/robots.txt": type = "text/plain"; body = "User-agent: *\nDisallow: /private\nSitemap: " + root + "sitemap.xml\n"; break;
+                case "/sitemap.xml":
+                    type = "application/xml";
+                    body = "<urlset xmlns=\"http://www.sitemaps.org/schemas/sitemap/0.9\"><url><loc>" + root + "a</loc></url><url><loc>" + root + "private</loc></url></urlset>";
+                    break;
+                case "/":
+                    body = "<html><head><title>Home</title></head><body><a href=\"/a\">a</a> <a href=\"/private\">p</a> " +
+                           "<a href=\"/old\">old</a> <a href=\"/missing\">m</a> <a href=\"http://localhost:" + root.Port + "/ext\">ext</a> " +
+                           "<img src=\"/img.png\"></body></html>";
+                    break;
+                case "/a": body = "<html><body><a href=\"/b\">b</a> <a href=\"/\">home</a></body></html>"; break;
+                case "/b": case "/new": body = "<html><body>leaf</body></html>"; break;
+                case "/old": response.StatusCode = 301; response.RedirectLocation = "/new"; break;
+                case "/img.png": type = "image/png"; bytes = new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }; break;
+                default:
+                    if (path.StartsWith("/n/", StringComparison.Ordinal))
+                    {
+                        int n = int.Parse(path.Substring(3));
+                        Thread.Sleep(50);
+                        body = "<html><body><a href=\"/n/" + (n + 1) + "\">next</a> <a href=\"/n/" + (n + 1000) + "\">other</a></body></html>";
+                    }
+                    else { response.StatusCode = 404; body = "<html><body>not here</body></html>"; }
+                    break;
             }
+            bytes = bytes ?? (body != null ? Encoding.UTF8.GetBytes(body) : new byte[0]);
+            response.ContentType = type;
+            response.ContentLength64 = bytes.Length;
+            response.OutputStream.Write(bytes, 0, bytes.Length);
+            response.Close();
         }
 
         private CrawlingSessionParameters Params(string start)
