@@ -1,8 +1,8 @@
 #!/bin/bash
 # Builds the whole solution and runs the xunit tests under Mono (inside xvfb-run when there is no
-# display), then prints the totals as "N passed, N failed". The tests that run the program's own
-# Main (namespace BrameVel.Tests.Jobs, under tests/BrameVel.Tests/Program) run one class a process:
-# each program holds the single-instance slot and its own WinForms domain while it lives.
+# display), then prints the totals as "N passed, N failed". Each test class runs in a mono process
+# of its own: a program run by the tests (namespace BrameVel.Tests.Jobs) holds the single-instance
+# slot and its own WinForms domain while it lives.
 set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
@@ -14,14 +14,26 @@ status=0
 rm -f bin/Release/test-results*.xml
 # The tests run in the runner's own domain (-appdomains denied): Mono's unload of a test domain at
 # the end of a run can deadlock with the timers of the tests' HTTP listeners. The time limit sits on
-# mono itself, which a TERM sent to xvfb-run never reaches.
+# mono itself, which a TERM sent to xvfb-run never reaches. Mono 6.8 at times aborts natively
+# (a double free inside its JIT, at no fixed test, in about one full run of four on a new machine);
+# a class whose process printed Mono's native crash report runs once more, and the report stays in
+# the output.
 run() {
-    local xml=$1; shift
-    $xvfb timeout -k 30 600 mono "$runner" bin/Release/BrameVel.Tests.dll -noshadow -parallel none -appdomains denied -xml "bin/Release/$xml" "$@" || status=1
+    local class=$1 xml=bin/Release/test-results-$1.xml log=bin/Release/test-output-$1.log
+    for try in 1 2; do
+        rm -f "$xml"
+        $xvfb timeout -k 30 300 mono "$runner" bin/Release/BrameVel.Tests.dll -noshadow -parallel none \
+            -appdomains denied -xml "$xml" -class "$class" 2>&1 | tee "$log" && return
+        grep -q "Native Crash Reporting" "$log" || break
+        echo "== $class: mono crashed natively, run again"
+    done
+    status=1
 }
-run test-results.xml -nonamespace BrameVel.Tests.Jobs
-for class in $(sed -n 's/^    public class \([A-Za-z]*Tests\)\b.*/\1/p' tests/BrameVel.Tests/Program/*.cs); do
-    run "test-results-$class.xml" -class "BrameVel.Tests.Jobs.$class"
+for file in $(find tests/BrameVel.Tests -name "*.cs"); do
+    namespace=$(sed -n 's/^namespace \([A-Za-z.]*\).*/\1/p' "$file")
+    for class in $(sed -n 's/^    public \(sealed \)\?class \([A-Za-z]*Tests\)\b.*/\2/p' "$file"); do
+        run "$namespace.$class"
+    done
 done
 python3 - <<'PY'
 import glob, xml.etree.ElementTree as ET
