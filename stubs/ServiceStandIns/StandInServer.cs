@@ -171,6 +171,9 @@ namespace BrameVel.ServiceStandIns
             {
                 byte[] bytes = Encoding.UTF8.GetBytes(reply.Body);
                 context.Response.StatusCode = reply.Status;
+                // No connection is kept: Mono's listener drops one idle for 15 s, and a client that
+                // reuses it then fails its request.
+                context.Response.KeepAlive = false;
                 context.Response.ContentType = reply.ContentType;
                 foreach (KeyValuePair<string, string> header in reply.Headers)
                     context.Response.Headers[header.Key] = header.Value;

@@ -108,8 +108,9 @@ namespace BrameVel.Tests.BL
                 catch (Exception) { return; }
                 ThreadPool.QueueUserWorkItem(_ =>
                 {
-                    // a client that went away must not end the test run
-                    try { respond(context); }
+                    // a client that went away must not end the test run; no connection is kept
+                    // (Mono's listener drops one idle for 15 s, and a client reusing it then fails)
+                    try { context.Response.KeepAlive = false; respond(context); }
                     catch (Exception) { }
                 });
             }
