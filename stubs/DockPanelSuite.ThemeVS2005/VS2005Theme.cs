@@ -5,6 +5,7 @@
  * empty: a tab strip that lays out, paints and hit-tests the tabs of a pane, and a caption that
  * shows the title of a tool window pane.
  */
+using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
@@ -20,7 +21,7 @@ namespace WeifenLuo.WinFormsUI.Docking
             {
                 defaults = panel.Theme.Extender;
             }
-            Extender.AutoHideStripFactory = defaults.AutoHideStripFactory;
+            Extender.AutoHideStripFactory = Type.GetType("Mono.Runtime") != null ? new BackAutoHideStripFactory(defaults.AutoHideStripFactory) : defaults.AutoHideStripFactory;
             Extender.AutoHideWindowFactory = defaults.AutoHideWindowFactory;
             Extender.DockIndicatorFactory = defaults.DockIndicatorFactory;
             Extender.DockOutlineFactory = defaults.DockOutlineFactory;
@@ -33,6 +34,28 @@ namespace WeifenLuo.WinFormsUI.Docking
             Extender.WindowSplitterControlFactory = defaults.WindowSplitterControlFactory;
             Extender.DockPaneStripFactory = new StripFactory();
             Extender.DockPaneCaptionFactory = new CaptionFactory();
+        }
+
+        /// <summary>
+        /// The default auto-hide strip spans the whole dock panel and shows only its edges through a
+        /// Region, by which Mono's X11 driver doesn't shape a child window; so under Mono it goes behind
+        /// the dock windows each time the panel lays them out (its edges lie where no dock window is).
+        /// </summary>
+        private class BackAutoHideStripFactory : DockPanelExtender.IAutoHideStripFactory
+        {
+            private readonly DockPanelExtender.IAutoHideStripFactory factory;
+
+            public BackAutoHideStripFactory(DockPanelExtender.IAutoHideStripFactory factory)
+            {
+                this.factory = factory;
+            }
+
+            public AutoHideStripBase CreateAutoHideStrip(DockPanel panel)
+            {
+                AutoHideStripBase strip = factory.CreateAutoHideStrip(panel);
+                panel.Layout += (sender, e) => strip.SendToBack();
+                return strip;
+            }
         }
 
         private class StripFactory : DockPanelExtender.IDockPaneStripFactory
