@@ -1,9 +1,9 @@
 /*
  * The navigation pane docked at the left of the main window. Each main menu handed to AddPanels
  * becomes a collapsible panel titled like the menu, holding one link per command of that menu; a
- * link follows its menu item, so it shows the same text, image, availability and enabled state,
- * and clicking it clicks the menu item. Clicks are ignored while ProcessClicks is false, as during
- * startup and project loading.
+ * link follows its menu item, so it shows the same text, image (not under Mono), availability and
+ * enabled state, and clicking it clicks the menu item. Clicks are ignored while ProcessClicks is
+ * false, as during startup and project loading.
  */
 using System;
 using System.Collections.Generic;
@@ -85,13 +85,16 @@ namespace BrameVel.WinFormGui.Forms
 
         private LinkLabel CreateLink(ToolStripMenuItem menuItem)
         {
+            // Mono's LinkLabel draws its image inside the padding, over the text, and clips the text
+            // by the padding twice, which cut the text at the left: there a link shows its text alone.
+            bool mono = Type.GetType("Mono.Runtime") != null;
             var link = new LinkLabel
             {
                 AutoSize = true,
                 Text = StripMnemonic(menuItem.Text),
-                Image = menuItem.Image,
+                Image = mono ? null : menuItem.Image,
                 ImageAlign = ContentAlignment.MiddleLeft,
-                Padding = new Padding(menuItem.Image != null ? 18 : 0, 0, 0, 0),
+                Padding = new Padding(menuItem.Image != null && !mono ? 18 : 0, 0, 0, 0),
                 LinkBehavior = LinkBehavior.HoverUnderline,
                 Visible = menuItem.Available,
                 Enabled = menuItem.Enabled,
