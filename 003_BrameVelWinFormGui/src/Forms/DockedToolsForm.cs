@@ -1083,8 +1083,8 @@ namespace BrameVel.WinFormGui.Forms
                 if (line < 0)
                     line = 0;
 
-                // Same shift for the column: Positions 5 gives start 4, and Positions 0 gives 0.
-                int start = coord.Positions - 1;
+                // The column is already 0-based (the parser's LinePosition), so it is the start.
+                int start = coord.Positions;
                 if (start < 0)
                     start = 0;
 
