@@ -1,11 +1,11 @@
 /*
  * Drives a panel that lists validation issues for the selected page, filtered by the view's error,
- * warning and information toggles. SetContent resets the panel and then takes one of two paths.
- * HTML pages bind results already stored on the PageHolder. XML sitemaps are validated on a
- * background thread, and their issues arrive one by one through events into AddIssue. Both paths
- * share the issue list, the filter flags and the current sitemap URI, and issues from an earlier
- * sitemap are dropped by URI. DoShowInCode and DoShowInDom turn the selected row into a location
- * event.
+ * warning and information toggles. SetContent keeps the panel as it is for the page it shows;
+ * for another page it resets the panel and then takes one of two paths. HTML pages bind results
+ * already stored on the PageHolder. XML sitemaps are validated on a background thread, and their
+ * issues arrive one by one through events into AddIssue. Both paths share the issue list, the
+ * filter flags and the current sitemap URI, and issues from an earlier sitemap are dropped by URI.
+ * DoShowInCode and DoShowInDom turn the selected row into a location event.
  */
 using System;
 using System.Collections.Generic;
@@ -108,16 +108,16 @@ namespace BrameVel.WinFormGui.Controls {
         }
 
         public void SetContent(PageHolder pageHolder) {
-            // The panel is emptied and disabled before any other check, so every path below starts
-            // from a blank, disabled state.
+            // This returns when both the new and the current holder are null, or when both exist
+            // and refer to the same Page, so the panel keeps what it shows for that page.
+            if (!(pageHolder != null || this.pageHolder != null) || pageHolder != null && this.pageHolder != null && pageHolder.Page == this.pageHolder.Page ) return;
+            // Otherwise the panel is emptied and disabled, so every path below starts from a blank,
+            // disabled state.
             list = new List<BrameVel.BL.ValidationDescriptor>();
             view.SortableBind(list);
             view.ResetUIState();
             view.EnableIt(false);
             view.ShowHideSitemapControls(false);
-            // This returns when both the new and the current holder are null, or when both exist
-            // and refer to the same Page.
-            if (!(pageHolder != null || this.pageHolder != null) || pageHolder != null && this.pageHolder != null && pageHolder.Page == this.pageHolder.Page ) return;
 
             if ( view.IsSomethingDisposed() ) return;
 
