@@ -108,9 +108,11 @@ namespace BrameVel.BL
 
                 // The truncation notice is added only when the input was truncated and at least
                 // one TagNotClosed error was seen.
+                // The notices are of the errors' type too: Mono's binding takes the columns from
+                // the first row's type, and a plain ValidationDescriptor row could not be read.
                 if (truncated && errorsCount > 0)
                 {
-                    var ut = new ValidationDescriptor()
+                    var ut = new HtmlValidationDescriptor()
                     {
                         Message = BLStrings.HtmlValidatorValidationTruncated,
                         Severity = SeverityType.Info,
@@ -127,7 +129,7 @@ namespace BrameVel.BL
                 // the tag messages.
                 int cmpls = errorsAndWarningsCount + warningsCount;
                 string completed = string.Format(CultureInfo.InvariantCulture, BLStrings.XmlValidatorValidationCompleted, cmpls);
-                var vdcompl = new ValidationDescriptor()
+                var vdcompl = new HtmlValidationDescriptor()
                 {
                     Message = completed,
                     Severity = SeverityType.Info,
