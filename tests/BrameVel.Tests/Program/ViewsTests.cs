@@ -6,8 +6,9 @@
  * in the save dialog. A stored screenshot of a crawled page is browsed from Screen shots › View
  * domain screenshots, the page menu's Screenshot history and the session's Screenshot pane, and
  * removing it asks first, then deletes it. The validation pane shows the results of the selected
- * page and none for an error answer; the international suggestions tab's plain text and language
- * directives panes show the page chosen in its grid.
+ * page, again when that page is chosen anew after another pane and page, and none for an error
+ * answer; the international suggestions tab's plain text and language directives panes show the
+ * page chosen in its grid.
  */
 using System;
 using System.Drawing;
@@ -203,6 +204,15 @@ namespace BrameVel.Tests.Jobs
                 PanesTests.SelectPage(view, "/");
                 InApp.Ui(() => typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pane, new object[] { EventArgs.Empty }));
                 InApp.WaitUntil(() => panel.Enabled && rows.Rows.Count > 0 && rows.Rows[0].DataBoundItem is BrameVel.BL.ValidationDescriptor);
+
+                // another pane clicked, a second page chosen and then the first again: the pane
+                // shows the first page's results again
+                var other = PanesTests.Pane<HeadingsWindow>(view);
+                InApp.Ui(() => typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(other, new object[] { EventArgs.Empty }));
+                PanesTests.SelectPage(view, "/dup");
+                PanesTests.SelectPage(view, "/");
+                InApp.Ui(() => typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pane, new object[] { EventArgs.Empty }));
+                InApp.WaitUntil(() => panel.Enabled && rows.Rows.Count > 0);
 
                 PanesTests.SelectPage(view, "/missing");
                 InApp.Ui(() => typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pane, new object[] { EventArgs.Empty }));
