@@ -3,8 +3,9 @@
  * site with an ASP.NET view state opens the crawl tab, whose DockedToolsForm creates every pane the
  * crawl feeds, and ends with the pages in its tree; the view state pane of the session view shows
  * the decoded tree of the selected page, the CSS/JS pane its scripts and styles with robots.txt's
- * verdict; a screenshot taken from an address ends in a stored screenshot or a shown failure. The
- * site is served in the program's domain.
+ * verdict, the links pane's Show in code highlights the link's tag in the HTML pane, and the
+ * validation pane lists a page's HTML errors and the summary; a screenshot taken from an address
+ * ends in a stored screenshot or a shown failure. The site is served in the program's domain.
  */
 using System;
 using System.Collections;
@@ -55,7 +56,7 @@ namespace BrameVel.Tests.Jobs
                     body = "<html><head><title>Views</title><link rel=\"stylesheet\" href=\"/s.css\"><script src=\"/private/p.js\"></script></head><body><form><input type=\"hidden\" name=\"__VIEWSTATE\" id=\"__VIEWSTATE\" value=\"" + ViewState + "\"></form>" +
                            "<h1>Views</h1><a href=\"/a\">a</a> <a href=\"/private\">p</a></body></html>";
                 else if (path == "/a")
-                    body = "<html><head><title>A</title></head><body><h1>A</h1><a href=\"/\">home</a></body></html>";
+                    body = "<html><head><title>A</title></head><body><h1>A</h1><p>an end tag with no start</b></p><a href=\"/\">home</a></body></html>";
                 else
                 {
                     context.Response.StatusCode = 404;
@@ -195,6 +196,58 @@ namespace BrameVel.Tests.Jobs
                 Assert.Equal("/private/p.js", script.Src);
                 Assert.Equal("/private", controller.GetBlockingPathDirectiveItem(script).BlockingDirective.PathDirective);
                 Assert.True(controller.GetBlockingPathDirectiveItem(style).Allowed);
+            });
+        }
+
+        [Fact]
+        public void LinksPaneShowInCode_HighlightsTheLinksTagInTheHtmlPane()
+        {
+            program.Run(() =>
+            {
+                Crawled();
+                InApp.Command(CommandType.ViewSession);
+                var view = InApp.Form<ViewSessionForm>();
+                var html = Pane<BrameVel.WinFormGui.Tools.HtmlWindow>(view);
+                var links = Pane<PageLinksWindow>(view);
+                SelectPage(view, "/");
+                // a click on each pane's tab loads the selected page into it
+                foreach (Form pane in new Form[] { html, links })
+                    InApp.Ui(() => typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pane, new object[] { EventArgs.Empty }));
+                var grid = InApp.Control<DataGridView>(links, "dataGrid");
+                var editor = InApp.Control<ICSharpCode.TextEditor.TextEditorControl>(html, "textEditor");
+                InApp.WaitUntil(() => grid.Rows.Count == 2 && editor.Text.Contains("<h1>Views</h1>"));
+
+                // the link's menu: Show in code selects the link's opening "<a" in the HTML pane
+                InApp.Ui(() => grid.CurrentCell = grid.Rows[0].Cells[1]);
+                InApp.Post(((ToolStripMenuItem)InApp.Field(links, "miShowInCode")).PerformClick);
+                var selection = InApp.Ui(() => editor.ActiveTextAreaControl.TextArea.SelectionManager);
+                var selected = selection.GetType().GetProperty("SelectedText", BindingFlags.Instance | BindingFlags.NonPublic);
+                InApp.WaitUntil(() => (string)selected.GetValue(selection) != "");
+                Assert.Equal("<a", InApp.Ui(() => (string)selected.GetValue(selection)));
+            });
+        }
+
+        [Fact]
+        public void ValidationPane_ListsThePagesHtmlErrorsAndTheSummary()
+        {
+            program.Run(() =>
+            {
+                Crawled();
+                InApp.Command(CommandType.ViewSession);
+                var view = InApp.Form<ViewSessionForm>();
+                var pane = Pane<ValidationWindow>(view);
+                var rows = InApp.Control<DataGridView>(pane, "dataGrid");
+                SelectPage(view, "/a");
+                InApp.Ui(() => typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pane, new object[] { EventArgs.Empty }));
+                InApp.WaitUntil(() => rows.Rows.Count == 2);
+
+                // each row's message as the grid shows it: the stray end tag, then the summary
+                var messages = InApp.Ui(() => rows.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["colMessage"].FormattedValue).ToList());
+                var items = InApp.Ui(() => rows.Rows.Cast<DataGridViewRow>().Select(r => (BrameVel.BL.ValidationDescriptor)r.DataBoundItem).ToList());
+                Assert.Equal(items.Select(i => i.Message), messages);
+                Assert.Contains("</b>", messages[0]);
+                Assert.Equal(BrameVel.BL.ValidationDescriptor.SeverityType.Error, items[0].Severity);
+                Assert.Equal(BrameVel.BL.ValidationDescriptor.SeverityType.Info, items[1].Severity);
             });
         }
 
