@@ -991,7 +991,10 @@ namespace BrameVel.WinFormGui
                     }
                     break;
                 case CommandType.FilterCustom:
-                    tabsHelper.CreateOrSelectTab( e.CommandType , null ) ;
+                    // A command that carries a filter (find pages linking to a URL) opens the tabular
+                    // view of its session filtered by it, as the custom filter editor's Apply does.
+                    if ( e.CustomFilter != null ) TheApp.Instance.Commands.Invoke( CommandType.ViewTabular , e.CrawlingSession , null , e.StartMode , null , null , null , -1 , e.CustomFilter ) ;
+                    else tabsHelper.CreateOrSelectTab( e.CommandType , null ) ;
                     break;
                 //--------------------------------
                 case CommandType.DataExtraction:
