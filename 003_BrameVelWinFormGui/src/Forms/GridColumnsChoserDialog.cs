@@ -94,8 +94,10 @@ namespace BrameVel.WinFormGui.Forms
                 // A null value counts as unchecked, so null becomes true and true becomes false.
                 vCheckBoxCell.Value = !(vCheckBoxCell.Value != null && (bool)vCheckBoxCell.Value);
                 // Refreshing, marking the cell dirty and ending the edit push the new value into
-                // the bound column's Visible before the target grid is told.
-                this.dataGrid.RefreshEdit();
+                // the bound column's Visible before the target grid is told. Mono's check-box cell
+                // has no editing control to refresh (RefreshEdit throws); its click has already
+                // toggled the edited value, which ending the edit commits.
+                if (Type.GetType("Mono.Runtime") == null) this.dataGrid.RefreshEdit();
                 this.dataGrid.NotifyCurrentCellDirty(true);
                 this.dataGrid.EndEdit();
                 this.controller.FireColumnVisibilityChanged();
