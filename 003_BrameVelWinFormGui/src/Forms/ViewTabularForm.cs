@@ -39,8 +39,9 @@ namespace BrameVel.WinFormGui.Forms
         private ViewTabularFormController controller;
         /// <summary>
         /// Maps the key from SiteTreeController.GetPageKey to the grid row showing that page,
-        /// compared ordinally under the invariant culture. It is filled only by dataGrid_RowsAdded,
-        /// and a later row with the same key replaces the earlier one.
+        /// compared ordinally under the invariant culture. It is filled only by dataGrid_RowsAdded
+        /// (under Mono when a binding completes), and a later row with the same key replaces the
+        /// earlier one.
         /// </summary>
         private readonly Dictionary<string, DataGridViewRow> pageRows = new Dictionary<string, DataGridViewRow>(StringComparer.InvariantCulture);
 
@@ -132,6 +133,9 @@ namespace BrameVel.WinFormGui.Forms
             // Sorting and each completed data binding both clear the selection, so a fresh list
             // starts with no rows selected.
             dataGrid.DataBindingComplete += (sender, e) => dataGrid.ClearSelection();
+            // Mono's grid raises no RowsAdded for the rows bound through DataSource: all the bound
+            // rows are recorded when the binding completes.
+            if (Type.GetType("Mono.Runtime") != null) dataGrid.DataBindingComplete += (sender, e) => dataGrid_RowsAdded(sender, new DataGridViewRowsAddedEventArgs(0, dataGrid.Rows.Count));
             dataGrid.CellFormatting += dataGrid_CellFormatting;
             dataGrid.RowsAdded += dataGrid_RowsAdded;
             // Tells the grid how to get a URL from any bound CrawledPage; the three predicates
@@ -253,7 +257,7 @@ namespace BrameVel.WinFormGui.Forms
         public void GridSortableBind(ICollection<CrawledPage> pagesList, ExportContext context)
         {
             // Binding goes through the grid's sortable binding; each row added then passes through
-            // dataGrid_RowsAdded, which fills pageRows.
+            // dataGrid_RowsAdded (under Mono once the binding completes), which fills pageRows.
             dataGrid.SortableBind(pagesList, context);
         }
 
