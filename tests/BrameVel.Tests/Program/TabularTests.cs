@@ -1,0 +1,153 @@
+/*
+ * The tabular view of a stored session, through the program's own commands on a small site where
+ * one page is linked from three others: the grid's page menu Find pages linking to URL opens the
+ * tabular view of the session filtered to the pages that link to it; a click on a check box of the
+ * column chooser hides or shows the column and reports the change; Go to referrer moves the
+ * current row to the page's referrer. The site is served in the program's domain.
+ */
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using BrameVel.Spider.DB.Entities;
+using BrameVel.Tests.BL;
+using BrameVel.WinFormGui.Controls;
+using BrameVel.WinFormGui.Forms;
+using BrameVel.WinFormGui.ObjectModel;
+using Xunit;
+
+namespace BrameVel.Tests.Jobs
+{
+    public class TabularTests : IClassFixture<ProgramHost>
+    {
+        private readonly ProgramHost program;
+
+        public TabularTests(ProgramHost program)
+        {
+            this.program = program;
+        }
+
+        private static Uri site;
+
+        /// <summary>The site, served in the program's domain and crawled from the first call on.</summary>
+        private static void Crawled()
+        {
+            if (site != null)
+                return;
+            site = new TestSite(context =>
+            {
+                string path = context.Request.Url.AbsolutePath, body;
+                if (path == "/")
+                    body = "<a href=\"/a\">a</a> <a href=\"/b\">b</a> <a href=\"/c\">c</a> <a href=\"/d\">d</a>";
+                else if (path == "/a" || path == "/b" || path == "/c")
+                    body = "<a href=\"/t\">t</a>";
+                else if (path == "/d" || path == "/t")
+                    body = "<a href=\"/\">home</a>";
+                else
+                {
+                    context.Response.StatusCode = 404;
+                    body = "";
+                }
+                context.Response.ContentType = "text/html";
+                byte[] bytes = Encoding.UTF8.GetBytes("<html><head><title>" + path + "</title></head><body>" + body + "</body></html>");
+                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                context.Response.Close();
+            }).Root;
+            PanesTests.Crawl(site);
+        }
+
+        /// <summary>Views › View tabular on the crawled session, with its rows bound.</summary>
+        private static ViewTabularForm Tabular(out DataGridViewEx grid)
+        {
+            Crawled();
+            InApp.Command(CommandType.ViewTabular);
+            var tabular = InApp.Form<ViewTabularForm>(f => !f.Text.Contains("subset"));
+            var rows = grid = InApp.Control<DataGridViewEx>(tabular, "dataGrid");
+            InApp.WaitUntil(() => rows.Rows.Count > 0);
+            return tabular;
+        }
+
+        /// <summary>Makes the page's row the grid's current row, as a click on it does.</summary>
+        private static void Select(DataGridView grid, string path)
+        {
+            InApp.Ui(() =>
+            {
+                var row = grid.Rows.Cast<DataGridViewRow>().Single(r => ((CrawledPage)r.DataBoundItem).Path == path);
+                grid.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+            });
+        }
+
+        private static string Current(DataGridView grid)
+        {
+            return InApp.Ui(() => grid.CurrentRow == null ? null : ((CrawledPage)grid.CurrentRow.DataBoundItem).Path);
+        }
+
+        [Fact]
+        public void FindPagesLinkingToUrl_OpensTheTabularViewOfThePagesThatLinkToIt()
+        {
+            program.Run(() =>
+            {
+                DataGridViewEx grid;
+                var tabular = Tabular(out grid);
+                Select(grid, "/t");
+                var find = (ToolStripMenuItem)InApp.Field(tabular, "miFindPagesLinkingToURL");
+                InApp.Post(find.PerformClick);
+
+                var filtered = InApp.Form<ViewTabularForm>(f => f.Text.Contains("subset") && f.Text.Contains(site + "t"));
+                var rows = InApp.Control<DataGridViewEx>(filtered, "dataGrid");
+                InApp.WaitUntil(() => rows.Rows.Count > 0);
+                Assert.Equal(new[] { "/a", "/b", "/c" }, InApp.Ui(() => rows.Rows.Cast<DataGridViewRow>().Select(r => ((CrawledPage)r.DataBoundItem).Path).OrderBy(p => p).ToArray()));
+            });
+        }
+
+        [Fact]
+        public void ColumnChooser_CheckBoxClick_HidesOrShowsTheColumn_AndReportsIt()
+        {
+            program.Run(() =>
+            {
+                DataGridViewEx grid;
+                var tabular = Tabular(out grid);
+                int reported = 0;
+                InApp.Ui(() => grid.ColumnVisibilityChanged += (sender, e) => reported++);
+                var column = InApp.Ui(() => grid.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == "ContentType"));
+                var tools = InApp.Control<ToolStrip>(tabular, "tsTools");
+                InApp.Post(() => tools.Items["tsBtnShowHideColumns"].PerformClick());
+                var chooser = InApp.Form<GridColumsChoserDialog>();
+                var choices = InApp.Control<DataGridView>(chooser, "dataGrid");
+
+                // a click on the column's check box: the grid makes the cell current, then raises its content click
+                foreach (bool visible in new[] { false, true })
+                {
+                    InApp.Ui(() =>
+                    {
+                        var row = choices.Rows.Cast<DataGridViewRow>().Single(r => r.DataBoundItem == column);
+                        choices.CurrentCell = row.Cells["colVisible"];
+                        typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                            .Invoke(choices, new object[] { new DataGridViewCellEventArgs(choices.CurrentCell.ColumnIndex, row.Index) });
+                    });
+                    Assert.Equal(visible, InApp.Ui(() => column.Visible));
+                    Assert.Equal(visible ? 2 : 1, reported);
+                }
+                InApp.Ui(chooser.Close);
+            });
+        }
+
+        [Fact]
+        public void GoToReferrer_MovesTheCurrentRowToThePagesReferrer()
+        {
+            program.Run(() =>
+            {
+                DataGridViewEx grid;
+                var tabular = Tabular(out grid);
+                Select(grid, "/t");
+                string referrer = InApp.Ui(() => ((CrawledPage)grid.CurrentRow.DataBoundItem).GetPageReferrerFullUri().AbsolutePath);
+                Assert.Contains(referrer, new[] { "/a", "/b", "/c" });
+
+                var go = (ToolStripMenuItem)InApp.Field(tabular, "miGoToReferrer");
+                InApp.Ui(go.PerformClick);
+                Assert.Equal(referrer, Current(grid));
+            });
+        }
+    }
+}
