@@ -77,7 +77,9 @@ namespace BrameVel.Spider
                 if (locElLinfo.HasLineInfo())
                 {
                     sitemapUrl.LocLine = locElLinfo.LineNumber;
-                    sitemapUrl.LocPosition = locElLinfo.LinePosition;
+                    // An element's line info points at its name, one past the '<'; the position
+                    // kept is the 1-based one of the '<', as validation rows give it.
+                    sitemapUrl.LocPosition = locElLinfo.LinePosition - 1;
                 }
             }
 

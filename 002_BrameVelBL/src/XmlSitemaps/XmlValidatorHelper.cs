@@ -561,6 +561,10 @@ namespace BrameVel.BL.XmlSitemaps
     private void ValidationCallBack(object sender, System.Xml.Schema.ValidationEventArgs args)
     {
       SitemapValidationDescriptor vd;
+      // The reader's position is at the element's name: one past the '<' on a start tag, two past
+      // it on an end tag (where a wrong value is found); the row takes the '<'. Others stay.
+      System.Xml.XmlReader reader = sender as System.Xml.XmlReader;
+      int toBracket = reader == null ? 0 : reader.NodeType == System.Xml.XmlNodeType.Element ? 1 : reader.NodeType == System.Xml.XmlNodeType.EndElement ? 2 : 0;
       // Example: the same message three times gives one reported row, positioned at the first
       // occurrence, with Count 3, and CntErrors or CntWarnings raised by 3. Handlers hold that
       // same descriptor, so its Count keeps rising after it was reported.
@@ -572,7 +576,7 @@ namespace BrameVel.BL.XmlSitemaps
           IssueType = SitemapValidationDescriptor.EnumIssueType.SchemaValidation,
           Severity = GetSeverity(args.Severity),
           FirstOccurrenceLineNumber = args.Exception.LineNumber,
-          FirstOccurrenceLinePosition = args.Exception.LinePosition,
+          FirstOccurrenceLinePosition = args.Exception.LinePosition - toBracket,
           Count = 1
         };
         dicVal[args.Message] = vd;
