@@ -197,7 +197,12 @@ namespace BrameVel.WinFormGui.Controls
                 if (!dataGrid.IsHandleCreated)
                     return;
 
-                dataGrid.AddItem(valDescr);
+                // Mono's binding maps the columns by the first row's type, and an empty list was
+                // mapped by ValidationDescriptor's: the first row is bound anew, so its columns map.
+                if (Type.GetType("Mono.Runtime") != null && dataGrid.Rows.Count == 0)
+                    ColumnSorterHelper.BindSortableGrid(dataGrid, new List<ValidationDescriptor>() { valDescr });
+                else
+                    dataGrid.AddItem(valDescr);
             }
         }
 
