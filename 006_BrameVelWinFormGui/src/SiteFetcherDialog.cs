@@ -249,17 +249,8 @@ namespace BrameVel.WinFormGui
 
         protected override void SetSpecializedLocalText()
         {
-            var sessionName = ViewSessionForm.GetSessionNameForUI(
-                this.crawlParams.SessionName);
-            // A crawl by list has no base URI, so the title shows the localized list label instead
-            // of a host.
-            var what2crawl = crawlParams.BaseUri != null
-                ? crawlParams.BaseUri.Authority
-                : "(" + Strings.EnumCrawlTypeByList + ")";
-            var maskTitle = Strings.TitleCrawASiteMask;
-            var s = string.Format(CultureInfo.CurrentCulture,
-                maskTitle, what2crawl, sessionName);
-            Text = s;
+            // The controller holds the crawl's parameters and names the tab.
+            controller.SetSpecializedLocalText();
             base.SetSpecializedLocalText();
         }
         public bool CanClose { get { return controller.CanClose; } private set { } }

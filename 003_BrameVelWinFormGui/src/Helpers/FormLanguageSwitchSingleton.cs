@@ -28,7 +28,15 @@ namespace BrameVel.WinFormGui.Helpers
         public void ChangeLanguage(Control control)
         {
             var resources = new ComponentResourceManager(control.GetType());
-            string title = resources.GetString("$this.Text");
+            string title;
+            try
+            {
+                title = resources.GetString("$this.Text");
+            }
+            catch (MissingManifestResourceException)
+            {
+                title = null;
+            }
             if (title != null)
                 control.Text = title;
             UIHelper.RefreshUIText(control, resources);

@@ -170,15 +170,8 @@ namespace BrameVel.WinFormGui.Forms
         /// </summary>
         protected override void SetSpecializedLocalText()
         {
-            // Title
-            string name = ViewSessionForm.GetSessionNameForUI(crawlSession.SessionName);
-
-            string titleMask = Strings.TitleCrawlViewMask;
-            // The mask receives three arguments in order: domain, start date and session name,
-            // formatted with the current culture.
-            string title = string.Format(CultureInfo.CurrentCulture, titleMask, 
-                                          crawlSession.Domain, crawlSession.StartDate, name);
-            this.Text = title;
+            // Title: the controller holds the session and names the tab
+            controller.SetSpecializedLocalText();
           
             // Call base
             base.SetSpecializedLocalText();
