@@ -1,8 +1,8 @@
 /*
  * One crawl run as a stored record: when it ran, why it ended, how many URLs it fetched, and the
  * settings it ran with, plus its pages. StillRunning and BeingSaved are not stored; they tell the
- * views that the crawl or its saving is still going on. The values a running crawl updates raise
- * PropertyChanged.
+ * views that the crawl or its saving is still going on. Nor is CrawlDuration, worked out from the
+ * dates. The values a running crawl updates raise PropertyChanged.
  */
 using System;
 using System.Collections.Generic;
@@ -176,6 +176,14 @@ namespace BrameVel.Spider.DB.Entities
         {
             get { return beingSaved; }
             set { beingSaved = value; OnPropertyChanged("BeingSaved"); }
+        }
+
+        /// <summary>
+        /// Not stored: the time from the start to the end of the crawl; null while it has no end.
+        /// </summary>
+        public virtual TimeSpan? CrawlDuration
+        {
+            get { return EndDate - StartDate; }
         }
 
         protected virtual void OnPropertyChanged(string propertyName)
