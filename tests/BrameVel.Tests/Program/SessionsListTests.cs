@@ -2,7 +2,8 @@
  * The sessions list: a crawl of the test site, started as the menu starts it and ended in the
  * program's own crawl tab, adds its session to the project's sessions (the list is filled across
  * threads), and the tabular view opened through the program's command, which takes the one session
- * without asking, lists the pages stored for it.
+ * without asking, lists the pages stored for it. The Manage sessions and start page grids show each
+ * finished crawl's duration.
  */
 using System;
 using System.Linq;
@@ -23,6 +24,32 @@ namespace BrameVel.Tests.Jobs
         {
             using (var program = new ProgramHost())
                 program.Run(CrawlThenViewTabular);
+        }
+
+        [Fact]
+        public void TwoFinishedCrawls_ShowTheirDurations_InTheManageSessionsAndStartPageGrids()
+        {
+            using (var program = new ProgramHost())
+                program.Run(site =>
+                {
+                    PanesTests.Crawl(site);
+                    PanesTests.Crawl(site);
+                    InApp.WaitUntil(() => TheApp.Instance.Sessions.Count(s => s.EndDate != null) == 2 && DBBuilder.UnsavedItems == 0);
+                    InApp.Command(CommandType.ManageSessions);
+                    var manage = InApp.Control<DataGridView>(InApp.Form<ManageSessionsForm>(), "grid");
+                    var start = InApp.Control<DataGridView>(InApp.Ui(() => Application.OpenForms.OfType<StartPageForm>().Single()), "gridSessions");
+                    foreach (var grid in new[] { manage, start })
+                    {
+                        InApp.WaitUntil(() => grid.Rows.Count == 2);
+                        var shown = InApp.Ui(() => grid.Rows.Cast<DataGridViewRow>().Select(r => new
+                        {
+                            Session = (CrawlingSession)r.DataBoundItem,
+                            Duration = Convert.ToString(r.Cells["colCrawlDuration"].FormattedValue)
+                        }).ToList());
+                        foreach (var row in shown)
+                            Assert.Equal((row.Session.EndDate.Value - row.Session.StartDate).ToString(), row.Duration);
+                    }
+                });
         }
 
         static void CrawlThenViewTabular(Uri site)
