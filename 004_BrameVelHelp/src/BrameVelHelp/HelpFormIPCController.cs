@@ -89,81 +89,84 @@ namespace BrameVelHelp
             // One file is read and handled at a time: a SHOWN that the main program writes just
             // before CLOSE is then either handled already or still unread when CLOSE comes.
             lock (receiving)
-            {
-                // e.Name is relative to the watched folder; ReceiveMessage joins it to the path again.
-                string fileName = e.Name;
-                string message = ReceiveMessage(fileName);
-                if (message == null)
-                    return;
+                Receive(e);
+        }
 
-                // Send blocks the watcher thread until the command has run on the captured context.
-                syncContext.Send(new SendOrPostCallback(o =>
+        private void Receive(FileSystemEventArgs e)
+        {
+            // e.Name is relative to the watched folder; ReceiveMessage joins it to the path again.
+            string fileName = e.Name;
+            string message = ReceiveMessage(fileName);
+            if (message == null)
+                return;
+
+            // Send blocks the watcher thread until the command has run on the captured context.
+            syncContext.Send(new SendOrPostCallback(o =>
+            {
+                if (message == "SHOW")
+                    view.DoShow();
+                else if (message == "HIDE")
+                    view.DoHide();
+                else if (message == "CLOSE")
                 {
-                    if (message == "SHOW")
-                        view.DoShow();
-                    else if (message == "HIDE")
-                        view.DoHide();
-                    else if (message == "CLOSE")
+                    // A SHOWN still unread tells that the main program has just asked the
+                    // closing question itself, so help does not ask it again.
+                    string shown = ReceiveMessage("HelpClosingShown.tmp");
+                    if (shown != null)
+                        HelpClosingShown = bool.Parse(shown.Substring(6));
+                    view.DoClose();
+                }
+                else if (message.StartsWith("MOVE:"))
+                {
+                    try
                     {
-                        // A SHOWN still unread tells that the main program has just asked the
-                        // closing question itself, so help does not ask it again.
-                        string shown = ReceiveMessage("HelpClosingShown.tmp");
-                        if (shown != null)
-                            HelpClosingShown = bool.Parse(shown.Substring(6));
-                        view.DoClose();
-                    }
-                    else if (message.StartsWith("MOVE:"))
-                    {
-                        try
-                        {
-                            // Example: MOVE:10;20;800;600 gives x 10, y 20, width 800 and height 600;
-                            // fewer than four parts or non-numeric text throws, and the message is
-                            // dropped.
-                            message = message.Substring(5);
-                            string[] ss = message.Split(';');
-                            int x = int.Parse(ss[0]);
-                            int y = int.Parse(ss[1]);
-                            int w = int.Parse(ss[2]);
-                            int h = int.Parse(ss[3]);
-                            view.DoMoveAndResize(x, y, w, h);
-                        }
-                        catch (Exception)
-                        {
-                        }
-                    }
-                    else if (message.StartsWith("ID:"))
-                    {
-                        message = message.Substring(3);
-                        view.DoHelpId(message);
-                    }
-                    else if (message.StartsWith("LANG:"))
-                    {
+                        // Example: MOVE:10;20;800;600 gives x 10, y 20, width 800 and height 600;
+                        // fewer than four parts or non-numeric text throws, and the message is
+                        // dropped.
                         message = message.Substring(5);
-                        // Stored before the view is told, so GetLanguageName in the help controller
-                        // reads the new value.
-                        CurrentLanguage = message;
-                        view.DoLanguageChanged(message);
+                        string[] ss = message.Split(';');
+                        int x = int.Parse(ss[0]);
+                        int y = int.Parse(ss[1]);
+                        int w = int.Parse(ss[2]);
+                        int h = int.Parse(ss[3]);
+                        view.DoMoveAndResize(x, y, w, h);
                     }
-                    else if (message.StartsWith("THEME:"))
+                    catch (Exception)
                     {
-                        message = message.Substring(6);
-                        // Stored first because DoThemeChanged leads to GetUri, which reads
-                        // CurrentTheme.
-                        CurrentTheme = message;
-                        view.DoThemeChanged();
                     }
-                    else if (message.StartsWith("SHOWN:"))
-                    {
-                        message = message.Substring(6);
-                        // bool.Parse accepts only true or false, in any letter case.
-                        HelpClosingShown = bool.Parse(message);
-                    }
-                    else if (message == "ACTIVATED")
-                    {
-                        view.DoMainFormActivated();
-                    }
-                }), null);
-            }
+                }
+                else if (message.StartsWith("ID:"))
+                {
+                    message = message.Substring(3);
+                    view.DoHelpId(message);
+                }
+                else if (message.StartsWith("LANG:"))
+                {
+                    message = message.Substring(5);
+                    // Stored before the view is told, so GetLanguageName in the help controller
+                    // reads the new value.
+                    CurrentLanguage = message;
+                    view.DoLanguageChanged(message);
+                }
+                else if (message.StartsWith("THEME:"))
+                {
+                    message = message.Substring(6);
+                    // Stored first because DoThemeChanged leads to GetUri, which reads
+                    // CurrentTheme.
+                    CurrentTheme = message;
+                    view.DoThemeChanged();
+                }
+                else if (message.StartsWith("SHOWN:"))
+                {
+                    message = message.Substring(6);
+                    // bool.Parse accepts only true or false, in any letter case.
+                    HelpClosingShown = bool.Parse(message);
+                }
+                else if (message == "ACTIVATED")
+                {
+                    view.DoMainFormActivated();
+                }
+            }), null);
         }
 
         /// <summary>
