@@ -34,8 +34,8 @@ namespace BrameVel.Spider.Helper
         }
 
         /// <summary>
-        /// True when Magick.NET (the image library that writes WebP) can be loaded in this process;
-        /// checked once, on first use.
+        /// True when Magick.NET (the image library that writes WebP) runs in this process: a first
+        /// image is made, which needs its native library as well; checked once, on first use.
         /// </summary>
         public static bool CanRunMagick
         {
@@ -46,7 +46,8 @@ namespace BrameVel.Spider.Helper
         {
             try
             {
-                return Type.GetType("ImageMagick.MagickImage, Magick.NET-Q8-AnyCPU") != null;
+                using ((IDisposable)Activator.CreateInstance(Type.GetType("ImageMagick.MagickImage, Magick.NET-Q8-AnyCPU")))
+                    return true;
             }
             catch
             {

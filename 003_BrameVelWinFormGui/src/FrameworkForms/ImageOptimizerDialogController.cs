@@ -391,7 +391,10 @@ namespace BrameVel.WinFormGui.FrameworkForms
             try
             {
                 result = new Bitmap(width, height);
-                result.SetResolution(image.HorizontalResolution, image.VerticalResolution);
+                // libgdiplus reads 0 dpi from a JPEG whose header names no unit (GDI+ reads 96),
+                // which SetResolution refuses: the new bitmap then keeps its own.
+                if (image.HorizontalResolution > 0)
+                    result.SetResolution(image.HorizontalResolution, image.VerticalResolution);
 
                 using (Graphics g = Graphics.FromImage(result))
                 {
