@@ -579,6 +579,12 @@ namespace BrameVel.WinFormGui.Forms
         public void BindExpressionToUI(Expression expression)
         {
             //Bindings
+            // Mono's Clear leaves a binding subscribed to its control's changes, so it would still
+            // write into the previous expression: it is told never to write first.
+            if (Type.GetType("Mono.Runtime") != null)
+                foreach (Control control in new Control[] { txtExpressionName, txtExpressionValue, chkFirstOnly })
+                    foreach (Binding binding in control.DataBindings)
+                        binding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
             txtExpressionName.DataBindings.Clear();
             txtExpressionValue.DataBindings.Clear();
             cmbExtractWhat.DataBindings.Clear();
