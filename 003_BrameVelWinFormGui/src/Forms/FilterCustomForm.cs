@@ -205,6 +205,12 @@ namespace BrameVel.WinFormGui.Forms
 		{
 			this.ProcessEvents = false;
 
+			// Mono's Clear leaves a binding subscribed to its control's validation, so it would still
+			// write into the filter shown before: it is told never to write first.
+			if (Type.GetType("Mono.Runtime") != null)
+				foreach (Control control in new Control[] { this.txtFilterName, this.rbAnd, this.rbOr })
+					foreach (Binding binding in control.DataBindings)
+						binding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
 			// Old bindings must be removed first; adding a second binding for the same control
 			// property throws.
 			this.txtFilterName.DataBindings.Clear();
