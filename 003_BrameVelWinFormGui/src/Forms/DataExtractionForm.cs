@@ -990,6 +990,10 @@ namespace BrameVel.WinFormGui.Forms
         {
             ProcessEvents = false;
             //Bindings
+            // As in BindExpressionToUI: Mono's cleared binding would still write into the set shown before.
+            if (Type.GetType("Mono.Runtime") != null)
+                foreach (Binding binding in txtSetName.DataBindings)
+                    binding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
             txtSetName.DataBindings.Clear();
 
             if (expressionsSet != null)
