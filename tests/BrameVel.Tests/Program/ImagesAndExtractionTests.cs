@@ -1,0 +1,278 @@
+/*
+ * Stored images and the editors of expressions and filters, through the program's own commands on
+ * a small site of their own, served in the program's domain and crawled once with Store images on:
+ * the image optimizer shows a stored JPEG's size and writes it again at another quality, the HTML
+ * pane previews a stored PNG with its size, data extraction's second expression is edited alone
+ * and gives its own column (its set saved beside a second one, each under its own name), and a
+ * second custom filter is saved under its own name.
+ */
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using BrameVel.BL.Descriptors;
+using BrameVel.Spider.DB.Entities;
+using BrameVel.Tests.BL;
+using BrameVel.WinFormGui;
+using BrameVel.WinFormGui.Controls;
+using BrameVel.WinFormGui.Forms;
+using BrameVel.WinFormGui.FrameworkForms;
+using BrameVel.WinFormGui.ObjectModel;
+using Xunit;
+
+namespace BrameVel.Tests.Jobs
+{
+    public class ImagesAndExtractionTests : IClassFixture<ProgramHost>
+    {
+        private readonly ProgramHost program;
+
+        public ImagesAndExtractionTests(ProgramHost program)
+        {
+            this.program = program;
+        }
+
+        private static Uri site;
+
+        /// <summary>A JPEG as GDI+ writes one: red on the left, blue on the right, some noise.</summary>
+        private static byte[] Photo()
+        {
+            var random = new Random(1);
+            using (var bitmap = new Bitmap(64, 48))
+            using (var stream = new MemoryStream())
+            {
+                for (int x = 0; x < 64; x++)
+                    for (int y = 0; y < 48; y++)
+                        bitmap.SetPixel(x, y, x < 32 ? Color.FromArgb(230, random.Next(40), random.Next(40)) : Color.FromArgb(random.Next(40), random.Next(40), 230));
+                var jpeg = ImageCodecInfo.GetImageEncoders().First(e => e.MimeType == "image/jpeg");
+                var quality = new EncoderParameters(1);
+                quality.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, 100L);
+                bitmap.Save(stream, jpeg, quality);
+                return stream.ToArray();
+            }
+        }
+
+        private static byte[] Picture()
+        {
+            using (var bitmap = new Bitmap(40, 30))
+            using (var stream = new MemoryStream())
+            {
+                for (int x = 0; x < 40; x++)
+                    for (int y = 0; y < 30; y++)
+                        bitmap.SetPixel(x, y, Color.FromArgb(x * 6, y * 8, 100));
+                bitmap.Save(stream, ImageFormat.Png);
+                return stream.ToArray();
+            }
+        }
+
+        /// <summary>The site, served in the program's domain from the first call on.</summary>
+        private static Uri Site()
+        {
+            if (site != null)
+                return site;
+            byte[] photo = Photo(), picture = Picture();
+            return site = new TestSite(context =>
+            {
+                string path = context.Request.Url.AbsolutePath, type = "text/html; charset=utf-8";
+                byte[] bytes;
+                if (path == "/photo.jpg")
+                {
+                    type = "image/jpeg";
+                    bytes = photo;
+                }
+                else if (path == "/pic.png")
+                {
+                    type = "image/png";
+                    bytes = picture;
+                }
+                else if (path == "/")
+                    bytes = Encoding.UTF8.GetBytes("<html><head><title>Home</title></head><body><h1>Welcome</h1><img src=\"/photo.jpg\" alt=\"photo\"><img src=\"/pic.png\" alt=\"pic\"><a href=\"/about\">about</a></body></html>");
+                else if (path == "/about")
+                    bytes = Encoding.UTF8.GetBytes("<html><head><title>About us</title></head><body><h1>About</h1><a href=\"/\">home</a></body></html>");
+                else
+                {
+                    context.Response.StatusCode = 404;
+                    bytes = new byte[0];
+                }
+                context.Response.ContentType = type;
+                context.Response.ContentLength64 = bytes.Length;
+                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                context.Response.Close();
+            }).Root;
+        }
+
+        private static SiteFetcherDialog crawled;
+
+        /// <summary>Crawls the site once from Crawl › New crawl session, Store images on, as a user does.</summary>
+        private static SiteFetcherDialog Crawled()
+        {
+            if (crawled != null)
+                return crawled;
+            InApp.Command(CommandType.NewCrawl);
+            var form = InApp.Form<NewCrawlForm>();
+            InApp.Ui(() => InApp.Control<ComboBox>(form, "cmbAddress").Text = Site().ToString());
+            InApp.Ui(() => InApp.Control<CheckBox>(form, "chkStoreImages").Checked = true);
+            InApp.Post(InApp.Control<Button>(form, "btnFetch").PerformClick);
+            var crawl = InApp.Form<SiteFetcherDialog>();
+            InApp.WaitUntil(() => ((SiteFetcherDialogController)crawl.Controller).CanClose);
+            InApp.WaitUntil(() => TheApp.Instance.Sessions.Count == 1 && BrameVel.Spider.DB.DBBuilder.UnsavedItems == 0);
+            return crawled = crawl;
+        }
+
+        private static void ClickItem(Control form, string name)
+        {
+            InApp.Post(InApp.Item(form, name).PerformClick);
+        }
+
+        private static string[][] Rows(DataGridView grid)
+        {
+            return InApp.Ui(() => grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.FormattedValue)).ToArray()).ToArray());
+        }
+
+        [Fact]
+        public void ImageOptimizer_ShowsAStoredJpegsSize_AndWritesItAgainAtAnotherQuality()
+        {
+            program.Run(() =>
+            {
+                Crawled();
+                InApp.Menu("miImagesInspection");
+                var inspector = InApp.Form<ImagesInspectorForm>();
+                var grid = InApp.Control<DataGridView>(inspector, "grid");
+                InApp.WaitUntil(() => grid.Rows.Cast<DataGridViewRow>().Any(r => ((ImgDescriptor)r.DataBoundItem).Url.AbsolutePath == "/photo.jpg"));
+                InApp.Ui(() =>
+                {
+                    DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => ((ImgDescriptor)r.DataBoundItem).Url.AbsolutePath == "/photo.jpg");
+                    grid.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                });
+                ClickItem(inspector, "tsBtnOptimizeImage");
+
+                var dialog = InApp.Form<ImageOptimizerDialog>();
+                var controller = InApp.Field(dialog, "controller");
+                // the dialog has loaded the image once its format shows, and found its quality once
+                // the controller takes the user's changes again
+                InApp.WaitUntil(() => InApp.Control<TextBox>(dialog, "txtOriginalFormat").Text == "JPEG" && !(bool)InApp.Field(controller, "ignoreUIevents"));
+                Assert.Equal("64", InApp.Ui(() => InApp.Control<TextBox>(dialog, "txtOriginalWidth").Text));
+                Assert.Equal("48", InApp.Ui(() => InApp.Control<TextBox>(dialog, "txtOriginalHeight").Text));
+                InApp.Ui(() => InApp.Control<NumericPicker>(dialog, "nupQuality").Value = 40);
+                Assert.True(InApp.Ui(() => InApp.Control<Button>(dialog, "btnOK").Enabled));
+
+                string file = Path.Combine(Path.GetTempPath(), "bv-optimized-" + Guid.NewGuid().ToString("N") + ".jpg");
+                InApp.Post(InApp.Control<Button>(dialog, "btnOK").PerformClick);
+                // Mono's save dialog: the file name, then Save
+                var save = InApp.Form<Form>(f => f.Modal && f.GetType().Name == "DialogForm");
+                InApp.Ui(() => save.Controls.Cast<Control>().OfType<ComboBox>().First(c => c.Text == "photo.jpg").Text = file);
+                InApp.Post(() => save.Controls.Cast<Control>().OfType<Button>().First(b => b.Text == "Save").PerformClick());
+                var saved = InApp.Form<Form>(f => f.GetType().Name == "MessageBoxForm");
+                InApp.Ui(saved.Close);
+
+                byte[] written = File.ReadAllBytes(file);
+                File.Delete(file);
+                Assert.NotEqual(Photo().Length, written.Length);
+                using (var image = new Bitmap(new MemoryStream(written)))
+                {
+                    Assert.Equal(new Size(64, 48), image.Size);
+                    // the picture itself, red on the left and blue on the right
+                    Assert.True(image.GetPixel(8, 24).R > 150 && image.GetPixel(8, 24).B < 100, image.GetPixel(8, 24).ToString());
+                    Assert.True(image.GetPixel(56, 24).B > 150 && image.GetPixel(56, 24).R < 100, image.GetPixel(56, 24).ToString());
+                }
+            });
+        }
+
+        [Fact]
+        public void HtmlPane_PreviewsAStoredPng_WithItsSize()
+        {
+            program.Run(() =>
+            {
+                var tab = Crawled();
+                var pane = PanesTests.Pane<BrameVel.WinFormGui.Tools.HtmlWindow>(tab);
+                // a click on the pane's tab makes it the current one
+                InApp.Ui(() => typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pane, new object[] { EventArgs.Empty }));
+                PanesTests.SelectPage(tab, "/pic.png");
+
+                var format = InApp.Control<TextBox>(pane, "txtImgFormat");
+                var size = InApp.Control<TextBox>(pane, "txtImgSize");
+                InApp.WaitUntil(() => format.Text == "PNG");
+                InApp.WaitUntil(() => size.Text != "?", true, 20);
+                Assert.Equal("40 x 30 px", InApp.Ui(() => size.Text));
+                Assert.Equal(new Size(40, 30), InApp.Ui(() => ((ImageViewer)InApp.Field(pane, "imageViewer")).Image.Size));
+            });
+        }
+
+        [Fact]
+        public void DataExtraction_TheSecondExpressionIsEditedAlone_AndGivesItsOwnColumn()
+        {
+            program.Run(() =>
+            {
+                Crawled();
+                InApp.Menu("miDataExtraction");
+                var form = InApp.Form<DataExtractionForm>();
+                // the stored sets are read before a user starts a new one (their reading deselects the set)
+                InApp.WaitUntil(() => form.ExpressionSets != null && !((DataExtractionFormController)form.Controller).LoadingData);
+                ClickItem(form, "tsmiNew");
+                var name = InApp.Control<TextBox>(form, "txtExpressionName");
+                var value = InApp.Control<TextBox>(form, "txtExpressionValue");
+                InApp.WaitUntil(() => value.Enabled);
+                InApp.Ui(() => { name.Text = "Heading"; value.Text = "//h1"; });
+                ClickItem(form, "tsNewButton");
+                InApp.WaitUntil(() => name.Text != "Heading");
+                InApp.Ui(() => { name.Text = "PageTitle"; value.Text = "//title"; });
+                Assert.Equal(new[] { "Heading", "PageTitle" }, InApp.Ui(() => InApp.Control<ListBox>(form, "lsbExpressions").Items.Cast<object>().Select(Convert.ToString).ToArray()));
+                ClickItem(form, "tsApplyExpression");
+                var grid = InApp.Control<DataGridView>(form, "dgResults");
+                InApp.WaitUntil(() => grid.Rows.Count > 0);
+
+                string root = Site().ToString();
+                Assert.Equal(new[] { root, "Home", "Welcome", "Home" }, Rows(grid).Single(r => r[0] == root));
+                Assert.Equal(new[] { root + "about", "About us", "About", "About us" }, Rows(grid).Single(r => r[0] == root + "about"));
+
+                // the set saved under a name typed in (then a click into the value), and a new set
+                // saved under its own name
+                var setName = InApp.Control<TextBox>(form, "txtSetName");
+                InApp.Ui(() => { form.ActiveControl = setName; setName.Text = "First"; form.ActiveControl = value; });
+                ClickItem(form, "tsSaveColumnsSet");
+                InApp.WaitUntil(() => !InApp.Item(form, "tsSaveColumnsSet").Enabled, true, 30);
+                ClickItem(form, "tsmiNew");
+                InApp.WaitUntil(() => setName.Text != "First");
+                InApp.Ui(() => { form.ActiveControl = setName; setName.Text = "Second"; form.ActiveControl = value; value.Text = "//h1"; });
+                ClickItem(form, "tsSaveColumnsSet");
+                InApp.WaitUntil(() => !InApp.Item(form, "tsSaveColumnsSet").Enabled, true, 30);
+                var sets = InApp.Ui(() => form.ExpressionSets.Cast<ExpressionsSet>().ToList());
+                Assert.Equal(new[] { "First", "Second" }, sets.Select(x => x.Name));
+                Assert.Equal(new[] { "//h1", "//title" }, InApp.Ui(() => sets[0].Expressions.Select(x => x.Value).ToArray()));
+            });
+        }
+
+        [Fact]
+        public void CustomFilter_ASecondFilter_IsSavedUnderItsOwnName()
+        {
+            program.Run(() =>
+            {
+                Crawled();
+                InApp.Menu("miCustomFilter");
+                var form = InApp.Form<FilterCustomForm>();
+                // the stored filters are read before a user starts a new one (their reading deselects the filter)
+                InApp.WaitUntil(() => form.CustomFilters != null && !((FilterCustomFormController)form.Controller).LoadingData);
+                var name = InApp.Control<TextBox>(form, "txtFilterName");
+                var value = InApp.Control<TextBox>(form, "txtValue");
+                foreach (string filter in new[] { "Alpha", "Beta" })
+                {
+                    ClickItem(form, "newFilterToolStripMenuItem");
+                    InApp.WaitUntil(() => name.Enabled && name.Text != "Alpha");
+                    // typed in as a user does: the name, then a click into the criterion's value
+                    InApp.Ui(() => { form.ActiveControl = name; name.Text = filter; });
+                    ClickItem(form, "btnAddNew");
+                    InApp.WaitUntil(() => value.Enabled);
+                    InApp.Ui(() => { form.ActiveControl = value; value.Text = "Home"; });
+                    ClickItem(form, "btnUpdate");
+                    ClickItem(form, "tsSaveButton");
+                    InApp.WaitUntil(() => !InApp.Item(form, "tsSaveButton").Enabled, true, 30);
+                }
+
+                Assert.Equal(new[] { "Alpha", "Beta" }, InApp.Ui(() => form.CustomFilters.Cast<CustomFilter>().Select(f => f.Name).ToArray()));
+            });
+        }
+    }
+}
