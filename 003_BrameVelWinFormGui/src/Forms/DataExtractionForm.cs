@@ -907,11 +907,11 @@ namespace BrameVel.WinFormGui.Forms
 
         /// <summary>
         /// Validating the active control commits OnValidation bindings, such as the set name in
-        /// txtSetName, to their source.
+        /// txtSetName, to their source. Mono's Validate does nothing; its ValidateChildren validates.
         /// </summary>
         public void ValidateForm()
         {
-            Validate();
+            if (Type.GetType("Mono.Runtime") != null) ValidateChildren(); else Validate();
         }
 
         private void tsDiscardColumnsSet_Click(object sender, EventArgs e)

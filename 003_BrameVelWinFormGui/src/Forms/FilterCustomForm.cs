@@ -456,8 +456,9 @@ namespace BrameVel.WinFormGui.Forms
 		public void ValidateForm()
 		{
 			// Forces validation, so pending OnValidation bindings copy the name and operator into
-			// the CustomFilter before the controller reads it.
-			this.Validate();
+			// the CustomFilter before the controller reads it. Mono's Validate does nothing; its
+			// ValidateChildren validates.
+			if (Type.GetType("Mono.Runtime") != null) this.ValidateChildren(); else this.Validate();
 		}
 
 		public string ApplyFilterButtonText

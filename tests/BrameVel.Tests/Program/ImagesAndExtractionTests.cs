@@ -228,10 +228,10 @@ namespace BrameVel.Tests.Jobs
                 Assert.Equal(new[] { root, "Home", "Welcome", "Home" }, Rows(grid).Single(r => r[0] == root));
                 Assert.Equal(new[] { root + "about", "About us", "About", "About us" }, Rows(grid).Single(r => r[0] == root + "about"));
 
-                // the set saved under a name typed in (then a click into the value), and a new set
-                // saved under its own name
+                // the set saved under a name typed in (the toolbar's Save takes no focus from it), and
+                // a new set saved under its own name
                 var setName = InApp.Control<TextBox>(form, "txtSetName");
-                InApp.Ui(() => { form.ActiveControl = setName; setName.Text = "First"; form.ActiveControl = value; });
+                InApp.Ui(() => { form.ActiveControl = setName; setName.Text = "First"; });
                 ClickItem(form, "tsSaveColumnsSet");
                 InApp.WaitUntil(() => !InApp.Item(form, "tsSaveColumnsSet").Enabled, true, 30);
                 ClickItem(form, "tsmiNew");
