@@ -354,8 +354,9 @@ namespace BrameVel.WinFormGui.Controls
         public bool ValidateControl()
         {
             // Validate runs the Validating handlers, such as txtValue_Validating, and returns
-            // false when one of them cancels.
-            return this.Validate();
+            // false when one of them cancels. Mono's Validate does nothing; its ValidateChildren
+            // validates.
+            return Type.GetType("Mono.Runtime") != null ? this.ValidateChildren() : this.Validate();
         }
 
         public void RefreshCriteriaGrid()

@@ -3,8 +3,9 @@
  * a small site of their own, served in the program's domain and crawled once with Store images on:
  * the image optimizer shows a stored JPEG's size and writes it again at another quality, the HTML
  * pane previews a stored PNG with its size, data extraction's second expression is edited alone
- * and gives its own column (its set saved beside a second one, each under its own name), and a
- * second custom filter is saved under its own name.
+ * and gives its own column (its set saved beside a second one, each under its own name), a
+ * second custom filter is saved under its own name, and a numeric criterion takes no value that is
+ * no number.
  */
 using System;
 using System.Drawing;
@@ -272,6 +273,33 @@ namespace BrameVel.Tests.Jobs
                 }
 
                 Assert.Equal(new[] { "Alpha", "Beta" }, InApp.Ui(() => form.CustomFilters.Cast<CustomFilter>().Select(f => f.Name).ToArray()));
+            });
+        }
+
+        [Fact]
+        public void CustomFilter_ANumericCriterion_IsNotUpdatedWithAValueThatIsNoNumber()
+        {
+            program.Run(() =>
+            {
+                Crawled();
+                InApp.Menu("miCustomFilter");
+                var form = InApp.Form<FilterCustomForm>();
+                InApp.WaitUntil(() => form.CustomFilters != null && !((FilterCustomFormController)form.Controller).LoadingData);
+                ClickItem(form, "newFilterToolStripMenuItem");
+                InApp.WaitUntil(() => InApp.Control<TextBox>(form, "txtFilterName").Enabled);
+                var property = InApp.Control<ComboBox>(form, "cmbProperty");
+                var value = InApp.Control<TextBox>(form, "txtValue");
+                var criteria = InApp.Control<DataGridView>(form, "dgvCriteria");
+                ClickItem(form, "btnAddNew");
+                InApp.WaitUntil(() => value.Enabled);
+                InApp.Ui(() => property.SelectedItem = property.Items.Cast<object>().First(i => property.GetItemText(i) == "Bytes"));
+                foreach (string typed in new[] { "abc", "100" })
+                {
+                    InApp.Ui(() => { form.ActiveControl = value; value.Text = typed; });
+                    ClickItem(form, "btnUpdate");
+                    InApp.Ui(() => { });
+                    Assert.Equal(typed == "100", InApp.Ui(() => !value.Enabled) && Rows(criteria)[0][2] == typed);
+                }
             });
         }
     }
