@@ -96,6 +96,20 @@ namespace WeifenLuo.WinFormsUI.Docking
             {
             }
 
+            /// <summary>
+            /// The library gives the clicked tab's content the focus on Windows only (under Mono it
+            /// leaves its focus manager out), so under Mono a content that didn't have it is selected
+            /// here once its tab shows it.
+            /// </summary>
+            protected override void OnMouseDown(MouseEventArgs e)
+            {
+                int index = HitTest(e.Location);
+                IDockContent content = index != -1 && Type.GetType("Mono.Runtime") != null && !Tabs[index].Content.DockHandler.Form.ContainsFocus ? Tabs[index].Content : null;
+                base.OnMouseDown(e);
+                if (content != null && DockPane.ActiveContent == content)
+                    content.DockHandler.Form.Select();
+            }
+
             protected override int HitTest(Point point)
             {
                 for (int i = 0; i < Tabs.Count; i++)

@@ -33,6 +33,31 @@ namespace BrameVel.WinFormGui.Tools
             TheApp.Instance.LanguageChanged -= Instance_LanguageChanged;
         }
 
+        /// <summary>
+        /// Mono raises no Enter on a form (its Form leaves it out), so under Mono the pane raises its
+        /// own when it is selected, as Windows does when the focus comes into it.
+        /// </summary>
+        protected override void Select(bool directed, bool forward)
+        {
+            base.Select(directed, forward);
+            if (Type.GetType("Mono.Runtime") != null)
+                OnEnter(EventArgs.Empty);
+        }
+
+        private const int WM_PARENTNOTIFY = 0x210, WM_MOUSEFIRST = 0x200;
+
+        /// <summary>
+        /// Under Mono the docking library gives a clicked pane no focus; Mono tells the pane of a
+        /// mouse button pressed in it (WM_PARENTNOTIFY) before the press itself, so a pane without
+        /// the focus is selected then.
+        /// </summary>
+        protected override void WndProc(ref Message m)
+        {
+            if (m.Msg == WM_PARENTNOTIFY && (m.WParam.ToInt32() & 0xFFFF) >= WM_MOUSEFIRST && Type.GetType("Mono.Runtime") != null && !ContainsFocus)
+                Select();
+            base.WndProc(ref m);
+        }
+
         private void Instance_LanguageChanged(object sender, EventArgs e)
         {
             RefreshLocalizedContent();
