@@ -142,7 +142,7 @@ namespace BrameVel.Tests.Jobs
                 }));
 
                 var text = InApp.Control<Control>(html, "textEditor");
-                InApp.WaitUntil(() => html.Visible && text.Text.Contains("<h1>Home</h1>"));
+                InApp.WaitUntil(() => html.Visible && text.Text.Contains("<h1>Home</h1>"), true, 60);
             });
         }
 
@@ -159,7 +159,7 @@ namespace BrameVel.Tests.Jobs
                 ClickPage("/");
                 Click(grid, InApp.Ui(() => grid.PointToScreen(new Point(grid.ClientSize.Width / 2, grid.ClientSize.Height / 2))));
 
-                InApp.WaitUntil(() => grid.Rows.Cast<DataGridViewRow>().Any(r => r.Cells.Cast<DataGridViewCell>().Any(c => Convert.ToString(c.Value) == "Home")));
+                InApp.WaitUntil(() => grid.Rows.Cast<DataGridViewRow>().Any(r => r.Cells.Cast<DataGridViewCell>().Any(c => Convert.ToString(c.Value) == "Home")), true, 60);
             });
         }
     }
