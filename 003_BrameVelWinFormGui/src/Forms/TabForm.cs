@@ -780,6 +780,7 @@ namespace BrameVel.WinFormGui.Forms
 
         public void SetSplitterVisible(bool visible)
         {
+            SafeGui.SetVisible(this.splitProgress, visible);
         }
 
         public bool IsSplitProgressCreated

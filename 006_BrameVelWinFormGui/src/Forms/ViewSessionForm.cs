@@ -68,14 +68,6 @@ namespace BrameVel.WinFormGui.Forms
             set { SafeGui.SetText(this, value); }
         }
 
-        /// <summary>
-        /// The controller shows and hides the load progress through <see cref="ITabFormView"/>.
-        /// </summary>
-        public new void SetSplitterVisible(bool visible)
-        {
-            SafeGui.SetVisible((Control)GetTextProgressBarView(), visible);
-        }
-
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
