@@ -24,6 +24,7 @@ run() {
         rm -f "$xml"
         $xvfb timeout -k 30 300 mono "$runner" bin/Release/BrameVel.Tests.dll -noshadow -parallel none \
             -appdomains denied -xml "$xml" -class "$class" 2>&1 | tee "$log" && return
+        echo "== $class: the run ended with exit code ${PIPESTATUS[0]}"
         grep -q "Native Crash Reporting" "$log" || break
         echo "== $class: mono crashed natively, run again"
     done
