@@ -16,8 +16,10 @@ rm -f bin/Release/test-results*.xml
 # the end of a run can deadlock with the timers of the tests' HTTP listeners. The time limit sits on
 # mono itself, which a TERM sent to xvfb-run never reaches. Mono 6.8 at times aborts natively
 # (a double free inside its JIT, at no fixed test, in about one full run of four on a new machine);
-# a class whose process printed Mono's native crash report runs once more, and the report stays in
-# the output.
+# Mono's HttpListener at times ends the process with its own NullReferenceException (reading a
+# request on a connection whose socket it has just closed, in HttpConnection.get_LocalEndPoint, on a
+# pool thread). A class whose process printed Mono's native crash report or that exception runs once
+# more, and the report stays in the output.
 run() {
     local class=$1 xml=bin/Release/test-results-$1.xml log=bin/Release/test-output-$1.log
     for try in 1 2; do
@@ -25,8 +27,8 @@ run() {
         $xvfb timeout -k 30 300 mono "$runner" bin/Release/BrameVel.Tests.dll -noshadow -parallel none \
             -appdomains denied -xml "$xml" -class "$class" 2>&1 | tee "$log" && return
         echo "== $class: the run ended with exit code ${PIPESTATUS[0]}"
-        grep -q "Native Crash Reporting" "$log" || break
-        echo "== $class: mono crashed natively, run again"
+        grep -q "Native Crash Reporting\|at System.Net.HttpConnection.get_LocalEndPoint" "$log" || break
+        echo "== $class: mono crashed on its own fault, run again"
     done
     status=1
 }
