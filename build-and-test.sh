@@ -18,16 +18,18 @@ rm -f bin/Release/test-results*.xml
 # (a double free inside its JIT, at no fixed test, in about one full run of four on a new machine);
 # Mono's HttpListener at times ends the process with its own NullReferenceException (reading a
 # request on a connection whose socket it has just closed, in HttpConnection.get_LocalEndPoint, on a
-# pool thread). A class whose process printed Mono's native crash report or that exception runs once
-# more, and the report stays in the output.
+# pool thread); and at times mono ends on a bare segmentation fault (exit code 139) as it exits after
+# the summary. A class whose process printed Mono's native crash report or that exception, or ended
+# with a segmentation fault, runs once more, and the report stays in the output.
 run() {
     local class=$1 xml=bin/Release/test-results-$1.xml log=bin/Release/test-output-$1.log
     for try in 1 2; do
         rm -f "$xml"
         $xvfb timeout -k 30 300 mono "$runner" bin/Release/BrameVel.Tests.dll -noshadow -parallel none \
             -appdomains denied -xml "$xml" -class "$class" 2>&1 | tee "$log" && return
-        echo "== $class: the run ended with exit code ${PIPESTATUS[0]}"
-        grep -q "Native Crash Reporting\|at System.Net.HttpConnection.get_LocalEndPoint" "$log" || break
+        local code=${PIPESTATUS[0]}
+        echo "== $class: the run ended with exit code $code"
+        [ "$code" = 139 ] || grep -q "Native Crash Reporting\|at System.Net.HttpConnection.get_LocalEndPoint" "$log" || break
         echo "== $class: mono crashed on its own fault, run again"
     done
     status=1
