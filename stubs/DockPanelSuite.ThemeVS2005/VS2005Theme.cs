@@ -96,6 +96,11 @@ namespace WeifenLuo.WinFormsUI.Docking
             {
             }
 
+            protected override void OnRefreshChanges()
+            {
+                Invalidate();
+            }
+
             /// <summary>
             /// The library gives the clicked tab's content the focus on Windows only (under Mono it
             /// leaves its focus manager out), so under Mono a content that didn't have it is selected

@@ -2,13 +2,18 @@
  * The dock panels as the program makes them, the main window's and a crawl tab's: after a new tab
  * opens from Crawl › New crawl session, no dock window with content lies under the panel's auto-hide
  * strip on the screen (under Mono's X11 driver the strip spans the whole panel, so a dock window
- * under it, such as the navigation panel or a crawl pane, stays grey).
+ * under it, such as the navigation panel or a crawl pane, stays grey); after tabs open and one closes,
+ * the main window's tab strip shows on the screen the open tabs and the active one.
  */
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Threading;
 using System.Windows.Forms;
+using BrameVel.WinFormGui.Forms;
+using BrameVel.WinFormGui.ObjectModel;
 using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
 
@@ -80,6 +85,31 @@ namespace BrameVel.Tests.Jobs
             }
         }
 
+        /// <summary>
+        /// The pane's tabs as they are, then as its strip shows them on the screen: each tab's text,
+        /// "*" before the active one, "?" for a tab painted neither active nor not, and "end" where
+        /// the strip shows no more tabs (each read 2 pixels in from a tab's top left corner).
+        /// </summary>
+        private static string[] Tabs(DockPane pane)
+        {
+            DockPaneStripBase strip = pane.TabStripControl;
+            Rectangle area = strip.RectangleToScreen(strip.ClientRectangle);
+            using (var screen = new Bitmap(area.Width, area.Height))
+            {
+                using (var graphics = Graphics.FromImage(screen))
+                    graphics.CopyFromScreen(area.Location, Point.Empty, area.Size);
+                Func<int, int, Color> at = (x, y) => screen.GetPixel(x + 2 - area.X, y + 2 - area.Y);
+                // the collection enumerates none of the contents that it counts and indexes
+                var tabs = Enumerable.Range(0, pane.DisplayingContents.Count).Select(i => new { Text = pane.DisplayingContents[i].DockHandler.TabText, Active = pane.DisplayingContents[i] == pane.ActiveContent, Bounds = Rectangle.Round(strip.GetOutline(i).GetBounds()) }).ToList();
+                return new[]
+                {
+                    string.Join(" | ", tabs.Select(t => (t.Active ? "*" : "") + t.Text)) + " | end",
+                    string.Join(" | ", tabs.Select(t => at(t.Bounds.X, t.Bounds.Y).ToArgb() == SystemColors.Window.ToArgb() ? "*" + t.Text : at(t.Bounds.X, t.Bounds.Y).ToArgb() == SystemColors.ControlLight.ToArgb() ? t.Text : "?"))
+                        + (at(tabs.Last().Bounds.Right, area.Y).ToArgb() == SystemColors.Control.ToArgb() ? " | end" : " | ?")
+                };
+            }
+        }
+
         [Fact]
         public void AfterANewTab_NoDockWindowLiesUnderTheAutoHideStrip_InTheMainWindowNorInTheTab()
         {
@@ -91,6 +121,31 @@ namespace BrameVel.Tests.Jobs
                 InApp.WaitUntil(() => tab.DockWindows[DockState.DockRight].VisibleNestedPanes.Count > 0 && main.DockWindows[DockState.DockLeft].VisibleNestedPanes.Count > 0);
 
                 Assert.Empty(InApp.Ui(() => Covered(main).Select(w => "main window: " + w).Concat(Covered(tab).Select(w => "crawl tab: " + w)).ToArray()));
+            });
+        }
+
+        [Fact]
+        public void AfterThreeTabsOpenAndOneCloses_TheMainWindowsTabStripShowsTheOpenTabsAndTheActiveOne()
+        {
+            program.Run(root =>
+            {
+                // wide enough for every tab that the class opens
+                InApp.Ui(() => InApp.Window.Width = 1200);
+                PanesTests.Crawl(root);
+                InApp.Command(CommandType.ViewSession);
+                var view = InApp.Form<ViewSessionForm>();
+                InApp.Command(CommandType.ManageSessions);
+                var manage = InApp.Form<ManageSessionsForm>();
+                var doc = InApp.Ui(() => Application.OpenForms.OfType<MyDockableDoc>().Single(d => d.Contains(view)));
+                InApp.WaitUntil(() => doc.CanClose);
+                InApp.Ui(doc.Close);
+
+                DockPane pane = InApp.Ui(() => Application.OpenForms.OfType<MyDockableDoc>().Single(d => d.Contains(manage)).Pane);
+                string[] tabs;
+                var end = DateTime.UtcNow.AddSeconds(60);
+                while ((tabs = InApp.Ui(() => Tabs(pane)))[0] != tabs[1] && DateTime.UtcNow < end)
+                    Thread.Sleep(100);
+                Assert.Equal(tabs[0], tabs[1]);
             });
         }
     }
