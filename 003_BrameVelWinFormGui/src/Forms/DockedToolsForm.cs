@@ -278,10 +278,11 @@ namespace BrameVel.WinFormGui.Forms
 
 
             // Computed session data is forwarded to the crawl session pane, if that pane exists,
-            // by dataProcessor_SessionDataComputed.
-            IDataProcessor dataProcessor = dockContent as IDataProcessor;
-            if (dataProcessor == null && dockContent is IView)
-                dataProcessor = (dockContent as IView).Controller as IDataProcessor;
+            // by dataProcessor_SessionDataComputed. The controller, which loads the session, comes
+            // before the content.
+            IDataProcessor dataProcessor = dockContent is IView ? (dockContent as IView).Controller as IDataProcessor : null;
+            if (dataProcessor == null)
+                dataProcessor = dockContent as IDataProcessor;
 
             if (dataProcessor != null)
             {
@@ -1076,6 +1077,8 @@ namespace BrameVel.WinFormGui.Forms
             if (htmlWindow != null)
             {
                 SetCurrentRightTool(htmlWindow);
+                // Showing the pane raises no Enter under Mono, so the selected page is loaded here.
+                htmlWindowController.LoadContent();
 
                 CodeCoord coord = e.Item;
                 // sub 1 => index

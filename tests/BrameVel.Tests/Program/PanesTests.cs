@@ -3,9 +3,10 @@
  * site with an ASP.NET view state opens the crawl tab, whose DockedToolsForm creates every pane the
  * crawl feeds, and ends with the pages in its tree; the view state pane of the session view shows
  * the decoded tree of the selected page, the CSS/JS pane its scripts and styles with robots.txt's
- * verdict, the links pane's Show in code highlights the link's tag in the HTML pane, and the
- * validation pane lists a page's HTML errors and the summary; a screenshot taken from an address
- * ends in a stored screenshot or a shown failure. The site is served in the program's domain.
+ * verdict, the links pane's Show in code shows the page in the HTML pane with the link's tag
+ * highlighted, and the validation pane lists a page's HTML errors and the summary; a screenshot
+ * taken from an address ends in a stored screenshot or a shown failure. The site is served in the
+ * program's domain.
  */
 using System;
 using System.Collections;
@@ -210,20 +211,21 @@ namespace BrameVel.Tests.Jobs
                 var html = Pane<BrameVel.WinFormGui.Tools.HtmlWindow>(view);
                 var links = Pane<PageLinksWindow>(view);
                 SelectPage(view, "/");
-                // a click on each pane's tab loads the selected page into it
-                foreach (Form pane in new Form[] { html, links })
-                    InApp.Ui(() => typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pane, new object[] { EventArgs.Empty }));
+                // a click on the links pane's tab loads the selected page into it
+                InApp.Ui(() => typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(links, new object[] { EventArgs.Empty }));
                 var grid = InApp.Control<DataGridView>(links, "dataGrid");
                 var editor = InApp.Control<ICSharpCode.TextEditor.TextEditorControl>(html, "textEditor");
-                InApp.WaitUntil(() => grid.Rows.Count == 2 && editor.Text.Contains("<h1>Views</h1>"));
+                InApp.WaitUntil(() => grid.Rows.Count == 2);
 
-                // the link's menu: Show in code selects the link's opening "<a" in the HTML pane
+                // the link's menu: Show in code, the first in the tab, shows the page in the HTML pane
+                // and selects the link's opening "<a" there
                 InApp.Ui(() => grid.CurrentCell = grid.Rows[0].Cells[1]);
                 InApp.Post(((ToolStripMenuItem)InApp.Field(links, "miShowInCode")).PerformClick);
                 var selection = InApp.Ui(() => editor.ActiveTextAreaControl.TextArea.SelectionManager);
                 var selected = selection.GetType().GetProperty("SelectedText", BindingFlags.Instance | BindingFlags.NonPublic);
-                InApp.WaitUntil(() => (string)selected.GetValue(selection) != "");
+                InApp.WaitUntil(() => (string)selected.GetValue(selection) != "", true, 60);
                 Assert.Equal("<a", InApp.Ui(() => (string)selected.GetValue(selection)));
+                Assert.Contains("<h1>Views</h1>", InApp.Ui(() => editor.Text));
             });
         }
 

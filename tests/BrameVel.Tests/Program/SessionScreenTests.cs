@@ -3,7 +3,8 @@
  * session and Views › View crawl session: once loading ends, its load progress no longer covers the
  * session header and site tree; with a page selected by a click in the tree, a real click (X's XTest)
  * on the HTML pane's tab, or into a pane shown by code, loads that page into the pane (the panes
- * load on their Enter, which Mono gives no form of its own).
+ * load on their Enter, which Mono gives no form of its own); the crawl session pane shows the charts'
+ * data of the session that the tab loads.
  */
 using System;
 using System.Drawing;
@@ -120,6 +121,19 @@ namespace BrameVel.Tests.Jobs
                 var progress = InApp.Control<Control>(view, "splitProgress");
                 // it covers the whole tab while the session loads
                 InApp.WaitUntil(() => PanesTests.TreePages(view).Any() && !InApp.Ui(() => progress.Visible), false, 60);
+            });
+        }
+
+        [Fact]
+        public void CrawlSessionPane_ShowsTheChartDataOfTheSessionThatTheTabLoads()
+        {
+            program.Run(root =>
+            {
+                SessionView(root);
+                var summary = InApp.Field(PanesTests.Pane<CrawlSessionWindow>(view), "sessionVisualSummary");
+                var depth = (ToolStripTextBox)InApp.Field(summary, "tsTxtMeanDepth");
+                var time = (ToolStripTextBox)InApp.Field(summary, "tsTxtMeanTime");
+                InApp.WaitUntil(() => depth.Text != "" && time.Text != "", true, 60);
             });
         }
 
