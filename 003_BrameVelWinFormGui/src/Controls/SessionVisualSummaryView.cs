@@ -30,6 +30,10 @@ namespace BrameVel.WinFormGui.Controls
         {
             InitializeComponent();
             pie.VerticallyAlignLabels = false;
+            // Under Mono a tool strip sizes a text box to its text and never widens the box again,
+            // so a value box laid out while still empty stays without width: each gets a least one.
+            foreach (ToolStripTextBox box in new[] { tsTxtMeanDepth, tsTxtMedianDepth, tsTxtMeanTime, tsTxtMedianTime })
+                box.TextBox.MinimumSize = new Size(50, 0);
 
             // The controller is created after InitializeComponent, so the controls exist before
             // their handlers are attached.

@@ -1051,6 +1051,7 @@ namespace BrameVel.WinFormGui.Forms
             if (domWindow != null)
             {
                 SetCurrentRightTool(domWindow);
+                domWindowController.LoadContent();
 
                 CodeCoord coord = e.Item;
 
@@ -1112,6 +1113,7 @@ namespace BrameVel.WinFormGui.Forms
             if (htmlWindow != null)
             {
                 SetCurrentRightTool(htmlWindow);
+                htmlWindowController.LoadContent();
 
                 var item = e.Item;
 

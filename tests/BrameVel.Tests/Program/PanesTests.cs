@@ -4,9 +4,10 @@
  * crawl feeds, and ends with the pages in its tree; the view state pane of the session view shows
  * the decoded tree of the selected page, the CSS/JS pane its scripts and styles with robots.txt's
  * verdict, the links pane's Show in code shows the page in the HTML pane with the link's tag
- * highlighted, and the validation pane lists a page's HTML errors and the summary; a screenshot
- * taken from an address ends in a stored screenshot or a shown failure. The site is served in the
- * program's domain.
+ * highlighted, its Show in dom the page's tree with the link's node selected, and its Show blocking
+ * robots.txt robots.txt with the blocking line highlighted, each the first in its tab; the
+ * validation pane lists a page's HTML errors and the summary; a screenshot taken from an address
+ * ends in a stored screenshot or a shown failure. The site is served in the program's domain.
  */
 using System;
 using System.Collections;
@@ -226,6 +227,55 @@ namespace BrameVel.Tests.Jobs
                 InApp.WaitUntil(() => (string)selected.GetValue(selection) != "", true, 60);
                 Assert.Equal("<a", InApp.Ui(() => (string)selected.GetValue(selection)));
                 Assert.Contains("<h1>Views</h1>", InApp.Ui(() => editor.Text));
+            });
+        }
+
+        [Fact]
+        public void LinksPaneShowInDom_SelectsTheLinksNodeInTheDomPane()
+        {
+            program.Run(() =>
+            {
+                Crawled();
+                InApp.Command(CommandType.ViewSession);
+                var view = InApp.Form<ViewSessionForm>();
+                var tree = InApp.Control<TreeView>(Pane<DomWindow>(view), "domTree");
+                var links = Pane<PageLinksWindow>(view);
+                SelectPage(view, "/");
+                InApp.Ui(() => typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(links, new object[] { EventArgs.Empty }));
+                var grid = InApp.Control<DataGridView>(links, "dataGrid");
+                InApp.WaitUntil(() => grid.Rows.Count == 2);
+
+                // Show in dom, the first in the tab, shows the page's tree with the link's node selected
+                InApp.Ui(() => grid.CurrentCell = grid.Rows[0].Cells[1]);
+                InApp.Post(((ToolStripMenuItem)InApp.Field(links, "miShowInDom")).PerformClick);
+                InApp.WaitUntil(() => tree.SelectedNode != null, true, 60);
+                Assert.StartsWith("<a href=\"/a\"", InApp.Ui(() => tree.SelectedNode.Text));
+            });
+        }
+
+        [Fact]
+        public void LinksPaneShowBlockingRobotsTxt_HighlightsTheDirectiveInTheHtmlPane()
+        {
+            program.Run(() =>
+            {
+                Crawled();
+                InApp.Command(CommandType.ViewSession);
+                var view = InApp.Form<ViewSessionForm>();
+                var editor = InApp.Control<ICSharpCode.TextEditor.TextEditorControl>(Pane<BrameVel.WinFormGui.Tools.HtmlWindow>(view), "textEditor");
+                var links = Pane<PageLinksWindow>(view);
+                SelectPage(view, "/");
+                InApp.Ui(() => typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(links, new object[] { EventArgs.Empty }));
+                var grid = InApp.Control<DataGridView>(links, "dataGrid");
+                InApp.WaitUntil(() => grid.Rows.Count == 2);
+
+                // the blocked link's Show blocking robots.txt, the first in the tab, shows robots.txt in
+                // the HTML pane with the blocking line selected
+                InApp.Ui(() => grid.CurrentCell = grid.Rows[1].Cells[1]);
+                InApp.Post(((ToolStripMenuItem)InApp.Field(links, "miShowBlockingRobotsTxt")).PerformClick);
+                var selection = InApp.Ui(() => editor.ActiveTextAreaControl.TextArea.SelectionManager);
+                var selected = selection.GetType().GetProperty("SelectedText", BindingFlags.Instance | BindingFlags.NonPublic);
+                InApp.WaitUntil(() => (string)selected.GetValue(selection) != "", true, 60);
+                Assert.StartsWith("Disallow: /private", InApp.Ui(() => (string)selected.GetValue(selection)));
             });
         }
 

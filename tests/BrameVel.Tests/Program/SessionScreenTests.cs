@@ -4,7 +4,7 @@
  * session header and site tree; with a page selected by a click in the tree, a real click (X's XTest)
  * on the HTML pane's tab, or into a pane shown by code, loads that page into the pane (the panes
  * load on their Enter, which Mono gives no form of its own); the crawl session pane shows the charts'
- * data of the session that the tab loads.
+ * data of the session that the tab loads, each mean in a box wide enough for it.
  */
 using System;
 using System.Drawing;
@@ -134,6 +134,9 @@ namespace BrameVel.Tests.Jobs
                 var depth = (ToolStripTextBox)InApp.Field(summary, "tsTxtMeanDepth");
                 var time = (ToolStripTextBox)InApp.Field(summary, "tsTxtMeanTime");
                 InApp.WaitUntil(() => depth.Text != "" && time.Text != "", true, 60);
+                // each value box is wide enough on screen for the value it holds
+                foreach (var box in new[] { depth, time })
+                    Assert.True(InApp.Ui(() => box.TextBox.Width >= TextRenderer.MeasureText(box.Text, box.Font).Width), box.Name + " is too narrow for " + box.Text);
             });
         }
 
