@@ -142,6 +142,9 @@ namespace BrameVel.WinFormGui.Helpers
             this.dataGridView.Disposed += new EventHandler(dataGridView_Disposed);
             this.dataGridView.RowsAdded += new DataGridViewRowsAddedEventHandler(dataGridView_RowsAdded);
             this.dataGridView.RowsRemoved += new DataGridViewRowsRemovedEventHandler(dataGridView_RowsRemoved);
+            // Mono's grid raises no RowsAdded for the rows bound through DataSource: a completed
+            // binding is announced as added rows.
+            if (Type.GetType("Mono.Runtime") != null) this.dataGridView.DataBindingComplete += (sender, e) => OnItemAdded();
         }
         /// <summary>
         /// One event per RowsRemoved or RowsAdded notification, whatever its RowCount, so a batch

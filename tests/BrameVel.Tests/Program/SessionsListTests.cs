@@ -3,7 +3,8 @@
  * program's own crawl tab, adds its session to the project's sessions (the list is filled across
  * threads), and the tabular view opened through the program's command, which takes the one session
  * without asking, lists the pages stored for it. The Manage sessions and start page grids show each
- * finished crawl's duration.
+ * finished crawl's duration; Manage sessions' empty-grid message stays hidden while its grid has
+ * rows and shows once both sessions are removed.
  */
 using System;
 using System.Linq;
@@ -27,7 +28,7 @@ namespace BrameVel.Tests.Jobs
         }
 
         [Fact]
-        public void TwoFinishedCrawls_ShowTheirDurations_InTheManageSessionsAndStartPageGrids()
+        public void TwoFinishedCrawls_ShowTheirDurations_AndHideTheEmptyGridMessageUntilBothAreRemoved()
         {
             using (var program = new ProgramHost())
                 program.Run(site =>
@@ -49,6 +50,24 @@ namespace BrameVel.Tests.Jobs
                         foreach (var row in shown)
                             Assert.Equal((row.Session.EndDate.Value - row.Session.StartDate).ToString(), row.Duration);
                     }
+
+                    // Manage sessions' empty-grid message is hidden over the rows, and shows once the
+                    // tabs are closed and both sessions are removed, the last row first
+                    var form = InApp.Form<ManageSessionsForm>();
+                    var message = InApp.Control<Label>(form, "lblEmptyControlMessage");
+                    InApp.WaitUntil(() => !message.Visible, true, 60);
+                    foreach (var tab in InApp.Ui(() => Application.OpenForms.OfType<MyDockableDoc>().Where(d => d.Controls.Find("SiteFetcherDialog", true).Any()).ToList()))
+                        InApp.Ui(tab.Close);
+                    var remove = (ToolStripMenuItem)InApp.Field(form, "miRemoveSession");
+                    for (int left = 1; left >= 0; left--)
+                    {
+                        InApp.Ui(() => manage.CurrentCell = manage.Rows[left].Cells[1]);
+                        InApp.Post(remove.PerformClick);
+                        var ask = InApp.Form<Form>(f => f.GetType().Name == "MessageBoxForm");
+                        InApp.Ui(() => ask.DialogResult = DialogResult.Yes);
+                        InApp.WaitUntil(() => !ask.Visible && manage.Rows.Count == left);
+                    }
+                    InApp.WaitUntil(() => message.Visible, true, 60);
                 });
         }
 

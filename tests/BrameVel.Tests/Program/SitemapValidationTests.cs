@@ -2,10 +2,10 @@
  * The validation pane for an XML sitemap, through the program's own commands: a new crawl whose
  * start address is a sitemap puts it in the crawl tab's tree, and the validation pane lists the
  * sitemap's issue with its line, position and count as the grid formats them (Mono's binding read
- * the rows, which are SitemapValidationDescriptor, with the columns of the empty list's type). The
- * Community edition's crawl keeps no body of a non-HTML page, so the rows with a place in the text
- * are checked on the validator the pane runs: each one's position is the 1-based one of the '<'
- * that Show in code highlights from.
+ * the rows, which are SitemapValidationDescriptor, with the columns of the empty list's type), in a
+ * row that lies within the pane, below its toolbar. The Community edition's crawl keeps no body of
+ * a non-HTML page, so the rows with a place in the text are checked on the validator the pane runs:
+ * each one's position is the 1-based one of the '<' that Show in code highlights from.
  */
 using System;
 using System.Collections.Concurrent;
@@ -78,6 +78,8 @@ namespace BrameVel.Tests.Jobs
                 var item = InApp.Ui(() => (SitemapValidationDescriptor)rows.Rows[0].DataBoundItem);
                 Assert.Equal(new[] { "", "", "1", item.Message }, cells);
                 Assert.Equal(SitemapValidationDescriptor.EnumIssueType.XmlValidationException, item.IssueType);
+                // the row lies in the pane, below its toolbar
+                Assert.True(InApp.Ui(() => pane.RectangleToScreen(pane.ClientRectangle).Contains(rows.RectangleToScreen(rows.GetRowDisplayRectangle(0, true)))), "the row lies outside the pane");
             });
         }
 
