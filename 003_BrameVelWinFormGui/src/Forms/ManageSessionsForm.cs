@@ -707,10 +707,12 @@ namespace BrameVel.WinFormGui.Forms
 		private void grid_RowEnter(object sender, DataGridViewCellEventArgs e)
 		{
 			// Entering a row recomputes item states for that session and tells the controller
-			// which session is selected.
+			// which session is selected. While a removed session's row goes, Mono enters a row
+			// past the end of the list, which has no session.
 			if (e.RowIndex == -1) return;
 
 			CrawlingSession cs = this.grid.Rows[e.RowIndex].DataBoundItem as CrawlingSession;
+			if (cs == null) return;
 
 			SetButtonsStatus(contextMenuGrid.Items, !cs.StillRunning && !cs.BeingSaved);
 

@@ -4,7 +4,8 @@
  * threads), and the tabular view opened through the program's command, which takes the one session
  * without asking, lists the pages stored for it. The Manage sessions and start page grids show each
  * finished crawl's duration; Manage sessions' empty-grid message stays hidden while its grid has
- * rows and shows once both sessions are removed.
+ * rows and shows once both sessions are removed, and the start page's empty-grid link lies within
+ * its grid.
  */
 using System;
 using System.Linq;
@@ -52,7 +53,7 @@ namespace BrameVel.Tests.Jobs
                     }
 
                     // Manage sessions' empty-grid message is hidden over the rows, and shows once the
-                    // tabs are closed and both sessions are removed, the last row first
+                    // tabs are closed and both sessions are removed, the selected top row each time
                     var form = InApp.Form<ManageSessionsForm>();
                     var message = InApp.Control<Label>(form, "lblEmptyControlMessage");
                     InApp.WaitUntil(() => !message.Visible, true, 60);
@@ -61,13 +62,16 @@ namespace BrameVel.Tests.Jobs
                     var remove = (ToolStripMenuItem)InApp.Field(form, "miRemoveSession");
                     for (int left = 1; left >= 0; left--)
                     {
-                        InApp.Ui(() => manage.CurrentCell = manage.Rows[left].Cells[1]);
+                        InApp.Ui(() => manage.CurrentCell = manage.Rows[0].Cells[1]);
                         InApp.Post(remove.PerformClick);
                         var ask = InApp.Form<Form>(f => f.GetType().Name == "MessageBoxForm");
                         InApp.Ui(() => ask.DialogResult = DialogResult.Yes);
                         InApp.WaitUntil(() => !ask.Visible && manage.Rows.Count == left);
                     }
                     InApp.WaitUntil(() => message.Visible, true, 60);
+                    // the start page's link that starts a new crawl lies within its grid
+                    var link = InApp.Control<LinkLabel>(start, "lnkAddFirstItem");
+                    Assert.True(InApp.Ui(() => start.ClientRectangle.Contains(link.Bounds)), "the start page's link lies outside its grid");
                 });
         }
 
