@@ -34,6 +34,7 @@ namespace BrameVel.Tests.Resources
             Func<string, string> gui = key => (string)strings.GetProperty(key, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(null);
 
             Assert.Contains("example.test", string.Format(CultureInfo.CurrentCulture, gui("TitleTabularViewMask"), "example.test", DateTime.Now, "s"));
+            Assert.Contains("12", string.Format(CultureInfo.CurrentCulture, gui("btnInternalLinksCountText"), 12));
             Assert.Contains("3", string.Format(CultureInfo.CurrentCulture, BLStrings.XmlValidatorHintDefPriority, 3, 4));
             Assert.False(string.IsNullOrEmpty(new LocalizedDescriptionAttribute("SAEnumOperator_notContains", typeof(BLStrings)).Description));
         }
