@@ -1,5 +1,7 @@
 using System;
 using System.Diagnostics;
+using System.IO;
+using System.Runtime.InteropServices;
 
 namespace BrameVel.Spider.Helper
 {
@@ -46,7 +48,13 @@ namespace BrameVel.Spider.Helper
         {
             try
             {
-                using ((IDisposable)Activator.CreateInstance(Type.GetType("ImageMagick.MagickImage, Magick.NET-Q8-AnyCPU")))
+                Type magickImage = Type.GetType("ImageMagick.MagickImage, Magick.NET-Q8-AnyCPU");
+                // Magick.NET's Linux library holds a GLib of its own, and Mono has already put
+                // libgdiplus's GLib in the global scope: opened first with RTLD_LAZY | RTLD_DEEPBIND,
+                // the library binds to its own GLib (bound to the other, GLib aborts the process).
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                    dlopen(Path.Combine(Path.GetDirectoryName(magickImage.Assembly.Location), "libMagick.Native-Q8-" + (RuntimeInformation.ProcessArchitecture == Architecture.Arm64 ? "arm64" : "x64") + ".dll.so"), 0x1 | 0x8);
+                using ((IDisposable)Activator.CreateInstance(magickImage))
                     return true;
             }
             catch
@@ -54,6 +62,9 @@ namespace BrameVel.Spider.Helper
                 return false;
             }
         });
+
+        [DllImport("libdl.so.2")]
+        private static extern IntPtr dlopen(string file, int flags);
 
         /// <summary>
         /// On Unix or macOS the fields are filled only when uname reports Darwin; on any other Unix

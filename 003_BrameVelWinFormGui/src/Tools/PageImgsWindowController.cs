@@ -344,8 +344,9 @@ namespace BrameVel.WinFormGui.Tools
         }
 
         /// <summary>
-        /// BrowseUrl is offered only for rows with a Url, ShowInCode and ShowInDOM always, and
-        /// ShowBlockingRobotsTxt only when a blocking directive exists; entries keep this order.
+        /// BrowseUrl and OptimizeImage (enabled by CanAttemptOptimization) are offered only for
+        /// rows with a Url, ShowInCode and ShowInDOM always, and ShowBlockingRobotsTxt only when a
+        /// blocking directive exists; the menu shows them in its own order.
         /// </summary>
         public List<MenuItemExch<ContextMenuItem>> ChoseMenuItemsForCell(ImgDescriptor img)
         {
@@ -353,6 +354,8 @@ namespace BrameVel.WinFormGui.Tools
             if (img.Url != null)
             {
                 menuItems.Add(new MenuItemExch<ContextMenuItem>(ContextMenuItem.BrowseUrl, true));
+                menuItems.Add(new MenuItemExch<ContextMenuItem>(ContextMenuItem.OptimizeImage_Sep, true));
+                menuItems.Add(new MenuItemExch<ContextMenuItem>(ContextMenuItem.OptimizeImage, img.CanAttemptOptimization));
             }
             menuItems.Add(new MenuItemExch<ContextMenuItem>(ContextMenuItem.ShowInCode, true));
             menuItems.Add(new MenuItemExch<ContextMenuItem>(ContextMenuItem.ShowInDOM, true));

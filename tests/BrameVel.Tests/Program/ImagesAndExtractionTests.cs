@@ -1,11 +1,11 @@
 /*
  * Stored images and the editors of expressions and filters, through the program's own commands on
  * a small site of their own, served in the program's domain and crawled once with Store images on:
- * the image optimizer shows a stored JPEG's size and writes it again at another quality, the HTML
- * pane previews a stored PNG with its size, data extraction's second expression is edited alone
- * and gives its own column (its set saved beside a second one, each under its own name), a
- * second custom filter is saved under its own name, and a numeric criterion takes no value that is
- * no number.
+ * the image optimizer shows a stored JPEG's size and writes it again at another quality and as
+ * WebP, the page images pane's menu offers the optimizer, the HTML pane previews a stored PNG with
+ * its size, data extraction's second expression is edited alone and gives its own column (its set
+ * saved beside a second one, each under its own name), a second custom filter is saved under its
+ * own name, and a numeric criterion takes no value that is no number.
  */
 using System;
 using System.Drawing;
@@ -128,13 +128,27 @@ namespace BrameVel.Tests.Jobs
             InApp.Post(InApp.Item(form, name).PerformClick);
         }
 
+        /// <summary>Saves as a user does (OK, in Mono's save dialog the file name, then Save; "open it?" closed) and reads the file.</summary>
+        private static byte[] SaveOptimized(Form dialog, string name)
+        {
+            string file = Path.Combine(Path.GetTempPath(), "bv-optimized-" + Guid.NewGuid().ToString("N") + Path.GetExtension(name));
+            InApp.Post(InApp.Control<Button>(dialog, "btnOK").PerformClick);
+            var save = InApp.Form<Form>(f => f.Modal && f.GetType().Name == "DialogForm");
+            InApp.Ui(() => save.Controls.Cast<Control>().OfType<ComboBox>().First(c => c.Text == name).Text = file);
+            InApp.Post(() => save.Controls.Cast<Control>().OfType<Button>().First(b => b.Text == "Save").PerformClick());
+            InApp.Ui(InApp.Form<Form>(f => f.GetType().Name == "MessageBoxForm").Close);
+            byte[] written = File.ReadAllBytes(file);
+            File.Delete(file);
+            return written;
+        }
+
         private static string[][] Rows(DataGridView grid)
         {
             return InApp.Ui(() => grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.FormattedValue)).ToArray()).ToArray());
         }
 
         [Fact]
-        public void ImageOptimizer_ShowsAStoredJpegsSize_AndWritesItAgainAtAnotherQuality()
+        public void ImageOptimizer_ShowsAStoredJpegsSize_AndWritesItAgainAtAnotherQuality_AndAsWebP()
         {
             program.Run(() =>
             {
@@ -160,17 +174,7 @@ namespace BrameVel.Tests.Jobs
                 InApp.Ui(() => InApp.Control<NumericPicker>(dialog, "nupQuality").Value = 40);
                 Assert.True(InApp.Ui(() => InApp.Control<Button>(dialog, "btnOK").Enabled));
 
-                string file = Path.Combine(Path.GetTempPath(), "bv-optimized-" + Guid.NewGuid().ToString("N") + ".jpg");
-                InApp.Post(InApp.Control<Button>(dialog, "btnOK").PerformClick);
-                // Mono's save dialog: the file name, then Save
-                var save = InApp.Form<Form>(f => f.Modal && f.GetType().Name == "DialogForm");
-                InApp.Ui(() => save.Controls.Cast<Control>().OfType<ComboBox>().First(c => c.Text == "photo.jpg").Text = file);
-                InApp.Post(() => save.Controls.Cast<Control>().OfType<Button>().First(b => b.Text == "Save").PerformClick());
-                var saved = InApp.Form<Form>(f => f.GetType().Name == "MessageBoxForm");
-                InApp.Ui(saved.Close);
-
-                byte[] written = File.ReadAllBytes(file);
-                File.Delete(file);
+                byte[] written = SaveOptimized(dialog, "photo.jpg");
                 Assert.NotEqual(Photo().Length, written.Length);
                 using (var image = new Bitmap(new MemoryStream(written)))
                 {
@@ -179,6 +183,37 @@ namespace BrameVel.Tests.Jobs
                     Assert.True(image.GetPixel(8, 24).R > 150 && image.GetPixel(8, 24).B < 100, image.GetPixel(8, 24).ToString());
                     Assert.True(image.GetPixel(56, 24).B > 150 && image.GetPixel(56, 24).R < 100, image.GetPixel(56, 24).ToString());
                 }
+
+                // again as WebP, which Magick.NET writes (the program's own check that it loads first)
+                Assert.True(BrameVel.Spider.Helper.OSInfo.CanRunMagick);
+                ClickItem(inspector, "tsBtnOptimizeImage");
+                var webp = InApp.Form<ImageOptimizerDialog>(d => d != dialog);
+                controller = InApp.Field(webp, "controller");
+                InApp.WaitUntil(() => InApp.Control<TextBox>(webp, "txtOriginalFormat").Text == "JPEG" && !(bool)InApp.Field(controller, "ignoreUIevents"));
+                InApp.Ui(() => InApp.Control<RadioButton>(webp, "rbWEBP").Checked = true);
+                InApp.WaitUntil(() => !(bool)InApp.Field(controller, "ignoreUIevents"));
+                written = SaveOptimized(webp, "photo.webp");
+                Assert.Equal("RIFF WEBP", Encoding.ASCII.GetString(written, 0, 4) + " " + Encoding.ASCII.GetString(written, 8, 4));
+            });
+        }
+
+        [Fact]
+        public void PageImagesPane_ARightClickOnAnImage_OffersOptimizeImage()
+        {
+            program.Run(() =>
+            {
+                var tab = Crawled();
+                var pane = PanesTests.Pane<BrameVel.WinFormGui.Tools.PageImgsWindow>(tab);
+                InApp.Ui(() => typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pane, new object[] { EventArgs.Empty }));
+                PanesTests.SelectPage(tab, "/");
+                var grid = InApp.Control<DataGridView>(pane, "dataGrid");
+                InApp.WaitUntil(() => grid.Rows.Count == 2);
+                // a right click on the PNG's row opens the pane's menu
+                InApp.Ui(() => typeof(DataGridView).GetMethod("OnCellMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new DataGridViewCellMouseEventArgs(
+                    grid.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index, grid.Rows.Cast<DataGridViewRow>().First(r => ((ImgDescriptor)r.DataBoundItem).Url.AbsolutePath == "/pic.png").Index, 2, 2, new MouseEventArgs(MouseButtons.Right, 1, 2, 2, 0)) }));
+                var menu = (ContextMenuStrip)InApp.Field(pane, "contextMenuStrip");
+                Assert.True(InApp.Ui(() => menu.Visible && ((ToolStripItem)InApp.Field(pane, "miOptimizeImage")).Available));
+                InApp.Ui(menu.Close);
             });
         }
 
