@@ -20,6 +20,9 @@ namespace BrameVel.WinFormGui.Controls
 		public NumericPicker()
 		{
 			InitializeComponent();
+			// Mono's number box spans its text box under the spinner too, where a right-aligned value hides.
+			if (Type.GetType("Mono.Runtime") != null)
+				nud.TextAlign = HorizontalAlignment.Left;
 		}
 
 		private void NumericPicker_Load(object sender, EventArgs e)

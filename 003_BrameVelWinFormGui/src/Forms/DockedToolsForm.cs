@@ -863,6 +863,7 @@ namespace BrameVel.WinFormGui.Forms
                             pageImgsWindow = new PageImgsWindow();
                             pageImgsWindowController = new PageImgsWindowController(pageImgsWindow);
                             pageImgsWindowController.BotsDic = botsDic;
+                            pageImgsWindowController.FindPage = uri => (dockContent as IReferrerLinkFinder ?? (dockContent as IView)?.Controller as IReferrerLinkFinder)?.GetPage(uri);
                             pageImgsWindowController.GoToUrl += new EventHandler<ItemEventArgs<Uri>>(GoToUrl);
                             pageImgsWindowController.ShowInCode += new EventHandler<ItemEventArgs<CodeCoord>>(ExecuteShowInCode);
                             pageImgsWindowController.ShowInDom += new EventHandler<ItemEventArgs<CodeCoord>>(ExecuteShowInDom);

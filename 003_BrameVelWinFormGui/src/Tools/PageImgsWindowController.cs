@@ -2,10 +2,10 @@
  * Feeds a grid view with the image descriptors of one crawled page and answers the view's row
  * actions. SetContent records the page and marks the list stale, and LoadContent runs at once if
  * the pane is visible, or later when the view calls it, then binds the page's image list
- * unfiltered. Row commands read the selected row back from the view and do one of three things:
- * launch a browser, raise events that other panes handle (code, DOM, robots.txt, URL), or open the
- * optimisation dialog. Robots.txt checks look up the host's rules in BotsDic and store each
- * verdict per absolute URL in botResDic.
+ * unfiltered, each image the tab stored with its resource. Row commands read the selected row back
+ * from the view and do one of three things: launch a browser, raise events that other panes handle
+ * (code, DOM, robots.txt, URL), or open the optimisation dialog. Robots.txt checks look up the
+ * host's rules in BotsDic and store each verdict per absolute URL in botResDic.
  */
 using System;
 using System.Collections.Generic;
@@ -46,6 +46,12 @@ namespace BrameVel.WinFormGui.Tools
         /// test.
         /// </summary>
         public Dictionary<string, IRobotsTxt> BotsDic { get; set; }
+        /// <summary>
+        /// The tab's stored page for an address; LoadContent gives each image whose address was
+        /// stored as an image its resource (what Optimize image opens), as the images inspection
+        /// does.
+        /// </summary>
+        public Func<Uri, CrawledPage> FindPage { get; set; }
         PageHolder pageHolder;
         List<ImgDescriptor> list;
         /// <summary>
@@ -91,6 +97,12 @@ namespace BrameVel.WinFormGui.Tools
 
             CrawledPage mainItem = pageHolder != null ? pageHolder.Page : null;
             List<ImgDescriptor> imgswithoutInternals = pageHolder != null && pageHolder.PageImages != null && pageHolder.PageImages.Imgs != null ? pageHolder.PageImages.Imgs : new List<ImgDescriptor>();
+            foreach (ImgDescriptor img in imgswithoutInternals)
+            {
+                CrawledPage imgPage = img.Url != null && FindPage != null ? FindPage(img.Url) : null;
+                if (imgPage != null && imgPage.PageType == EnumPageType.Image)
+                    img.ImgResource = new ImageResource(img.Url, imgPage);
+            }
 
             SetResults(imgswithoutInternals);
             needsToBeLoaded = false;

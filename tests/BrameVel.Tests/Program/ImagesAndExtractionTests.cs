@@ -1,11 +1,12 @@
 /*
  * Stored images and the editors of expressions and filters, through the program's own commands on
  * a small site of their own, served in the program's domain and crawled once with Store images on:
- * the image optimizer shows a stored JPEG's size and writes it again at another quality and as
- * WebP, the page images pane's menu offers the optimizer, the HTML pane previews a stored PNG with
- * its size, data extraction's second expression is edited alone and gives its own column (its set
- * saved beside a second one, each under its own name), a second custom filter is saved under its
- * own name, and a numeric criterion takes no value that is no number.
+ * the image optimizer shows a stored JPEG's size, its previews and its numbers and writes it again
+ * at another quality and as WebP, the page images pane's menu opens it on the PNG right-clicked,
+ * the HTML pane previews a stored PNG with its size, data extraction's second expression is edited
+ * alone and gives its own column (its set saved beside a second one, each under its own name), a
+ * second custom filter is saved under its own name, and a numeric criterion takes no value that is
+ * no number.
  */
 using System;
 using System.Drawing;
@@ -142,6 +143,17 @@ namespace BrameVel.Tests.Jobs
             return written;
         }
 
+        /// <summary>Whether the screen shows a dark (text) pixel in the rectangle, as a user sees it.</summary>
+        private static bool ShowsDark(Rectangle onScreen)
+        {
+            using (var shot = new Bitmap(onScreen.Width, onScreen.Height))
+            {
+                using (var graphics = Graphics.FromImage(shot))
+                    graphics.CopyFromScreen(onScreen.Location, Point.Empty, onScreen.Size);
+                return Enumerable.Range(0, shot.Width * shot.Height).Any(i => shot.GetPixel(i % shot.Width, i / shot.Width).GetBrightness() < 0.3f);
+            }
+        }
+
         private static string[][] Rows(DataGridView grid)
         {
             return InApp.Ui(() => grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.FormattedValue)).ToArray()).ToArray());
@@ -171,6 +183,10 @@ namespace BrameVel.Tests.Jobs
                 InApp.WaitUntil(() => InApp.Control<TextBox>(dialog, "txtOriginalFormat").Text == "JPEG" && !(bool)InApp.Field(controller, "ignoreUIevents"));
                 Assert.Equal("64", InApp.Ui(() => InApp.Control<TextBox>(dialog, "txtOriginalWidth").Text));
                 Assert.Equal("48", InApp.Ui(() => InApp.Control<TextBox>(dialog, "txtOriginalHeight").Text));
+                // the previews lie within the dialog, and a picker's number shows on screen
+                Assert.True(InApp.Ui(() => InApp.Control<Panel>(dialog, "pnlPreviewImageHolder").Bottom <= InApp.Control<TableLayoutPanel>(dialog, "tlpImages").ClientSize.Height));
+                var quality = InApp.Control<NumericPicker>(dialog, "nupQuality").Controls.OfType<NumericUpDown>().Single();
+                InApp.WaitUntil(() => ShowsDark(quality.RectangleToScreen(new Rectangle(0, 0, 30, quality.ClientSize.Height))));
                 InApp.Ui(() => InApp.Control<NumericPicker>(dialog, "nupQuality").Value = 40);
                 Assert.True(InApp.Ui(() => InApp.Control<Button>(dialog, "btnOK").Enabled));
 
@@ -198,7 +214,7 @@ namespace BrameVel.Tests.Jobs
         }
 
         [Fact]
-        public void PageImagesPane_ARightClickOnAnImage_OffersOptimizeImage()
+        public void PageImagesPane_ARightClickOnAnImage_OffersOptimizeImage_WhichOpensTheOptimizerOnIt()
         {
             program.Run(() =>
             {
@@ -212,8 +228,16 @@ namespace BrameVel.Tests.Jobs
                 InApp.Ui(() => typeof(DataGridView).GetMethod("OnCellMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new DataGridViewCellMouseEventArgs(
                     grid.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index, grid.Rows.Cast<DataGridViewRow>().First(r => ((ImgDescriptor)r.DataBoundItem).Url.AbsolutePath == "/pic.png").Index, 2, 2, new MouseEventArgs(MouseButtons.Right, 1, 2, 2, 0)) }));
                 var menu = (ContextMenuStrip)InApp.Field(pane, "contextMenuStrip");
-                Assert.True(InApp.Ui(() => menu.Visible && ((ToolStripItem)InApp.Field(pane, "miOptimizeImage")).Available));
+                var item = (ToolStripItem)InApp.Field(pane, "miOptimizeImage");
+                Assert.True(InApp.Ui(() => menu.Visible && item.Available && item.Enabled));
                 InApp.Ui(menu.Close);
+                // Optimize image, clicked: the optimizer opens on the PNG
+                InApp.Post(item.PerformClick);
+                var dialog = InApp.Form<ImageOptimizerDialog>();
+                InApp.WaitUntil(() => InApp.Control<TextBox>(dialog, "txtOriginalFormat").Text == "PNG");
+                Assert.Equal("40x30", InApp.Ui(() => InApp.Control<TextBox>(dialog, "txtOriginalWidth").Text + "x" + InApp.Control<TextBox>(dialog, "txtOriginalHeight").Text));
+                InApp.Post(InApp.Control<Button>(dialog, "btnCancel").PerformClick);
+                InApp.WaitUntil(() => dialog.IsDisposed);
             });
         }
 
