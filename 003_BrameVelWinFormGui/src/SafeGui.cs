@@ -210,6 +210,11 @@ namespace BrameVel.WinFormGui
                     IntPtr ptr = new IntPtr();
                     if (!refControl.IsHandleCreated) ptr = refControl.Handle;
                     control.Text = text;
+                    // Under Mono a tool strip never widens a text box past its first layout (none while
+                    // empty): the box gets a least width that holds the value, as far as its item has room.
+                    ToolStripTextBox box = control as ToolStripTextBox;
+                    if (box != null && Type.GetType("Mono.Runtime") != null)
+                        box.TextBox.MinimumSize = new Size(Math.Min(TextRenderer.MeasureText(text, box.Font).Width, box.GetPreferredSize(Size.Empty).Width), 0);
                 }, null);
         }
 

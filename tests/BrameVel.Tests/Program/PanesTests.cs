@@ -3,11 +3,12 @@
  * site with an ASP.NET view state opens the crawl tab, whose DockedToolsForm creates every pane the
  * crawl feeds, and ends with the pages in its tree; the view state pane of the session view shows
  * the decoded tree of the selected page, the CSS/JS pane its scripts and styles with robots.txt's
- * verdict, the links pane's Show in code shows the page in the HTML pane with the link's tag
- * highlighted, its Show in dom the page's tree with the link's node selected, and its Show blocking
- * robots.txt robots.txt with the blocking line highlighted, each the first in its tab; the
- * validation pane lists a page's HTML errors and the summary; a screenshot taken from an address
- * ends in a stored screenshot or a shown failure. The site is served in the program's domain.
+ * verdict, the links pane shows its links' count in a box wide enough for it, its Show in code
+ * the page in the HTML pane with the link's tag highlighted, its Show in dom the page's tree with
+ * the link's node selected, and its Show blocking robots.txt robots.txt with the blocking line
+ * highlighted, each the first in its tab; the validation pane lists a page's HTML errors and the
+ * summary; a screenshot taken from an address ends in a stored screenshot or a shown failure. The
+ * site is served in the program's domain.
  */
 using System;
 using System.Collections;
@@ -217,6 +218,10 @@ namespace BrameVel.Tests.Jobs
                 var grid = InApp.Control<DataGridView>(links, "dataGrid");
                 var editor = InApp.Control<ICSharpCode.TextEditor.TextEditorControl>(html, "textEditor");
                 InApp.WaitUntil(() => grid.Rows.Count == 2);
+                // the links found box is wide enough on screen for the count it holds
+                var found = (ToolStripTextBox)InApp.Field(links, "tsTxtLinksFound");
+                InApp.WaitUntil(() => found.Text == "2");
+                Assert.True(InApp.Ui(() => found.TextBox.Width >= TextRenderer.MeasureText(found.Text, found.Font).Width));
 
                 // the link's menu: Show in code, the first in the tab, shows the page in the HTML pane
                 // and selects the link's opening "<a" there
