@@ -76,11 +76,13 @@ namespace WeifenLuo.WinFormsUI.Docking
 
         /// <summary>
         /// Tabs side by side from the left, each as wide as its text plus room for its icon (drawn
-        /// 10 pixels in and 4 down, where the program draws its close box).
+        /// 10 pixels in and 4 down, where the program draws its close box), from the first tab on
+        /// after which the active one fits on the strip.
         /// </summary>
         private class TabStrip : DockPaneStripBase
         {
             private const int TabHeight = 22;
+            private int first;
 
             public TabStrip(DockPane pane) : base(pane)
             {
@@ -94,11 +96,24 @@ namespace WeifenLuo.WinFormsUI.Docking
 
             protected override void EnsureTabVisible(IDockContent content)
             {
+                int index = Tabs.IndexOf(content);
+                first = Math.Min(first, index);
+                while (first > 0 && GetTabBounds(Tabs[Tabs.Count - 1]).Right + GetTabBounds(Tabs[first - 1]).Width <= Width)
+                    first--;
+                while (first < index && GetTabBounds(Tabs[index]).Right > Width)
+                    first++;
             }
 
             protected override void OnRefreshChanges()
             {
+                EnsureTabVisible(DockPane.ActiveContent);
                 Invalidate();
+            }
+
+            protected override void OnResize(EventArgs e)
+            {
+                base.OnResize(e);
+                EnsureTabVisible(DockPane.ActiveContent);
             }
 
             /// <summary>
@@ -135,14 +150,21 @@ namespace WeifenLuo.WinFormsUI.Docking
             protected override Rectangle GetTabBounds(Tab tab)
             {
                 int x = 0;
+                for (int i = 0; i < first; i++)
+                    x -= TabWidth(Tabs[i]);
                 foreach (Tab t in Tabs)
                 {
-                    int width = TextRenderer.MeasureText(t.Content.DockHandler.TabText ?? string.Empty, Font).Width + 36;
+                    int width = TabWidth(t);
                     if (t == tab)
                         return new Rectangle(x, 0, width, TabHeight);
                     x += width;
                 }
                 return Rectangle.Empty;
+            }
+
+            private int TabWidth(Tab tab)
+            {
+                return TextRenderer.MeasureText(tab.Content.DockHandler.TabText ?? string.Empty, Font).Width + 36;
             }
 
             protected override void OnPaint(PaintEventArgs e)

@@ -3,7 +3,9 @@
  * opens from Crawl › New crawl session, no dock window with content lies under the panel's auto-hide
  * strip on the screen (under Mono's X11 driver the strip spans the whole panel, so a dock window
  * under it, such as the navigation panel or a crawl pane, stays grey); after tabs open and one closes,
- * the main window's tab strip shows on the screen the open tabs and the active one.
+ * the main window's tab strip shows on the screen the open tabs and the active one, and at about the
+ * width that the main window starts with, the tab of one more crawl, opened past the strip's end, lies
+ * on the strip.
  */
 using System;
 using System.Drawing;
@@ -129,7 +131,7 @@ namespace BrameVel.Tests.Jobs
         {
             program.Run(root =>
             {
-                // wide enough for every tab that the class opens
+                // wide enough for every tab that the class opens before the last crawl below
                 InApp.Ui(() => InApp.Window.Width = 1200);
                 PanesTests.Crawl(root);
                 InApp.Command(CommandType.ViewSession);
@@ -146,6 +148,15 @@ namespace BrameVel.Tests.Jobs
                 while ((tabs = InApp.Ui(() => Tabs(pane)))[0] != tabs[1] && DateTime.UtcNow < end)
                     Thread.Sleep(100);
                 Assert.Equal(tabs[0], tabs[1]);
+
+                // about the width that the main window starts with (808 pixels)
+                InApp.Ui(() => InApp.Window.Width = 800);
+                var crawl = PanesTests.Crawl(root);
+                var last = InApp.Ui(() => Application.OpenForms.OfType<MyDockableDoc>().Single(d => d.Contains(crawl)));
+                InApp.WaitUntil(() => pane.ActiveContent == last);
+                Rectangle area = InApp.Ui(() => pane.TabStripControl.RectangleToScreen(pane.TabStripControl.ClientRectangle));
+                Rectangle tab = InApp.Ui(() => Rectangle.Round(pane.TabStripControl.GetOutline(pane.DisplayingContents.IndexOf(last)).GetBounds()));
+                Assert.True(area.Contains(tab), "the active tab at " + tab + ", the strip at " + area);
             });
         }
     }
