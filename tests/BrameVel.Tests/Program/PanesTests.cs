@@ -202,22 +202,32 @@ namespace BrameVel.Tests.Jobs
             });
         }
 
+        /// <summary>
+        /// A new session view of the crawl with "/" selected and its links pane entered (as a click on
+        /// its tab does), once the pane lists the page's two links.
+        /// </summary>
+        private static ViewSessionForm HomeLinks(out PageLinksWindow links)
+        {
+            Crawled();
+            InApp.Command(CommandType.ViewSession);
+            var view = InApp.Form<ViewSessionForm>();
+            var pane = links = Pane<PageLinksWindow>(view);
+            SelectPage(view, "/");
+            InApp.Ui(() => typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pane, new object[] { EventArgs.Empty }));
+            var grid = InApp.Control<DataGridView>(links, "dataGrid");
+            InApp.WaitUntil(() => grid.Rows.Count == 2);
+            return view;
+        }
+
         [Fact]
         public void LinksPaneShowInCode_HighlightsTheLinksTagInTheHtmlPane()
         {
             program.Run(() =>
             {
-                Crawled();
-                InApp.Command(CommandType.ViewSession);
-                var view = InApp.Form<ViewSessionForm>();
-                var html = Pane<BrameVel.WinFormGui.Tools.HtmlWindow>(view);
-                var links = Pane<PageLinksWindow>(view);
-                SelectPage(view, "/");
-                // a click on the links pane's tab loads the selected page into it
-                InApp.Ui(() => typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(links, new object[] { EventArgs.Empty }));
+                PageLinksWindow links;
+                var view = HomeLinks(out links);
                 var grid = InApp.Control<DataGridView>(links, "dataGrid");
-                var editor = InApp.Control<ICSharpCode.TextEditor.TextEditorControl>(html, "textEditor");
-                InApp.WaitUntil(() => grid.Rows.Count == 2);
+                var editor = InApp.Control<ICSharpCode.TextEditor.TextEditorControl>(Pane<BrameVel.WinFormGui.Tools.HtmlWindow>(view), "textEditor");
                 // the links found box is wide enough on screen for the count it holds
                 var found = (ToolStripTextBox)InApp.Field(links, "tsTxtLinksFound");
                 InApp.WaitUntil(() => found.Text == "2");
@@ -240,15 +250,10 @@ namespace BrameVel.Tests.Jobs
         {
             program.Run(() =>
             {
-                Crawled();
-                InApp.Command(CommandType.ViewSession);
-                var view = InApp.Form<ViewSessionForm>();
-                var tree = InApp.Control<TreeView>(Pane<DomWindow>(view), "domTree");
-                var links = Pane<PageLinksWindow>(view);
-                SelectPage(view, "/");
-                InApp.Ui(() => typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(links, new object[] { EventArgs.Empty }));
+                PageLinksWindow links;
+                var view = HomeLinks(out links);
                 var grid = InApp.Control<DataGridView>(links, "dataGrid");
-                InApp.WaitUntil(() => grid.Rows.Count == 2);
+                var tree = InApp.Control<TreeView>(Pane<DomWindow>(view), "domTree");
 
                 // Show in dom, the first in the tab, shows the page's tree with the link's node selected
                 InApp.Ui(() => grid.CurrentCell = grid.Rows[0].Cells[1]);
@@ -263,15 +268,10 @@ namespace BrameVel.Tests.Jobs
         {
             program.Run(() =>
             {
-                Crawled();
-                InApp.Command(CommandType.ViewSession);
-                var view = InApp.Form<ViewSessionForm>();
-                var editor = InApp.Control<ICSharpCode.TextEditor.TextEditorControl>(Pane<BrameVel.WinFormGui.Tools.HtmlWindow>(view), "textEditor");
-                var links = Pane<PageLinksWindow>(view);
-                SelectPage(view, "/");
-                InApp.Ui(() => typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(links, new object[] { EventArgs.Empty }));
+                PageLinksWindow links;
+                var view = HomeLinks(out links);
                 var grid = InApp.Control<DataGridView>(links, "dataGrid");
-                InApp.WaitUntil(() => grid.Rows.Count == 2);
+                var editor = InApp.Control<ICSharpCode.TextEditor.TextEditorControl>(Pane<BrameVel.WinFormGui.Tools.HtmlWindow>(view), "textEditor");
 
                 // the blocked link's Show blocking robots.txt, the first in the tab, shows robots.txt in
                 // the HTML pane with the blocking line selected
