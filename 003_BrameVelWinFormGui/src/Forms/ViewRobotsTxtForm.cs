@@ -6,9 +6,11 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Net;
 using System.Windows.Forms;
 using BrameVel.Spider;
 using BrameVel.WinFormGui.GuiInterfaces;
+using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.ObjectModel;
 
 namespace BrameVel.WinFormGui.Forms
@@ -40,6 +42,17 @@ namespace BrameVel.WinFormGui.Forms
         private void grid_RowEnter(object sender, DataGridViewCellEventArgs e)
         {
             controller.DataGrid_RowEnter(e.RowIndex);
+        }
+
+        private void grid_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            // The status is shown as the text box shows it: a failed fetch's negative code has no
+            // enum name to convert to.
+            if (e.ColumnIndex == colStatusCode.Index && e.Value != null)
+            {
+                e.Value = StatusCodeGuiHelper.GetStatusCodeTextEx((HttpStatusCode)e.Value);
+                e.FormattingApplied = true;
+            }
         }
 
         private void txtAuthority_Click(object sender, EventArgs e) { controller.RaiseVSSHelpEvent_Authority(); }

@@ -4,7 +4,8 @@
  * the crawled session and computes its figures from it (images stored, so their sizes are known);
  * readability and links inspection compute through their Compute link, data extraction applies an
  * XPath expression, a custom filter made in the editor opens the tabular view filtered, and GA
- * suggestions stay closed to the Community edition.
+ * suggestions stay closed to the Community edition. Rep › View stored robots txt lists the
+ * robots.txt of a linked host that does not resolve with its status.
  */
 using System;
 using System.Collections;
@@ -39,7 +40,7 @@ namespace BrameVel.Tests.Jobs
             Environment.SetEnvironmentVariable("BV_REPORTS_SITE", site.Root.ToString());
         }
 
-        /// <summary>The reports' site on loopback: duplicate titles, parameters, view state, images, hreflang.</summary>
+        /// <summary>The reports' site on loopback: duplicate titles, parameters, view state, images, hreflang, a link to a host that does not resolve.</summary>
         public sealed class ReportsSite : IDisposable
         {
             private readonly TestSite site;
@@ -67,7 +68,7 @@ namespace BrameVel.Tests.Jobs
                             "<a href=\"/about\">about</a> <a href=\"/UPPER.html\">u</a> <a href=\"/Products.html\">p</a> <a href=\"/p?a=1&amp;b=2&amp;c=3\">q</a> " +
                             "<a href=\"/vs\">vs</a> <a href=\"/it\">it</a> <a href=\"/team\">team</a> <a href=\"/missing\">m</a>");
                     case "/about":
-                        return Html("<title>Home</title>", "<h1>About</h1><a href=\"/\">home</a>");
+                        return Html("<title>Home</title>", "<h1>About</h1><a href=\"/\">home</a> <a href=\"http://nohost.invalid/x\">x</a>");
                     case "/it":
                         return Html("<title>Casa</title><meta name=\"description\" content=\"Casa\">" + hreflang, "<h1>Casa</h1><p>" + BL.CrawledSite.ItalianText + "</p><a href=\"/\">home</a>");
                     case "/vs":
@@ -312,6 +313,19 @@ namespace BrameVel.Tests.Jobs
                 InApp.WaitUntil(() => grid.Rows.Count > 0);
 
                 Assert.Equal(new[] { "/", "/about" }, InApp.Ui(() => grid.Rows.Cast<DataGridViewRow>().Select(r => ((CrawledPage)r.DataBoundItem).Path).OrderBy(p => p, StringComparer.Ordinal).ToArray()));
+            });
+        }
+
+        [Fact]
+        public void StoredRobotsTxt_ListsTheUnresolvedHostsFile_WithItsStatus()
+        {
+            program.Run(() =>
+            {
+                var grid = InApp.Control<DataGridView>(Report<ViewRobotsTxtForm>("miViewStoredRobotsTxt"), "grid");
+                InApp.WaitUntil(() => grid.Rows.Count == 2);
+                string[] failed = Rows(grid)[1];
+                Assert.Equal("http://nohost.invalid", failed[0]);
+                Assert.Equal("-11", failed[2]);
             });
         }
 
