@@ -196,6 +196,7 @@ namespace BrameVel.WinFormGui.Helpers
                     f4.RegisterPageSelectors();
                     c4.SetStartingData(parameter);
                     c4.DataLoadsAsynchronically = true;
+                    c4.SetSpecializedLocalText();
                     RegisterTabFormEvents(f4);
                     return CreateNewDocument(f4, padCommand);
 
@@ -205,6 +206,7 @@ namespace BrameVel.WinFormGui.Helpers
                     f5.RegisterPageSelectors();
                     c5.SetStartingData(parameter);
                     c5.DataLoadsAsynchronically = true;
+                    c5.SetSpecializedLocalText();
                     RegisterTabFormEvents(f5);
                     return CreateNewDocument(f5, padCommand);
 

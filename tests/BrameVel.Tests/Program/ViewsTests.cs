@@ -8,7 +8,7 @@
  * removing it asks first, then deletes it. The validation pane shows the results of the selected
  * page, again when that page is chosen anew after another pane and page, and none for an error
  * answer; the international suggestions tab's plain text and language directives panes show the
- * page chosen in its grid.
+ * page chosen in its grid. The HTML and URL suggestions tabs open titled with the site and session.
  */
 using System;
 using System.Drawing;
@@ -240,6 +240,22 @@ namespace BrameVel.Tests.Jobs
                 var rows = InApp.Control<DataGridView>(languages, "dataGrid");
                 InApp.WaitUntil(() => plain.Text.Contains("Home") && !plain.Text.Contains("<") && rows.Rows.Count == 1);
                 Assert.StartsWith("en", InApp.Ui(() => ((BrameVel.BL.Descriptors.HRefLangHolder)rows.Rows[0].DataBoundItem).DetectedLanguageContent));
+            });
+        }
+
+        [Fact]
+        public void HtmlAndUrlSuggestionsTabs_OpenTitledWithTheSiteAndSession()
+        {
+            program.Run(site =>
+            {
+                Crawled(site);
+                InApp.Command(CommandType.HtmlSuggestions);
+                var html = InApp.Form<HtmlSuggestionsForm>();
+                InApp.Command(CommandType.UrlSuggestions);
+                var url = InApp.Form<UrlSuggestionsForm>();
+                var session = TheApp.Instance.Sessions.Single();
+                Assert.Equal(HtmlSuggestionsFormController.GetSpecializedLocalText(session), InApp.Ui(() => html.Text));
+                Assert.Equal(UrlSuggestionsFormController.GetSpecializedLocalText(session), InApp.Ui(() => url.Text));
             });
         }
     }
