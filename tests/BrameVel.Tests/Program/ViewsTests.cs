@@ -8,7 +8,8 @@
  * removing it asks first, then deletes it. The validation pane shows the results of the selected
  * page, again when that page is chosen anew after another pane and page, and none for an error
  * answer; the international suggestions tab's plain text and language directives panes show the
- * page chosen in its grid. The HTML and URL suggestions tabs open titled with the site and session.
+ * page chosen in its grid. The HTML and URL suggestions tabs open titled with the site and session;
+ * the performance suggestions tab's criteria read "More than" their limits.
  */
 using System;
 using System.Drawing;
@@ -256,6 +257,22 @@ namespace BrameVel.Tests.Jobs
                 var session = TheApp.Instance.Sessions.Single();
                 Assert.Equal(HtmlSuggestionsFormController.GetSpecializedLocalText(session), InApp.Ui(() => html.Text));
                 Assert.Equal(UrlSuggestionsFormController.GetSpecializedLocalText(session), InApp.Ui(() => url.Text));
+            });
+        }
+
+        [Fact]
+        public void PerfSuggestionsTab_CriteriaReadMoreThanTheirLimits()
+        {
+            program.Run(site =>
+            {
+                Crawled(site);
+                InApp.Command(CommandType.PerfSuggestions);
+                var tab = InApp.Form<PerfSuggestionsForm>();
+                var depth = InApp.Item(InApp.Control<Control>(tab, "suggGridDomDepth"), "tsTxtCriteria");
+                var images = InApp.Item(InApp.Control<Control>(tab, "suggGridPageImages"), "tsTxtCriteria");
+                InApp.WaitUntil(() => depth.Text != "" && images.Text != "");
+                Assert.Equal("More than 20", InApp.Ui(() => depth.Text));
+                Assert.Equal("More than 5", InApp.Ui(() => images.Text));
             });
         }
     }
