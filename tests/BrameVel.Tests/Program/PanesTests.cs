@@ -80,8 +80,9 @@ namespace BrameVel.Tests.Jobs
             var address = InApp.Control<ComboBox>(form, "cmbAddress");
             var fetch = InApp.Control<Button>(form, "btnFetch");
             InApp.Ui(() => address.Text = root.ToString());
+            var before = InApp.Ui(() => Application.OpenForms.OfType<SiteFetcherDialog>().ToArray());
             InApp.Post(fetch.PerformClick);
-            var crawl = InApp.Form<SiteFetcherDialog>();
+            var crawl = InApp.Form<SiteFetcherDialog>(f => !before.Contains(f));
             InApp.WaitUntil(() => ((SiteFetcherDialogController)crawl.Controller).CanClose);
             return crawl;
         }
