@@ -349,9 +349,11 @@ namespace BrameVel.WinFormGui.Forms
             List<ToolWindow> addeds = new List<ToolWindow>();
             ITabFormView view = (ITabFormView)dockContent;
             // The view decides per side whether the panes start docked open or collapsed into an
-            // auto-hide strip.
-            DockState rightTab = view.AutoHideRightPanes ? DockState.DockRightAutoHide : DockState.DockRight;
-            DockState bottomTab = view.AutoHideBottomPanes ? DockState.DockBottomAutoHide : DockState.DockBottom;
+            // auto-hide strip. Under Mono the strip lies behind the dock windows and shows no tab, so
+            // the panes start docked open there.
+            bool mono = Type.GetType("Mono.Runtime") != null;
+            DockState rightTab = view.AutoHideRightPanes && !mono ? DockState.DockRightAutoHide : DockState.DockRight;
+            DockState bottomTab = view.AutoHideBottomPanes && !mono ? DockState.DockBottomAutoHide : DockState.DockBottom;
 
             // Right-side panes record themselves as current on Enter without forcing a show.
             // Bottom panes only record themselves.

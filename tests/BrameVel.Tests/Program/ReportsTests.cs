@@ -4,7 +4,8 @@
  * the crawled session and computes its figures from it (images stored, so their sizes are known);
  * readability and links inspection compute through their Compute link, data extraction applies an
  * XPath expression, a custom filter made in the editor opens the tabular view filtered, and GA
- * suggestions stay closed to the Community edition.
+ * suggestions stay closed to the Community edition. A page selected in the international
+ * suggestions' grid shows in the plain text and HTML panes, brought forward by a click on their tabs.
  */
 using System;
 using System.Collections;
@@ -24,6 +25,8 @@ using BrameVel.WinFormGui.Controls;
 using BrameVel.WinFormGui.Forms;
 using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.ObjectModel;
+using BrameVel.WinFormGui.Tools;
+using HtmlWindow = BrameVel.WinFormGui.Tools.HtmlWindow;
 using Xunit;
 
 namespace BrameVel.Tests.Jobs
@@ -312,6 +315,28 @@ namespace BrameVel.Tests.Jobs
                 InApp.WaitUntil(() => grid.Rows.Count > 0);
 
                 Assert.Equal(new[] { "/", "/about" }, InApp.Ui(() => grid.Rows.Cast<DataGridViewRow>().Select(r => ((CrawledPage)r.DataBoundItem).Path).OrderBy(p => p, StringComparer.Ordinal).ToArray()));
+            });
+        }
+
+        [Fact]
+        public void InternationalSuggestions_APageSelectedInAGrid_ShowsInThePlainTextAndHtmlPanes()
+        {
+            program.Run(() =>
+            {
+                var form = Report<InternationalSuggestionsForm>("miInternationalSuggestions");
+                var tabs = InApp.Control<TabControl>(form, "tabControl");
+                var tab = InApp.Control<TabPage>(form, "tabWithHRefLang");
+                var grid = InApp.Control<DataGridView>(tab, "grid");
+                InApp.WaitUntil(() => grid.Rows.Count > 0);
+                InApp.Ui(() => tabs.SelectedTab = tab);
+                InApp.Ui(() => grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => ((CrawledPage)r.DataBoundItem).Path == "/it").Cells[2]);
+
+                var text = PanesTests.Pane<PlainTextWindow>(form);
+                SessionScreenTests.ClickTab(text);
+                InApp.WaitUntil(() => text.Visible && InApp.Control<TextBox>(text, "textBox").Text.Contains("Casa"), true, 60);
+                var html = PanesTests.Pane<HtmlWindow>(form);
+                SessionScreenTests.ClickTab(html);
+                InApp.WaitUntil(() => html.Visible && InApp.Control<Control>(html, "textEditor").Text.Contains("<h1>Casa</h1>"), true, 60);
             });
         }
 

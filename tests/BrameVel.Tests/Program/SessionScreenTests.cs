@@ -51,7 +51,7 @@ namespace BrameVel.Tests.Jobs
         /// gets a user's: the pointer moves there, and once the control has seen it, the button is
         /// pressed and released.
         /// </summary>
-        private static void Click(Control control, Point point)
+        internal static void Click(Control control, Point point)
         {
             bool moved = false;
             MouseEventHandler move = (sender, e) => moved = true;
@@ -71,6 +71,28 @@ namespace BrameVel.Tests.Jobs
                 XCloseDisplay(display);
                 InApp.Ui(() => control.MouseMove -= move);
             }
+        }
+
+        /// <summary>
+        /// A click on the pane's tab on its strip, as a user brings the pane forward; while the tab
+        /// lies past the strip's end, a click on the last tab the strip shows first moves it on.
+        /// </summary>
+        internal static void ClickTab(ToolWindow pane)
+        {
+            var strip = InApp.Ui(() => pane.Pane.Controls.OfType<DockPaneStripBase>().Single());
+            Assert.True(InApp.Ui(() => strip.Visible), "the pane's tab strip is not shown");
+            bool whole = false;
+            for (int i = 0; !whole && i < 10; i++)
+                Click(strip, InApp.Ui(() =>
+                {
+                    Rectangle area = strip.RectangleToScreen(strip.ClientRectangle);
+                    var tabs = Enumerable.Range(0, pane.Pane.DisplayingContents.Count).Select(t => Rectangle.Round(strip.GetOutline(t).GetBounds())).ToList();
+                    Rectangle tab = tabs[pane.Pane.DisplayingContents.IndexOf(pane)];
+                    whole = area.Contains(tab);
+                    tab = Rectangle.Intersect(area, whole ? tab : tabs.Last(t => t.IntersectsWith(area)));
+                    return new Point(tab.X + tab.Width / 2, tab.Y + tab.Height / 2);
+                }));
+            Assert.True(whole, "the pane's tab lies outside its strip");
         }
 
         private static ViewSessionForm view;
@@ -147,16 +169,8 @@ namespace BrameVel.Tests.Jobs
             {
                 SessionView(root);
                 var html = PanesTests.Pane<HtmlWindow>(view);
-                var strip = InApp.Ui(() => html.Pane.Controls.OfType<DockPaneStripBase>().Single());
                 ClickPage("/");
-                Click(strip, InApp.Ui(() =>
-                {
-                    DockPane pane = html.Pane;
-                    Rectangle tab = Rectangle.Round(strip.GetOutline(pane.DisplayingContents.IndexOf(html)).GetBounds());
-                    var at = new Point(tab.X + tab.Width / 2, tab.Y + tab.Height / 2);
-                    Assert.True(strip.RectangleToScreen(strip.ClientRectangle).Contains(at), "the tab lies outside its strip");
-                    return at;
-                }));
+                ClickTab(html);
 
                 var text = InApp.Control<Control>(html, "textEditor");
                 InApp.WaitUntil(() => html.Visible && text.Text.Contains("<h1>Home</h1>"), true, 60);
