@@ -5,7 +5,9 @@
  * readability and links inspection compute through their Compute link, data extraction applies an
  * XPath expression, a custom filter made in the editor opens the tabular view filtered, and GA
  * suggestions stay closed to the Community edition. Rep › View stored robots txt lists the
- * robots.txt of a linked host that does not resolve with its status.
+ * robots.txt of a linked host that does not resolve with its status. A page selected in the
+ * international suggestions' grid shows in the plain text and HTML panes, brought forward by a
+ * click on their tabs.
  */
 using System;
 using System.Collections;
@@ -25,6 +27,8 @@ using BrameVel.WinFormGui.Controls;
 using BrameVel.WinFormGui.Forms;
 using BrameVel.WinFormGui.Helpers;
 using BrameVel.WinFormGui.ObjectModel;
+using BrameVel.WinFormGui.Tools;
+using HtmlWindow = BrameVel.WinFormGui.Tools.HtmlWindow;
 using Xunit;
 
 namespace BrameVel.Tests.Jobs
@@ -326,6 +330,28 @@ namespace BrameVel.Tests.Jobs
                 string[] failed = Rows(grid)[1];
                 Assert.Equal("http://nohost.invalid", failed[0]);
                 Assert.Equal("-11", failed[2]);
+            });
+        }
+
+        [Fact]
+        public void InternationalSuggestions_APageSelectedInAGrid_ShowsInThePlainTextAndHtmlPanes()
+        {
+            program.Run(() =>
+            {
+                var form = Report<InternationalSuggestionsForm>("miInternationalSuggestions");
+                var tabs = InApp.Control<TabControl>(form, "tabControl");
+                var tab = InApp.Control<TabPage>(form, "tabWithHRefLang");
+                var grid = InApp.Control<DataGridView>(tab, "grid");
+                InApp.WaitUntil(() => grid.Rows.Count > 0);
+                InApp.Ui(() => tabs.SelectedTab = tab);
+                InApp.Ui(() => grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => ((CrawledPage)r.DataBoundItem).Path == "/it").Cells[2]);
+
+                var text = PanesTests.Pane<PlainTextWindow>(form);
+                SessionScreenTests.ClickTab(text);
+                InApp.WaitUntil(() => text.Visible && InApp.Control<TextBox>(text, "textBox").Text.Contains("Casa"), true, 60);
+                var html = PanesTests.Pane<HtmlWindow>(form);
+                SessionScreenTests.ClickTab(html);
+                InApp.WaitUntil(() => html.Visible && InApp.Control<Control>(html, "textEditor").Text.Contains("<h1>Casa</h1>"), true, 60);
             });
         }
 
