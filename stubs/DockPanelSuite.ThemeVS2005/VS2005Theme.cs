@@ -77,12 +77,14 @@ namespace WeifenLuo.WinFormsUI.Docking
         /// <summary>
         /// Tabs side by side from the left, each as wide as its text plus room for its icon (drawn
         /// 10 pixels in and 4 down, where the program draws its close box), from the first tab on
-        /// after which the active one fits on the strip.
+        /// after which the active one fits on the strip; a press on a tab leaves the strip where it
+        /// is (a tab shown in part keeps its place under the pointer).
         /// </summary>
         private class TabStrip : DockPaneStripBase
         {
             private const int TabHeight = 22;
             private int first;
+            private bool pressed;
 
             public TabStrip(DockPane pane) : base(pane)
             {
@@ -100,7 +102,7 @@ namespace WeifenLuo.WinFormsUI.Docking
                 first = Math.Min(first, index);
                 while (first > 0 && GetTabBounds(Tabs[Tabs.Count - 1]).Right + GetTabBounds(Tabs[first - 1]).Width <= Width)
                     first--;
-                while (first < index && GetTabBounds(Tabs[index]).Right > Width)
+                while (!pressed && first < index && GetTabBounds(Tabs[index]).Right > Width)
                     first++;
             }
 
@@ -125,9 +127,11 @@ namespace WeifenLuo.WinFormsUI.Docking
             {
                 int index = HitTest(e.Location);
                 IDockContent content = index != -1 && Type.GetType("Mono.Runtime") != null && !Tabs[index].Content.DockHandler.Form.ContainsFocus ? Tabs[index].Content : null;
+                pressed = true;
                 base.OnMouseDown(e);
                 if (content != null && DockPane.ActiveContent == content)
                     content.DockHandler.Form.Select();
+                pressed = false;
             }
 
             protected override int HitTest(Point point)

@@ -5,7 +5,8 @@
  * under it, such as the navigation panel or a crawl pane, stays grey); after tabs open and one closes,
  * the main window's tab strip shows on the screen the open tabs and the active one, and at about the
  * width that the main window starts with, the tab of one more crawl, opened past the strip's end, lies
- * on the strip.
+ * on the strip; there, with Start page shown after two crawls, a real click on the tab that the strip
+ * shows in part at its end makes it the active tab and leaves it where it was.
  */
 using System;
 using System.Drawing;
@@ -157,6 +158,31 @@ namespace BrameVel.Tests.Jobs
                 Rectangle area = InApp.Ui(() => pane.TabStripControl.RectangleToScreen(pane.TabStripControl.ClientRectangle));
                 Rectangle tab = InApp.Ui(() => Rectangle.Round(pane.TabStripControl.GetOutline(pane.DisplayingContents.IndexOf(last)).GetBounds()));
                 Assert.True(area.Contains(tab), "the active tab at " + tab + ", the strip at " + area);
+            });
+        }
+
+        [Fact]
+        public void AtTheStartingWidth_AClickOnTheTabShownInPart_LeavesTheStripWhereItIs()
+        {
+            program.Run(root =>
+            {
+                InApp.Ui(() => InApp.Window.Width = 800);
+                PanesTests.Crawl(root);
+                PanesTests.Crawl(root);
+                InApp.Command(CommandType.StartPage);
+                var page = InApp.Form<StartPageForm>();
+                var start = InApp.Ui(() => Application.OpenForms.OfType<MyDockableDoc>().Single(d => d.Contains(page)));
+                DockPane pane = InApp.Ui(() => start.Pane);
+                InApp.WaitUntil(() => pane.ActiveContent == start);
+                DockPaneStripBase strip = pane.TabStripControl;
+                Rectangle area = InApp.Ui(() => strip.RectangleToScreen(strip.ClientRectangle));
+                int index = InApp.Ui(() => Enumerable.Range(0, pane.DisplayingContents.Count).Single(i => strip.GetOutline(i).GetBounds().Left < area.Right && strip.GetOutline(i).GetBounds().Right > area.Right));
+                IDockContent part = InApp.Ui(() => pane.DisplayingContents[index]);
+                Rectangle before = InApp.Ui(() => Rectangle.Round(strip.GetOutline(index).GetBounds()));
+
+                SessionScreenTests.Click(strip, new Point(before.X + 40, before.Y + before.Height / 2));
+                InApp.WaitUntil(() => pane.ActiveContent == part);
+                Assert.Equal(before, InApp.Ui(() => Rectangle.Round(strip.GetOutline(index).GetBounds())));
             });
         }
     }

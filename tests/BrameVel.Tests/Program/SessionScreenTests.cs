@@ -51,7 +51,7 @@ namespace BrameVel.Tests.Jobs
         /// gets a user's: the pointer moves there, and once the control has seen it, the button is
         /// pressed and released.
         /// </summary>
-        private static void Click(Control control, Point point)
+        internal static void Click(Control control, Point point)
         {
             bool moved = false;
             MouseEventHandler move = (sender, e) => moved = true;
