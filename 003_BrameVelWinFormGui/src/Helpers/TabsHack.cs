@@ -235,6 +235,14 @@ namespace BrameVel.WinFormGui.Helpers
       int idx = (int)this.miHT.Invoke(this.tsc, new object[] { });
       if (idx == -1) return;
 
+      // Under Mono the docking library has no focus hook to make the pressed tab, which its press
+      // made its pane's active content, the active document: resuming its focus tracking does.
+      if (Type.GetType("Mono.Runtime") != null)
+      {
+        dockPanel.SuspendLayout(false);
+        dockPanel.ResumeLayout(false, false);
+      }
+
       if (e.Button == System.Windows.Forms.MouseButtons.Right)
       {
         // Close needs an active document; the two close-all items need more than one document.
@@ -300,9 +308,9 @@ namespace BrameVel.WinFormGui.Helpers
     void miCloseAllButThisTab_Click(object sender, EventArgs e)
     {
       // DocumentsToArray gives a separate array, so closing documents does not disturb the loop;
-      // the activated document is skipped.
+      // the activated document is skipped (under Mono, where none is activated, the active one).
       foreach (IDockContent doc in this.dockPanel.DocumentsToArray())
-        if (!doc.DockHandler.IsActivated)
+        if (Type.GetType("Mono.Runtime") != null ? doc != this.dockPanel.ActiveDocument : !doc.DockHandler.IsActivated)
           doc.DockHandler.Close();
     }
 

@@ -5,7 +5,8 @@
  * under it, such as the navigation panel or a crawl pane, stays grey); after tabs open and one closes,
  * the main window's tab strip shows on the screen the open tabs and the active one, and at about the
  * width that the main window starts with, the tab of one more crawl, opened past the strip's end, lies
- * on the strip.
+ * on the strip; a real click on a tab then on its close box, and a right click on a tab then Close tab
+ * or Close all but this in its menu, close that tab or all but it.
  */
 using System;
 using System.Drawing;
@@ -157,6 +158,51 @@ namespace BrameVel.Tests.Jobs
                 Rectangle area = InApp.Ui(() => pane.TabStripControl.RectangleToScreen(pane.TabStripControl.ClientRectangle));
                 Rectangle tab = InApp.Ui(() => Rectangle.Round(pane.TabStripControl.GetOutline(pane.DisplayingContents.IndexOf(last)).GetBounds()));
                 Assert.True(area.Contains(tab), "the active tab at " + tab + ", the strip at " + area);
+            });
+        }
+
+        [Fact]
+        public void TheTabsCloseBoxAndTabMenu_ActOnTheTabThatTheUserPointedAt()
+        {
+            program.Run(root =>
+            {
+                InApp.Ui(() => InApp.Window.Width = 1500);
+                var crawl = PanesTests.Crawl(root);
+                InApp.Command(CommandType.ManageSessions);
+                var manage = InApp.Form<ManageSessionsForm>();
+                // opened once the first crawl's tab is hidden, so that the crawl found is this one
+                var other = PanesTests.Crawl(root);
+                Func<Form, MyDockableDoc> doc = form => Application.OpenForms.OfType<MyDockableDoc>().SingleOrDefault(d => d.Contains(form));
+                Func<int> count = () => Application.OpenForms.OfType<MyDockableDoc>().Count();
+                DockPane pane = InApp.Ui(() => doc(manage).Pane);
+                var hack = InApp.Field(InApp.Field(InApp.Window, "tabsHelper"), "tabsHack");
+                var menu = (ContextMenuStrip)InApp.Field(hack, "contextMenuTabs");
+                // a click of the button on the middle of the form's tab, or on its close box
+                Action<Form, uint, bool> click = (form, button, box) => SessionScreenTests.Click(pane.TabStripControl, InApp.Ui(() =>
+                {
+                    Rectangle tab = Rectangle.Round(pane.TabStripControl.GetOutline(pane.DisplayingContents.IndexOf(doc(form))).GetBounds());
+                    return box ? new Point(tab.X + 16, tab.Y + 10) : new Point(tab.X + tab.Width / 2, tab.Y + tab.Height / 2);
+                }), button);
+                Action<string> choose = item =>
+                {
+                    InApp.WaitUntil(() => menu.Visible);
+                    Rectangle bounds = InApp.Ui(() => menu.RectangleToScreen(((ToolStripItem)InApp.Field(hack, item)).Bounds));
+                    SessionScreenTests.Click(menu, new Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2));
+                };
+
+                int open = InApp.Ui(count);
+                click(crawl, 1, false);
+                click(crawl, 1, true);
+                InApp.WaitUntil(() => count() < open);
+                Assert.Null(InApp.Ui(() => doc(crawl)));
+                click(other, 3, false);
+                choose("miCloseTab");
+                InApp.WaitUntil(() => count() < open - 1);
+                Assert.Null(InApp.Ui(() => doc(other)));
+                click(manage, 3, false);
+                choose("miCloseAllButThisTab");
+                InApp.WaitUntil(() => count() == 1 || doc(manage) == null);
+                Assert.NotNull(InApp.Ui(() => doc(manage)));
             });
         }
     }

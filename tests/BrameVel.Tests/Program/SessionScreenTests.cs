@@ -47,11 +47,11 @@ namespace BrameVel.Tests.Jobs
         private static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, ulong delay);
 
         /// <summary>
-        /// A click of the first mouse button at the screen point over the control, as the X server
-        /// gets a user's: the pointer moves there, and once the control has seen it, the button is
-        /// pressed and released.
+        /// A click of the mouse button (the first unless told) at the screen point over the control,
+        /// as the X server gets a user's: the pointer moves there, and once the control has seen it,
+        /// the button is pressed and released.
         /// </summary>
-        private static void Click(Control control, Point point)
+        internal static void Click(Control control, Point point, uint button = 1)
         {
             bool moved = false;
             MouseEventHandler move = (sender, e) => moved = true;
@@ -62,8 +62,8 @@ namespace BrameVel.Tests.Jobs
                 XTestFakeMotionEvent(display, -1, point.X, point.Y, 0);
                 XFlush(display);
                 InApp.WaitUntil(() => moved);
-                XTestFakeButtonEvent(display, 1, true, 0);
-                XTestFakeButtonEvent(display, 1, false, 0);
+                XTestFakeButtonEvent(display, button, true, 0);
+                XTestFakeButtonEvent(display, button, false, 0);
                 XFlush(display);
             }
             finally
