@@ -5,7 +5,7 @@
  * under it, such as the navigation panel or a crawl pane, stays grey); after tabs open and one closes,
  * the main window's tab strip shows on the screen the open tabs and the active one, and at about the
  * width that the main window starts with, the tab of one more crawl, opened past the strip's end, lies
- * on the strip; there, with Start page shown after two crawls, a real click on the tab that the strip
+ * on the strip; there, with the first tab shown after two crawls, a real click on the tab that the strip
  * shows in part at its end makes it the active tab and leaves it where it was. A real click on a tab
  * then on its close box, and a right click on a tab then Close tab or Close all but this in its menu,
  * close that tab or all but it.
@@ -170,11 +170,11 @@ namespace BrameVel.Tests.Jobs
             {
                 InApp.Ui(() => InApp.Window.Width = 800);
                 PanesTests.Crawl(root);
-                PanesTests.Crawl(root);
-                InApp.Command(CommandType.StartPage);
-                var page = InApp.Form<StartPageForm>();
-                var start = InApp.Ui(() => Application.OpenForms.OfType<MyDockableDoc>().Single(d => d.Contains(page)));
-                DockPane pane = InApp.Ui(() => start.Pane);
+                var crawl = PanesTests.Crawl(root);
+                DockPane pane = InApp.Ui(() => Application.OpenForms.OfType<MyDockableDoc>().Single(d => d.Contains(crawl)).Pane);
+                // the first tab shown, as Start page is in a new program
+                var start = InApp.Ui(() => pane.DisplayingContents[0]);
+                InApp.Ui(() => start.DockHandler.Activate());
                 InApp.WaitUntil(() => pane.ActiveContent == start);
                 DockPaneStripBase strip = pane.TabStripControl;
                 Rectangle area = InApp.Ui(() => strip.RectangleToScreen(strip.ClientRectangle));
