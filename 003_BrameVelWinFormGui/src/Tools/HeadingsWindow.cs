@@ -341,7 +341,7 @@ namespace BrameVel.WinFormGui.Tools
 
         public void DisplayHeadingsCount(int count)
         {
-            tsTextBoxHeadingsFound.Text = count.ToString(CultureInfo.InvariantCulture);
+            SafeGui.SetToolStripItemText(this, tsTextBoxHeadingsFound, count.ToString(CultureInfo.InvariantCulture));
         }
 
         private void HeadingsWindow_Enter(object sender, EventArgs e)

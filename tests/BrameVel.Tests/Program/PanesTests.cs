@@ -7,8 +7,9 @@
  * the page in the HTML pane with the link's tag highlighted, its Show in dom the page's tree with
  * the link's node selected, and its Show blocking robots.txt robots.txt with the blocking line
  * highlighted, each the first in its tab; the validation pane lists a page's HTML errors and the
- * summary; a screenshot taken from an address ends in a stored screenshot or a shown failure. The
- * site is served in the program's domain.
+ * summary; the headings pane shows the selected page's headings count and address in boxes on its
+ * strip that hold them; a screenshot taken from an address ends in a stored screenshot or a shown
+ * failure. The site is served in the program's domain.
  */
 using System;
 using System.Collections;
@@ -57,7 +58,7 @@ namespace BrameVel.Tests.Jobs
                     body = "User-agent: *\nDisallow: /private\n";
                 else if (path == "/")
                     body = "<html><head><title>Views</title><link rel=\"stylesheet\" href=\"/s.css\"><script src=\"/private/p.js\"></script></head><body><form><input type=\"hidden\" name=\"__VIEWSTATE\" id=\"__VIEWSTATE\" value=\"" + ViewState + "\"></form>" +
-                           "<h1>Views</h1><a href=\"/a\">a</a> <a href=\"/private\">p</a></body></html>";
+                           "<h1>Views</h1><a href=\"/a\">a</a> <a href=\"/private\">p</a><h2>One</h2><h2>Two</h2></body></html>";
                 else if (path == "/a")
                     body = "<html><head><title>A</title></head><body><h1>A</h1><p>an end tag with no start</b></p><a href=\"/\">home</a></body></html>";
                 else
@@ -339,6 +340,33 @@ namespace BrameVel.Tests.Jobs
                 }
                 else
                     Assert.NotNull(TheApp.Instance.TheDbBuilder.FetchScreenshot(root));
+            });
+        }
+
+        /// <summary>The tool strip box shows its whole value: on the strip, as wide as its text, within its item.</summary>
+        private static bool Shows(ToolStripTextBox box, string text)
+        {
+            return InApp.Ui(() => box.Text == text && !box.IsOnOverflow && box.TextBox.Left >= box.Bounds.Left && box.TextBox.Right <= box.Bounds.Right
+                                  && box.TextBox.Width >= TextRenderer.MeasureText(text, box.Font).Width);
+        }
+
+        [Fact]
+        public void HeadingsPane_ShowsTheCountAndTheAddressOfTheSelectedPage()
+        {
+            program.Run(() =>
+            {
+                Crawled();
+                InApp.Command(CommandType.ViewSession);
+                var view = InApp.Form<ViewSessionForm>();
+                var pane = Pane<HeadingsWindow>(view);
+                var count = (ToolStripTextBox)InApp.Field(pane, "tsTextBoxHeadingsFound");
+                var address = (ToolStripTextBox)InApp.Field(pane, "tsTxtPageUrl");
+                string home = new Uri(Site(), "/").ToString();
+                SelectPage(view, "/");
+                InApp.Ui(() => typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pane, new object[] { EventArgs.Empty }));
+                InApp.WaitUntil(() => count.Text == "3" && address.Text == home);
+                Assert.True(Shows(count, "3"));
+                Assert.True(Shows(address, home));
             });
         }
     }
