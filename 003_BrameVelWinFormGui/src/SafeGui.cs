@@ -212,9 +212,15 @@ namespace BrameVel.WinFormGui
                     control.Text = text;
                     // Under Mono a tool strip never widens a text box past its first layout (none while
                     // empty): the box gets a least width that holds the value, as far as its item has room.
+                    // It keeps to its item's left edge, as on Windows: a Mono item centres its box anew inside
+                    // the box's resize, which then puts it back where its old width was centred, so a wider
+                    // box ran past its item's end and lost its last characters.
                     ToolStripTextBox box = control as ToolStripTextBox;
                     if (box != null && Type.GetType("Mono.Runtime") != null)
+                    {
+                        box.ControlAlign = ContentAlignment.MiddleLeft;
                         box.TextBox.MinimumSize = new Size(Math.Min(TextRenderer.MeasureText(text, box.Font).Width, box.GetPreferredSize(Size.Empty).Width), 0);
+                    }
                 }, null);
         }
 

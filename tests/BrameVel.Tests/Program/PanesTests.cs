@@ -8,8 +8,9 @@
  * the link's node selected, and its Show blocking robots.txt robots.txt with the blocking line
  * highlighted, each the first in its tab; the validation pane lists a page's HTML errors and the
  * summary; the headings pane shows the selected page's headings count and address in boxes on its
- * strip that hold them; a screenshot taken from an address ends in a stored screenshot or a shown
- * failure. The site is served in the program's domain.
+ * strip that hold them, and the HTML pane a longer address whole; a screenshot taken from an
+ * address ends in a stored screenshot or a shown failure. The site is served in the program's
+ * domain.
  */
 using System;
 using System.Collections;
@@ -351,7 +352,7 @@ namespace BrameVel.Tests.Jobs
         }
 
         [Fact]
-        public void HeadingsPane_ShowsTheCountAndTheAddressOfTheSelectedPage()
+        public void HeadingsPane_ShowsTheCountAndTheAddress_AndTheHtmlPaneItsWholeAddress()
         {
             program.Run(() =>
             {
@@ -359,14 +360,22 @@ namespace BrameVel.Tests.Jobs
                 InApp.Command(CommandType.ViewSession);
                 var view = InApp.Form<ViewSessionForm>();
                 var pane = Pane<HeadingsWindow>(view);
+                var html = Pane<BrameVel.WinFormGui.Tools.HtmlWindow>(view);
                 var count = (ToolStripTextBox)InApp.Field(pane, "tsTextBoxHeadingsFound");
                 var address = (ToolStripTextBox)InApp.Field(pane, "tsTxtPageUrl");
-                string home = new Uri(Site(), "/").ToString();
+                var url = (ToolStripTextBox)InApp.Field(html, "tsTxtUrl");
+                string home = new Uri(Site(), "/").ToString(), robots = new Uri(Site(), "/robots.txt").ToString();
                 SelectPage(view, "/");
                 InApp.Ui(() => typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pane, new object[] { EventArgs.Empty }));
                 InApp.WaitUntil(() => count.Text == "3" && address.Text == home);
                 Assert.True(Shows(count, "3"));
                 Assert.True(Shows(address, home));
+
+                // the HTML pane of robots.txt, an address wider than the box was at its first layout
+                SelectPage(view, "/robots.txt");
+                InApp.Ui(() => typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(html, new object[] { EventArgs.Empty }));
+                InApp.WaitUntil(() => url.Text == robots);
+                Assert.True(Shows(url, robots));
             });
         }
     }
