@@ -364,9 +364,11 @@ namespace BrameVel.WinFormGui.Forms
 		protected override void OnFormClosed(FormClosedEventArgs e)
 		{
 			// The base closing logic runs first, and then the controller is told the form has
-			// closed.
+			// closed. Mono's grid stays bound to the application's sessions when it is disposed and
+			// fails on their next removal, which then reaches no later handler: it is unbound here.
 			base.OnFormClosed(e);
 			this.controller.OnFormClosed();
+			if (Type.GetType("Mono.Runtime") != null) this.grid.DataSource = null;
 		}
 
 		#region BrameVel.WinFormGui.GuiInterfaces.ICloseView Membri di

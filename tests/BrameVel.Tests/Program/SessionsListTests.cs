@@ -5,7 +5,7 @@
  * without asking, lists the pages stored for it. The Manage sessions and start page grids show each
  * finished crawl's duration; Manage sessions' empty-grid message stays hidden while its grid has
  * rows and shows once both sessions are removed, and the start page's empty-grid link lies within
- * its grid.
+ * its grid. A Manage sessions tab opened again after its tab was closed follows the removals too.
  */
 using System;
 using System.Linq;
@@ -72,6 +72,44 @@ namespace BrameVel.Tests.Jobs
                     // the start page's link that starts a new crawl lies within its grid
                     var link = InApp.Control<LinkLabel>(start, "lnkAddFirstItem");
                     Assert.True(InApp.Ui(() => start.ClientRectangle.Contains(link.Bounds)), "the start page's link lies outside its grid");
+                });
+        }
+
+        [Fact]
+        public void ManageSessionsOpenedAgainAfterItsTabClosed_FollowsTheRemovals()
+        {
+            using (var program = new ProgramHost())
+                program.Run(site =>
+                {
+                    PanesTests.Crawl(site);
+                    PanesTests.Crawl(site);
+                    InApp.WaitUntil(() => TheApp.Instance.Sessions.Count(s => s.EndDate != null) == 2 && DBBuilder.UnsavedItems == 0);
+                    InApp.Command(CommandType.ManageSessions);
+                    var first = InApp.Form<ManageSessionsForm>();
+                    // its tab and the crawl tabs (whose sessions cannot be removed while open) closed as their close boxes do;
+                    // the one opened again follows each removal: its rows, count, items and empty-grid message
+                    foreach (var tab in InApp.Ui(() => Application.OpenForms.OfType<MyDockableDoc>().Where(d => d.Controls.Find("SiteFetcherDialog", true).Any() || d.Controls.Find("ManageSessionsForm", true).Any()).ToList()))
+                    {
+                        InApp.WaitUntil(() => tab.CanClose);
+                        InApp.Ui(tab.DockHandler.Close);
+                    }
+                    InApp.WaitUntil(() => first.IsDisposed);
+                    InApp.Command(CommandType.ManageSessions);
+                    var form = InApp.Form<ManageSessionsForm>(f => f != first);
+                    var grid = InApp.Control<DataGridView>(form, "grid");
+                    var count = (ToolStripTextBox)InApp.Field(form, "tsTxtTotSessions");
+                    var remove = (ToolStripMenuItem)InApp.Field(form, "miRemoveSession");
+                    var message = InApp.Control<Label>(form, "lblEmptyControlMessage");
+                    for (int left = 1; left >= 0; left--)
+                    {
+                        InApp.WaitUntil(() => grid.Rows.Count == left + 1);
+                        InApp.Ui(() => grid.CurrentCell = grid.Rows[0].Cells[1]);
+                        InApp.Post(remove.PerformClick);
+                        var ask = InApp.Form<Form>(f => f.GetType().Name == "MessageBoxForm");
+                        InApp.Ui(() => ask.DialogResult = DialogResult.Yes);
+                        InApp.WaitUntil(() => !ask.Visible && grid.Rows.Count == left && count.Text == left.ToString() && remove.Enabled == (left > 0), true, 60);
+                    }
+                    InApp.WaitUntil(() => message.Visible, true, 60);
                 });
         }
 
