@@ -128,8 +128,10 @@ namespace BrameVel.WinFormGui.Forms
 		{
 			base.OnFormClosed(e);
 			// Runs after the base close handling, so the controller sees a form that has already
-			// closed.
+			// closed. Mono's grid stays bound to the application's sessions when it is disposed and
+			// fails on their next removal, which then reaches no later handler: it is unbound here.
 			controller.OnFormClosed();
+			if (Type.GetType("Mono.Runtime") != null) gridSessions.DataSource = null;
 		}
 		#endregion
 

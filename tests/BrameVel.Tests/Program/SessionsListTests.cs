@@ -86,9 +86,9 @@ namespace BrameVel.Tests.Jobs
                     InApp.WaitUntil(() => TheApp.Instance.Sessions.Count(s => s.EndDate != null) == 2 && DBBuilder.UnsavedItems == 0);
                     InApp.Command(CommandType.ManageSessions);
                     var first = InApp.Form<ManageSessionsForm>();
-                    // its tab and the crawl tabs (whose sessions cannot be removed while open) closed as their close boxes do;
+                    // its tab, the start page's and the crawl tabs (whose sessions cannot be removed while open) closed as their close boxes do;
                     // the one opened again follows each removal: its rows, count, items and empty-grid message
-                    foreach (var tab in InApp.Ui(() => Application.OpenForms.OfType<MyDockableDoc>().Where(d => d.Controls.Find("SiteFetcherDialog", true).Any() || d.Controls.Find("ManageSessionsForm", true).Any()).ToList()))
+                    foreach (var tab in InApp.Ui(() => Application.OpenForms.OfType<MyDockableDoc>().Where(d => new[] { "SiteFetcherDialog", "ManageSessionsForm", "StartPageForm" }.Any(f => d.Controls.Find(f, true).Any())).ToList()))
                     {
                         InApp.WaitUntil(() => tab.CanClose);
                         InApp.Ui(tab.DockHandler.Close);
