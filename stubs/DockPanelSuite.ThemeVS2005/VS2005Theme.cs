@@ -77,8 +77,8 @@ namespace WeifenLuo.WinFormsUI.Docking
         /// <summary>
         /// Tabs side by side from the left, each as wide as its text plus room for its icon (drawn
         /// 10 pixels in and 4 down, where the program draws its close box), from the first tab on
-        /// after which the active one fits on the strip; a press on a tab leaves the strip where it
-        /// is (a tab shown in part keeps its place under the pointer).
+        /// after which the active one fits on the strip; a click on a tab moves the strip only once
+        /// the button is released (a tab shown in part keeps its place under the pointer).
         /// </summary>
         private class TabStrip : DockPaneStripBase
         {
@@ -131,7 +131,14 @@ namespace WeifenLuo.WinFormsUI.Docking
                 base.OnMouseDown(e);
                 if (content != null && DockPane.ActiveContent == content)
                     content.DockHandler.Form.Select();
+            }
+
+            protected override void OnMouseUp(MouseEventArgs e)
+            {
+                base.OnMouseUp(e);
                 pressed = false;
+                if (!IsDisposed)
+                    OnRefreshChanges();
             }
 
             protected override int HitTest(Point point)

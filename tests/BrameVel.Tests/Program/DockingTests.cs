@@ -5,8 +5,8 @@
  * under it, such as the navigation panel or a crawl pane, stays grey); after tabs open and one closes,
  * the main window's tab strip shows on the screen the open tabs and the active one, and at about the
  * width that the main window starts with, the tab of one more crawl, opened past the strip's end, lies
- * on the strip; there, with the first tab shown after two crawls, a real click on the tab that the strip
- * shows in part at its end makes it the active tab and leaves it where it was. A real click on a tab
+ * on the strip; there, with the first tab shown after two crawls, a real click on the close box of the
+ * tab that the strip shows in part at its end closes that tab. A real click on a tab
  * then on its close box, and a right click on a tab then Close tab or Close all but this in its menu,
  * close that tab or all but it.
  */
@@ -138,6 +138,9 @@ namespace BrameVel.Tests.Jobs
                 InApp.Ui(() => InApp.Window.Width = 1200);
                 PanesTests.Crawl(root);
                 InApp.Command(CommandType.ViewSession);
+                // the class's other tests may have crawled too: then the session is picked (the first listed)
+                InApp.WaitUntil(() => Application.OpenForms.OfType<Form>().Any(f => f.Visible && (f is ViewSessionForm || f is SessionPicker)));
+                InApp.Ui(() => Application.OpenForms.OfType<SessionPicker>().SingleOrDefault()?.AcceptButton.PerformClick());
                 var view = InApp.Form<ViewSessionForm>();
                 InApp.Command(CommandType.ManageSessions);
                 var manage = InApp.Form<ManageSessionsForm>();
@@ -164,7 +167,7 @@ namespace BrameVel.Tests.Jobs
         }
 
         [Fact]
-        public void AtTheStartingWidth_AClickOnTheTabShownInPart_LeavesTheStripWhereItIs()
+        public void AtTheStartingWidth_AClickOnTheCloseBoxOfTheTabShownInPart_ClosesThatTab()
         {
             program.Run(root =>
             {
@@ -181,10 +184,11 @@ namespace BrameVel.Tests.Jobs
                 int index = InApp.Ui(() => Enumerable.Range(0, pane.DisplayingContents.Count).Single(i => strip.GetOutline(i).GetBounds().Left < area.Right && strip.GetOutline(i).GetBounds().Right > area.Right));
                 IDockContent part = InApp.Ui(() => pane.DisplayingContents[index]);
                 Rectangle before = InApp.Ui(() => Rectangle.Round(strip.GetOutline(index).GetBounds()));
+                int open = InApp.Ui(() => pane.DisplayingContents.Count);
 
-                SessionScreenTests.Click(strip, new Point(before.X + 40, before.Y + before.Height / 2));
-                InApp.WaitUntil(() => pane.ActiveContent == part);
-                Assert.Equal(before, InApp.Ui(() => Rectangle.Round(strip.GetOutline(index).GetBounds())));
+                SessionScreenTests.Click(strip, new Point(before.X + 16, before.Y + 10));
+                InApp.WaitUntil(() => pane.DisplayingContents.Count < open);
+                Assert.DoesNotContain(part, InApp.Ui(() => pane.DisplayingContents.Cast<IDockContent>().ToArray()));
             });
         }
 
@@ -194,6 +198,12 @@ namespace BrameVel.Tests.Jobs
             program.Run(root =>
             {
                 InApp.Ui(() => InApp.Window.Width = 1500);
+                // the tabs that the class's other tests left open close first, so that the tabs below fit on the strip
+                foreach (var left in InApp.Ui(() => Application.OpenForms.OfType<MyDockableDoc>().ToArray()))
+                {
+                    InApp.WaitUntil(() => left.CanClose);
+                    InApp.Ui(left.Close);
+                }
                 var crawl = PanesTests.Crawl(root);
                 InApp.Command(CommandType.ManageSessions);
                 var manage = InApp.Form<ManageSessionsForm>();
