@@ -34,10 +34,7 @@ namespace BrameVel.Tests.Jobs
             using (var program = new ProgramHost())
                 program.Run(site =>
                 {
-                    PanesTests.Crawl(site);
-                    PanesTests.Crawl(site);
-                    InApp.WaitUntil(() => TheApp.Instance.Sessions.Count(s => s.EndDate != null) == 2 && DBBuilder.UnsavedItems == 0);
-                    InApp.Command(CommandType.ManageSessions);
+                    TwoCrawlsThenManageSessions(site);
                     var manage = InApp.Control<DataGridView>(InApp.Form<ManageSessionsForm>(), "grid");
                     var start = InApp.Control<DataGridView>(InApp.Ui(() => Application.OpenForms.OfType<StartPageForm>().Single()), "gridSessions");
                     foreach (var grid in new[] { manage, start })
@@ -81,10 +78,7 @@ namespace BrameVel.Tests.Jobs
             using (var program = new ProgramHost())
                 program.Run(site =>
                 {
-                    PanesTests.Crawl(site);
-                    PanesTests.Crawl(site);
-                    InApp.WaitUntil(() => TheApp.Instance.Sessions.Count(s => s.EndDate != null) == 2 && DBBuilder.UnsavedItems == 0);
-                    InApp.Command(CommandType.ManageSessions);
+                    TwoCrawlsThenManageSessions(site);
                     var first = InApp.Form<ManageSessionsForm>();
                     // its tab, the start page's and the crawl tabs (whose sessions cannot be removed while open) closed as their close boxes do;
                     // the one opened again follows each removal: its rows, count, items and empty-grid message
@@ -111,6 +105,15 @@ namespace BrameVel.Tests.Jobs
                     }
                     InApp.WaitUntil(() => message.Visible, true, 60);
                 });
+        }
+
+        /// <summary>Two crawls of the site, both stored, then Manage sessions opened.</summary>
+        static void TwoCrawlsThenManageSessions(Uri site)
+        {
+            PanesTests.Crawl(site);
+            PanesTests.Crawl(site);
+            InApp.WaitUntil(() => TheApp.Instance.Sessions.Count(s => s.EndDate != null) == 2 && DBBuilder.UnsavedItems == 0);
+            InApp.Command(CommandType.ManageSessions);
         }
 
         static void CrawlThenViewTabular(Uri site)
