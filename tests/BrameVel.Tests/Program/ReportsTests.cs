@@ -349,6 +349,11 @@ namespace BrameVel.Tests.Jobs
                 var text = PanesTests.Pane<PlainTextWindow>(form);
                 SessionScreenTests.ClickTab(text);
                 InApp.WaitUntil(() => text.Visible && InApp.Control<TextBox>(text, "textBox").Text.Contains("Casa"), true, 60);
+                // the text shows in lines, in a box that fills the pane under the search panel
+                var box = InApp.Control<TextBox>(text, "textBox");
+                var search = InApp.Control<SearchPanel>(text, "searchPanel");
+                Assert.True(InApp.Ui(() => box.Multiline && box.ScrollBars == ScrollBars.Vertical && box.GetLineFromCharIndex(box.TextLength - 1) > 0
+                    && box.Top > search.Bottom && box.Bottom <= text.ClientSize.Height && box.Bottom > text.ClientSize.Height - 20));
                 var html = PanesTests.Pane<HtmlWindow>(form);
                 SessionScreenTests.ClickTab(html);
                 InApp.WaitUntil(() => html.Visible && InApp.Control<Control>(html, "textEditor").Text.Contains("<h1>Casa</h1>"), true, 60);
