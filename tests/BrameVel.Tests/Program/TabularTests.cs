@@ -3,13 +3,17 @@
  * one page is linked from three others: the grid's page menu Find pages linking to URL opens the
  * tabular view of the session filtered to the pages that link to it; a click on a check box of the
  * column chooser hides or shows the column and reports the change; Go to referrer moves the
- * current row to the page's referrer. The site is served in the program's domain.
+ * current row to the page's referrer; Export to sitemap's priority group shows its three boxes, each
+ * labelled, and its explanation, and the second level's value goes to the file. The site is served
+ * in the program's domain.
  */
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.Tests.BL;
 using BrameVel.WinFormGui.Controls;
@@ -148,6 +152,56 @@ namespace BrameVel.Tests.Jobs
                 InApp.Ui(go.PerformClick);
                 Assert.Equal(referrer, Current(grid));
             });
+        }
+
+        [Fact]
+        public void ExportToSitemap_PriorityGroupShowsItsLabelledBoxes_AndTheSecondLevelGoesToTheFile()
+        {
+            program.Run(() =>
+            {
+                DataGridViewEx grid;
+                var tabular = Tabular(out grid);
+                InApp.Post(InApp.Item(tabular, "tsBtnExportToSitemap").PerformClick);
+                var dialog = InApp.Form<SitemapOptionsDialog>();
+                var group = InApp.Control<CheckGroupBox>(dialog, "chkGrpAddPriority");
+                InApp.Ui(() => ((CheckBox)InApp.Field(group, "checkBox")).Checked = true);
+                InApp.Ui(() => InApp.Control<NumericUpDown>(dialog, "nudPriorityLev2nd").Value = 0.5M);
+
+                // each box with its label beside it and the explanation, all inside every container up to the dialog
+                foreach (var pair in new[] { "HP:Home", "1st:1st", "2nd:2nd" }.Select(p => p.Split(':')))
+                {
+                    var box = InApp.Control<NumericUpDown>(dialog, "nudPriorityLev" + pair[0]);
+                    var label = InApp.Control<Label>(dialog, "lblDepth" + pair[1]);
+                    Assert.True(InApp.Ui(() => InSight(box, dialog) && InSight(label, dialog)), pair[1] + " not in sight");
+                    Assert.InRange(InApp.Ui(() => label.Top + label.Height / 2 - box.Top), 0, InApp.Ui(() => box.Height));
+                }
+                Assert.True(InApp.Ui(() => InSight(InApp.Control<Label>(dialog, "lblExplainNullPriority"), dialog)));
+
+                // OK, in Mono's save dialog the file name, then Save; "open it?" closed
+                string file = Path.Combine(Path.GetTempPath(), "bv-sitemap-" + Guid.NewGuid().ToString("N") + ".xml");
+                InApp.Post(InApp.Control<Button>(dialog, "btnOK").PerformClick);
+                var save = InApp.Form<Form>(f => f.Modal && f.GetType().Name == "DialogForm");
+                InApp.Ui(() => save.Controls.Cast<Control>().OfType<ComboBox>().First(c => c.Text == "sitemap.xml").Text = file);
+                InApp.Post(() => save.Controls.Cast<Control>().OfType<Button>().First(b => b.Text == "Save").PerformClick());
+                InApp.Ui(InApp.Form<Form>(f => f.GetType().Name == "MessageBoxForm").Close);
+                XNamespace ns = "http://www.sitemaps.org/schemas/sitemap/0.9";
+                // the export leaves out a priority of 0.5, the protocol's default
+                var priorities = XDocument.Load(file).Root.Elements(ns + "url").ToDictionary(u => (string)u.Element(ns + "loc"), u => (string)u.Element(ns + "priority") ?? "0.5");
+                File.Delete(file);
+                Assert.Equal("1.0", priorities[site.ToString()]);
+                Assert.Equal("0.9", priorities[site + "a"]);
+                Assert.Equal("0.5", priorities[site + "t"]);
+            });
+        }
+
+        /// <summary>True when the control is wholly inside each of its containers up to the form.</summary>
+        private static bool InSight(Control control, Form form)
+        {
+            var bounds = control.RectangleToScreen(control.ClientRectangle);
+            for (var parent = control.Parent; parent != null && control != form; control = parent, parent = parent.Parent)
+                if (!parent.RectangleToScreen(parent.ClientRectangle).Contains(bounds))
+                    return false;
+            return true;
         }
     }
 }
