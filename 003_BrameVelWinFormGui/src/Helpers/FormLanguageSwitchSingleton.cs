@@ -71,7 +71,17 @@ namespace BrameVel.WinFormGui.Helpers
         {
             var toolStrip = control as ToolStrip;
             if (toolStrip != null)
-                RefreshMenuLanguage(resources, toolStrip.Items);
+            {
+                // a control type with no resources of its own, such as a tree derived from a
+                // generic one, keeps its tool strip's texts
+                try
+                {
+                    RefreshMenuLanguage(resources, toolStrip.Items);
+                }
+                catch (MissingManifestResourceException)
+                {
+                }
+            }
             foreach (Control child in control.Controls)
             {
                 ResourceManager childResources = child.GetType().ToString().StartsWith("System.")

@@ -3,6 +3,8 @@
  * a small site of their own, served in the program's domain and crawled once with Store images on:
  * the image optimizer shows a stored JPEG's size, its previews and its numbers and writes it again
  * at another quality and as WebP, the page images pane's menu opens it on the PNG right-clicked,
+ * the Pages by images tree's node menus read Optimize image (which opens it too) and Copy key, a
+ * language chosen with Images inspection open is saved,
  * the HTML pane previews a stored PNG with its size, data extraction's second expression is edited
  * alone and gives its own column (its set saved beside a second one, each under its own name), a
  * second custom filter is saved under its own name, and a numeric criterion takes no value that is
@@ -11,6 +13,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -21,6 +24,7 @@ using BrameVel.Spider.DB.Entities;
 using BrameVel.Tests.BL;
 using BrameVel.WinFormGui;
 using BrameVel.WinFormGui.Controls;
+using BrameVel.WinFormGui.CultureSettings;
 using BrameVel.WinFormGui.Forms;
 using BrameVel.WinFormGui.FrameworkForms;
 using BrameVel.WinFormGui.ObjectModel;
@@ -154,6 +158,20 @@ namespace BrameVel.Tests.Jobs
             }
         }
 
+        /// <summary>Right-clicks the image tree's row whose node fits, as a user does (the groups expanded).</summary>
+        private static void RightClick(Control tree, Func<SuggNodeImage, bool> which)
+        {
+            InApp.Ui(() =>
+            {
+                tree.GetType().GetMethod("ExpandAll").Invoke(tree, null);
+                Func<int, object> nodeAt = y => tree.GetType().GetMethod("GetNodeAt").Invoke(tree, new object[] { new Point(20, y) });
+                int row = Enumerable.Range(0, tree.ClientSize.Height).First(y => nodeAt(y) != null && which((SuggNodeImage)nodeAt(y).GetType().GetProperty("Tag").GetValue(nodeAt(y))));
+                var click = new MouseEventArgs(MouseButtons.Right, 1, 20, row, 0);
+                foreach (string raise in new[] { "OnMouseDown", "OnMouseUp" })
+                    typeof(Control).GetMethod(raise, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { click });
+            });
+        }
+
         private static string[][] Rows(DataGridView grid)
         {
             return InApp.Ui(() => grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.FormattedValue)).ToArray()).ToArray());
@@ -238,6 +256,62 @@ namespace BrameVel.Tests.Jobs
                 Assert.Equal("40x30", InApp.Ui(() => InApp.Control<TextBox>(dialog, "txtOriginalWidth").Text + "x" + InApp.Control<TextBox>(dialog, "txtOriginalHeight").Text));
                 InApp.Post(InApp.Control<Button>(dialog, "btnCancel").PerformClick);
                 InApp.WaitUntil(() => dialog.IsDisposed);
+            });
+        }
+
+        [Fact]
+        public void PagesByImages_APageNodesMenu_ReadsOptimizeImage_WhichOpensTheOptimizer_AndAGroupNodesReadsCopyKey()
+        {
+            program.Run(() =>
+            {
+                Crawled();
+                InApp.Menu("miImagesInspection");
+                var inspector = InApp.Form<ImagesInspectorForm>();
+                var trees = InApp.Control<SuggestionTreeImagesString>(inspector, "suggTreePagesByImage");
+                // the tab, once the tree's two images are counted
+                InApp.WaitUntil(() => InApp.Item(trees, "tsTxtGroups").Text == "2");
+                InApp.Ui(() => InApp.Control<TabControl>(inspector, "tabControl").SelectedTab = InApp.Control<TabPage>(inspector, "tabPagesByImages"));
+                // the splitter dragged up over the pie chart, for the tree's rows to show in the window
+                var split = InApp.Control<SplitContainer>(trees, "splitContainer");
+                InApp.Ui(() => split.SplitterDistance = split.Panel1MinSize);
+                var tree = InApp.Control<Control>(trees, "treeViewAdv");
+                var menu = (ContextMenuStrip)InApp.Field(trees, "contextMenuStrip");
+                InApp.WaitUntil(() => ((System.Collections.IEnumerable)tree.GetType().GetProperty("AllNodes").GetValue(tree)).Cast<object>().Count() >= 4);
+                // the page under the stored PNG: Optimize image, which opens the optimizer on it
+                RightClick(tree, n => n.MyIsLeaf && n.ImageUrl.AbsolutePath == "/pic.png");
+                var item = (ToolStripItem)InApp.Field(trees, "miOptimizeImage");
+                Assert.True(InApp.Ui(() => menu.Visible && item.Available));
+                Assert.Equal("Optimize image", InApp.Ui(() => item.Text));
+                InApp.Ui(menu.Close);
+                InApp.Post(item.PerformClick);
+                var dialog = InApp.Form<ImageOptimizerDialog>();
+                InApp.WaitUntil(() => InApp.Control<TextBox>(dialog, "txtOriginalFormat").Text == "PNG");
+                InApp.Post(InApp.Control<Button>(dialog, "btnCancel").PerformClick);
+                InApp.WaitUntil(() => dialog.IsDisposed);
+                // a group node: Copy key
+                RightClick(tree, n => !n.MyIsLeaf);
+                item = (ToolStripItem)InApp.Field(trees, "miCopyKey");
+                Assert.True(InApp.Ui(() => menu.Visible && item.Available));
+                Assert.Equal("Copy key", InApp.Ui(() => item.Text));
+                InApp.Ui(menu.Close);
+            });
+        }
+
+        [Fact]
+        public void LanguageChosen_WithImagesInspectionOpen_IsSaved_AndSoIsEnglishAgain()
+        {
+            program.Run(() =>
+            {
+                Crawled();
+                InApp.Menu("miImagesInspection");
+                InApp.Form<ImagesInspectorForm>();
+                var menu = InApp.Ui(() => InApp.Window.MainMenuStrip.Items.OfType<LanguageMenuItem>().Single());
+                foreach (string language in new[] { "it", "en" })
+                {
+                    // the language's entry clicked; what the switch throws on the way fails the test here
+                    InApp.Ui(() => menu.DropDownItems.Cast<ToolStripItem>().Single(i => ((CultureInfo)i.Tag).Name == language).PerformClick());
+                    InApp.WaitUntil(() => TheApp.Instance.AppState.Language == language);
+                }
             });
         }
 
