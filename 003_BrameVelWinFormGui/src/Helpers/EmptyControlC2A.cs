@@ -265,6 +265,9 @@ namespace BrameVel.WinFormGui.Helpers
     private void control_ItemRemoved(object sender, EventArgs e)
     {
       ShowHideLinkLabels();
+      // Mono's grid adds the rows of a list filled again with no event: the list is read again
+      // once it has settled.
+      if (Type.GetType("Mono.Runtime") != null) SynchronizationContextTrait.SafePost(synchronizationContext, (_) => ShowHideLinkLabels(), null);
     }
 
     private void controlWrapper_SourceChanged(object sender, EventArgs e)

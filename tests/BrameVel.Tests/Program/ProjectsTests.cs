@@ -44,6 +44,43 @@ namespace BrameVel.Tests.Jobs
                 InApp.WaitUntil(() => !dialog.Visible);
             });
         }
+
+        [Fact]
+        public void StartPage_ShowsTheEmptySessionsMessage_OnlyAfterASwitchToAProjectWithoutSessions()
+        {
+            program.Run(site =>
+            {
+                foreach (var name in new[] { "No sessions", "Sessions A", "Sessions B" })
+                {
+                    // File › New project, clicked; the last two get a crawl
+                    InApp.Menu("miNewProject");
+                    var dialog = InApp.Form<StartProjectForm>();
+                    InApp.Ui(() => InApp.Control<TextBox>(dialog, "txtNewProject").Text = name);
+                    InApp.Post(() => InApp.Control<Button>(dialog, "btnOK").PerformClick());
+                    InApp.WaitUntil(() => InApp.Window.Text.StartsWith(name + " - "));
+                    if (name != "No sessions")
+                        PanesTests.Crawl(site);
+                }
+                InApp.Command(CommandType.StartPage);
+                var start = InApp.Form<StartPageForm>();
+                var sessions = InApp.Control<DataGridView>(start, "gridSessions");
+                var message = InApp.Control<Label>(start, "lblEmptyControlMessage");
+                var link = InApp.Control<LinkLabel>(start, "lnkAddFirstItem");
+                var projects = InApp.Control<DataGridView>(start, "gridRecentProjects");
+                foreach (var name in new[] { "Sessions A", "No sessions" })
+                {
+                    // the start page shown, the Open cell of the project's row clicked
+                    InApp.Post(() =>
+                    {
+                        int row = projects.Rows.Cast<DataGridViewRow>().Single(r => ((Project)r.DataBoundItem).Name == name).Index;
+                        typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(projects, new object[] { new DataGridViewCellEventArgs(projects.Columns["colOpen"].Index, row) });
+                    });
+                    bool none = name == "No sessions";
+                    InApp.WaitUntil(() => InApp.Window.Text.StartsWith(name + " - ") && start.Visible && sessions.Rows.Count == (none ? 0 : 1)
+                        && message.Visible == none && link.Visible == none, true, 60);
+                }
+            });
+        }
     }
 
     public class ProjectsNextStartTests
