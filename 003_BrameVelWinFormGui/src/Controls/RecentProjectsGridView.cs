@@ -45,6 +45,10 @@ namespace BrameVel.WinFormGui.Controls
 		/// Shows a failed cell's error text for 3000 ms when the pointer rests on the error area.
 		/// </summary>
 		private ToolTip cellErrorTooltip;
+		/// <summary>
+		/// True only while StartEditCell begins an edit, the one edit that Mono's grid is let begin.
+		/// </summary>
+		private bool startingEdit;
 		
 		public RecentProjectsGridView()
 		{
@@ -62,6 +66,8 @@ namespace BrameVel.WinFormGui.Controls
 
 			this.gridRecentProjects.CellPainting += this.gridRecentProjects_CellPainting;
 			this.gridRecentProjects.MouseHover += this.gridRecentProjects_MouseHover;
+			// Mono's grid begins an edit on a click on the current cell whatever its EditMode.
+			if (Type.GetType("Mono.Runtime") != null) this.gridRecentProjects.CellBeginEdit += (sender, e) => e.Cancel = !this.startingEdit;
 
 			// Initialize tags
 			this.colProjectName.Tag = "StartPage_Projects_colProjectName";
@@ -230,7 +236,9 @@ namespace BrameVel.WinFormGui.Controls
 			gridRecentProjects.CurrentCell = cell;
 			// Needed because EditMode is EditProgrammatically, so cells never enter edit mode on
 			// their own; passing true selects the whole text.
+			this.startingEdit = true;
 			gridRecentProjects.BeginEdit(true);
+			this.startingEdit = false;
 		}
 
 		private void gridRecentProjects_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)

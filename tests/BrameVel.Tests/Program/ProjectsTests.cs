@@ -104,5 +104,51 @@ namespace BrameVel.Tests.Jobs
             Assert.Equal("B", db.ProjectsManager.ProjectName);
             Assert.Single(db.GetAllCrawlingSessions());
         }
+
+        [Fact]
+        public void TwoClicksOnTheCurrentProjectsName_BeginNoEdit_WhileTheRenameCellStillRenames()
+        {
+            using (var program = new ProgramHost())
+            {
+                program.Run(() =>
+                {
+                    // File › New project "B": two projects, B the current one
+                    InApp.Menu("miNewProject");
+                    var dialog = InApp.Form<StartProjectForm>();
+                    InApp.Ui(() => InApp.Control<TextBox>(dialog, "txtNewProject").Text = "B");
+                    InApp.Post(() => InApp.Control<Button>(dialog, "btnOK").PerformClick());
+                    var grid = InApp.Form<StartPageForm>().Controls.Find("gridRecentProjects", true).OfType<DataGridView>().Single();
+                    InApp.WaitUntil(() => grid.Rows.Count == 2 && grid.CurrentRow != null && ((Project)grid.CurrentRow.DataBoundItem).Name == "B");
+                    int clicks = 0;
+                    InApp.Ui(() => grid.MouseUp += (sender, e) => clicks++);
+                    // the project's cell in that column, and its middle on the screen, moved by the clicks so far
+                    Func<string, string, System.Drawing.Rectangle> cell = (column, name) => grid.GetCellDisplayRectangle(grid.Columns[column].Index, grid.Rows.Cast<DataGridViewRow>().Single(r => ((Project)r.DataBoundItem).Name == name).Index, false);
+                    Func<string, string, System.Drawing.Point> at = (column, name) => InApp.Ui(() =>
+                    {
+                        var bounds = cell(column, name);
+                        return grid.PointToScreen(new System.Drawing.Point(bounds.X + bounds.Width / 2 + clicks, bounds.Y + bounds.Height / 2));
+                    });
+
+                    // two clicks, not a double click, on B's name
+                    for (int i = 1; i <= 2; i++)
+                    {
+                        SessionScreenTests.Click(grid, at("colProjectName", "B"));
+                        InApp.WaitUntil(() => clicks == i);
+                        Assert.False(InApp.Ui(() => grid.IsCurrentCellInEditMode));
+                        System.Threading.Thread.Sleep(SystemInformation.DoubleClickTime * 2);
+                    }
+
+                    // the first project's row scrolled into view by the scroll bar's arrow, its Rename cell clicked and a new name committed
+                    var bar = InApp.Ui(() => grid.Controls.OfType<VScrollBar>().Single());
+                    SessionScreenTests.Click(bar, InApp.Ui(() => bar.PointToScreen(new System.Drawing.Point(bar.Width / 2, bar.Height - bar.Width / 2))));
+                    InApp.WaitUntil(() => grid.ClientRectangle.Contains(cell("colRename", First)));
+                    SessionScreenTests.Click(grid, at("colRename", First));
+                    InApp.WaitUntil(() => grid.IsCurrentCellInEditMode && ((Project)grid.CurrentRow.DataBoundItem).Name == First);
+                    InApp.Ui(() => { grid.EditingControl.Text = "Renamed"; grid.EndEdit(); });
+                    Assert.Contains(TheApp.Instance.Projects, p => p.Name == "Renamed");
+                    InApp.NoExceptionBox();
+                });
+            }
+        }
     }
 }
