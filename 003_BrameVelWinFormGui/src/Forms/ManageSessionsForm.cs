@@ -431,6 +431,8 @@ namespace BrameVel.WinFormGui.Forms
 			// The row count is read once and captured, so the posted delegate uses the value from
 			// event time. Example: removing the last session gives 0, which disables the items.
 			int gridRowsCount = this.grid.Rows.Count;
+			// Mono never enters the row left current after a removal, so it is entered here.
+			if (Type.GetType("Mono.Runtime") != null && this.grid.CurrentRow != null) grid_RowEnter(this.grid, new DataGridViewCellEventArgs(0, this.grid.CurrentRow.Index));
 
 			SafeGui.SetToolStripItemText(toolStrip, tsTxtTotSessions, gridRowsCount.ToString(CultureInfo.CurrentCulture));
 

@@ -5,9 +5,12 @@
  * without asking, lists the pages stored for it. The Manage sessions and start page grids show each
  * finished crawl's duration; Manage sessions' empty-grid message stays hidden while its grid has
  * rows and shows once both sessions are removed, and the start page's empty-grid link lies within
- * its grid. A Manage sessions tab opened again after its tab was closed follows the removals too.
+ * its grid. A Manage sessions tab opened again after its tab was closed follows the removals too,
+ * and after the second of three sessions is removed its crawl session pane shows the session then
+ * selected.
  */
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using BrameVel.Spider.DB;
@@ -15,6 +18,7 @@ using BrameVel.Spider.DB.Entities;
 using BrameVel.WinFormGui;
 using BrameVel.WinFormGui.Forms;
 using BrameVel.WinFormGui.ObjectModel;
+using BrameVel.WinFormGui.Tools;
 using Xunit;
 
 namespace BrameVel.Tests.Jobs
@@ -34,7 +38,7 @@ namespace BrameVel.Tests.Jobs
             using (var program = new ProgramHost())
                 program.Run(site =>
                 {
-                    TwoCrawlsThenManageSessions(site);
+                    CrawlsThenManageSessions(site);
                     var manage = InApp.Control<DataGridView>(InApp.Form<ManageSessionsForm>(), "grid");
                     var start = InApp.Control<DataGridView>(InApp.Ui(() => Application.OpenForms.OfType<StartPageForm>().Single()), "gridSessions");
                     foreach (var grid in new[] { manage, start })
@@ -78,7 +82,7 @@ namespace BrameVel.Tests.Jobs
             using (var program = new ProgramHost())
                 program.Run(site =>
                 {
-                    TwoCrawlsThenManageSessions(site);
+                    CrawlsThenManageSessions(site);
                     var first = InApp.Form<ManageSessionsForm>();
                     // its tab, the start page's and the crawl tabs (whose sessions cannot be removed while open) closed as their close boxes do;
                     // the one opened again follows each removal: its rows, count, items and empty-grid message
@@ -107,12 +111,35 @@ namespace BrameVel.Tests.Jobs
                 });
         }
 
-        /// <summary>Two crawls of the site, both stored, then Manage sessions opened.</summary>
-        static void TwoCrawlsThenManageSessions(Uri site)
+        [Fact]
+        public void RemovingTheSecondOfThreeSessions_TheCrawlSessionPaneShowsTheSessionNowSelected()
         {
-            PanesTests.Crawl(site);
-            PanesTests.Crawl(site);
-            InApp.WaitUntil(() => TheApp.Instance.Sessions.Count(s => s.EndDate != null) == 2 && DBBuilder.UnsavedItems == 0);
+            using (var program = new ProgramHost())
+                program.Run(site =>
+                {
+                    CrawlsThenManageSessions(site, 3);
+                    var form = InApp.Form<ManageSessionsForm>();
+                    var grid = InApp.Control<DataGridView>(form, "grid");
+                    var started = InApp.Control<TextBox>(PanesTests.Pane<CrawlSessionWindow>(form), "txtStartDate");
+                    foreach (var tab in InApp.Ui(() => Application.OpenForms.OfType<MyDockableDoc>().Where(d => d.Controls.Find("SiteFetcherDialog", true).Any()).ToList()))
+                        InApp.Ui(tab.Close);
+                    InApp.WaitUntil(() => grid.Rows.Count == 3);
+                    InApp.Ui(() => grid.CurrentCell = grid.Rows[1].Cells[1]);
+                    InApp.Post(((ToolStripMenuItem)InApp.Field(form, "miRemoveSession")).PerformClick);
+                    var ask = InApp.Form<Form>(f => f.GetType().Name == "MessageBoxForm");
+                    InApp.Ui(() => ask.DialogResult = DialogResult.Yes);
+                    InApp.WaitUntil(() => !ask.Visible && grid.Rows.Count == 2);
+                    // the pane shows the session of the row now current, the third one before
+                    InApp.WaitUntil(() => started.Text == ((CrawlingSession)grid.CurrentRow.DataBoundItem).StartDate.ToString(CultureInfo.CurrentCulture), true, 60);
+                });
+        }
+
+        /// <summary>Crawls of the site (two unless told), all stored, then Manage sessions opened.</summary>
+        static void CrawlsThenManageSessions(Uri site, int crawls = 2)
+        {
+            for (int i = 0; i < crawls; i++)
+                PanesTests.Crawl(site);
+            InApp.WaitUntil(() => TheApp.Instance.Sessions.Count(s => s.EndDate != null) == crawls && DBBuilder.UnsavedItems == 0);
             InApp.Command(CommandType.ManageSessions);
         }
 
