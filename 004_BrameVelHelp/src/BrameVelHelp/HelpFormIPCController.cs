@@ -242,6 +242,11 @@ namespace BrameVelHelp
             SendMessage("HelpClosingShown", String.Format("SHOWN:{0}", HelpClosingShown));
         }
 
+        public void SendShowHelpAtStartup(bool showHelpAtStartup)
+        {
+            SendMessage("ShowHelpAtStartup", "STARTUP:" + showHelpAtStartup);
+        }
+
         public void SendHelpFormActivated()
         {
             SendMessage("HelpFormActivated", "ACTIVATED");

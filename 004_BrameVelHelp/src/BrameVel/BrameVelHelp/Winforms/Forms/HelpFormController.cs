@@ -215,9 +215,11 @@ namespace BrameVel.BrameVelHelp.Winforms.Forms
             //SEND IPC Message closing Help Form
             if (!HelpFormIPCController.Instance.HelpClosingShown)
             {
-                // The notice appears only while the shared flag is false; the flag is then set and
-                // sent whatever the answer, so it is not asked again.
+                // The notice appears only while the shared flag is false; the answer is sent as the
+                // show-at-startup setting, and the flag is then set and sent whatever the answer, so
+                // it is not asked again.
                 bool yes = view.ShowMessageBoxYesNo(Strings.CloseHelpForm, Strings.HelpFormClosing);
+                HelpFormIPCController.Instance.SendShowHelpAtStartup(yes);
                 HelpFormIPCController.Instance.HelpClosingShown = true;
                 HelpFormIPCController.Instance.SendHelpClosingShown();
             }
