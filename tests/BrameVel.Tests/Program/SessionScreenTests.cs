@@ -32,19 +32,19 @@ namespace BrameVel.Tests.Jobs
         }
 
         [DllImport("libX11")]
-        private static extern IntPtr XOpenDisplay(IntPtr name);
+        internal static extern IntPtr XOpenDisplay(IntPtr name);
 
         [DllImport("libX11")]
-        private static extern int XFlush(IntPtr display);
+        internal static extern int XFlush(IntPtr display);
 
         [DllImport("libX11")]
-        private static extern int XCloseDisplay(IntPtr display);
+        internal static extern int XCloseDisplay(IntPtr display);
 
         [DllImport("libXtst.so.6")]
-        private static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, ulong delay);
+        internal static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, ulong delay);
 
         [DllImport("libXtst.so.6")]
-        private static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, ulong delay);
+        internal static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, ulong delay);
 
         /// <summary>
         /// A click of the mouse button (the first unless told) at the screen point over the control,
