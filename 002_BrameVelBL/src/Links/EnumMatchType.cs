@@ -22,17 +22,21 @@ namespace BrameVel.BL.Links
         [LinkFinderEnumMatchTypeLocalizedDescription(EnumMatchType.AllLinks)]
         AllLinks,
 
-        /* other names callers use for the values above */
+        /* other names callers use for the values above; Mono's ToString() gives the three that carry
+           their value's description */
 
         AnchorTextAndExpectedTargetPart = Domain,
+        [Spider.Helper.LocalizedDescription("LinkFinderEnumMatchType_DomainExact", typeof(BLStrings))]
         AnchorTextAndTargetUrl = DomainExact,
         AnyAnchorTextButExpectedTargetPart = UrlPartial,
         BeginsWith = UrlPartial,
+        [Spider.Helper.LocalizedDescription("LinkFinderEnumMatchType_UrlExact", typeof(BLStrings))]
         AnyAnchorTextButTargetUrl = UrlExact,
         Equal = UrlExact,
         Equals = UrlExact,
         ExactMatch = UrlExact,
         MatchBoth = UrlExact,
+        [Spider.Helper.LocalizedDescription("LinkFinderEnumMatchType_ExcludeDomain", typeof(BLStrings))]
         AnyPageWithAnyAnchorTextButExpectedTargetPart = ExcludeDomain,
         AnyPageWithAnyAnchorTextButTargetUrl = ExcludeDomainExact,
         Orphaned = AllLinks

@@ -261,6 +261,8 @@ namespace BrameVel.Tests.Jobs
                 // as a user sees it: the session's pages are loaded before Compute is clicked (a
                 // compute before the load finds no pages and fails)
                 InApp.WaitUntil(() => InApp.Field(controller, "pagesList") != null && !controller.LoadingData);
+                var types = InApp.Control<ComboBox>(form, "cmbUrlMatchType");
+                Assert.Equal(new[] { "Domain exact", "Domain", "URL exact", "URL partial", "Exclude domain", "Exclude domain exact", "All links" }, InApp.Ui(() => types.Items.Cast<object>().Select(types.GetItemText).ToArray()));
                 InApp.Ui(() => InApp.Control<TextBox>(form, "txtUrlToMatch").Text = Environment.GetEnvironmentVariable("BV_REPORTS_SITE"));
                 ClickComputeLink(form);
                 InApp.WaitUntil(() => controller.LinkFinder != null && controller.LinkFinder.LinksFound != null && controller.LinkFinder.LinksFound.Count > 0);
