@@ -161,6 +161,8 @@ namespace BrameVel.Tests.Jobs
             {
                 InApp.Command(CommandType.AdministeredSites);
                 var form = InApp.Form<AdministeredSitesForm>();
+                // it opens with its buttons, groups and grid within its client area
+                Assert.True(InApp.Ui(() => form.Controls.Cast<Control>().All(c => form.ClientRectangle.Contains(c.Bounds))));
                 InApp.Ui(() => ((RadioButton)form.Controls.Find("rbCustomAuth", true)[0]).Checked = true);
                 var address = InApp.Control<TextBox>(form, "txtCustomAuthUri");
                 var check = InApp.Control<Button>(form, "btnCheck");
