@@ -647,11 +647,24 @@ namespace BrameVel.WinFormGui.Forms
 
 			// Enter in edit mode for this cell
 			this.grid.CurrentCell = cell;
+			this.renaming = true;
 			this.grid.BeginEdit(true);
+			this.renaming = false;
 		}
+
+		/// <summary>
+		/// True only while DoRenameSession begins its edit: Mono's grid begins one on a click on the
+		/// current cell whatever its EditMode, and under Mono no other is let begin.
+		/// </summary>
+		private bool renaming;
 
 		private void grid_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
 		{
+			if (Type.GetType("Mono.Runtime") != null && !this.renaming)
+			{
+				e.Cancel = true;
+				return;
+			}
 			// Only the name column is tracked, because it is the only one opened for editing.
 			if (e.ColumnIndex != this.colSessionName.Index)
 			{

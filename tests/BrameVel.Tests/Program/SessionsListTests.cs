@@ -7,7 +7,7 @@
  * rows and shows once both sessions are removed, and the start page's empty-grid link lies within
  * its grid. A Manage sessions tab opened again after its tab was closed follows the removals too,
  * and after the second of three sessions is removed its crawl session pane shows the session then
- * selected.
+ * selected; clicks on a row's cells begin no edit, Rename session does.
  */
 using System;
 using System.Globalization;
@@ -131,6 +131,24 @@ namespace BrameVel.Tests.Jobs
                     InApp.WaitUntil(() => !ask.Visible && grid.Rows.Count == 2);
                     // the pane shows the session of the row now current, the third one before
                     InApp.WaitUntil(() => started.Text == ((CrawlingSession)grid.CurrentRow.DataBoundItem).StartDate.ToString(CultureInfo.CurrentCulture), true, 60);
+
+                    // two real clicks, not a double click, on that row's address begin no edit; Rename session begins one
+                    int clicks = 0;
+                    InApp.Ui(() => grid.MouseUp += (sender, e) => clicks++);
+                    for (int i = 1; i <= 2; i++)
+                    {
+                        SessionScreenTests.Click(grid, InApp.Ui(() =>
+                        {
+                            var cell = grid.GetCellDisplayRectangle(grid.Columns["colBaseUri"].Index, grid.CurrentRow.Index, false);
+                            return grid.PointToScreen(new System.Drawing.Point(cell.X + 10 + i, cell.Y + cell.Height / 2));
+                        }));
+                        InApp.WaitUntil(() => clicks == i);
+                        Assert.False(InApp.Ui(() => grid.IsCurrentCellInEditMode));
+                        System.Threading.Thread.Sleep(SystemInformation.DoubleClickTime * 2);
+                    }
+                    InApp.Post(((ToolStripMenuItem)InApp.Field(form, "miRenameSession")).PerformClick);
+                    InApp.WaitUntil(() => grid.IsCurrentCellInEditMode && grid.CurrentCell.OwningColumn.Name == "colSessionName");
+                    InApp.Ui(() => grid.CancelEdit());
                 });
         }
 
