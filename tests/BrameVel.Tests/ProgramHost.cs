@@ -64,6 +64,12 @@ namespace BrameVel.Tests
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Home);
             domain = AppDomain.CreateDomain("BrameVel", null, new AppDomainSetup { ApplicationBase = bin, ConfigurationFile = config });
             inProgram = (InProgram)domain.CreateInstanceAndUnwrap(typeof(InProgram).Assembly.FullName, typeof(InProgram).FullName);
+            // the pointer in the screen's corner, out of the splash's way: under Mono the splash's
+            // thread and the main one share one hover timer, which crossing events on both at once
+            // can leave broken ("Key cannot be null" in KillTimer)
+            IntPtr display = Jobs.SessionScreenTests.XOpenDisplay(IntPtr.Zero);
+            Jobs.SessionScreenTests.XTestFakeMotionEvent(display, -1, 0, 0, 0);
+            Jobs.SessionScreenTests.XCloseDisplay(display);
             inProgram.Start(Path.Combine(bin, "BrameVel.exe"));
             inProgram.WaitForMainWindow();
         }

@@ -243,6 +243,8 @@ namespace BrameVel.Tests.Jobs
             {
                 var form = Report<ReadabilityForm>("miReadability");
                 var grid = InApp.Control<DataGridView>(form, "grid");
+                // as a user sees it: the session's pages are loaded before Compute is clicked
+                InApp.WaitUntil(() => InApp.Field(form.Controller, "pagesList") != null && !((ReadabilityFormController)form.Controller).LoadingData);
                 ClickComputeLink(form);
                 InApp.WaitUntil(() => grid.Rows.Count > 0);
 
