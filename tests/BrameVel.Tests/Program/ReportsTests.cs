@@ -228,7 +228,8 @@ namespace BrameVel.Tests.Jobs
             {
                 var form = Report<ImagesInspectorForm>("miImagesInspection");
                 ImageFinder finder = null;
-                InApp.WaitUntil(() => (finder = (ImageFinder)InApp.Field(form.Controller, "imgFinder")) != null && finder.ImagesFound != null);
+                // the finder is made as the load begins and has computed once the load ends
+                InApp.WaitUntil(() => (finder = (ImageFinder)InApp.Field(form.Controller, "imgFinder")) != null && !((ImagesInspectorFormController)form.Controller).LoadingData);
 
                 Assert.Equal(7, InApp.Ui(() => finder.ImagesFound.Count));
                 Assert.Equal(new[] { "/" }, InApp.Ui(() => finder.DicImagesByAltPresence[true].Select(i => i.SourcePage.Path).ToArray()));
