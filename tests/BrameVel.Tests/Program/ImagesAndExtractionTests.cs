@@ -177,14 +177,20 @@ namespace BrameVel.Tests.Jobs
             return InApp.Ui(() => grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.FormattedValue)).ToArray()).ToArray());
         }
 
+        /// <summary>Opens Images inspection from its Site analysis menu item on the crawled session.</summary>
+        private static ImagesInspectorForm ImagesInspection()
+        {
+            Crawled();
+            InApp.Menu("miImagesInspection");
+            return InApp.Form<ImagesInspectorForm>();
+        }
+
         [Fact]
         public void ImageOptimizer_ShowsAStoredJpegsSize_AndWritesItAgainAtAnotherQuality_AndAsWebP()
         {
             program.Run(() =>
             {
-                Crawled();
-                InApp.Menu("miImagesInspection");
-                var inspector = InApp.Form<ImagesInspectorForm>();
+                var inspector = ImagesInspection();
                 var grid = InApp.Control<DataGridView>(inspector, "grid");
                 InApp.WaitUntil(() => grid.Rows.Cast<DataGridViewRow>().Any(r => ((ImgDescriptor)r.DataBoundItem).Url.AbsolutePath == "/photo.jpg"));
                 InApp.Ui(() =>
@@ -264,9 +270,7 @@ namespace BrameVel.Tests.Jobs
         {
             program.Run(() =>
             {
-                Crawled();
-                InApp.Menu("miImagesInspection");
-                var inspector = InApp.Form<ImagesInspectorForm>();
+                var inspector = ImagesInspection();
                 var trees = InApp.Control<SuggestionTreeImagesString>(inspector, "suggTreePagesByImage");
                 // the tab, once the tree's two images are counted
                 InApp.WaitUntil(() => InApp.Item(trees, "tsTxtGroups").Text == "2");
@@ -302,9 +306,7 @@ namespace BrameVel.Tests.Jobs
         {
             program.Run(() =>
             {
-                Crawled();
-                InApp.Menu("miImagesInspection");
-                InApp.Form<ImagesInspectorForm>();
+                ImagesInspection();
                 var menu = InApp.Ui(() => InApp.Window.MainMenuStrip.Items.OfType<LanguageMenuItem>().Single());
                 foreach (string language in new[] { "it", "en" })
                 {
