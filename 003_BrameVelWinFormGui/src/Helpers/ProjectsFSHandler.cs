@@ -1,7 +1,8 @@
 /*
  * Keeps the projects on disk: it lists the project databases kept by the projects manager of the
  * database builder, tells where they are stored (the custom folder chosen in the options, else the
- * default one), and deletes a project's database when the project leaves the ProjectCollection.
+ * default one), deletes a project's database when the project leaves the ProjectCollection, and
+ * renames it when a listed project's name changes.
  */
 using System;
 using System.Collections.Generic;
@@ -31,11 +32,22 @@ namespace BrameVel.WinFormGui.Helpers
         public void WireEvents(ProjectCollection projectCollection)
         {
             projectCollection.ItemRemoving += ProjectCollection_ItemRemoving;
+            projectCollection.ItemAdded += ProjectCollection_ItemAdded;
+            foreach (Project project in projectCollection)
+                project.CancelPropertyChanging += Project_CancelPropertyChanging;
         }
 
         public void UnwireEvents(ProjectCollection projectCollection)
         {
             projectCollection.ItemRemoving -= ProjectCollection_ItemRemoving;
+            projectCollection.ItemAdded -= ProjectCollection_ItemAdded;
+            foreach (Project project in projectCollection)
+                project.CancelPropertyChanging -= Project_CancelPropertyChanging;
+        }
+
+        private void ProjectCollection_ItemAdded(object sender, ItemChangedEventArgs<Project> e)
+        {
+            e.ChangedItem.CancelPropertyChanging += Project_CancelPropertyChanging;
         }
 
         /// <summary>
@@ -61,6 +73,34 @@ namespace BrameVel.WinFormGui.Helpers
             catch (Exception ex)
             {
                 throw new ProjectHandlingException(string.Format(CultureInfo.InvariantCulture, Strings.ErrorOccurredWhileDeletingProject, projectName, ex.Message), ex);
+            }
+            finally
+            {
+                manager.ProjectName = currentName;
+            }
+        }
+
+        /// <summary>
+        /// The exception leaves the Name setter before the name changes, so a project whose
+        /// database could not be renamed keeps its old name.
+        /// </summary>
+        private void Project_CancelPropertyChanging(object sender, CancelPropertyChangingEventArgs e)
+        {
+            var manager = TheApp.Instance.TheDbBuilder.ProjectsManager;
+            string currentName = manager.ProjectName;
+            try
+            {
+                manager.ProjectName = ((Project)sender).Name;
+                if (!manager.Rename((string)e.NewValue))
+                    throw new ProjectHandlingException(Strings.UnableToRenameProject);
+            }
+            catch (ProjectHandlingException)
+            {
+                throw;
+            }
+            catch (Exception ex)
+            {
+                throw new ProjectHandlingException(Strings.UnableToRenameProject, ex);
             }
             finally
             {

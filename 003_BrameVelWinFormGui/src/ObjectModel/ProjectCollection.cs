@@ -1,7 +1,8 @@
 /*
  * The projects the user has, newest first, as the start dialog and the recent projects grid bind
  * them. Init reads them through the projects handler, which also listens to the collection: a
- * project removed here has its database deleted, and a failed deletion keeps it in the list.
+ * project removed here has its database deleted, and a failed deletion keeps it in the list; a
+ * project renamed here has its database renamed, and a failed rename keeps its old name.
  */
 using System.Linq;
 using BrameVel.WinFormGui.Helpers;

@@ -2,7 +2,8 @@
  * Projects as a user handles them in the program: File › New project refuses an empty name; the
  * project made with File › New project reopens at the next start, and deleting another project from
  * the start page's recent-projects grid asks with that project's session count, deletes it and
- * leaves the current project loaded. The two starts run in a class of their own, without the first
+ * leaves the current project loaded; another project renamed there is listed and opened under its
+ * new name at the next start. The two starts run in a class of their own, without the first
  * class's program.
  */
 using System;
@@ -140,6 +141,50 @@ namespace BrameVel.Tests.Jobs
             // the sessions are read from B's database, which holds the crawl
             Assert.Equal("B", db.ProjectsManager.ProjectName);
             Assert.Single(db.GetAllCrawlingSessions());
+        }
+
+        [Fact]
+        public void RenamingAnotherProject_RenamesItsDatabase_WhichTheNextStartListsAndOpensUnderTheNewName()
+        {
+            using (var first = new ProgramHost())
+            {
+                first.Run(site =>
+                {
+                    // two sessions in the first project, then B the current one
+                    PanesTests.Crawl(site);
+                    PanesTests.Crawl(site);
+                    MakeProjectBAndCrawl(site);
+                    // the start page shown, the first project's Rename cell clicked and a new name committed
+                    InApp.Command(CommandType.StartPage);
+                    var grid = InApp.Control<DataGridView>(InApp.Form<StartPageForm>(), "gridRecentProjects");
+                    ClickCell(grid, "colRename", First);
+                    InApp.WaitUntil(() => grid.IsCurrentCellInEditMode);
+                    InApp.Ui(() => { grid.EditingControl.Text = "Renamed"; grid.EndEdit(); });
+                    InApp.NoExceptionBox();
+                });
+                using (var next = first.NextStart())
+                {
+                    next.Run(() =>
+                    {
+                        Assert.Equal(new[] { "B", "Renamed" }, TheApp.Instance.Projects.Select(p => p.Name).OrderBy(n => n));
+                        // the Open cell of the renamed project's row clicked: its two sessions are listed
+                        var start = InApp.Form<StartPageForm>();
+                        var sessions = InApp.Control<DataGridView>(start, "gridSessions");
+                        ClickCell(InApp.Control<DataGridView>(start, "gridRecentProjects"), "colOpen", "Renamed");
+                        InApp.WaitUntil(() => InApp.Window.Text.StartsWith("Renamed - ") && sessions.Rows.Count == 2);
+                    });
+                }
+            }
+        }
+
+        /// <summary>The cell of that column in the project's row, clicked.</summary>
+        private static void ClickCell(DataGridView grid, string column, string project)
+        {
+            InApp.Post(() =>
+            {
+                int row = grid.Rows.Cast<DataGridViewRow>().Single(r => ((Project)r.DataBoundItem).Name == project).Index;
+                typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns[column].Index, row) });
+            });
         }
 
         [Fact]
