@@ -68,6 +68,8 @@ namespace BrameVel.WinFormGui.Controls
 			this.gridRecentProjects.MouseHover += this.gridRecentProjects_MouseHover;
 			// Mono's grid begins an edit on a click on the current cell whatever its EditMode.
 			if (Type.GetType("Mono.Runtime") != null) this.gridRecentProjects.CellBeginEdit += (sender, e) => e.Cancel = !this.startingEdit;
+			// Mono's grid ends an edit cancelled by Escape with no CellEndEdit, only the editing control's removal.
+			if (Type.GetType("Mono.Runtime") != null) this.gridRecentProjects.ControlRemoved += (sender, e) => { if (!this.gridRecentProjects.IsCurrentCellInEditMode) this.gridRecentProjects_CellEndEdit(sender, new DataGridViewCellEventArgs(this.gridRecentProjects.CurrentCellAddress.X, this.gridRecentProjects.CurrentCellAddress.Y)); };
 
 			// Initialize tags
 			this.colProjectName.Tag = "StartPage_Projects_colProjectName";

@@ -2,12 +2,13 @@
  * Projects as a user handles them in the program: File › New project refuses an empty name; the
  * project made with File › New project reopens at the next start, and deleting another project from
  * the start page's recent-projects grid asks with that project's session count, deletes it and
- * leaves the current project loaded. The two starts run in a class of their own, without the first
- * class's program.
+ * leaves the current project loaded; a name refused in its Rename cell, then Escape, leaves no error
+ * behind. The two starts run in a class of their own, without the first class's program.
  */
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using BrameVel.Spider.DB;
 using BrameVel.WinFormGui;
@@ -79,6 +80,65 @@ namespace BrameVel.Tests.Jobs
                     InApp.WaitUntil(() => InApp.Window.Text.StartsWith(name + " - ") && start.Visible && sessions.Rows.Count == (none ? 0 : 1)
                         && message.Visible == none && link.Visible == none, true, 60);
                 }
+            });
+        }
+
+        [DllImport("libX11")]
+        private static extern byte XKeysymToKeycode(IntPtr display, ulong keysym);
+
+        [DllImport("libXtst.so.6")]
+        private static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool press, ulong delay);
+
+        [Fact]
+        public void RenameCell_ANameRefusedThenEscape_LeavesNoErrorOnHover_AndAGoodNameRenames()
+        {
+            program.Run(() =>
+            {
+                // File › New project "Taken": a name in use, the new current project at the grid's top
+                InApp.Menu("miNewProject");
+                var dialog = InApp.Form<StartProjectForm>();
+                InApp.Ui(() => InApp.Control<TextBox>(dialog, "txtNewProject").Text = "Taken");
+                InApp.Post(() => InApp.Control<Button>(dialog, "btnOK").PerformClick());
+                var grid = InApp.Form<StartPageForm>().Controls.Find("gridRecentProjects", true).OfType<DataGridView>().Single();
+                InApp.WaitUntil(() => InApp.Window.Text.StartsWith("Taken - ") && grid.Visible && ((Project)grid.Rows[0].DataBoundItem).Name == "Taken" && grid.FirstDisplayedScrollingRowIndex == 0);
+                Func<string, System.Drawing.Rectangle> cell = column => grid.GetCellDisplayRectangle(grid.Columns[column].Index, 1, false);
+                Func<string, System.Drawing.Point> at = column => InApp.Ui(() =>
+                {
+                    var bounds = cell(column);
+                    return grid.PointToScreen(new System.Drawing.Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2));
+                });
+
+                // the next row, another project's, scrolled into view by the scroll bar's arrow
+                var bar = InApp.Ui(() => grid.Controls.OfType<VScrollBar>().Single());
+                SessionScreenTests.Click(bar, InApp.Ui(() => bar.PointToScreen(new System.Drawing.Point(bar.Width / 2, bar.Height - bar.Width / 2))));
+                InApp.WaitUntil(() => grid.ClientRectangle.Contains(cell("colRename")));
+
+                // its Rename cell clicked, "Taken" typed and Enter: refused, the cell marked
+                SessionScreenTests.Click(grid, at("colRename"));
+                InApp.WaitUntil(() => grid.IsCurrentCellInEditMode);
+                InApp.Ui(() => { grid.EditingControl.Text = "Taken"; grid.EndEdit(); });
+                Assert.NotEmpty(InApp.Ui(() => grid.CurrentCell.ErrorText));
+
+                // Escape, then the pointer leaves the grid and comes to rest on the cell
+                bool hovered = false;
+                InApp.Ui(() => grid.MouseHover += (sender, e) => hovered = true);
+                var name = at("colProjectName");
+                var above = InApp.Ui(() => grid.PointToScreen(new System.Drawing.Point(0, -10)));
+                IntPtr display = SessionScreenTests.XOpenDisplay(IntPtr.Zero);
+                XTestFakeKeyEvent(display, XKeysymToKeycode(display, 0xff1b), true, 0);
+                XTestFakeKeyEvent(display, XKeysymToKeycode(display, 0xff1b), false, 0);
+                SessionScreenTests.XTestFakeMotionEvent(display, -1, above.X, above.Y, 0);
+                SessionScreenTests.XTestFakeMotionEvent(display, -1, name.X, name.Y, 0);
+                SessionScreenTests.XCloseDisplay(display);
+                InApp.WaitUntil(() => !grid.IsCurrentCellInEditMode && hovered || Application.OpenForms.OfType<ExceptionBox>().Any());
+                InApp.NoExceptionBox();
+                Assert.Empty(InApp.Ui(() => grid.CurrentCell.ErrorText));
+
+                // the Rename cell again, a good name
+                SessionScreenTests.Click(grid, at("colRename"));
+                InApp.WaitUntil(() => grid.IsCurrentCellInEditMode);
+                InApp.Ui(() => { grid.EditingControl.Text = "Renamed"; grid.EndEdit(); });
+                Assert.Contains("Renamed", InApp.Ui(() => grid.Rows.Cast<DataGridViewRow>().Select(r => ((Project)r.DataBoundItem).Name).ToList()));
             });
         }
     }
