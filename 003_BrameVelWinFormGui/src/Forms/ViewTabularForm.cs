@@ -408,7 +408,6 @@ namespace BrameVel.WinFormGui.Forms
             {
                 dataGrid.ClearSelection();
 
-                row.Selected = true;
                 // Set focus on the first available cell
                 bool visible = false;
                 var cells = row.Cells;
@@ -424,6 +423,9 @@ namespace BrameVel.WinFormGui.Forms
                 if (visible) {
                     dataGrid.CurrentCell = row.Cells[idx];
                 }
+                // Selected after the current cell moves: dataGrid_CellEnter feeds the panes only
+                // while no row is selected.
+                row.Selected = true;
             }
         }
 

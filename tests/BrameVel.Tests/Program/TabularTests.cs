@@ -3,9 +3,9 @@
  * one page is linked from three others: the grid's page menu Find pages linking to URL opens the
  * tabular view of the session filtered to the pages that link to it; a click on a check box of the
  * column chooser hides or shows the column and reports the change; Go to referrer moves the
- * current row to the page's referrer; Export to sitemap's priority group shows its three boxes, each
- * labelled, and its explanation, and the second level's value goes to the file. The site is served
- * in the program's domain.
+ * current row to the page's referrer, and the Property pane shows it; Export to sitemap's priority
+ * group shows its three boxes, each labelled, and its explanation, and the second level's value goes
+ * to the file. The site is served in the program's domain.
  */
 using System;
 using System.IO;
@@ -19,6 +19,8 @@ using BrameVel.Tests.BL;
 using BrameVel.WinFormGui.Controls;
 using BrameVel.WinFormGui.Forms;
 using BrameVel.WinFormGui.ObjectModel;
+using BrameVel.WinFormGui.Tools;
+using BrameVel.WinFormGui.Tools.PropertyWindowModels;
 using Xunit;
 
 namespace BrameVel.Tests.Jobs
@@ -151,6 +153,9 @@ namespace BrameVel.Tests.Jobs
                 var go = (ToolStripMenuItem)InApp.Field(tabular, "miGoToReferrer");
                 InApp.Ui(go.PerformClick);
                 Assert.Equal(referrer, Current(grid));
+                // the page panes follow the current row: the Property pane shows the referrer
+                var properties = InApp.Control<PropertyGrid>(PanesTests.Pane<PropertyWindow>(tabular), "propertyGrid");
+                InApp.WaitUntil(() => properties.SelectedObject is CrawledPageViewModel && ((CrawledPageViewModel)properties.SelectedObject).CrawledPage.Path == referrer);
             });
         }
 
