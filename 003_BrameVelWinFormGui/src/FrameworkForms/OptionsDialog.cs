@@ -95,11 +95,15 @@ namespace BrameVel.WinFormGui.FrameworkForms
                 return;
             var page = (Form)controller.GetPage((OptionsDialogController.PnlForms)node.Tag);
             pnlPage.SuspendLayout();
-            pnlPage.Controls.Clear();
-            page.TopLevel = false;
-            page.FormBorderStyle = FormBorderStyle.None;
-            page.Dock = DockStyle.Fill;
-            pnlPage.Controls.Add(page);
+            foreach (Control shown in pnlPage.Controls)
+                shown.Hide();
+            if (page.Parent != pnlPage)
+            {
+                page.TopLevel = false;
+                page.FormBorderStyle = FormBorderStyle.None;
+                page.Dock = DockStyle.Fill;
+                pnlPage.Controls.Add(page);
+            }
             page.Show();
             pnlPage.ResumeLayout(true);
         }
