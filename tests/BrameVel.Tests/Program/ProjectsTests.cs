@@ -72,11 +72,7 @@ namespace BrameVel.Tests.Jobs
                 foreach (var name in new[] { "Sessions A", "No sessions" })
                 {
                     // the start page shown, the Open cell of the project's row clicked
-                    InApp.Post(() =>
-                    {
-                        int row = projects.Rows.Cast<DataGridViewRow>().Single(r => ((Project)r.DataBoundItem).Name == name).Index;
-                        typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(projects, new object[] { new DataGridViewCellEventArgs(projects.Columns["colOpen"].Index, row) });
-                    });
+                    ProjectsNextStartTests.ClickCell(projects, "colOpen", name);
                     bool none = name == "No sessions";
                     InApp.WaitUntil(() => InApp.Window.Text.StartsWith(name + " - ") && start.Visible && sessions.Rows.Count == (none ? 0 : 1)
                         && message.Visible == none && link.Visible == none, true, 60);
@@ -183,11 +179,7 @@ namespace BrameVel.Tests.Jobs
 
             // the delete column of the first project's row, clicked
             var grid = InApp.Form<StartPageForm>().Controls.Find("gridRecentProjects", true).OfType<DataGridView>().Single();
-            InApp.Post(() =>
-            {
-                int row = grid.Rows.Cast<DataGridViewRow>().Single(r => ((Project)r.DataBoundItem).Name == First).Index;
-                typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["colDelete"].Index, row) });
-            });
+            ClickCell(grid, "colDelete", First);
             var box = InApp.Form<Form>(f => f.GetType().Name == "MessageBoxForm");
             var strings = new System.Resources.ResourceManager("BrameVel.WinFormGui.Resources.Strings", typeof(MainForm).Assembly);
             // the first project's database opened, and it holds no session
@@ -238,7 +230,7 @@ namespace BrameVel.Tests.Jobs
         }
 
         /// <summary>The cell of that column in the project's row, clicked.</summary>
-        private static void ClickCell(DataGridView grid, string column, string project)
+        internal static void ClickCell(DataGridView grid, string column, string project)
         {
             InApp.Post(() =>
             {
