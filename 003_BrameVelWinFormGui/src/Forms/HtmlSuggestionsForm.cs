@@ -166,10 +166,13 @@ namespace BrameVel.WinFormGui.Forms
             // NoWrap keeps the text on one line, so the width covers the whole run. The fractional
             // width is then truncated by the int cast, so 301.7 becomes 301.
             format1.FormatFlags |= StringFormatFlags.NoWrap;
-            SizeF area = new SizeF(1776, 19);
 
             using (Font font1 = new Font("Arial", 18, GraphicsUnit.Pixel))
             {
+                // The box holds a whole line of the font: with the LineLimit of GenericTypographic
+                // no line taller than the box is measured, and libgdiplus rounds a line's ascent and
+                // descent each up to a whole pixel, one pixel at most over font1.Height.
+                SizeF area = new SizeF(1776, font1.Height + 1);
                 using (Graphics g = CreateGraphics())
                 {
                     // Pixel page units make MeasureString report pixels, in the same unit as the

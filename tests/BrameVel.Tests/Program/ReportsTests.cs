@@ -44,7 +44,7 @@ namespace BrameVel.Tests.Jobs
             Environment.SetEnvironmentVariable("BV_REPORTS_SITE", site.Root.ToString());
         }
 
-        /// <summary>The reports' site on loopback: duplicate titles, parameters, view state, images, hreflang, a link to a host that does not resolve.</summary>
+        /// <summary>The reports' site on loopback: duplicate titles, a title too wide, parameters, view state, images, hreflang, a link to a host that does not resolve.</summary>
         public sealed class ReportsSite : IDisposable
         {
             private readonly TestSite site;
@@ -79,7 +79,7 @@ namespace BrameVel.Tests.Jobs
                         return Html("<title>View state</title>", "<form><input type=\"hidden\" name=\"__VIEWSTATE\" id=\"__VIEWSTATE\" value=\"" +
                             Convert.ToBase64String(new byte[3000]) + "\"></form><a href=\"/\">home</a>");
                     case "/team":
-                        return Html("<title>Team</title>", string.Concat(Enumerable.Range(0, 6).Select(i => "<img src=\"/img/t" + i + ".png\">")) + "<a href=\"/\">home</a>");
+                        return Html("<title>Team" + string.Concat(Enumerable.Repeat(" and our team", 9)) + "</title>", string.Concat(Enumerable.Range(0, 6).Select(i => "<img src=\"/img/t" + i + ".png\">")) + "<a href=\"/\">home</a>");
                     case "/UPPER.html":
                     case "/Products.html":
                     case "/p":
@@ -182,6 +182,7 @@ namespace BrameVel.Tests.Jobs
                 Assert.Equal(new[] { "/", "/about" }, Paths(() => controller.Reports, HtmlSuggEnum.TitleDupes));
                 Assert.Contains("/about", Paths(() => controller.Reports, HtmlSuggEnum.MissingDescr));
                 Assert.DoesNotContain("/", Paths(() => controller.Reports, HtmlSuggEnum.MissingDescr));
+                Assert.Equal(new[] { "/team" }, Paths(() => controller.Reports, HtmlSuggEnum.TruncatedTitles));
             });
         }
 
