@@ -174,9 +174,10 @@ namespace BrameVel.WinFormGui.Tools
 
         private void dataGrid_CellEnter(object sender, DataGridViewCellEventArgs e)
         {
-            // Cell-enter events are dropped while the window is not activated, so a current-cell
-            // change then never reaches the controller.
-            if (!this.IsActivated)
+            // Cell-enter events are dropped while the window is not activated (under Mono, where the
+            // docking library activates no pane, while its grid has no focus and no mouse button is
+            // down), so a current-cell change the code makes then never reaches the controller.
+            if (!this.IsActivated && !(Type.GetType("Mono.Runtime") != null && (this.dataGrid.Focused || MouseButtons != MouseButtons.None)))
                 return;
 
             if (this.dataGrid.CurrentRow == null)

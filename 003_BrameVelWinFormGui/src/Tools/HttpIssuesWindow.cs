@@ -182,12 +182,13 @@ namespace BrameVel.WinFormGui.Tools
 
 
                 /// <summary>
-                /// Ignores cell entries while the window is not the active dock content, so moving
-                /// the current cell then does not select a page.
+                /// Ignores cell entries while the window is not the active dock content (under Mono,
+                /// where the docking library activates no content, while its grid has no focus and no
+                /// mouse button is down), so moving the current cell by code then does not select a page.
                 /// </summary>
                 private void dataGrid_CellEnter(object sender, DataGridViewCellEventArgs e)
                 {
-                    if(!IsActivated)
+                    if(!IsActivated && !(Type.GetType("Mono.Runtime") != null && (dataGrid.Focused || MouseButtons != MouseButtons.None)))
                         return;
 
                     controller.DoSelectPage();

@@ -152,8 +152,10 @@ namespace BrameVel.WinFormGui.Tools
 
         private void dataGrid_CellEnter(object sender, DataGridViewCellEventArgs e)
         {
-            // Page selection is passed on only while the window is activated.
-            if (!IsActivated)
+            // Page selection is passed on only while the window is activated (under Mono, where the
+            // docking library activates no pane, while its grid has the focus or a mouse button is
+            // down, as in a click on a row).
+            if (!IsActivated && !(Type.GetType("Mono.Runtime") != null && (dataGrid.Focused || MouseButtons != MouseButtons.None)))
                 return;
 
             controller.DoSelectPage();

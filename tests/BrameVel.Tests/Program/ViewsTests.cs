@@ -2,7 +2,8 @@
  * The views of a stored session, through the program's own commands on the crawled test site:
  * selecting a page in the session view's site tree feeds the properties pane and the panes after
  * it; the tabular view's Find button refuses an empty query and lists the matching pages in the
- * find-results pane; its Export to CSV writes the grid's visible columns and rows to the file named
+ * find-results pane; a real click on a row of its HTTP issues pane makes that page the grid's
+ * current row; its Export to CSV writes the grid's visible columns and rows to the file named
  * in the save dialog. A stored screenshot of a crawled page is browsed from Screen shots › View
  * domain screenshots, the page menu's Screenshot history and the session's Screenshot pane, and
  * removing it asks first, then deletes it. The validation pane shows the results of the selected
@@ -97,6 +98,31 @@ namespace BrameVel.Tests.Jobs
                 var rows = InApp.Control<DataGridView>(results, "dataGrid");
                 InApp.WaitUntil(() => rows.Rows.Count == 2);
                 Assert.Equal(new[] { "/", "/dup" }, InApp.Ui(() => rows.Rows.Cast<DataGridViewRow>().Select(r => ((CrawledPage)r.DataBoundItem).Path).OrderBy(p => p).ToArray()));
+            });
+        }
+
+        [Fact]
+        public void HttpIssuesPane_AClickOnARow_MakesItsPageTheTabularGridsCurrentRow()
+        {
+            program.Run(site =>
+            {
+                var tabular = Tabular(site);
+                var grid = InApp.Control<DataGridViewEx>(tabular, "dataGrid");
+                var issues = PanesTests.Pane<HttpIssuesWindow>(tabular);
+                var rows = InApp.Control<DataGridView>(issues, "dataGrid");
+                SessionScreenTests.ClickTab(issues);
+                Func<DataGridViewRow> missing = () => rows.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => ((CrawledPage)r.DataBoundItem).Path == "/missing");
+                InApp.WaitUntil(() => missing() != null);
+
+                // the pane's row in sight on the screen
+                InApp.Ui(() => { InApp.Window.Bounds = Screen.PrimaryScreen.Bounds; rows.FirstDisplayedScrollingRowIndex = missing().Index; });
+                var path = (DataGridViewColumn)InApp.Field(issues, "colPath");
+                SessionScreenTests.Click(rows, InApp.Ui(() =>
+                {
+                    Rectangle cell = rows.GetCellDisplayRectangle(path.Index, missing().Index, true);
+                    return rows.PointToScreen(new Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
+                }));
+                InApp.WaitUntil(() => grid.CurrentRow != null && ((CrawledPage)grid.CurrentRow.DataBoundItem).Path == "/missing");
             });
         }
 
