@@ -55,10 +55,7 @@ namespace BrameVel.Tests.Jobs
                 foreach (var name in new[] { "No sessions", "Sessions A", "Sessions B" })
                 {
                     // File › New project, clicked; the last two get a crawl
-                    InApp.Menu("miNewProject");
-                    var dialog = InApp.Form<StartProjectForm>();
-                    InApp.Ui(() => InApp.Control<TextBox>(dialog, "txtNewProject").Text = name);
-                    InApp.Post(() => InApp.Control<Button>(dialog, "btnOK").PerformClick());
+                    ProjectsNextStartTests.NewProject(name);
                     InApp.WaitUntil(() => InApp.Window.Text.StartsWith(name + " - "));
                     if (name != "No sessions")
                         PanesTests.Crawl(site);
@@ -92,10 +89,7 @@ namespace BrameVel.Tests.Jobs
             program.Run(() =>
             {
                 // File › New project "Taken": a name in use, the new current project at the grid's top
-                InApp.Menu("miNewProject");
-                var dialog = InApp.Form<StartProjectForm>();
-                InApp.Ui(() => InApp.Control<TextBox>(dialog, "txtNewProject").Text = "Taken");
-                InApp.Post(() => InApp.Control<Button>(dialog, "btnOK").PerformClick());
+                ProjectsNextStartTests.NewProject("Taken");
                 var grid = InApp.Form<StartPageForm>().Controls.Find("gridRecentProjects", true).OfType<DataGridView>().Single();
                 InApp.WaitUntil(() => InApp.Window.Text.StartsWith("Taken - ") && grid.Visible && ((Project)grid.Rows[0].DataBoundItem).Name == "Taken" && grid.FirstDisplayedScrollingRowIndex == 0);
                 Func<string, System.Drawing.Rectangle> cell = column => grid.GetCellDisplayRectangle(grid.Columns[column].Index, 1, false);
@@ -162,10 +156,7 @@ namespace BrameVel.Tests.Jobs
         {
             Assert.Equal(First, TheApp.Instance.AppState.LastProject);
             // File › New project, clicked
-            InApp.Menu("miNewProject");
-            var dialog = InApp.Form<StartProjectForm>();
-            InApp.Ui(() => InApp.Control<TextBox>(dialog, "txtNewProject").Text = "B");
-            InApp.Post(() => InApp.Control<Button>(dialog, "btnOK").PerformClick());
+            NewProject("B");
             InApp.WaitUntil(() => InApp.Window.Text.StartsWith("B - ") && TheApp.Instance.AppState.LastProject == "B");
             PanesTests.Crawl(site);
         }
@@ -229,6 +220,15 @@ namespace BrameVel.Tests.Jobs
             }
         }
 
+        /// <summary>File › New project, clicked, with that name typed and OK pressed.</summary>
+        internal static void NewProject(string name)
+        {
+            InApp.Menu("miNewProject");
+            var dialog = InApp.Form<StartProjectForm>();
+            InApp.Ui(() => InApp.Control<TextBox>(dialog, "txtNewProject").Text = name);
+            InApp.Post(() => InApp.Control<Button>(dialog, "btnOK").PerformClick());
+        }
+
         /// <summary>The cell of that column in the project's row, clicked.</summary>
         internal static void ClickCell(DataGridView grid, string column, string project)
         {
@@ -247,10 +247,7 @@ namespace BrameVel.Tests.Jobs
                 program.Run(() =>
                 {
                     // File › New project "B": two projects, B the current one
-                    InApp.Menu("miNewProject");
-                    var dialog = InApp.Form<StartProjectForm>();
-                    InApp.Ui(() => InApp.Control<TextBox>(dialog, "txtNewProject").Text = "B");
-                    InApp.Post(() => InApp.Control<Button>(dialog, "btnOK").PerformClick());
+                    NewProject("B");
                     var grid = InApp.Form<StartPageForm>().Controls.Find("gridRecentProjects", true).OfType<DataGridView>().Single();
                     InApp.WaitUntil(() => grid.Rows.Count == 2 && grid.CurrentRow != null && ((Project)grid.CurrentRow.DataBoundItem).Name == "B");
                     int clicks = 0;
