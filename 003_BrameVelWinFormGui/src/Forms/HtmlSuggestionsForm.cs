@@ -504,9 +504,10 @@ namespace BrameVel.WinFormGui.Forms
 
         private void gridSummary_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            // Clicks are ignored until the form is activated. Header clicks, where RowIndex is -1,
+            // Clicks are ignored until the form is activated (under Mono, where the docking library
+            // activates no content, while the grid has no focus). Header clicks, where RowIndex is -1,
             // and clicks outside the link column are ignored as well.
-            if (!IsActivated)
+            if (!IsActivated && !(Type.GetType("Mono.Runtime") != null && gridSummary.Focused))
                 return;
 
             if (e.RowIndex < 0)

@@ -252,12 +252,13 @@ namespace BrameVel.WinFormGui.Forms {
 		}
 		
 		private void gridSummary_CellContentClick( object sender, DataGridViewCellEventArgs e ) {
-			if( !this.IsActivated ) {
+			if( !this.IsActivated && !( Type.GetType( "Mono.Runtime" ) != null && gridSummary.Focused ) ) {
 				//	In certi casi (ad es. premendo barra spaziatrice su di una cella del DataGridView), il 
 				//	gestore CellContentClick viene chiamato anche se non c'e' stato alcun click e la griglia
 				//	non ha il focus.
 				//	NOn capisco come mai, ma per ora per evitare questo problema basta controllare che la
-				//	form sia effettivamente attiva: se non lo e', esco (non dovrebbe mai essere una cosa
+				//	form sia effettivamente attiva (sotto Mono, dove la libreria di docking non attiva alcun
+				//	contenuto, che la griglia abbia il focus): se non lo e', esco (non dovrebbe mai essere una cosa
 				//	desiderabile che un oggetto reagisca all'evento di un altro oggetto, quando non ha
 				//	il focus).
 				return;

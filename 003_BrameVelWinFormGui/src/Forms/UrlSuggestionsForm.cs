@@ -372,9 +372,10 @@ namespace BrameVel.WinFormGui.Forms
 
         private void gridSummary_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            // Clicks are ignored until the form is activated, on the header row (RowIndex -1), and
-            // outside the link column.
-            if (!IsActivated) return;
+            // Clicks are ignored until the form is activated (under Mono, where the docking library
+            // activates no content, while the grid has no focus), on the header row (RowIndex -1),
+            // and outside the link column.
+            if (!IsActivated && !(Type.GetType("Mono.Runtime") != null && gridSummary.Focused)) return;
             if (e.RowIndex < 0) return;
 
             if (e.ColumnIndex != colSummaryDescription.Index) return;

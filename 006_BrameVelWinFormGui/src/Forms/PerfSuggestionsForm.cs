@@ -1034,9 +1034,10 @@ namespace BrameVel.WinFormGui.Forms
 
         private void gridSummary_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            // Clicks are ignored while the form is not the active view, for header rows (index
+            // Clicks are ignored while the form is not the active view (under Mono, where the docking
+            // library activates no content, while the grid has no focus), for header rows (index
             // below 0), and for any column other than the description link.
-            if (!this.IsActivated) { return; }//we work only if we are visible
+            if (!this.IsActivated && !(Type.GetType("Mono.Runtime") != null && this.gridSummary.Focused)) { return; }//we work only if we are visible
             if (e.RowIndex < 0) { return; }//skip header rows
             if (e.ColumnIndex != this.colSummaryDescription.Index) { return; }//skip all columns but description
             SuggestionSummaryItem dataRow = gridSummary.Rows[e.RowIndex].DataBoundItem as SuggestionSummaryItem;

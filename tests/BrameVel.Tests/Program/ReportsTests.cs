@@ -1,7 +1,8 @@
 /*
  * The site analysis reports, through the program's own commands on a small site of their own
  * (crawled once through Crawl › New crawl): each report opens from its Site analysis menu item on
- * the crawled session and computes its figures from it (images stored, so their sizes are known);
+ * the crawled session and computes its figures from it (images stored, so their sizes are known),
+ * and a real click on a link of the HTML suggestions' summary opens that report's tab;
  * readability and links inspection compute through their Compute link, data extraction applies an
  * XPath expression, a custom filter made in the editor opens the tabular view filtered, and GA
  * suggestions stay closed to the Community edition. Rep › View stored robots txt lists the
@@ -183,6 +184,31 @@ namespace BrameVel.Tests.Jobs
                 Assert.Contains("/about", Paths(() => controller.Reports, HtmlSuggEnum.MissingDescr));
                 Assert.DoesNotContain("/", Paths(() => controller.Reports, HtmlSuggEnum.MissingDescr));
                 Assert.Equal(new[] { "/team" }, Paths(() => controller.Reports, HtmlSuggEnum.TruncatedTitles));
+            });
+        }
+
+        [Fact]
+        public void HtmlSuggestions_AClickOnASummaryLink_OpensItsReportsTab()
+        {
+            program.Run(() =>
+            {
+                // a main window large enough to show the summary grid's rows
+                InApp.Ui(() => InApp.Window.Bounds = new System.Drawing.Rectangle(0, 0, 1280, 1000));
+                var form = Report<HtmlSuggestionsForm>("miHtmlSuggestions");
+                var grid = InApp.Control<DataGridView>(form, "gridSummary");
+                var tabs = InApp.Control<TabControl>(form, "tabControlTitle");
+                InApp.WaitUntil(() => grid.Rows.Count > 0 && grid.Rows[0].Displayed && !((HtmlSuggestionsFormController)form.Controller).LoadingData);
+                var row = InApp.Ui(() => grid.Rows[0]);
+                var tab = InApp.Ui(() => ((SuggestionSummaryItem)row.DataBoundItem).TabPage);
+
+                SessionScreenTests.Click(grid, InApp.Ui(() =>
+                {
+                    int column = grid.Columns["colSummaryDescription"].Index;
+                    var cell = grid.GetCellDisplayRectangle(column, row.Index, false);
+                    var link = row.Cells[column].ContentBounds;
+                    return grid.PointToScreen(new System.Drawing.Point(cell.X + link.X + link.Width / 2, cell.Y + link.Y + link.Height / 2));
+                }));
+                InApp.WaitUntil(() => tabs.SelectedTab == tab);
             });
         }
 
