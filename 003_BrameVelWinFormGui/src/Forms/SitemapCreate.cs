@@ -731,14 +731,15 @@ namespace BrameVel.WinFormGui.Forms
         }
 
         /// <summary>
-        /// Also requires the tab to be active. It ignores a negative row index, which is not a data
-        /// row.
+        /// Also requires the tab to be active (under Mono, where the docking library activates no
+        /// content, the host grid to have the focus). It ignores a negative row index, which is not
+        /// a data row.
         /// </summary>
         private void authGrid_RowEnter(object sender, DataGridViewCellEventArgs e)
         {
             if (!this.processEvents)
                 return;
-            if (!this.IsActivated)
+            if (!this.IsActivated && !(Type.GetType("Mono.Runtime") != null && authGrid.Focused))
                 return;
             if (e.RowIndex < 0)
                 return;
