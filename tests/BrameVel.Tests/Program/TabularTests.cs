@@ -5,9 +5,12 @@
  * column chooser hides or shows the column and reports the change; Go to referrer moves the
  * current row to the page's referrer, and the Property pane shows it; Export to sitemap's priority
  * group shows its three boxes, each labelled, and its explanation, and the second level's value goes
- * to the file. The site is served in the program's domain.
+ * to the file. Sitemaps › Create new sitemap lays its host grid, pages grid and page tree out inside
+ * the tab with room for several rows, and a real click on the row of the host that the home page's
+ * external link reached shows that host's page. The site is served in the program's domain.
  */
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -41,11 +44,18 @@ namespace BrameVel.Tests.Jobs
         {
             if (site != null)
                 return;
+            var other = new TestSite(context =>
+            {
+                context.Response.ContentType = "text/html";
+                byte[] bytes = Encoding.UTF8.GetBytes("<html><head><title>x</title></head><body>x</body></html>");
+                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                context.Response.Close();
+            }).Root;
             site = new TestSite(context =>
             {
                 string path = context.Request.Url.AbsolutePath, body;
                 if (path == "/")
-                    body = "<a href=\"/a\">a</a> <a href=\"/b\">b</a> <a href=\"/c\">c</a> <a href=\"/d\">d</a>";
+                    body = "<a href=\"/a\">a</a> <a href=\"/b\">b</a> <a href=\"/c\">c</a> <a href=\"/d\">d</a> <a href=\"" + other + "x\">x</a>";
                 else if (path == "/a" || path == "/b" || path == "/c")
                     body = "<a href=\"/t\">t</a>";
                 else if (path == "/d" || path == "/t")
@@ -196,6 +206,37 @@ namespace BrameVel.Tests.Jobs
                 Assert.Equal("1.0", priorities[site.ToString()]);
                 Assert.Equal("0.9", priorities[site + "a"]);
                 Assert.Equal("0.5", priorities[site + "t"]);
+            });
+        }
+
+        [Fact]
+        public void CreateNewSitemap_HasRoomForItsGridsAndTree_AndAClickOnTheOtherHostShowsItsPage()
+        {
+            program.Run(() =>
+            {
+                Crawled();
+                InApp.Ui(() => InApp.Window.Bounds = new Rectangle(0, 0, 1580, 980));
+                InApp.Menu("miCreateNewSitemap");
+                var create = InApp.Form<SitemapCreate>();
+                var hosts = InApp.Control<DataGridViewEx>(create, "authGrid");
+                var pages = InApp.Control<DataGridViewEx>(create, "dataGrid");
+                var tree = InApp.Control<Control>(create, "treeViewAdvIndex");
+                InApp.WaitUntil(() => hosts.Rows.Count == 2 && pages.Rows.Count > 1);
+
+                // each inside the tab, the grids with room for a header and three rows, the tree for five
+                foreach (var control in new[] { hosts, pages, tree })
+                    Assert.True(InApp.Ui(() => create.RectangleToScreen(create.ClientRectangle).Contains(control.RectangleToScreen(control.ClientRectangle))), control.Name + " outside the tab");
+                int row = InApp.Ui(() => hosts.RowTemplate.Height);
+                Assert.True(InApp.Ui(() => hosts.Height >= hosts.ColumnHeadersHeight + 3 * row && pages.Height >= pages.ColumnHeadersHeight + 3 * row && tree.Height >= 5 * row), "no room for several rows");
+
+                // a click on the other host's row
+                int other = InApp.Ui(() => 1 - hosts.CurrentRow.Index);
+                SessionScreenTests.Click(hosts, InApp.Ui(() =>
+                {
+                    Rectangle cell = hosts.GetCellDisplayRectangle(0, other, true);
+                    return hosts.PointToScreen(new Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
+                }));
+                InApp.WaitUntil(() => pages.Rows.Count == 1 && ((CrawledPage)pages.Rows[0].DataBoundItem).Path == "/x");
             });
         }
 
