@@ -229,13 +229,15 @@ namespace BrameVel.Tests.Jobs
                 int row = InApp.Ui(() => hosts.RowTemplate.Height);
                 Assert.True(InApp.Ui(() => hosts.Height >= hosts.ColumnHeadersHeight + 3 * row && pages.Height >= pages.ColumnHeadersHeight + 3 * row && tree.Height >= 5 * row), "no room for several rows");
 
-                // a click on the other host's row
-                int other = InApp.Ui(() => 1 - hosts.CurrentRow.Index);
-                SessionScreenTests.Click(hosts, InApp.Ui(() =>
-                {
-                    Rectangle cell = hosts.GetCellDisplayRectangle(0, other, true);
-                    return hosts.PointToScreen(new Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
-                }));
+                // a click on the start host's row, then on the other host's (the grid's current row
+                // is the first, whichever host the tab opens on)
+                foreach (bool start in new[] { true, false })
+                    SessionScreenTests.Click(hosts, InApp.Ui(() =>
+                    {
+                        var host = hosts.Rows.Cast<DataGridViewRow>().Single(r => (((SitemapCreateController.ModelAndDic)r.DataBoundItem).Authority == site.GetLeftPart(UriPartial.Authority)) == start);
+                        Rectangle cell = hosts.GetCellDisplayRectangle(0, host.Index, true);
+                        return hosts.PointToScreen(new Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
+                    }));
                 InApp.WaitUntil(() => pages.Rows.Count == 1 && ((CrawledPage)pages.Rows[0].DataBoundItem).Path == "/x");
             });
         }
