@@ -27,6 +27,7 @@ namespace BrameVel.Spider
             // HtmlWeb follows redirects itself, so the fetched document is the page at the end of
             // the chain and the intermediate hops are never seen here.
             this.htmlDom = web.Load(pageUri.ToString());
+            this.htmlContent = this.htmlDom.DocumentNode.OuterHtml;
             this.statusCode = web.StatusCode;
             // Read status and address from the same loader right after Load, since they describe
             // only its most recent request.
