@@ -88,9 +88,8 @@ namespace BrameVel.Spider.DB.Entities
 
         public override int GetHashCode()
         {
-            // Throws when Name is null. The collection's hash is taken from its reference rather
-            // than its rows, so filters that compare equal can still hash differently.
-            var h = this.Name.GetHashCode() + this.IsAnd.GetHashCode() + this.ExpressionList.GetHashCode();
+            // Throws when Name is null.
+            var h = this.Name.GetHashCode() + this.IsAnd.GetHashCode() + this.ExpressionList.Count.GetHashCode();
             return h;
         }
 

@@ -90,7 +90,7 @@ namespace BrameVel.Spider.DB.Entities
         {
             return Name.GetHashCode() + 
                 IsAnd.GetHashCode() +
-                ExpressionList.GetHashCode();
+                ExpressionList.Count.GetHashCode();
         }
 
         public override string ToString()
