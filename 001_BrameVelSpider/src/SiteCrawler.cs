@@ -540,7 +540,7 @@ namespace BrameVel.Spider
             Uri root = crawlParams.BaseUri ?? referrer;
             bool external = !LinkHelper.LinkedUriIsInternal(!crawlParams.SkipSubDomains, root, link, crawlParams.CrossProtocol);
             if (!external && crawlParams.NavigateWithinStartFolder && crawlParams.BaseUri != null
-                && !LinkHelper.UrlIsWithinFolder(crawlParams.BaseUri, link))
+                && !LinkHelper.UrlIsWithinFolder(crawlParams.BaseUri, link, crawlParams.CaseSensitive ? StringComparison.InvariantCulture : StringComparison.InvariantCultureIgnoreCase))
                 return;
             if (visitedUrls.ContainsKey(GetUriKey(link, ParamsToSkip, true)))
                 return;

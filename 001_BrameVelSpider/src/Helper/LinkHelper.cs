@@ -284,7 +284,7 @@ namespace BrameVel.Spider.Helper
             string startUrlDirPart = GetUrlDirPart(startUrl);
             string urlLeftFolder = url.GetLeftPart(UriPartial.Path);
 
-            bool startUrlIsWithinFolder = urlLeftFolder.StartsWith(startUrlDirPart, StringComparison.InvariantCultureIgnoreCase);
+            bool startUrlIsWithinFolder = urlLeftFolder.StartsWith(startUrlDirPart, comp);
 
             return startUrlIsWithinFolder;
         }
@@ -478,9 +478,8 @@ namespace BrameVel.Spider.Helper
 
                 if (ch == '%')
                 {
-                    // A '%' with no following chars ends here. With exactly one following char,
-                    // Substring throws and the catch below returns null.
-                    if (i + 2 > escapedToken.Length)
+                    // A '%' with fewer than two following chars ends here.
+                    if (i + 2 >= escapedToken.Length)
                     {
                         return null;  // Parse error
                     }
