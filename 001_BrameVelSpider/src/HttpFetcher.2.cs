@@ -815,7 +815,7 @@ namespace BrameVel.Spider
             // DnsSafeHost gives the ASCII host and PathAndQuery leaves out the fragment, so the
             // Referer header never carries Unicode or a "#" part.
             var asciiOnlyHostname = String.Format(CultureInfo.InvariantCulture, safeUriMask,
-                safeReferrer.Scheme, safeReferrer.DnsSafeHost, safeReferrer.PathAndQuery);
+                safeReferrer.Scheme, safeReferrer.IsDefaultPort ? safeReferrer.DnsSafeHost : safeReferrer.DnsSafeHost + ":" + safeReferrer.Port.ToString(CultureInfo.InvariantCulture), safeReferrer.PathAndQuery);
 
             return asciiOnlyHostname;
         }
