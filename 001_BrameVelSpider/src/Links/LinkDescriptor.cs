@@ -288,8 +288,7 @@ namespace BrameVel.Spider.Links
                     return null;
                 }
 
-                // The last hop is the final destination after redirects, whereas IsBroken reads
-                // the first hop.
+                // The last hop is the final destination after redirects, as IsBroken also reads.
                 CrawledPage hop = this.DestinationHops[this.DestinationHops.Count - 1];
                 return hop.Index;
             }
@@ -540,9 +539,9 @@ namespace BrameVel.Spider.Links
                     return null;
                 }
 
-                // The first hop is the direct target of the link, so a link that redirects counts
-                // as broken even if the chain ends in 200.
-                CrawledPage hop = this.DestinationHops[0];
+                // The last hop is the final destination after redirects, so a link whose chain
+                // ends in 200 is not broken.
+                CrawledPage hop = this.DestinationHops[this.DestinationHops.Count - 1];
                 HttpStatusCode statusCode = hop.StatusCode;
 
                 // positive status
