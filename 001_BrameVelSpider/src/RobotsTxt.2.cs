@@ -382,11 +382,10 @@ public class RobotsTxt : IRobotsTxt
         bool ignoreCase = true;
         var comparisonType = ignoreCase ? StringComparison.InvariantCultureIgnoreCase : StringComparison.InvariantCulture;
 
-        // robots.txt itself is always reported as blocked once the group has any disallow rule,
-        // whatever those rules say.
+        // robots.txt itself is always reported as allowed, whatever the rules say.
         if (path == "/robots.txt")
         {
-            return false;
+            return true;
         }
 
         foreach (var directiveItem in group.disallowedPathItems)
@@ -495,8 +494,10 @@ public class RobotsTxt : IRobotsTxt
                 return false;
             }
 
-            var index = path.IndexOf(part, startIndex, comparison);
-            if (index == -1)
+            var index = isEndMatchingKey
+                ? (path.EndsWith(part, comparison) ? path.Length - part.Length : -1)
+                : path.IndexOf(part, startIndex, comparison);
+            if (index == -1 || index < startIndex)
             {
                 return false;
             }
@@ -564,6 +565,8 @@ public class RobotsTxt : IRobotsTxt
 
         //robots.txt may include commentary using the hashtag '#' to indicate commentary: e.g. # this is a comment
         BotAgentGroup currentGroup = null;
+        var currentGroups = new List<BotAgentGroup>();
+        var lastWasUserAgent = false;
 
         var lineNumber = 0;
         foreach (string line in filePathAsLines)
@@ -590,21 +593,30 @@ public class RobotsTxt : IRobotsTxt
                     //Identifies which crawler or bot the following lines are referring to
                     var botName = sld.Value;
 
-                    // Each User-agent line replaces the current group; consecutive User-agent
-                    // lines therefore do not share the rules that follow, and only the last one
-                    // receives them.
+                    // Consecutive User-agent lines form one group; the rules that follow apply
+                    // to each of them.
                     currentGroup = null;
+                    if (lastWasUserAgent == false)
+                    {
+                        currentGroups.Clear();
+                    }
+                    lastWasUserAgent = true;
 
                     // A repeated User-agent name reuses its existing group, so its rules from
                     // separate blocks accumulate.
                     if (groups.TryGetValue(botName, out currentGroup) == true)
                     {
                         // do nothing since we already have a group for this name
+                        if (currentGroups.Contains(currentGroup) == false)
+                        {
+                            currentGroups.Add(currentGroup);
+                        }
                         continue;
                     }
 
                     currentGroup = new BotAgentGroup(botName);
                     groups[botName] = currentGroup;
+                    currentGroups.Add(currentGroup);
 
 
                     continue;
@@ -616,6 +628,7 @@ public class RobotsTxt : IRobotsTxt
 
 
                     var pathDirectivePath = sld.Value;
+                    lastWasUserAgent = false;
 
                     if (currentGroup != null)
                     {
@@ -631,12 +644,12 @@ public class RobotsTxt : IRobotsTxt
                         var item = new PathDirectiveItem { PathDirective = pathDirectivePath, LineNumber = lineNumber, LineText = lineTrimmed };
                         if (sld.Command == DirectiveType.Disallow)
                         {
-                            currentGroup.disallowedPathItems.Add(item);
+                            foreach (var g in currentGroups) g.disallowedPathItems.Add(item);
                             this.OnMessaged("DISALLOW " + pathDirectivePath);
                         }
                         else
                         {
-                            currentGroup.allowedPathItems.Add(item);
+                            foreach (var g in currentGroups) g.allowedPathItems.Add(item);
                             this.OnMessaged("ALLOW " + pathDirectivePath);
                         }
                     }
@@ -656,6 +669,7 @@ public class RobotsTxt : IRobotsTxt
                 case DirectiveType.CrawlDelay: // https://developers.google.com/search/reference/robots_txt#prioritize-crawling-with-crawl-delay
                     //Identifies a crawl delay, so crawlers can have a delay between page requests if required, so the requests don't overload the web hosting server resources used to server requests
                     var crawlDelay = 0.0;
+                    lastWasUserAgent = false;
                     // A value that fails to parse leaves 0; only digits and a decimal point are
                     // accepted, so "-1" or "1e2" give 0.
                     double.TryParse(sld.Value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out crawlDelay);
@@ -673,7 +687,7 @@ public class RobotsTxt : IRobotsTxt
                     }
 
                     // A later Crawl-delay line in the same group overwrites an earlier one.
-                    currentGroup.CrawlDelay = crawlDelay;
+                    foreach (var g in currentGroups) g.CrawlDelay = crawlDelay;
                     continue;
 
                 case DirectiveType.Sitemap:
