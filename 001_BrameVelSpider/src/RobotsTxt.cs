@@ -292,7 +292,7 @@ namespace BrameVel.Spider
 							consider404 = true;
 						}
 						else if (crawlParams.TreatRobotsTxtRedCrossAs404 && sameDomain &&
-							locationUri.AbsolutePath == "/robots.txt")
+							locationUri.AbsolutePath != "/robots.txt")
 						{
 							consider404 = true;
 						}
@@ -463,7 +463,7 @@ namespace BrameVel.Spider
                     }
 
                     // We've already reached the end of the URL path before processing all the pattern parts
-                    if (nIndex >= path.Length)
+                    if (nIndex >= path.Length && part.Length > 0)
                         return false;
 
                     int nRetPos = path.IndexOf(part, nIndex, comparison);
