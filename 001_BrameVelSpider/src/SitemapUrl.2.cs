@@ -156,13 +156,12 @@ namespace BrameVel.Spider
             return item;
         }
 
-        static Dictionary<string, ChangeFrequency> dicCF;
+        static volatile Dictionary<string, ChangeFrequency> dicCF;
         static readonly object ChangeFrequencyForLock = new object();
 
         /// <summary>
         /// The lookup ignores case, so "Daily" matches the daily member. The table is filled on
-        /// first use. The null check and the table creation happen outside the lock, so two threads
-        /// starting together can each build their own table.
+        /// first use. The table is built under the lock and published only once it is filled.
         /// </summary>
         private static bool ChangFreqEnumTryParse(string changeFreq, out ChangeFrequency cfEnum)
         {
@@ -170,14 +169,18 @@ namespace BrameVel.Spider
 
             if (dicCF == null)
             {
-                dicCF = new Dictionary<string, ChangeFrequency>(StringComparer.CurrentCultureIgnoreCase);
-
-                Type t = typeof(ChangeFrequency);
                 lock (ChangeFrequencyForLock)
                 {
-                    foreach (ChangeFrequency val in Enum.GetValues(t))
+                    if (dicCF == null)
                     {
-                        dicCF[val.ToString()] = val;
+                        var dic = new Dictionary<string, ChangeFrequency>(StringComparer.CurrentCultureIgnoreCase);
+
+                        Type t = typeof(ChangeFrequency);
+                        foreach (ChangeFrequency val in Enum.GetValues(t))
+                        {
+                            dic[val.ToString()] = val;
+                        }
+                        dicCF = dic;
                     }
                 }
 
