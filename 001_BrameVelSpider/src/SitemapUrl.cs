@@ -28,7 +28,7 @@ namespace BrameVel.Spider
         /// <summary>
         /// Lazily built map from ChangeFrequency names to values, shared by all instances.
         /// </summary>
-        private static Dictionary<string, ChangeFrequency> dicCF;
+        private static volatile Dictionary<string, ChangeFrequency> dicCF;
         private static readonly object ChangeFrequencyForLock = new object();
 
         public Uri Loc { get; private set; }
@@ -183,12 +183,16 @@ namespace BrameVel.Spider
             cfEnum = ChangeFrequency.never;
             if (dicCF == null)
             {
-                dicCF = new Dictionary<string, ChangeFrequency>(StringComparer.CurrentCultureIgnoreCase);
-                var enumType = typeof(ChangeFrequency);
                 lock (ChangeFrequencyForLock)
                 {
-                    foreach (var val in (ChangeFrequency[])Enum.GetValues(enumType))
-                        dicCF[val.ToString()] = val;
+                    if (dicCF == null)
+                    {
+                        var dic = new Dictionary<string, ChangeFrequency>(StringComparer.CurrentCultureIgnoreCase);
+                        var enumType = typeof(ChangeFrequency);
+                        foreach (var val in (ChangeFrequency[])Enum.GetValues(enumType))
+                            dic[val.ToString()] = val;
+                        dicCF = dic;
+                    }
                 }
 
             }
