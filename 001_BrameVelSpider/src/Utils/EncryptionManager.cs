@@ -11,7 +11,7 @@ namespace BrameVel.Spider.Utils
         {
             using (var aesProvider = GetProvider(Encoding.Default.GetBytes(passPhrase)))
             {
-                byte[] bToEncrypt = Encoding.ASCII.GetBytes(plainSourceStringToEncrypt);
+                byte[] bToEncrypt = Encoding.UTF8.GetBytes(plainSourceStringToEncrypt);
                 var encryptor = aesProvider.CreateEncryptor();
 
                 using (var outputStream = new MemoryStream())
