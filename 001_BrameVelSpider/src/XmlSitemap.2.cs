@@ -36,7 +36,7 @@ namespace BrameVel.Spider
         /// <summary>
         /// Unknown is used for empty content and for a body whose first element cannot be read or
         /// sits below depth 0. NotASitemap means a root element other than urlset or sitemapindex.
-        /// ParseContents never assigns NotXml.
+        /// NotXml means content that is not well-formed XML before any root element.
         /// </summary>
         public enum EnumSitemapType
         {
@@ -304,7 +304,8 @@ namespace BrameVel.Spider
             }
             catch (XmlException)
             {
-
+                if (type == EnumSitemapType.Unknown)
+                    type = EnumSitemapType.NotXml;
             }
 
             this.SitemapType = type;

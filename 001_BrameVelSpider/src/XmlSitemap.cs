@@ -300,10 +300,12 @@ namespace BrameVel.Spider
             }
             catch (XmlException) // invalid XML
             {
+                if (sitemapType == EnumSitemapType.Unknown)
+                    sitemapType = EnumSitemapType.NotXml;
             }
 
-            // After an XmlException, the type found from the root is kept, and any entries AddLocs
-            // added before the malformed point stay in the list.
+            // After an XmlException, the type found from the root is kept (NotXml when no root was
+            // reached), and any entries AddLocs added before the malformed point stay in the list.
             this.SitemapType = sitemapType;
             return sitemapUrls;
         }
