@@ -51,7 +51,7 @@ namespace BrameVel.BL.BWT {
             } catch(System.ServiceModel.ProtocolException fe) {
                 throw new ApplicationException(string.Format(CultureInfo.CurrentUICulture, BLStrings.AdmSitesWtErrorMsg, BLStrings.AdmSiteBwtServiceName) + Environment.NewLine + fe.Message + Environment.NewLine + Environment.NewLine + BLStrings.AdmSiteEnsureKeyIsCorrect);
             } catch (EndpointNotFoundException fe) {
-                throw new ApplicationException(fe.InnerException.Message);
+                throw new ApplicationException(fe.InnerException != null ? fe.InnerException.Message : fe.Message);
             }
 
             // Groups the service rows by page URL. Keys are compared case-sensitively, unlike the
