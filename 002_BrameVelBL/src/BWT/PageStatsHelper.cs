@@ -184,9 +184,8 @@ namespace BrameVel.BL.BWT
             PageTrafficInfo result = new PageTrafficInfo();
             result.Clicks =  wantedList.Sum(x => x.Value.Clicks);
             result.Impressions = wantedList.Sum(x => x.Value.Impressions);
-            // Floating-point division, so zero impressions with zero clicks give NaN rather than
-            // throwing.
-            result.CTR = ((double)result.Clicks)/((double)result.Impressions);
+            // Zero impressions give a CTR of zero.
+            result.CTR = result.Impressions == 0 ? 0 : ((double)result.Clicks)/((double)result.Impressions);
             if (result.Clicks == 0)
             {
                 result.AvgClickPosition = null;

@@ -27,9 +27,8 @@ namespace BrameVel.BL.BWT
                 Impressions = traffic.Sum(x => x.Value.Impressions),
             };
 
-            // Impressions can be zero while Clicks is zero too, giving NaN, or Infinity if clicks
-            // exist.
-            pageTrafficInfo.CTR = (double)pageTrafficInfo.Clicks / (double)pageTrafficInfo.Impressions;
+            // Impressions can be zero, in which case CTR is reported as zero.
+            pageTrafficInfo.CTR = pageTrafficInfo.Impressions == 0 ? 0 : (double)pageTrafficInfo.Clicks / (double)pageTrafficInfo.Impressions;
 
             if (pageTrafficInfo.Clicks != 0)
             {
