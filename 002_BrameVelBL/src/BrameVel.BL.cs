@@ -709,12 +709,11 @@ namespace BrameVel.BL
 			if (handler != null)
 			{
 				var e = new System.ComponentModel.PropertyChangedEventArgs(propertyName);
-				// BeginInvoke needs a single-target delegate, so each subscriber is invoked
-				// separately. Each handler runs asynchronously on a thread pool thread, so the
-				// setter returns before handlers run and their order is not fixed.
+				// Each subscriber is invoked separately. Each handler runs synchronously on the
+				// calling thread, in subscription order, before the setter returns.
 				foreach (System.ComponentModel.PropertyChangedEventHandler hh in handler.GetInvocationList())
 				{
-					hh.BeginInvoke(this, e, null, null); 
+					hh(this, e); 
 				}
 			}
 		}

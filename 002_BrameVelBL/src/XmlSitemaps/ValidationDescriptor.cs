@@ -75,8 +75,8 @@ namespace BrameVel.BL.XmlSitemaps
         public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
-        /// Each subscriber is started separately with BeginInvoke on a thread-pool thread. Handlers
-        /// therefore run asynchronously, off the caller's thread, and EndInvoke is never called.
+        /// Each subscriber is invoked separately, synchronously on the calling thread, in
+        /// subscription order.
         /// </summary>
         protected void RaisePropertyChanged(string propertyName)
         {
@@ -86,7 +86,7 @@ namespace BrameVel.BL.XmlSitemaps
                 var e = new PropertyChangedEventArgs(propertyName);
                 foreach (PropertyChangedEventHandler subscriber in handler.GetInvocationList())
                 {
-                    subscriber.BeginInvoke(this, e, null, null);
+                    subscriber(this, e);
                 }
             }
         }
