@@ -111,16 +111,15 @@ namespace BrameVel.BL.ConfigObjects
         }
 
         /// <summary>
-        /// Sums the hashes of the same fields Equals uses, leaving out UserName. Because Equals
-        /// ignores case while these string hashes depend on case, two settings that are equal can
-        /// still hash differently.
+        /// Sums the hashes of the same fields Equals uses, leaving out UserName. The string hashes
+        /// ignore case, as Equals does.
         /// </summary>
         public override int GetHashCode()
         {
             return this.ProxyUsage.GetHashCode() +
-                (this.ProxyAddress != null ? this.ProxyAddress.GetHashCode() : 0) +
-                (this.DomainName != null ? this.DomainName.GetHashCode() : 0) +
-                (this.PasswordEnc != null ? this.PasswordEnc.GetHashCode() : 0);
+                (this.ProxyAddress != null ? StringComparer.InvariantCultureIgnoreCase.GetHashCode(this.ProxyAddress) : 0) +
+                (this.DomainName != null ? StringComparer.InvariantCultureIgnoreCase.GetHashCode(this.DomainName) : 0) +
+                (this.PasswordEnc != null ? StringComparer.InvariantCultureIgnoreCase.GetHashCode(this.PasswordEnc) : 0);
         }
 
         /// <summary>

@@ -116,9 +116,9 @@ namespace BrameVel.BL.ConfigObjects
         public override int GetHashCode()
         {
             return ProxyUsage.GetHashCode() +
-                   (ProxyAddress != null ? ProxyAddress.GetHashCode() : 0) +
-                   (DomainName != null ? DomainName.GetHashCode() : 0) +
-                   (PasswordEnc != null ? PasswordEnc.GetHashCode() : 0);
+                   (ProxyAddress != null ? StringComparer.InvariantCultureIgnoreCase.GetHashCode(ProxyAddress) : 0) +
+                   (DomainName != null ? StringComparer.InvariantCultureIgnoreCase.GetHashCode(DomainName) : 0) +
+                   (PasswordEnc != null ? StringComparer.InvariantCultureIgnoreCase.GetHashCode(PasswordEnc) : 0);
         }
 
 
