@@ -306,9 +306,9 @@ namespace BrameVel.BL
                 }
             }            
 
-            // The non-strict comparison ignores case, using the current culture.
+            // The non-strict comparison ignores case, using the invariant culture.
             StringComparison stringComparison = 
-                strictCasing ? StringComparison.InvariantCulture : StringComparison.CurrentCultureIgnoreCase;
+                strictCasing ? StringComparison.InvariantCulture : StringComparison.InvariantCultureIgnoreCase;
 
             return string.Compare(crawledPath, canonicalPath, stringComparison) != 0;
         }

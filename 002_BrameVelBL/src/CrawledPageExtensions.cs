@@ -252,8 +252,8 @@ namespace BrameVel.BL
             }
 
             // Strict mode compares with the invariant culture and keeps case. The relaxed mode
-            // ignores case using the current culture.
-            var stringComparison = strictCasing ? StringComparison.InvariantCulture : StringComparison.CurrentCultureIgnoreCase;
+            // ignores case using the invariant culture.
+            var stringComparison = strictCasing ? StringComparison.InvariantCulture : StringComparison.InvariantCultureIgnoreCase;
             return string.Compare(path, canonical, stringComparison) != 0;
         }
     }
