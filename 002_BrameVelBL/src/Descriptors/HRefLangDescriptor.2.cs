@@ -108,10 +108,10 @@ namespace BrameVel.BL.Descriptors
             // A missing hreflang attribute stays null rather than empty, so the parser and filters
             // can tell "absent" from "blank".
             string hreflang = node.GetAttributeValue("hreflang", null);
-            // Lowercasing happens before entity decoding, so characters produced by decoding keep
-            // their case.
+            // Entity decoding happens before trimming and lowercasing, so characters produced by
+            // decoding are trimmed and lowercased too.
             if (hreflang != null)
-                hreflang = HtmlDecoder.HtmlTextToUnicode(hreflang.Trim().ToLowerInvariant());
+                hreflang = HtmlDecoder.HtmlTextToUnicode(hreflang).Trim().ToLowerInvariant();
 
             string href = node.GetAttributeValue("href", null);
             if (href != null)

@@ -67,7 +67,7 @@ namespace BrameVel.BL.Descriptors
 
 
         /// <summary>
-        /// Lowercases and trims the hreflang value before HTML-decoding it, so codes from markup
+        /// HTML-decodes the hreflang value before lowercasing and trimming it, so codes from markup
         /// are always lowercase.
         /// </summary>
         public static HRefLangDescriptor GetDescriptor(HtmlAgilityPack.HtmlNode node, Uri pageUri, bool multiSubDomainExploration, Uri baseUri)
@@ -77,7 +77,7 @@ namespace BrameVel.BL.Descriptors
 
             string hreflang = node.GetAttributeValue("hreflang", null);
             if (hreflang != null)
-                hreflang = HtmlDecoder.HtmlTextToUnicode(hreflang.Trim().ToLowerInvariant());
+                hreflang = HtmlDecoder.HtmlTextToUnicode(hreflang).Trim().ToLowerInvariant();
 
             string href = node.GetAttributeValue("href", null);
             if (href != null)
