@@ -473,9 +473,9 @@ namespace BrameVel.BL.Descriptors
                 var list = GetDescriptors(PageUri);
                 if (list != null)
                 {
-                    // This comparison is case-sensitive, unlike the other x-default checks, so
-                    // "X-Default" could be chosen here.
-                    var descriptor = list.Find(x => string.Compare(x.HRefLang, "x-default") != 0);
+                    // This comparison ignores case, like the other x-default checks, so
+                    // "X-Default" is never chosen here.
+                    var descriptor = list.Find(x => string.Compare(x.HRefLang, "x-default", StringComparison.InvariantCultureIgnoreCase) != 0);
                     if (descriptor != null)
                     {
                         preferred = descriptor.HRefLang;

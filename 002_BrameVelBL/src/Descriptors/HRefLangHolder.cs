@@ -457,7 +457,7 @@ namespace BrameVel.BL.Descriptors
 
         /// <summary>
         /// Gives the code of the first hreflang entry that targets this page's own URL, skipping
-        /// x-default. That comparison is case-sensitive.
+        /// x-default. That comparison ignores case.
         /// </summary>
         public string SelfReferringLanguage
         {
@@ -467,7 +467,7 @@ namespace BrameVel.BL.Descriptors
                 var descriptors = GetDescriptors(PageUri);
                 if (descriptors != null)
                 {
-                    var selfRef = descriptors.Find(x => string.Compare(x.HRefLang, "x-default") != 0);
+                    var selfRef = descriptors.Find(x => string.Compare(x.HRefLang, "x-default", StringComparison.InvariantCultureIgnoreCase) != 0);
                     if (selfRef != null)
                         value = selfRef.HRefLang;
                 }
