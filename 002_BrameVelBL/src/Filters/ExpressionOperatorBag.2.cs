@@ -10,9 +10,8 @@ namespace BrameVel.BL.Filters
 	public sealed class ExpressionOperatorBag
 	{
 		/// <summary>
-		/// One instance per operator, built on first request and reused afterwards. The dictionary
-		/// has no lock, so two threads asking for a new operator at the same moment can race on
-		/// Add.
+		/// One instance per operator, built on first request and reused afterwards. Every access
+		/// to the dictionary is made under a lock on it.
 		/// </summary>
 		static Dictionary<ExpressionOperator, ExpressionOperatorBag> bagsCache = new Dictionary<ExpressionOperator, ExpressionOperatorBag>();
 
@@ -29,6 +28,8 @@ namespace BrameVel.BL.Filters
 		/// </summary>
 		public static ExpressionOperatorBag GetOrCreate(ExpressionOperator expressionOperator)
 		{
+			lock (bagsCache)
+			{
 			ExpressionOperatorBag bag = null;
 			if (bagsCache.TryGetValue(expressionOperator, out bag))
 			{
@@ -100,6 +101,7 @@ namespace BrameVel.BL.Filters
 			// never enters the cache.
 			bagsCache.Add(expressionOperator, bag);
 			return bag;
+			}
 		}
 	}
 }
