@@ -36,6 +36,7 @@ namespace BrameVel.BL.Filters
         {
             ExpressionOperatorBag bag = null;
 
+            lock (bagsCache)
             if (bagsCache.TryGetValue(expressionOperator, out bag))
             {
                 return bag;
