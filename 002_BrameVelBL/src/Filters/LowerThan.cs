@@ -9,7 +9,7 @@ namespace BrameVel.BL.Filters
 			foreach (var actualVal in actualValues)
 			{
 				if (actualVal != null)
-					if (!this.IsGreaterThan(exprRow, actualVal) && !this.IsEqualTo(exprRow, actualVal))
+					if (this.Compare(exprRow, actualVal, (propValue, exprRowValue) => propValue < exprRowValue))
 						return true;
 			}
 			return false;

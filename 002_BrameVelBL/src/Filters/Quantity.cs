@@ -138,8 +138,8 @@ namespace BrameVel.BL.Filters
     }
 
 	/// <summary>
-	/// Shared base for the numeric evaluators; it offers only greater-than and equal-to, and
-	/// LowerThan is built from these two.
+	/// Shared base for the numeric evaluators; it offers greater-than and equal-to, and
+	/// LowerThan calls Compare directly.
 	/// </summary>
 	class QuantityEvaluator
 	{
@@ -258,8 +258,8 @@ namespace BrameVel.BL.Filters
 	class LowerThan : QuantityEvaluator, IQuantityEvaluator
     {
 		/// <summary>
-		/// Lower-than is computed as neither greater nor equal; for example, "3" against rule 10 is
-		/// neither greater nor equal, so the rule passes on that value.
+		/// Lower-than is computed as strictly lower after both values parse; for example, "3" against
+		/// rule 10 is lower, so the rule passes on that value.
 		/// </summary>
 		public bool Evaluate(ExpressionRow exprRow, IEnumerable<string> actualValues)
 		{
@@ -267,7 +267,7 @@ namespace BrameVel.BL.Filters
 			{
 				if (actualValue != null)
 				{
-					if (!IsGreaterThan(exprRow, actualValue) && !IsEqualTo(exprRow, actualValue))
+					if (Compare(exprRow, actualValue, (propValue, exprRowValue) => propValue < exprRowValue))
 					{
 						return true;
 					}
