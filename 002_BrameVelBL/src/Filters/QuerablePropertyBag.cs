@@ -14,11 +14,12 @@ namespace BrameVel.BL.Filters
         private static readonly string LongDefaultValue = 0L.ToString(CultureInfo.InvariantCulture);
         private static readonly string IntDefaultValue = 0.ToString(CultureInfo.InvariantCulture);
         /// <summary>
-        /// A static cache with no locking. Two threads creating the same property at once can both
-        /// miss the cache, and then Add throws on the duplicate key.
+        /// A static cache; every access is made under bagsCacheLock.
         /// </summary>
         private static Dictionary<QuerableProperty, QuerablePropertyBag> bagsCache =
             new Dictionary<QuerableProperty, QuerablePropertyBag>();
+
+        private static readonly object bagsCacheLock = new object();
 
         private static readonly DefaultValidator defaultValidator = new DefaultValidator();
         private static readonly OnlyNumbersValidator onlyNumbersValidator = new OnlyNumbersValidator();
@@ -42,9 +43,12 @@ namespace BrameVel.BL.Filters
         public static QuerablePropertyBag GetOrCreate(QuerableProperty querableProperty)
         {
             QuerablePropertyBag qp = null;
-            if (bagsCache.TryGetValue(querableProperty, out qp))
+            lock (bagsCacheLock)
             {
-                return qp;
+                if (bagsCache.TryGetValue(querableProperty, out qp))
+                {
+                    return qp;
+                }
             }
 
             qp = new QuerablePropertyBag();
@@ -117,7 +121,17 @@ namespace BrameVel.BL.Filters
                     throw new InvalidOperationException("Not valid QuerableProperty value");
             }
 
-            bagsCache.Add(querableProperty, qp);
+            lock (bagsCacheLock)
+            {
+                QuerablePropertyBag existing;
+                if (bagsCache.TryGetValue(querableProperty, out existing))
+                {
+                    return existing;
+                }
+
+                bagsCache.Add(querableProperty, qp);
+            }
+
             return qp;
         }
     }
