@@ -2,8 +2,8 @@
  * Scans a page's script blocks for quoted GA IDs (UA-number-number) and quoted GTM IDs, and builds
  * a GAResult through the GetPageGAResult factory. Each block is searched with two shared compiled
  * regexes. Found IDs are unquoted and kept once per page, while raw match counts are kept aside to
- * derive Missing, Repeated and HasGtmCode at the end. The legacy-code flags are reassigned for
- * every block that holds a GA match, so their final values come from the last such block. A page
+ * derive Missing, Repeated and HasGtmCode at the end. The legacy-code flags are set by any block
+ * that holds a GA match and contains the code, and stay set for the rest of the page. A page
  * with no script blocks yields no codes and has Missing set.
  */
 using System.Text.RegularExpressions;
@@ -122,20 +122,20 @@ namespace BrameVel.BL
                         res.Multiple = (res.PageGACodes.Count > 1);
 
                         // Syncronous code check for a script block
-                        res.HasSynchCode = (scriptText.IndexOf("pageTracker._trackPageview();", StringComparison.InvariantCulture) != -1);
+                        res.HasSynchCode |= (scriptText.IndexOf("pageTracker._trackPageview();", StringComparison.InvariantCulture) != -1);
 
                         // Urchin code checks
-                        res.HasUrchinCode = (scriptText.IndexOf("urchinTracker()", StringComparison.InvariantCulture) != -1);
+                        res.HasUrchinCode |= (scriptText.IndexOf("urchinTracker()", StringComparison.InvariantCulture) != -1);
 
 
                         // Old GA.js code check
-                        res.HasOldGaJsCode = scriptText.IndexOf("/ga.js", StringComparison.InvariantCulture) != -1;
+                        res.HasOldGaJsCode |= scriptText.IndexOf("/ga.js", StringComparison.InvariantCulture) != -1;
 
                         // Old (for analytics.js) code check
-                        res.HasOldAnalyticsJsCode = scriptText.IndexOf("ga('create'", StringComparison.InvariantCulture) != -1;
+                        res.HasOldAnalyticsJsCode |= scriptText.IndexOf("ga('create'", StringComparison.InvariantCulture) != -1;
 
                         // New javascript code for gtag.js
-                        res.HasGlobalSiteTagCode = scriptText.IndexOf("gtag()", StringComparison.InvariantCulture) != -1;
+                        res.HasGlobalSiteTagCode |= scriptText.IndexOf("gtag()", StringComparison.InvariantCulture) != -1;
                     }
 
                     //// Now search for GTM codes
