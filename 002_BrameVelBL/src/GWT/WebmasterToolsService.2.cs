@@ -105,9 +105,9 @@ namespace BrameVel.BL.GWT
 					jsonQuery.AppendLine("    {");
 					jsonQuery.AppendLine("     \"dimension\": \"" + filter.Dimension.ToString().ToLowerInvariant() + "\",");
 					jsonQuery.AppendLine("     \"operator\": \"" + filter.Operator.ToString() + "\",");
-					// The expression is inserted as is, so a quote or backslash inside a query
-					// filter breaks the request body.
-					jsonQuery.AppendLine("     \"expression\": \"" + filter.Expression + "\"");
+					// The expression is escaped as a JSON string, so a quote or backslash inside a
+					// query filter stays part of the value.
+					jsonQuery.AppendLine("     \"expression\": \"" + HttpUtility.JavaScriptStringEncode(filter.Expression) + "\"");
 					jsonQuery.AppendLine("    }");
 					// Commas go only between filters; a trailing one after the last filter would
 					// make the body invalid.

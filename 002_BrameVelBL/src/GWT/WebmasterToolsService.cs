@@ -406,7 +406,7 @@ namespace BrameVel.BL.GWT
                     sb.AppendLine("    {");
                     sb.AppendLine("     \"dimension\": \"" + f.Dimension.ToString().ToLowerInvariant() + "\",");
                     sb.AppendLine("     \"operator\": \"" + f.Operator.ToString() + "\",");
-                    sb.AppendLine("     \"expression\": \"" + f.Expression + "\"");
+                    sb.AppendLine("     \"expression\": \"" + System.Web.HttpUtility.JavaScriptStringEncode(f.Expression) + "\"");
                     sb.AppendLine("    }");
 
                     // Commas go only between filter objects, so the last one has none.
