@@ -194,7 +194,7 @@ namespace BrameVel.BL.HRefLangStuff
             dic["sq"] = new WikiLangDesc { WikiCode = "sq", Iso639_1 = "sq", Iso639_2 = "alb", Iso639_3 = "sqi", EnglishName = "Albanian", LocalName = "shqip" };
             dic["sr"] = new WikiLangDesc { WikiCode = "sr", Iso639_1 = "sr", Iso639_2 = "srp", Iso639_3 = "srp", EnglishName = "Serbian", LocalName = "srpski" };
             dic["sv"] = new WikiLangDesc { WikiCode = "sv", Iso639_1 = "sv", Iso639_2 = "swe", Iso639_3 = "swe", EnglishName = "Swedish", LocalName = "svenska" };
-            dic["sw"] = new WikiLangDesc { WikiCode = "sw", Iso639_1 = "swa", Iso639_2 = "swa", Iso639_3 = "swa", EnglishName = "Swahili", LocalName = "Kiswahili" };
+            dic["sw"] = new WikiLangDesc { WikiCode = "sw", Iso639_1 = "sw", Iso639_2 = "swa", Iso639_3 = "swa", EnglishName = "Swahili", LocalName = "Kiswahili" };
             dic["ta"] = new WikiLangDesc { WikiCode = "ta", Iso639_1 = "ta", Iso639_2 = "tam", Iso639_3 = "tam", EnglishName = "Tamil", LocalName = "தமிழ்" };
             dic["te"] = new WikiLangDesc { WikiCode = "te", Iso639_1 = "te", Iso639_2 = "tel", Iso639_3 = "tel", EnglishName = "Telugu", LocalName = "తెలుగు" };
             dic["th"] = new WikiLangDesc { WikiCode = "th", Iso639_1 = "th", Iso639_2 = "tha", Iso639_3 = "tha", EnglishName = "Thai", LocalName = "ไทย" };
