@@ -152,6 +152,13 @@ namespace BrameVel.BL
             var localDic1stH1Dupes = new Dictionary<string, List<CrawledPage>>(StringComparer.InvariantCultureIgnoreCase);
             var localDic1stH1DupesCan = new Dictionary<string, List<CrawledPage>>(StringComparer.InvariantCultureIgnoreCase);
             this.DicTitleAsFileName = new Dictionary<string, List<CrawledPage>>(StringComparer.InvariantCultureIgnoreCase);
+            this.PagesWithMultipleH1 = new List<CrawledPageCounter>();
+            this.BucketsCollTitlePixels = new HistoBucketCollection<CrawledPage>(0, 768, 16);
+            this.BucketsCollTitleChars = new HistoBucketCollection<CrawledPage>(0, DefaultDescriptionMaxChars, MinTitleMaxWords);
+            this.BucketsCollTitleWords = new HistoBucketCollection<CrawledPage>(0, 2* DefaultTitleMaxWords, 1);
+            this.BucketsCollDescriptionLines = new HistoBucketCollection<CrawledPage>(0,3,1);
+            this.BucketsCollDescriptionChars = new HistoBucketCollection<CrawledPage>(0,300, MinTitleMaxWords);
+            this.BucketsCollMultipleH1 = new HistoBucketCollection<CrawledPage>(0, 5,1);
 
             int validPages = 0;
             int validPagesCanonical = 0;
@@ -161,8 +168,9 @@ namespace BrameVel.BL
             var prog = new ProgressiveLauncher(pagesList.Count);
             foreach (CrawledPage page in pagesList)
             {
-                // An abort leaves every result property as it was before this call, because all
-                // assignments happen only after the loop finishes.
+                // An abort leaves the result dictionaries as they were before this call, because
+                // they are assigned only after the loop finishes; the multiple-H1 list and buckets
+                // hold only the pages of this run.
                 if (this.aborted)
                     return;
 

@@ -150,7 +150,8 @@ namespace BrameVel.BL
         };
 
         /// <summary>
-        /// Buckets are created once here; Compute adds to them and then computes their values.
+        /// Buckets are created here and again at the start of each Compute; Compute adds to them and
+        /// then computes their values.
         /// </summary>
         public HtmlSuggestions()
         {
@@ -173,7 +174,7 @@ namespace BrameVel.BL
 
         /// <summary>
         /// The flag is never reset, so after Abort every later Compute call returns at once and
-        /// leaves earlier results in place.
+        /// leaves earlier dictionary results in place, with the multiple-H1 list and buckets emptied.
         /// </summary>
         public void Abort()
         {
@@ -195,6 +196,13 @@ namespace BrameVel.BL
             Dictionary<string, List<CrawledPage>> dicParzialDescrsCan = new Dictionary<string, List<CrawledPage>>(StringComparer.InvariantCultureIgnoreCase);
             Dictionary<string, List<CrawledPage>> dicParzial1stH1sCan = new Dictionary<string, List<CrawledPage>>(StringComparer.InvariantCultureIgnoreCase);
             DicTitleAsFileName = new Dictionary<string, List<CrawledPage>>(StringComparer.InvariantCultureIgnoreCase);
+            PagesWithMultipleH1 = new List<CrawledPageCounter>();
+            BucketsCollTitlePixels = new HistoBucketCollection<CrawledPage>(0, 768, 16);
+            BucketsCollTitleChars = new HistoBucketCollection<CrawledPage>(0, DefaultDescriptionMaxChars, MinTitleMaxWords);
+            BucketsCollTitleWords = new HistoBucketCollection<CrawledPage>(0, 24, 1);
+            BucketsCollDescriptionLines = new HistoBucketCollection<CrawledPage>(0, 3,1);
+            BucketsCollDescriptionChars = new HistoBucketCollection<CrawledPage>(0, 300, MinTitleMaxWords);
+            BucketsCollMultipleH1 = new HistoBucketCollection<CrawledPage>(0, 5, 1);
 
             int j = 0;
             int k = 0;
