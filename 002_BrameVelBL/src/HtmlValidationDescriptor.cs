@@ -165,7 +165,8 @@ namespace BrameVel.BL
         /// Pulls the first tag name out of text such as a parse-error reason. For "Start tag
         /// &lt;div class=x&gt; was not found", b lands on '&lt;' and then moves to 'd'. The first
         /// '&gt;' gives "div class=x", and cutting at the first whitespace leaves "div". For
-        /// "&lt;/p&gt;" the '/' is also skipped, giving "p". Returns null when there is no '&lt;'.
+        /// "&lt;/p&gt;" the '/' is also skipped, giving "p". Returns null when there is no '&lt;', or
+        /// no '&gt;' after it.
         /// </summary>
         public static string ExtractTagName(string reason)
         {
@@ -190,6 +191,8 @@ namespace BrameVel.BL
             int e = reason.IndexOf('>', b);
             if (b != -1 && e != -1)
                 res = reason.Substring(b, e - b);
+            else
+                return null;
 
             // Trimming first means a leading space, as in "< div>", does not end the name early.
             // The loop then cuts at the first inner whitespace to drop attributes.
