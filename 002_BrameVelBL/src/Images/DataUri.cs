@@ -90,6 +90,7 @@ namespace BrameVel.BL.Images
 				url.StartsWith("data:image/jpeg;base64,", StringComparison.InvariantCulture) ||
 				url.StartsWith("data:image/png;base64,", StringComparison.InvariantCulture) ||
 				url.StartsWith("data:image/svg+xml;base64,", StringComparison.InvariantCulture) ||
+				(IsBinary && url.StartsWith("data:image/svg+xml;", StringComparison.InvariantCulture)) ||
 				url.StartsWith("data:image/tiff;base64,", StringComparison.InvariantCulture) ||
 				url.StartsWith("data:image/webp;base64,", StringComparison.InvariantCulture))
 			{
