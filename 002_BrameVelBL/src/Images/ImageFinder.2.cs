@@ -291,6 +291,9 @@ namespace BrameVel.BL.Images
                 }
             }
 
+            if (aborted)
+                return;
+
             ImagesFound = imagesFound;
             MatchingPages = matchingPages;
             NonMatchingPages = nonMatchingPages;

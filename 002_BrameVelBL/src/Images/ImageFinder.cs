@@ -384,6 +384,9 @@ namespace BrameVel.BL.Images
     }
       }
 
+      if (aborted)
+        return;
+
       // Page lists are published before the second pass, even if later steps throw.
       this.ImagesFound = imagesFound;
       this.MatchingPages = matchingPages;
