@@ -141,8 +141,8 @@ namespace BrameVel.BL.Images
     public Dictionary<ImgsFilterEnum, List<ImgDescriptor>> DicByFilterOption { get; private set; }
 
     /// <summary>
-    /// Created only in the constructor and never recreated by Compute, which adds to it once per
-    /// referenced crawled image with known bytes.
+    /// Created in the constructor and recreated by Compute after its page loop, which then adds to
+    /// it once per referenced crawled image with known bytes.
     /// </summary>
     public HistoBucketCollection<CrawledPage> BucketsCollKB { get; private set; }
     /// <summary>
@@ -391,6 +391,7 @@ namespace BrameVel.BL.Images
       this.ImagesFound = imagesFound;
       this.MatchingPages = matchingPages;
       this.NonMatchingPages = nonMatchingPages;
+      this.BucketsCollKB = new HistoBucketCollection<CrawledPage>(10, 500, 10, () => BLStrings.ImageFinder_ImageSizeInKB);
 
       #region add to Dictionary of Status Code, CrawledPage
 
