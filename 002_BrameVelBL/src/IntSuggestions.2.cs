@@ -528,6 +528,8 @@ namespace BrameVel.BL
                     {
                         var xmlSitemap = XmlSitemap.SitemapParse(xml);
                         var refUri = page.GetPageFullUri();
+                        if (refUri == null)
+                            continue;
                         var uriDic = new Dictionary<Uri, List<HRefLangDescriptor>>();
                         // A sitemap URI seen twice is replaced by the later parse.
                         sitemapsDic[refUri] = uriDic;
