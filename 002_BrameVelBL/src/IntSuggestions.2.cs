@@ -213,7 +213,7 @@ namespace BrameVel.BL
                     if (canHaveSitemaps)
                     {
                         var xmlUriDescriptors = GetXmlUriDescriptors(page, sitemapsDic);
-                        if (xmlUriDescriptors != null)
+                        if (xmlUriDescriptors != null && hRefLangHolder != null)
                         {
                             hRefLangHolder.MergeXmlDescriptors(xmlUriDescriptors);
                         }

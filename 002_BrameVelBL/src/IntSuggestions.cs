@@ -239,7 +239,7 @@ namespace BrameVel.BL
                     // Null unless the page was reached from a parsed sitemap that listed
                     // alternates for this exact URI.
                     var xmlDescriptors = this.GetXmlUriDescriptors(page, sitemapsDic);
-                    if (xmlDescriptors != null)
+                    if (xmlDescriptors != null && hrefLangs != null)
                         hrefLangs.MergeXmlDescriptors(xmlDescriptors);
                 }
 
@@ -578,6 +578,10 @@ namespace BrameVel.BL
                 var xmlSitemap = XmlSitemap.SitemapParse(html);
 
                 var sitemapUri = page.GetPageFullUri();
+                if (sitemapUri == null)
+                {
+                    continue;
+                }
 
                 var dic = new Dictionary<Uri, List<HRefLangDescriptor>>();
                 // Every parsed sitemap gets a dictionary, even one with no alternates, so the
