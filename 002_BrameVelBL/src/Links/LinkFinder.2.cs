@@ -150,7 +150,7 @@ namespace BrameVel.BL.Links
                                 DistributionBreakdown<bool, LinkDescriptor>.AddToBreakDownDic(l, l.CanPassPR, dataCanPassPageRank);
                                 // The link type is turned into its name so its breakdown uses
                                 // string keys.
-                                DistributionBreakdown<bool, LinkDescriptor>.AddToBreakDownDic(l, l.LinkType.ToString(), dataLinktype);
+                                DistributionBreakdown<string, LinkDescriptor>.AddToBreakDownDic(l, l.LinkType.ToString(), dataLinktype);
                                 Uri uri = l.Url;
                                 List<CrawledPage> mapValue;
                                 if (!hopCache.TryGetValue(uri, out mapValue))
