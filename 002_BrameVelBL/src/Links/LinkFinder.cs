@@ -266,7 +266,7 @@ namespace BrameVel.BL.Links
                         DistributionBreakdown<string, LinkDescriptor>.AddToBreakDownDic(lnk, lnk.AnchorText, byAnchorText);
                         DistributionBreakdown<bool, LinkDescriptor>.AddToBreakDownDic(lnk, lnk.NoFollow, byFollowNoFollow);
                         DistributionBreakdown<bool, LinkDescriptor>.AddToBreakDownDic(lnk, lnk.CanPassPR, byCanPassPR);
-                        DistributionBreakdown<bool, LinkDescriptor>.AddToBreakDownDic(lnk, lnk.LinkType.ToString(), byLinkType);
+                        DistributionBreakdown<string, LinkDescriptor>.AddToBreakDownDic(lnk, lnk.LinkType.ToString(), byLinkType);
 
 
                         Uri dest = lnk.Url;
