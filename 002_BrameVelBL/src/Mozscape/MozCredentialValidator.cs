@@ -53,7 +53,7 @@ namespace BrameVel.BL.Mozscape
                 this.ValidationException = ex;
                 if (ex.Status == WebExceptionStatus.ProtocolError)
                 {
-                    var resp = ex.Response as HttpWebResponse;
+                    using (var resp = ex.Response as HttpWebResponse)
                     if (resp != null)
                     {
                         switch (resp.StatusCode)
