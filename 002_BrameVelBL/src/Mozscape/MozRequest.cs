@@ -52,9 +52,9 @@ namespace BrameVel.BL.Mozscape
         {
             this.authenticator.ExpiresInterval = this.expiresInterval;
             // Callbacks are later posted to the context captured here, so the request should be
-            // constructed on the thread that must receive them; with no current context syncCtx is
-            // null and raising a callback throws.
-            syncCtx = SynchronizationContext.Current;
+            // constructed on the thread that must receive them; with no current context the
+            // callbacks run on a thread-pool thread.
+            syncCtx = SynchronizationContext.Current ?? new SynchronizationContext();
         }
 
         /// <summary>
