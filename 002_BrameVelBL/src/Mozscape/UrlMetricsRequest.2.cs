@@ -191,10 +191,9 @@ namespace BrameVel.BL.Mozscape
             }
 
             var sb = new StringBuilder(ApiUrl);
-            // The query carries the column bit mask and a signature with a 300 second lifetime,
-            // computed once for all batches, so a run longer than that may use an expired
-            // signature.
-            sb.Append(this.ApiUrlToken).Append("/").Append("?").Append(colsToken).Append(((long)this.metric).ToString(CultureInfo.InvariantCulture)).Append("&").Append(this.Authenticator.CalculateSignatureAuthenticationString());
+            // The query carries the column bit mask; the signature, with a 300 second lifetime,
+            // is computed for each batch.
+            sb.Append(this.ApiUrlToken).Append("/").Append("?").Append(colsToken).Append(((long)this.metric).ToString(CultureInfo.InvariantCulture));
             response.Init();
             this.processingStopped = false;
             // With caching on, only URLs missing from the supplied dictionary are requested.
@@ -279,11 +278,11 @@ namespace BrameVel.BL.Mozscape
                     }
 
                     string postData = JsonConvert.SerializeObject(partUrls);
-                    byte[] bytes = Encoding.ASCII.GetBytes(postData);
+                    byte[] bytes = Encoding.UTF8.GetBytes(postData);
 
                     // Limit is the batch limit, and Offset grows by that limit per batch, e.g. 0,
                     // 10, 20 for free accounts.
-                    string completeUrl = string.Format(CultureInfo.InvariantCulture, "{0}&Limit={1}&Offset={2}", sb.ToString(), limit, offset);
+                    string completeUrl = string.Format(CultureInfo.InvariantCulture, "{0}&{1}&Limit={2}&Offset={3}", sb.ToString(), this.Authenticator.CalculateSignatureAuthenticationString(), limit, offset);
                     var req = WebRequest.Create(completeUrl) as HttpWebRequest;
                     req.Method = "POST";
                     req.ContentType = "application/x-www-form-urlencoded";
@@ -299,8 +298,13 @@ namespace BrameVel.BL.Mozscape
                         stream.Write(bytes, 0, bytes.Length);
                     }
 
-                    var resp = req.GetResponse() as HttpWebResponse;
-                    var result = new StreamReader(resp.GetResponseStream()).ReadToEnd();
+                    string result;
+                    using (var resp = req.GetResponse() as HttpWebResponse)
+                    using (var reader = new StreamReader(resp.GetResponseStream()))
+                    {
+                        result = reader.ReadToEnd();
+                    }
+
                     // Rows are matched to this batch's URL list.
                     response.AddRowsFromJson(result, list);
                     offset += limit;

@@ -175,15 +175,13 @@ namespace BrameVel.BL.Mozscape
         {
             // Thrown before any state is touched when PaidAccount was never called.
             if (this.account == null) throw new Exception("Moz account not set!");
-            // The base query holds the endpoint, this request's token, the metric flags as an
-            // invariant-culture number and the signature string. Limit and Offset are appended for
-            // each chunk.
+            // The base query holds the endpoint, this request's token and the metric flags as an
+            // invariant-culture number. The signature, Limit and Offset are appended for each
+            // chunk.
             StringBuilder sb = new StringBuilder(ApiUrl);
             sb.Append(ApiUrlToken).Append("/")
                 .Append("?")
-                .Append(colsToken).Append(((long)metric).ToString(CultureInfo.InvariantCulture))
-                .Append("&")
-                .Append(Authenticator.CalculateSignatureAuthenticationString());
+                .Append(colsToken).Append(((long)metric).ToString(CultureInfo.InvariantCulture));
 
             // Empties only the caller's dictionary; the static cache keeps its rows, which is what
             // lets GetListOfNonCached serve them.
@@ -283,15 +281,14 @@ namespace BrameVel.BL.Mozscape
                     }
 
 
-                    // The chunk is sent as a JSON array of URL strings. Encoding.ASCII turns each
-                    // non-ASCII character into '?', so the URLs are expected in ASCII form.
+                    // The chunk is sent as a JSON array of URL strings, encoded as UTF-8.
                     var content = JsonConvert.SerializeObject(chunk);
-                    var buffer = System.Text.Encoding.ASCII.GetBytes(content);
+                    var buffer = System.Text.Encoding.UTF8.GetBytes(content);
 
 
                     // Limit stays at the batch size even for a shorter last chunk, while Offset
                     // advances by that size for each chunk.
-                    string totalurl = string.Format(CultureInfo.InvariantCulture, "{0}&Limit={1}&Offset={2}", sb.ToString(), limit, offset);
+                    string totalurl = string.Format(CultureInfo.InvariantCulture, "{0}&{1}&Limit={2}&Offset={3}", sb.ToString(), Authenticator.CalculateSignatureAuthenticationString(), limit, offset);
 
                     HttpWebRequest webReq = (HttpWebRequest)WebRequest.Create(totalurl);
 
