@@ -310,8 +310,12 @@ namespace BrameVel.BL.Mozscape
 
                     // GetResponse throws a WebException for an error status, which ends the whole
                     // run through Worker's catch.
-                    HttpWebResponse webResp = (HttpWebResponse)webReq.GetResponse();
-                    string jsonResult = new StreamReader(webResp.GetResponseStream()).ReadToEnd();
+                    string jsonResult;
+                    using (HttpWebResponse webResp = (HttpWebResponse)webReq.GetResponse())
+                    using (var reader = new StreamReader(webResp.GetResponseStream()))
+                    {
+                        jsonResult = reader.ReadToEnd();
+                    }
 
                     // Rows are stored after each chunk, so a stopped or failed run keeps the rows
                     // of the chunks already answered.
