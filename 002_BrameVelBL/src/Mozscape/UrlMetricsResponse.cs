@@ -141,6 +141,7 @@ namespace BrameVel.BL.Mozscape
         public double DomainAuthority { get; set; }
 
         // URL Normalized MozRank (10 is highest)
+        [JsonProperty("umrp")]
         public double MozRankUrlNormalized { get; set; }
 
         // URL Raw MozRank

@@ -46,6 +46,7 @@ namespace BrameVel.BL.Mozscape
         /// <summary>
         /// UrlMozRank (Normalized) - Logarithmic scale from <c>0.00-10.00</c>
         /// </summary>
+        [JsonProperty("umrp")]
         public double MozRankUrlNormalized { get; set; }
 
         /// <summary>
