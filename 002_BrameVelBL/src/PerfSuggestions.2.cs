@@ -213,7 +213,7 @@ namespace BrameVel.BL
             foreach (var p in pagesList)
             {
                 if (aborted || processingStopped)
-                    return;
+                    break;
 
                 var progArgs = progressiveLauncher.Evaluate();
 

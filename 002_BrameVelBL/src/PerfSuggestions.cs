@@ -26,9 +26,8 @@ namespace BrameVel.BL
         /// </summary>
         bool aborted;
         /// <summary>
-        /// Set by StopProcessing; when seen after a page's checks it breaks the loop and the
-        /// gathered results are still sorted and histogrammed, but when seen at the top of the loop
-        /// Compute returns at once, as with Abort.
+        /// Set by StopProcessing; when seen before or after a page's checks it breaks the loop and
+        /// the gathered results are still sorted and histogrammed.
         /// </summary>
         bool processingStopped;
 
@@ -247,7 +246,7 @@ namespace BrameVel.BL
             {
                 if (aborted || processingStopped)
                 {
-                    return;
+                    break;
                 }
 
                 ProgressionEventArgs pea2 = pl.Evaluate();
