@@ -385,8 +385,8 @@ namespace BrameVel.BL.Readability
 
 			for (var i = 0; i < fullText.Length; i++)
 			{
-				// Only words followed by whitespace are counted; a final word at the end of the
-				// text is dropped, so "a b c" with a limit of 5 returns "a b".
+				// Words are separated by whitespace; a final word at the end of the text is
+				// flushed after the loop, so "a b c" with a limit of 5 returns "a b c".
 				if (wordCount >= maxWords) break;
 				var c = fullText[i];
 				// Runs of whitespace collapse to single spaces because a word is flushed only when
@@ -401,6 +401,14 @@ namespace BrameVel.BL.Readability
 					wordBuilder.Clear();
 					wordCount++;
 				}
+			}
+
+			if (wordBuilder.Length > 0 && wordCount < maxWords)
+			{
+				if (wordlistBuilder.Length > 0)
+					wordlistBuilder.Append(" ");
+
+				wordlistBuilder.Append(wordBuilder.ToString());
 			}
 
 			var result = wordlistBuilder.ToString();
