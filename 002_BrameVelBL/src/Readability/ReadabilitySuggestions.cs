@@ -405,6 +405,12 @@ namespace BrameVel.BL.Readability
                 }
                 i++;
             }
+            if (sbWord.Length > 0)
+            {
+                if (sbBuffer.Length != 0)
+                    sbBuffer.Append(" ");
+                sbBuffer.Append(sbWord.ToString());
+            }
             return sbBuffer.ToString();
         }
 
