@@ -10,7 +10,7 @@ using System.Text;
 
 namespace BrameVel.BL.Readability.SyllableCounters
 {
-    public sealed class SyllablesCounterEN : ISyllablesCounter
+    public sealed partial class SyllablesCounterEN : ISyllablesCounter
     {
  
         /// <summary>
