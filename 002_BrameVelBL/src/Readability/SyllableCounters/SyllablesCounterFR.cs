@@ -154,7 +154,7 @@ namespace BrameVel.BL.Readability.SyllableCounters
             dic["mer"]=1;
             dic["trouver"]=2;
             dic["donner"]=2;
-            dic["temps"]=2;
+            dic["temps"]=1;
             dic["ça"]=1;
             dic["peu"]=1;
             dic["même"]=1;
@@ -232,7 +232,7 @@ namespace BrameVel.BL.Readability.SyllableCounters
             dic["mot"]=1;
             dic["nuit"]=1;
             dic["sentir"]=2;
-            dic["eau"]=2;
+            dic["eau"]=1;
             dic["vieux"]=1;
             dic["sembler"]=2;
             dic["moins"]=1;
@@ -242,7 +242,7 @@ namespace BrameVel.BL.Readability.SyllableCounters
             dic["oui"]=1;
             dic["rendre"]=2;
             dic["toi"]=1;
-            dic["vingt"]=2;
+            dic["vingt"]=1;
             dic["depuis"]=2;
             dic["attendre"]=3;
             dic["sortir"]=2;
@@ -253,7 +253,7 @@ namespace BrameVel.BL.Readability.SyllableCounters
             dic["chaque"]=2;
             dic["amour"]=2;
             dic["pendant"]=2;
-            dic["déjà"]=1;
+            dic["déjà"]=2;
             dic["pied"]=1;
             dic["tant"]=1;
             dic["gens"]=1;
@@ -274,7 +274,7 @@ namespace BrameVel.BL.Readability.SyllableCounters
             dic["regard"]=2;
             dic["chercher"]=2;
             dic["âme"]=1;
-            dic["côté"]=1;
+            dic["côté"]=2;
             dic["mort"]=1;
             dic["revenir"]=3;
             dic["noir"]=1;
@@ -297,7 +297,7 @@ namespace BrameVel.BL.Readability.SyllableCounters
             dic["dix"]=1;
             dic["roi"]=1;
             dic["état"]=2;
-            dic["corps"]=2;
+            dic["corps"]=1;
             dic["beaucoup"]=3;
             dic["suivre"]=2;
             dic["bras"]=1;
@@ -406,7 +406,7 @@ namespace BrameVel.BL.Readability.SyllableCounters
             dic["bois"]=1;
             dic["mari"]=2;
             dic["histoire"]=3;
-            dic["crier"]=1;
+            dic["crier"]=2;
             dic["jouer"]=1;
             dic["feu"]=1;
             dic["tourner"]=2;
@@ -546,7 +546,7 @@ namespace BrameVel.BL.Readability.SyllableCounters
             dic["payer"]=2;
             dic["politique"]=4;
             dic["apporter"]=3;
-            dic["fenêtre"]=1;
+            dic["fenêtre"]=3;
             dic["derrière"]=2;
             dic["possible"]=3;
             dic["fortune"]=3;
@@ -558,7 +558,7 @@ namespace BrameVel.BL.Readability.SyllableCounters
             dic["action"]=2;
             dic["boire"]=2;
             dic["public"]=2;
-            dic["garçon"]=1;
+            dic["garçon"]=2;
             dic["pareil"]=2;
             dic["bleu"]=1;
             dic["sourire"]=3;
@@ -733,9 +733,9 @@ namespace BrameVel.BL.Readability.SyllableCounters
             dic["mener"]=2;
             dic["préparer"]=3;
             dic["pourquoi"]=2;
-            dic["hôtel"]=1;
+            dic["hôtel"]=2;
             dic["semaine"]=3;
-            dic["forêt"]=1;
+            dic["forêt"]=2;
             dic["assurer"]=3;
             dic["pur"]=1;
             dic["qualité"]=3;
@@ -1033,7 +1033,7 @@ namespace BrameVel.BL.Readability.SyllableCounters
             dic["un"]=1;
             dic["remonter"]=3;
             dic["révolution"]=4;
-            dic["théâtre"]=1;
+            dic["théâtre"]=3;
             dic["armée"]=2;
             dic["court"]=1;
             dic["noir"]=1;
@@ -1335,7 +1335,7 @@ namespace BrameVel.BL.Readability.SyllableCounters
             dic["supposer"]=3;
             dic["dépasser"]=3;
             dic["sourd"]=1;
-            dic["cruel"]=1;
+            dic["cruel"]=2;
             dic["dimanche"]=3;
             dic["erreur"]=2;
             dic["cerveau"]=3;
@@ -1441,7 +1441,7 @@ namespace BrameVel.BL.Readability.SyllableCounters
             dic["patron"]=2;
             dic["calme"]=2;
             dic["mériter"]=3;
-            dic["printemps"]=3;
+            dic["printemps"]=2;
             dic["angoisse"]=3;
             dic["précipiter"]=4;
             dic["rompre"]=2;
