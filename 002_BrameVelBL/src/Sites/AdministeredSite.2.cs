@@ -373,9 +373,9 @@ namespace BrameVel.BL.Sites
     public override int GetHashCode()
     {
       if (BaseUrl != null)
-        return BaseUrl.GetHashCode();
+        return StringComparer.InvariantCultureIgnoreCase.GetHashCode(BaseUrl);
       else
-        return base.GetHashCode();
+        return 0;
     }
     #endregion
   }
