@@ -406,9 +406,9 @@ namespace BrameVel.BL.Sites
         {
             if (BaseUrl != null)
             {
-                return BaseUrl.GetHashCode();
+                return StringComparer.InvariantCultureIgnoreCase.GetHashCode(BaseUrl);
             }
-            return base.GetHashCode();
+            return 0;
         }
         #endregion overrides
     }
