@@ -161,7 +161,7 @@ namespace BrameVel.BL.UrlImport {
 
         private static string GetNormalizedUrlString(Uri uri, string[] paramsToSkip) {
             var queryString = QueryStringCollection.GetNormalizedQueryParameters(uri, paramsToSkip);
-            var normalizedString = uri.GetLeftPart(UriPartial.Authority) + uri.LocalPath + queryString;
+            var normalizedString = uri.GetLeftPart(UriPartial.Authority) + uri.AbsolutePath + queryString;
             // Only hashbang fragments are kept, because they address distinct content; other
             // fragments are dropped.
             if (uri.Fragment.StartsWith("#!", StringComparison.InvariantCulture)) {
