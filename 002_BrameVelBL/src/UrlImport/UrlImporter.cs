@@ -211,7 +211,7 @@ namespace BrameVel.BL.UrlImport
         private static string GetNormalizedUrlString(Uri uri, string[] paramsToSkip)
         {
             string parms = BrameVel.Spider.QueryStringCollection.GetNormalizedQueryParameters(uri, paramsToSkip);//skipping cdn and things like it
-            string uriString = uri.GetLeftPart(UriPartial.Authority) + uri.LocalPath + parms;
+            string uriString = uri.GetLeftPart(UriPartial.Authority) + uri.AbsolutePath + parms;
             if (uri.Fragment.StartsWith("#!", StringComparison.InvariantCulture))
                 uriString += uri.Fragment; //hashbang
 
