@@ -87,6 +87,7 @@ namespace BrameVel.BL.UrlImport {
                 result.DomainsList = extHostList;
                 result.MergedList = fullList;
                 result.DuplicateDiscardedUrls = dupeCount;
+                result.UniqueUrlsInNewList = newList.Count - dupeCount;
 
                 return result;
             }

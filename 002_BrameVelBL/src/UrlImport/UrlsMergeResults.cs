@@ -95,6 +95,7 @@ namespace BrameVel.BL.UrlImport
             res.DomainsList = domainNames;
             res.MergedList = mergedList;
             res.DuplicateDiscardedUrls = discardedDupes;
+            res.UniqueUrlsInNewList = listNew.Count - discardedDupes;
 
             return res;
         }
