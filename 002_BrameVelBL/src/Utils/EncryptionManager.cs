@@ -12,7 +12,7 @@ namespace BrameVel.BL.Utils
 		{
 			using (AesCryptoServiceProvider provider = GetProvider(Encoding.Default.GetBytes(passPhrase)))
 			{
-				byte[] plainValueBytes = Encoding.ASCII.GetBytes(plainSourceStringToEncrypt);
+				byte[] plainValueBytes = Encoding.UTF8.GetBytes(plainSourceStringToEncrypt);
 
 				ICryptoTransform encryptor = provider.CreateEncryptor();
 
