@@ -41,6 +41,7 @@ namespace BrameVel.BL.Utils
             if (wordLimit == 0)
                 wordLimit = -1;
            this.wordLimit = wordLimit;
+           this.totWordCount = 0;
            using (StringWriter sw = new StringWriter())
             {
                 ConvertTo(node, sw, formatInfo);

@@ -10,8 +10,8 @@ namespace BrameVel.BL.Utils
 {
 	/// <summary>
 	/// Walks an HtmlAgilityPack tree and writes block elements as line breaks and list items as
-	/// bullets or numbers, stopping once the word limit is reached. totWordCount is a field that
-	/// ConvertNode does not reset, so it accumulates over calls on one instance.
+	/// bullets or numbers, stopping once the word limit is reached. ConvertNode resets totWordCount,
+	/// so each call counts its own words.
 	/// </summary>
 	public class HtmlToText
 	{
@@ -30,6 +30,7 @@ namespace BrameVel.BL.Utils
 			if (wordLimit == 0)
 				wordLimit = -1;
 			this.wordLimit = wordLimit;
+			this.totWordCount = 0;
 
 			using (StringWriter sw = new StringWriter())
 			{
