@@ -126,13 +126,13 @@ namespace BrameVel.BL.Utils
                     }
 
                     // Trailing whitespace is removed here and replaced by the single space written
-                    // below. Runs of two or more whitespace characters collapse to one space
-                    // before entities are decoded, so "a \n  b" becomes "a b".
-                    string converted = Regex.Replace(html.TrimEnd(), @"\s{2,}", " ");
+                    // below. Whitespace runs, single line breaks and tabs included, collapse to one
+                    // space before entities are decoded, so "a \n  b" and "a\nb" become "a b".
+                    string converted = Regex.Replace(html.TrimEnd(), @"\s+", " ");
                     string deEntitized = HtmlDecoder.HtmlTextToUnicode(converted, false);
 
                     // count words to check if limit was already reached
-                    int wordCount = GetWordCount(deEntitized);
+                    int wordCount = deEntitized.Length == 0 ? 0 : GetWordCount(deEntitized);
                     outText.Write(deEntitized);
 
                     totWordCount += wordCount;

@@ -96,11 +96,11 @@ namespace BrameVel.BL.Utils
 
 					// Whitespace runs collapse to one space before counting, so GetWordCount sees
 					// single spaces: "a  \n b" becomes "a b".
-					string shortBegunHtml = Regex.Replace(trimmed, @"\s{2,}", " ");
+					string shortBegunHtml = Regex.Replace(trimmed, @"\s+", " ");
 
 					string deEntitized = HtmlDecoder.HtmlTextToUnicode(shortBegunHtml, false);
 
-					int currentNrOfWords = GetWordCount(deEntitized);
+					int currentNrOfWords = deEntitized.Length == 0 ? 0 : GetWordCount(deEntitized);
 					outText.Write(deEntitized);
 					totWordCount += currentNrOfWords;
 					// The limit is checked only after a whole text node is written, so the total
