@@ -267,6 +267,10 @@ namespace BrameVel.BL
 				i1 += 1;
 			}
 			int i0 = reason.IndexOf('>', i1);
+			if (i0 == -1)
+			{
+				return null;
+			}
 			if (i1 != -1 && i0 != -1)
 			{
 				tagName = reason.Substring(i1, i0 - i1);
@@ -340,6 +344,10 @@ namespace BrameVel.BL
 				viewState.Present = true;
 
 				viewState.Raw = viewStateNode.GetAttributeValue("value", null);
+				if (viewState.Raw == null)
+				{
+					return viewState;
+				}
 
 				// An empty value on a truncated page is read straight from the raw HTML, and the
 				// search needs this exact attribute order and quoting. No closing quote means the
@@ -351,20 +359,22 @@ namespace BrameVel.BL
 					string skey = "id=\"__VIEWSTATE\" value=\"";
 					int skeyix = html.IndexOf(skey, StringComparison.InvariantCultureIgnoreCase);
 					if (skeyix != -1)
+					{
 						skeyix += skey.Length;
 
-					int skeyend = html.IndexOf('"', skeyix);
-					string subval;
-					if (skeyend == -1)
-					{
-						subval = html.Substring(skeyix);
-						viewState.Truncated = true;
+						int skeyend = html.IndexOf('"', skeyix);
+						string subval;
+						if (skeyend == -1)
+						{
+							subval = html.Substring(skeyix);
+							viewState.Truncated = true;
+						}
+						else
+						{
+							subval = html.Substring(skeyix, skeyend - skeyix);
+						}
+						viewState.Raw = subval;
 					}
-					else
-					{
-						subval = html.Substring(skeyix, skeyend - skeyix);
-					}
-					viewState.Raw = subval;
 				}
 
 				Encoding encoding = Encoding.UTF8;
