@@ -42,7 +42,7 @@ namespace BrameVel.BL
             if (vsInput != null)
             {
                 descriptor.Present = true;
-                descriptor.Raw = vsInput.GetAttributeValue("value", null);
+                descriptor.Raw = vsInput.GetAttributeValue("value", string.Empty);
                 // On a page stored truncated, the parsed attribute can come back empty. The value
                 // is then recovered from the raw HTML by finding the literal id/value pattern and
                 // taking the text up to the next double quote. If no quote follows, it takes the
@@ -55,6 +55,8 @@ namespace BrameVel.BL
                     int vsPos = htmlRaw.IndexOf(vsString, StringComparison.InvariantCultureIgnoreCase);
                     if (vsPos != -1)
                         vsPos += vsString.Length;
+                    else
+                        vsPos = htmlRaw.Length;
                     int vsEnd = htmlRaw.IndexOf('\"', vsPos);
                     string restored;
                     if (vsEnd == -1)
