@@ -28,7 +28,9 @@ namespace BrameVel.BL.XmlSitemaps
 
     public int GetHashCode(Uri obj)
     {
-      return obj.GetHashCode() + obj.Fragment.GetHashCode();
+      if (obj.Fragment != null && obj.Fragment.StartsWith("#!", StringComparison.Ordinal))
+        return obj.GetHashCode() + obj.Fragment.GetHashCode();
+      return obj.GetHashCode();
     }
     #endregion
   }
