@@ -86,10 +86,15 @@ namespace BrameVel.BL.XmlSitemaps
                     var pageFullUri = page.GetPageFullUri();
                     if (pageFullUri != null)
                     {
-                        // A page whose canonical differs from its crawled URL is skipped without a
-                        // progress report.
+                        // A page whose canonical differs from its crawled URL is skipped and only
+                        // advances progress.
                         if (!string.IsNullOrEmpty(page.CanonicalPath) && page.PageHasCanonicalDifferentFromCrawledUrl(true))
                         {
+                            var prLnCn = progressLauncher.Evaluate();
+                            if (prLnCn != null)
+                            {
+                                OnPercentageChanged(prLnCn);
+                            }
                             continue;
                         }
                         PageHolder pgHolder = new PageHolder { Page = page, Buffer = buffer };

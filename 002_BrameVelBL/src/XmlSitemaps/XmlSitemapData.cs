@@ -109,10 +109,16 @@ namespace BrameVel.BL.XmlSitemaps
                     }
 
                     // Pages whose canonical differs from the crawled URL are left out of all four
-                    // dictionaries. Unlike the skips above, they do not advance the progress
-                    // counter.
+                    // dictionaries. Like the skips above, they still advance the progress counter.
                     if (!string.IsNullOrEmpty(page.CanonicalPath) && page.PageHasCanonicalDifferentFromCrawledUrl(true))
+                    {
+                        var nonCanonical = launcher.Evaluate();
+                        if (nonCanonical != null)
+                        {
+                            OnPercentageChanged(nonCanonical);
+                        }
                         continue;
+                    }
 
                     PageHolder ph = new PageHolder()
                     {
