@@ -541,7 +541,7 @@ namespace BrameVel.BL.XmlSitemaps
 
         private void UpdateCounters(ValidationDescriptor valDescr, bool addRow)
         {
-            // Locked because handlers run asynchronously and callers may read counters
+            // Locked because callers may read counters
             // concurrently.
             lock (this)
             {
@@ -567,12 +567,12 @@ namespace BrameVel.BL.XmlSitemaps
             if (validationIssue == null)
                 return;
 
-            // Each handler is started with BeginInvoke, so handlers run on pool threads, in no set
-            // order, and may observe descriptors still being updated.
+            // Each handler is invoked synchronously, in subscription order, before the next issue
+            // is raised.
             foreach (Delegate del in validationIssue.GetInvocationList())
             {
                 var d = (EventHandler<ItemEventArgs<ValidationDescriptor>>)del;
-                d.BeginInvoke(this, e, null, null);
+                d(this, e);
             }
         }
 

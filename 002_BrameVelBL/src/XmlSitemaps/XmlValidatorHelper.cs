@@ -626,9 +626,8 @@ namespace BrameVel.BL.XmlSitemaps
 
     public event System.EventHandler<BrameVel.Spider.ItemEventArgs<ValidationDescriptor>> ValidationIssue;
     /// <summary>
-    /// Counters are updated before the handlers run. Each handler is started with BeginInvoke on a
-    /// pool thread, so handlers run in no fixed order, this method does not wait for them, and they
-    /// may still be running after validation finishes.
+    /// Counters are updated before the handlers run. Each handler is invoked synchronously, in
+    /// subscription order, before the next issue is raised.
     /// </summary>
     private void OnValidationIssue(BrameVel.Spider.ItemEventArgs<ValidationDescriptor> e)
     {
@@ -636,7 +635,7 @@ namespace BrameVel.BL.XmlSitemaps
       var userDelegate = this.ValidationIssue;
       if (userDelegate != null)
         foreach (System.EventHandler<BrameVel.Spider.ItemEventArgs<ValidationDescriptor>> d in userDelegate.GetInvocationList())
-          d.BeginInvoke(this, e, null, null);
+          d(this, e);
     }
     public event System.EventHandler<BrameVel.Spider.ItemEventArgs<System.Uri>> ValidationCompleted;
     private void OnValidationCompleted(BrameVel.Spider.ItemEventArgs<System.Uri> e)
@@ -655,9 +654,8 @@ namespace BrameVel.BL.XmlSitemaps
         FirstOccurrenceLinePosition = -1,
         Count = -1
       };
-      // The completion row goes out asynchronously like every issue, while ValidationCompleted
-      // below is invoked synchronously, so completion handlers can run before the last issue
-      // handlers.
+      // The completion row goes out like every issue, before ValidationCompleted below, so
+      // completion handlers run after the last issue handlers.
       this.PushValidationIssue(vd);
       var userDelegate = this.ValidationCompleted;
       if (userDelegate != null)
