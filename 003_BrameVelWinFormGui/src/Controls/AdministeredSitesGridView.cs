@@ -152,7 +152,7 @@ namespace BrameVel.WinFormGui.Controls
             if (notes == null)
                 notes = string.Empty;
 
-            if (string.Compare(editedCellOldValue, notes, StringComparison.InvariantCultureIgnoreCase) != 0)
+            if (string.Compare(editedCellOldValue, notes, StringComparison.Ordinal) != 0)
             {
                 TheApp.Instance.AppState.Save();
             }

@@ -261,8 +261,8 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options
         /// <summary>
         /// editedCell is cleared first, so CellValidating stops acting even when this method
         /// returns early. The new name is read from the bound token rather than the cell and
-        /// compared with the old one ignoring case. A null name counts as empty, and renaming
-        /// "Main" to "main" does not save.
+        /// compared with the old one, case included. A null name counts as empty, and renaming
+        /// "Main" to "main" saves.
         /// </summary>
         private void gridGsc_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
@@ -285,7 +285,7 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options
             {
                 newDisplayName = string.Empty;
             }
-            if (string.Compare(editedCellGscDisplayNameOldValue, newDisplayName, System.StringComparison.InvariantCultureIgnoreCase) != 0)
+            if (string.Compare(editedCellGscDisplayNameOldValue, newDisplayName, System.StringComparison.Ordinal) != 0)
             {
                 TheApp.Instance.AppState.Save();
             }
