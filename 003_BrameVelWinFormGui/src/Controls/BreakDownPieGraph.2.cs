@@ -227,6 +227,9 @@ namespace BrameVel.WinFormGui.Controls {
             zgc.Name = "zgc";
             zgc.Size = new Size(200, 160);
             zgc.TabIndex = 0;
+            zgc.Click += BreakDownPieGraph_Click;
+            zgc.MouseHover += BreakDownPieGraph_MouseHover;
+            zgc.MouseLeave += BreakDownPieGraph_MouseLeave;
             AutoScaleDimensions = new SizeF(6F, 13F);
             AutoScaleMode = AutoScaleMode.Font;
             Controls.Add(zgc);
