@@ -176,9 +176,8 @@ namespace BrameVel.WinFormGui.Controls
 		/// </summary>
 		public void GraphBreakDown()
 		{	
-			// Read only while sliceColors is still null; once it holds a map, the SliceColors of
-			// parameters set later are not read again.
-			if(sliceColors == null) sliceColors = parameters.SliceColors;
+			// Read again on every graphing, so the SliceColors of parameters set later are used.
+			sliceColors = parameters.SliceColors;
 			zgc.Visible = true;
 			if (parameters.TitleFunc != null)
 			{
