@@ -117,19 +117,18 @@ namespace BrameVel.WinFormGui.Controls  {
                 if (ReferenceEquals(null, other)) {
                     return false;
                 }
-                // Rows compare equal by property name ignoring case, but GetHashCode uses the
-                // case-sensitive hash, so names differing only in case can be equal yet hash
-                // differently.
+                // Rows compare equal by property name ignoring case, and GetHashCode uses the
+                // matching case-insensitive hash, so equal rows hash alike.
                 return String.Compare(this.PropertyName, other.PropertyName, StringComparison.InvariantCultureIgnoreCase) == 0;                
             }
 
             public override int GetHashCode() {
                 if (PropertyName != null) {
-                    return PropertyName.GetHashCode();
+                    return StringComparer.InvariantCultureIgnoreCase.GetHashCode(PropertyName);
                 } else {
-                    // Rows without a name fall back to the reference hash, while Equals still
-                    // treats two unnamed rows as equal.
-                    return base.GetHashCode();
+                    // Rows without a name share one hash, as Equals treats two unnamed rows
+                    // as equal.
+                    return 0;
                 }
             }
 
