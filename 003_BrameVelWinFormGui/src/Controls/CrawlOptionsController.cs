@@ -205,9 +205,9 @@ namespace BrameVel.WinFormGui.Controls
 			public override int GetHashCode()
 			{
 				if(PropertyName != null) {
-					return PropertyName.GetHashCode();
+					return StringComparer.InvariantCultureIgnoreCase.GetHashCode(PropertyName);
 				}
-				return base.GetHashCode();
+				return 0;
 			}
 			#endregion
 
