@@ -36,6 +36,9 @@ namespace BrameVel.WinFormGui.Controls
 
             this.InitPropertiesAndOperators();
             TheApp.Instance.LanguageChanged += AppLanguageChanged;
+            var viewControl = view as Control;
+            if (viewControl != null)
+                viewControl.Disposed += (s, e) => TheApp.Instance.LanguageChanged -= AppLanguageChanged;
         }
 
         public void AppLanguageChanged(object sender, EventArgs e)
