@@ -281,10 +281,10 @@ namespace BrameVel.WinFormGui.Controls
                 return;
             }
 
-            // ColumnIndex is not -1 for column headers and data cells alike. A left click in any
-            // cell of a column whose Tag holds a string therefore raises that string as a help
-            // code.
-            if (e.ColumnIndex != -1)
+            // ColumnIndex is not -1 for column headers and data cells alike, so RowIndex -1 tells
+            // the headers apart. A left click on the header of a column whose Tag holds a string
+            // raises that string as a help code.
+            if (e.ColumnIndex != -1 && e.RowIndex == -1)
             {
                 // a click on any column header, not upper left cell
                 if (e.Button == MouseButtons.Left)
@@ -933,12 +933,6 @@ namespace BrameVel.WinFormGui.Controls
             {
                 Column = this.gscUrlInspectionColumnGroup.Verdict,
                 Func = (GSCUrlInspectionRow x) => x.Verdict
-            });
-
-            lambdas.Add(new GSCUrlInspectionColumnData
-            {
-                Column = this.gscUrlInspectionColumnGroup.CrawledAs,
-                Func = (GSCUrlInspectionRow x) => x.CrawledAs
             });
 
             // Unbound family columns need not to go through a CatalogGrid like bound columns.
