@@ -228,8 +228,7 @@ namespace BrameVel.WinFormGui.Controls
                 var miDoIt = mi.MakeGenericMethod(new Type[] { rt });
                 var methodParams = new object[] { filePath , exportParams.ExportType };
                 // Exceptions thrown inside the invoked method arrive wrapped in
-                // TargetInvocationException, so the IOException and UnauthorizedAccessException
-                // handlers below do not catch them.
+                // TargetInvocationException, so they are unwrapped by the handler below.
                 miDoIt.Invoke(this, methodParams);
 
                 // We log number of exports
@@ -252,6 +251,15 @@ namespace BrameVel.WinFormGui.Controls
             catch (UnauthorizedAccessException exc)
             {
                 var message = string.Format(CultureInfo.CurrentCulture, Strings.MessageErrorOccurredMask, exc.Message);
+                view.ShowErrorMessageBox(Strings.MessageTitleError, message);
+            }
+            catch (TargetInvocationException exc)
+            {
+                if (!(exc.InnerException is IOException) && !(exc.InnerException is UnauthorizedAccessException))
+                {
+                    throw;
+                }
+                var message = string.Format(CultureInfo.CurrentCulture, Strings.MessageErrorOccurredMask, exc.InnerException.Message);
                 view.ShowErrorMessageBox(Strings.MessageTitleError, message);
             }
 
