@@ -490,7 +490,7 @@ namespace BrameVel.WinFormGui.Controls
 				return;
 			}
 
-			if (IsAnApiCallInProgress)
+			if (IsAnApiCallInProgress || cancelTokenSource != null)
 				return;
 
 			//for Analytics
@@ -725,7 +725,7 @@ namespace BrameVel.WinFormGui.Controls
 				return;
 			}
 
-			if (IsAnApiCallInProgress)
+			if (IsAnApiCallInProgress || cancelTokenSource != null)
 				return;
 
 			//for Analytics
@@ -866,8 +866,9 @@ namespace BrameVel.WinFormGui.Controls
 		/// </summary>
 		public async Task IndexUrlOnGoogle(string url, bool unindex = false)
 		{
-			// Not guarded by IsAnApiCallInProgress; a new token source replaces any existing one.
-			this.cancelTokenSource = new CancellationTokenSource();
+			// Not guarded by IsAnApiCallInProgress; its token source is its own, so it neither
+			// replaces nor clears the one of an inspection or indexing run.
+			var cancelTokenSource = new CancellationTokenSource();
 			view.ShowProgressMarqueeProcess(true);
 			
 			GcpCredentials credentials = TheApp.Instance.AppState.ApiKeys.GCPCredentials.Credentials;
@@ -886,7 +887,7 @@ namespace BrameVel.WinFormGui.Controls
 			wts.SetGCPCredentials(-1, null, null, gcpJsonServiceAccount, WebmasterToolsService.CredType.JsonServiceAccount);
 			wts.Proxy = TheApp.Instance.AppState.ProxySettings.GetProxy();
 
-			IndexUpdateResponse status = await wts.GoogleAddUpdateIndex(url, this.cancelTokenSource.Token, unindex);
+			IndexUpdateResponse status = await wts.GoogleAddUpdateIndex(url, cancelTokenSource.Token, unindex);
 
 			GIndexingAPIRow row = new GIndexingAPIRow();
 			row.Url = url;
@@ -912,7 +913,7 @@ namespace BrameVel.WinFormGui.Controls
 		/// </summary>
 		public async Task IndexUrlsOnGoogle(List<string>urls, bool unindex = false)
 		{
-			this.cancelTokenSource = new CancellationTokenSource();
+			var cancelTokenSource = new CancellationTokenSource();
 			view.ShowProgressMarqueeProcess(true);
 
 			GcpCredentials credentials = TheApp.Instance.AppState.ApiKeys.GCPCredentials.Credentials;
@@ -928,7 +929,7 @@ namespace BrameVel.WinFormGui.Controls
 			WebmasterToolsService wts = new WebmasterToolsService();
 			wts.SetGCPCredentials(-1, null, null, gcpJsonServiceAccount, WebmasterToolsService.CredType.JsonServiceAccount);
 			wts.Proxy = TheApp.Instance.AppState.ProxySettings.GetProxy();
-			List<IndexUpdateResponse> statusResp = await wts.GoogleAddUpdateIndexBatch(urls, this.cancelTokenSource.Token, unindex);
+			List<IndexUpdateResponse> statusResp = await wts.GoogleAddUpdateIndexBatch(urls, cancelTokenSource.Token, unindex);
 			if (statusResp != null)
 			{
 				for (int i = 0; i < statusResp.Count; i++)
@@ -1323,21 +1324,21 @@ namespace BrameVel.WinFormGui.Controls
 		}
 
 		/// <summary>
-		/// Returns the first site, in the given order, that matches the URL, or null. For URLs
+		/// Returns the first site, in the given order, that matches the URL, or null. For sites
 		/// starting with sc-domain:, the first 10 characters of the site string are dropped and the
-		/// rest is returned if the URL contains it; otherwise the site is returned when it is a
-		/// prefix of the URL.
+		/// site is returned if the URL contains the rest; otherwise the site is returned when it is
+		/// a prefix of the URL.
 		/// </summary>
 		private string GetSiteUrl(List<GSite> siteUrls, string url)
 		{
 			foreach (GSite gSite in siteUrls)
 			{
 				string site = gSite.Url.ToString();
-				if (url.StartsWith("sc-domain:"))
+				if (site.StartsWith("sc-domain:"))
 				{
 					string domain = site.Substring(10);
 					if (url.Contains(domain))
-						return domain;
+						return site;
 				}
 				else
 				{
