@@ -262,10 +262,11 @@ namespace BrameVel.WinFormGui.Controls.DataGridViewExStuff
                     }
                     if (val != null)
                     {
-                        // Bitmap values produce no cell here; the Excel path places them as
+                        // Bitmap values produce an empty cell here; the Excel path places them as
                         // pictures instead.
                         if (TheApp.Instance.CommonUIHelper.IsBitmap(val))
                         {
+                            cellDatas.Add(new CellData());
                             continue;
                         }
                     }
@@ -304,6 +305,7 @@ namespace BrameVel.WinFormGui.Controls.DataGridViewExStuff
                         TextFormat = new TextFormat()
                     };
                     format.HorizontalAlignment = GetGoogleHorizontalAlignment(col.ColumnAlignment);
+                    cell.UserEnteredFormat = format;
                     cellDatas.Add(cell);
 
                     if (deleg != null)
@@ -360,6 +362,8 @@ namespace BrameVel.WinFormGui.Controls.DataGridViewExStuff
         private void ExportToExcelCore(string filePath, ExportTableHelper.DelegCellFormatting deleg = null, object[] delegParams = null)
         {
             var xlNewFile = new FileInfo(filePath);
+            if (xlNewFile.Exists)
+                xlNewFile.Delete();
 
             using (var xlPackage = new ExcelPackage(xlNewFile))
             {
@@ -472,6 +476,8 @@ namespace BrameVel.WinFormGui.Controls.DataGridViewExStuff
                             var imgcol = (col.ColumnWidth - img.Width) / 2;
                             var imgRow = 2;
                             excelImage.SetPosition(excelRow - 1, imgRow, excelCol - 1, imgcol);
+                            if (TheApp.Instance.Eto)
+                                img.Dispose();
                         }
                         else
                         {
