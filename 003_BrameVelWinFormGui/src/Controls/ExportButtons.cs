@@ -40,7 +40,7 @@ namespace BrameVel.WinFormGui.Controls
             // The grid must be bound to an IList of either CrawledPage or CrawledPageCounter
             // items.
             var pages = (System.Collections.IList)Grid.DataSource;
-            if (pages.Count == 0)
+            if (pages == null || pages.Count == 0)
             {
                 TheApp.Instance.ShowMessageBox(
                     () =>
