@@ -204,7 +204,7 @@ namespace BrameVel.WinFormGui.Controls
                 EndEdit();
             IList<ExpressionRow> list = null;
             if (DataSource != null)
-                list = ((BindingSource)DataSource).List as IList<ExpressionRow>;
+                list = (DataSource is BindingSource ? ((BindingSource)DataSource).List : DataSource) as IList<ExpressionRow>;
             return list;
         }
 
