@@ -31,6 +31,7 @@ namespace BrameVel.WinFormGui.Controls
                 }
                 catch (System.Exception)
                 {
+                    throw;
                 }
             }
 
