@@ -225,6 +225,8 @@ namespace BrameVel.WinFormGui.Controls
         private void grid_RowValidating(object sender, DataGridViewCellCancelEventArgs e)
         {
             var row = grid.Rows[e.RowIndex];
+            // The blank new row holds no filter yet, so leaving it untouched is allowed.
+            if (row.IsNewRow) return;
             var cell = row.Cells[this.colValue.Index];
             // A blank expression cancels validation, which keeps the user on that row until it is
             // filled; the row error text is cleared again in grid_CellEndEdit.
