@@ -272,6 +272,7 @@ namespace BrameVel.WinFormGui.Controls
                         // 100 px box on a 400 px area multiplies the zoom by 4. A zero-width box
                         // gives infinity, which resets the zoom to 1.
                         float zX = (float)graphArea.Width / Math.Abs((pointEnd.X - pointStart.X));
+                        float previousZoomX = ZoomFactorX;
                         ZoomFactorX *= zX;
                         if (Single.IsInfinity(ZoomFactorX))
                         {
@@ -279,6 +280,7 @@ namespace BrameVel.WinFormGui.Controls
                         }
 
                         float zY = (float)graphArea.Height / Math.Abs((pointEnd.Y - pointStart.Y));
+                        float previousZoomY = ZoomFactorY;
                         ZoomFactorY *= zY;
                         if (Single.IsInfinity(ZoomFactorY))
                         {
@@ -289,12 +291,12 @@ namespace BrameVel.WinFormGui.Controls
                         // the graph area, measured in unzoomed fractions of the width.
                         float cX = pointStart.X + (pointEnd.X - pointStart.X) / 2;
                         float cXo = graphArea.X + graphArea.Width / 2;
-                        OffsetFactorX += (cXo - cX) / graphArea.Width;
+                        OffsetFactorX += (cXo - cX) / graphArea.Width / previousZoomX;
 
                         // The lower edge of the selection, the larger Y, is the one moved to the
                         // bottom axis.
                         float cY = pointEnd.Y > pointStart.Y ? pointEnd.Y : pointStart.Y;
-                        OffsetFactorY += (graphArea.Y + graphArea.Height - cY) / graphArea.Height;
+                        OffsetFactorY += (graphArea.Y + graphArea.Height - cY) / graphArea.Height / previousZoomY;
                     }
                 }
 
@@ -306,15 +308,15 @@ namespace BrameVel.WinFormGui.Controls
         {
             base.OnPaint(e);
 
-            // The clip rectangle is used as the whole drawing area. Every layout size below is
-            // derived from it.
+            // The exposed region is cleared and the client rectangle is used as the whole drawing
+            // area. Every layout size below is derived from it.
             e.Graphics.FillRectangle(Brushes.White, e.ClipRectangle);                       
 
             if (this.BorderColor != Color.White)
             {
                 using (Pen borderPen = new Pen(this.BorderColor))
                 {
-                    e.Graphics.DrawRectangle(borderPen, e.ClipRectangle.X, e.ClipRectangle.Y, e.ClipRectangle.Width - 1, e.ClipRectangle.Height - 1);                    
+                    e.Graphics.DrawRectangle(borderPen, this.ClientRectangle.X, this.ClientRectangle.Y, this.ClientRectangle.Width - 1, this.ClientRectangle.Height - 1);
                 }
             }
             
@@ -325,13 +327,14 @@ namespace BrameVel.WinFormGui.Controls
                 return;
             }
             
-            DrawHistogram(e.Graphics, e.ClipRectangle);
+            DrawHistogram(e.Graphics, this.ClientRectangle);
         }
 
         private void DrawHistogram(Graphics g, RectangleF rect)
         {
             // Define min font size
-            minLabelsFont = new Font(SystemFonts.DefaultFont.FontFamily, minLabelHeight);
+            if (minLabelsFont == null)
+                minLabelsFont = new Font(SystemFonts.DefaultFont.FontFamily, minLabelHeight);
 
             // Calc available graph area (zone) : Width = 95% width, Height = 75% height
             graphArea = new RectangleF(rect.Width * 0.025f, rect.Height * 0.12f, rect.Width * 0.95f, rect.Height * 0.75f);
@@ -354,12 +357,14 @@ namespace BrameVel.WinFormGui.Controls
                 {
                     fontHeight = 4;
                 }
-                Font fontInformation = new Font(SystemFonts.DefaultFont.FontFamily, fontHeight);
+                using (Font fontInformation = new Font(SystemFonts.DefaultFont.FontFamily, fontHeight))
+                {
 
                 SizeF strSize = g.MeasureString(this.NoGraphAvailable, fontInformation);                
                 g.DrawString(this.NoGraphAvailable, fontInformation, Brushes.Gray,
                     graphArea.X + (graphArea.Width - strSize.Width) / 2,
                     graphArea.Y + (graphArea.Height - strSize.Height) / 2);
+                }
                 return;
             }
 
@@ -394,10 +399,12 @@ namespace BrameVel.WinFormGui.Controls
             }
 
             // Create graph area
-            LinearGradientBrush brushgraphArea = new LinearGradientBrush(
+            using (LinearGradientBrush brushgraphArea = new LinearGradientBrush(
                 new PointF(0, 0), new PointF(rect.Width, rect.Height),
-                Color.White, this.BackgroundGraphColor);
-            g.FillRectangle(brushgraphArea, graphArea);
+                Color.White, this.BackgroundGraphColor))
+            {
+                g.FillRectangle(brushgraphArea, graphArea);
+            }
 
             // Draw border of the area
             using (Pen borderPen = new Pen(Color.Black))
@@ -417,9 +424,13 @@ namespace BrameVel.WinFormGui.Controls
             {
                 fontHeight2 = maxTitleHeight;
             }
+            if (titleFont != null)
+                titleFont.Dispose();
             titleFont = new Font(SystemFonts.DefaultFont.FontFamily, fontHeight2);
 
             // Label's Font Width
+            if (labelsFont != null && labelsFont != minLabelsFont)
+                labelsFont.Dispose();
             if (forceMinLabelsFont)
             {
                 labelsFont = minLabelsFont;
@@ -529,6 +540,7 @@ namespace BrameVel.WinFormGui.Controls
                 if (x + realBucketWidth < graphArea.X ||
                     x > graphArea.X + graphArea.Width)
                 {
+                    brush.Dispose();
                     continue;
                 }
 
@@ -566,6 +578,8 @@ namespace BrameVel.WinFormGui.Controls
                     }
                     
                 }
+
+                brush.Dispose();
 
                 if (x >= graphArea.X && x <= graphArea.X + graphArea.Width)
                 {
@@ -849,6 +863,7 @@ namespace BrameVel.WinFormGui.Controls
             gr.DrawLine(pen, rect.X, rect.Y, rect.X, rect.Y + rect.Height);
             gr.DrawLine(pen, rect.X, rect.Y + rect.Height, rect.X + rect.Width, rect.Y + rect.Height);
             gr.DrawLine(pen, rect.X + rect.Width, rect.Y, rect.X + rect.Width, rect.Y + rect.Height);
+            pen.Dispose();
         }
 
         private void HistogramGraph2_SizeChanged(object sender, EventArgs e)

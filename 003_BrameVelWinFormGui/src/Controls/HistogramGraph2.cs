@@ -453,24 +453,27 @@ namespace BrameVel.WinFormGui.Controls {
                         // 100 px box in a 400 px plot multiplies ZoomFactorX by 4. A zero-width
                         // box divides by zero, giving infinity, which resets the zoom to 1.
                         float ratioX = graphArea.Width / Math.Abs(pointEnd.X - pointStart.X);
+                        float previousZoomX = ZoomFactorX;
                         ZoomFactorX *= ratioX;
                         if (float.IsInfinity(ZoomFactorX)) ZoomFactorX = 1;
                         float ratioY = graphArea.Height / Math.Abs(pointEnd.Y - pointStart.Y);
+                        float previousZoomY = ZoomFactorY;
                         ZoomFactorY *= ratioY;
                         if (float.IsInfinity(ZoomFactorY)) ZoomFactorY = 1;
 
                         // Moves the center of the box toward the center of the plot. For example,
-                        // with graphArea.X 10 and width 400, a box centered at 150 adds (210 -
-                        // 150) / 400 = 0.15 to OffsetFactorX.
+                        // with graphArea.X 10, width 400 and no earlier zoom, a box centered at 150
+                        // adds (210 - 150) / 400 = 0.15 to OffsetFactorX; an earlier zoom divides
+                        // the shift by that zoom, as the offset is drawn scaled by it.
                         float rectangleCenter = pointStart.X + (pointEnd.X - pointStart.X) / 2;
                         float drawingAreaCenter = graphArea.X + graphArea.Width / 2;
-                        OffsetFactorX += (drawingAreaCenter - rectangleCenter) / graphArea.Width;
+                        OffsetFactorX += (drawingAreaCenter - rectangleCenter) / graphArea.Width / previousZoomX;
 
                         // upperPoint is the lower edge of the box on screen (the larger Y). The
                         // baseline is pushed down by the fraction of the plot height that lies
                         // between that edge and the bottom.
                         float upperPoint = (pointEnd.Y > pointStart.Y ? pointEnd.Y : pointStart.Y);
-                        OffsetFactorY += ((graphArea.Y + graphArea.Height) - upperPoint) / graphArea.Height;
+                        OffsetFactorY += ((graphArea.Y + graphArea.Height) - upperPoint) / graphArea.Height / previousZoomY;
                     }
                 }
                 if (mouseMode == MouseMode.Navigate) {
