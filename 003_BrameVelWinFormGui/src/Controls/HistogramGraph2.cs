@@ -3,7 +3,7 @@
  * axis ticks, bar labels and value labels. Data arrives through DisplayData, either from a bucket
  * collection, where threshold indices choose the warning color, or from parallel label and value
  * lists. Each paint also draws the bars into an off-screen shadow bitmap. In that bitmap, the red
- * channel holds the bar index and a non-zero green channel marks a bar. The mouse handlers read
+ * and blue channels hold the low and high bytes of the bar index and a non-zero green channel marks a bar. The mouse handlers read
  * this bitmap for hover and click selection, and they change the zoom and offset factors that
  * DrawHistogram applies to every bar position. GetImage renders the same drawing into a standalone
  * bitmap.
@@ -480,12 +480,12 @@ namespace BrameVel.WinFormGui.Controls {
                     int xi = e.X;
                     int yi = e.Y;
                     // The shadow pixel under the cursor identifies the bar. Green above zero means
-                    // a bar or a vertical label was painted there, and red holds its index.
+                    // a bar or a vertical label was painted there, and red and blue hold its index.
                     // Clicking empty space leaves the selection unchanged.
                     if (shadow != null && xi >= 0 && xi < shadow.Width && yi >= 0 && yi < shadow.Height) {
                         Color co = shadow.GetPixel(xi, yi);
-                        if (co.G > 0) // we isolate the bar index in the red component
-                            SelectedBarIndex = co.R;
+                        if (co.G > 0) // we isolate the bar index in the red and blue components
+                            SelectedBarIndex = co.R | (co.B << 8);
                     }
                 }
                 Invalidate();
@@ -523,10 +523,10 @@ namespace BrameVel.WinFormGui.Controls {
                 shadow.Dispose();
                 shadow = null;
             }
-            shadow = new Bitmap(e.ClipRectangle.Width, e.ClipRectangle.Height);
+            shadow = new Bitmap(ClientSize.Width, ClientSize.Height);
             shadowgr = Graphics.FromImage(shadow);
 
-            DrawHistogram(e.Graphics, e.ClipRectangle);
+            DrawHistogram(e.Graphics, ClientRectangle);
 
             shadowgr.Dispose();
             shadowgr = null;
@@ -540,6 +540,9 @@ namespace BrameVel.WinFormGui.Controls {
         /// </summary>
         private void DrawHistogram(Graphics g, RectangleF rect, bool exportImage = false) {
             // Create the fonts
+            if (labelsFont != null && labelsFont != minLabelsFont) labelsFont.Dispose();
+            if (minLabelsFont != null) minLabelsFont.Dispose();
+            labelsFont = null;
             minLabelsFont = new Font(SystemFonts.DefaultFont.FontFamily, minLabelHeight);
 
             graphArea = new RectangleF(rect.Width * 0.025f, rect.Height * 0.12f, rect.Width * 0.95f, rect.Height * (CenterXAxis ? 0.48f : 0.65f));
@@ -554,10 +557,11 @@ namespace BrameVel.WinFormGui.Controls {
                 int sizeString = (int)graphArea.Height / 3;
                 if (sizeString > 18) sizeString = 18;
                 if (sizeString < 4) sizeString = 4;
-                Font arial = new Font(SystemFonts.DefaultFont.FontFamily, sizeString);
-                SizeF stringSize = g.MeasureString(NoGraphAvailable, arial);
+                using (Font arial = new Font(SystemFonts.DefaultFont.FontFamily, sizeString)) {
+                    SizeF stringSize = g.MeasureString(NoGraphAvailable, arial);
 
-                g.DrawString(NoGraphAvailable, arial, Brushes.Gray, graphArea.X + (graphArea.Width - stringSize.Width) / 2, graphArea.Y + (graphArea.Height - stringSize.Height) / 2);
+                    g.DrawString(NoGraphAvailable, arial, Brushes.Gray, graphArea.X + (graphArea.Width - stringSize.Width) / 2, graphArea.Y + (graphArea.Height - stringSize.Height) / 2);
+                }
             } else {
                 forceMinLabelsFont = false;
 
@@ -649,7 +653,7 @@ namespace BrameVel.WinFormGui.Controls {
 
         /// <summary>
         /// Hit test against the last painted shadow map. It returns the bar index from the red
-        /// channel, or -1 when the point is off the bitmap or on an unpainted pixel, whose green is
+        /// and blue channels, or -1 when the point is off the bitmap or on an unpainted pixel, whose green is
         /// 0.
         /// </summary>
         private bool OverABar(int xi, int yi, out int idx) {
@@ -658,7 +662,7 @@ namespace BrameVel.WinFormGui.Controls {
             if (xi < 0 || xi >= shadow.Width || yi < 0 || yi >= shadow.Height) return false;
             Color co = shadow.GetPixel(xi, yi);
             bool over = co.G > 0;
-            idx = (over) ? co.R : -1;
+            idx = (over) ? co.R | (co.B << 8) : -1;
             return over;
         }
 
@@ -747,15 +751,15 @@ namespace BrameVel.WinFormGui.Controls {
 
                     // While a zoom or pan drag is active, bars are drawn as outlines in their own
                     // color, and zero-width bars are always outlined. Otherwise bars are filled.
-                    // The shadow copy encodes the bar index in red, which Color.FromArgb accepts
-                    // only from 0 to 255.
+                    // The shadow copy encodes the low byte of the bar index in red and the high
+                    // byte in blue.
                     if (Type == ChartType.FlatRectangles) {
                         if (!mouseDown && end != end2) {
                             using (var bBar = new SolidBrush(cl)) {
                                 gr.FillRectangle(bBar, xBarBissectrix, yTop, wBar, hBar);
                             }
                             if (shadowgr != null) {
-                                using (var bBar = new SolidBrush(Color.FromArgb(255, i, selAlpha, 255)))
+                                using (var bBar = new SolidBrush(Color.FromArgb(255, i & 255, selAlpha, i >> 8)))
                                     shadowgr.FillRectangle(bBar, xBarBissectrix, yTop, wBar, hBar);
                             }
                         } else {
@@ -763,7 +767,7 @@ namespace BrameVel.WinFormGui.Controls {
                                 gr.DrawRectangle(pen, xBarBissectrix, yTop, wBar, hBar);
                             }
                             if (shadowgr != null) { // surely there might be more efficient ways to do this but we take our time to do it right in debug mode and save time on development
-                                using (var pen = new Pen(Color.FromArgb(255, i, selAlpha, 255)))
+                                using (var pen = new Pen(Color.FromArgb(255, i & 255, selAlpha, i >> 8)))
                                     shadowgr.DrawRectangle(pen, xBarBissectrix, yTop, wBar, hBar);
                             }
                         }
@@ -815,7 +819,7 @@ namespace BrameVel.WinFormGui.Controls {
                             if (shadowgr != null) { // surely there might be more efficient ways to do this but we take our time to do it right in debug mode and save time on development
                                 shadowgr.TranslateTransform(labelTopMargin, yAxis + Spacing);
                                 shadowgr.RotateTransform(90); //adjust labels
-                                using (var bl = new SolidBrush(Color.FromArgb(255, i, selAlpha, 255)))
+                                using (var bl = new SolidBrush(Color.FromArgb(255, i & 255, selAlpha, i >> 8)))
                                     shadowgr.FillRectangle(bl, 0, 0, sizelabel.Width, sizelabel.Height);
                                 shadowgr.ResetTransform();
                             }
@@ -993,6 +997,7 @@ namespace BrameVel.WinFormGui.Controls {
             gr.DrawLine(currentPen, selection.X, selection.Y, selection.X, selection.Y + selection.Height);
             gr.DrawLine(currentPen, selection.X, selection.Y + selection.Height, selection.X + selection.Width, selection.Y + selection.Height);
             gr.DrawLine(currentPen, selection.X + selection.Width, selection.Y, selection.X + selection.Width, selection.Y + selection.Height);
+            currentPen.Dispose();
         }
 
         private void HistogramGraph2_SizeChanged(object sender, EventArgs e) {
@@ -1012,8 +1017,8 @@ namespace BrameVel.WinFormGui.Controls {
             Pen pshadow = null;
             Brush bshadow = null;
             // the shadow bitmap is inmune to color schemes
-            bshadow = new SolidBrush(Color.FromArgb(255, idx, g, 255));
-            pshadow = new Pen(Color.FromArgb(255, idx, g, 255));
+            bshadow = new SolidBrush(Color.FromArgb(255, idx & 255, g, idx >> 8));
+            pshadow = new Pen(Color.FromArgb(255, idx & 255, g, idx >> 8));
             // The top and bottom ellipses are one sixth as tall as the bar is wide. rect2 is
             // centered on the top edge, and adding r, the bar height, moves it down to the base.
             float height = rect1.Width / 6;
@@ -1068,6 +1073,7 @@ namespace BrameVel.WinFormGui.Controls {
                 }
             }
 
+            gp.Dispose();
             gp = new GraphicsPath();
             gp.AddEllipse(rect2);
             if (outline) {
@@ -1097,6 +1103,7 @@ namespace BrameVel.WinFormGui.Controls {
             if (outline) p.Dispose();
             pshadow.Dispose();
             bshadow.Dispose();
+            gp.Dispose();
         }
 
         /// <summary>
@@ -1127,6 +1134,10 @@ namespace BrameVel.WinFormGui.Controls {
             if (titleFont != null) {
                 titleFont.Dispose();
                 titleFont = null;
+            }
+            if (shadow != null) {
+                shadow.Dispose();
+                shadow = null;
             }
             // labelsFont may be the same object as minLabelsFont. diffobjs records that, so the
             // shared font is not disposed a second time.
