@@ -8,6 +8,7 @@
  */
 using System;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.Windows.Forms;
 
 using BrameVel.BL.Histogram;
@@ -260,8 +261,8 @@ namespace BrameVel.WinFormGui.Controls
         /// </summary>
         private void miCopy_Click(object sender, System.EventArgs e)
         {
-            Bitmap bmp = histogramGraph.GetImage();
-            System.Windows.Forms.Clipboard.SetImage(bmp);
+            using (Bitmap bmp = histogramGraph.GetImage())
+                System.Windows.Forms.Clipboard.SetImage(bmp);
         }
 
         /// <summary>
@@ -288,7 +289,10 @@ namespace BrameVel.WinFormGui.Controls
             
             // A cancelled dialog or an empty name ends here and nothing is written.
             if (string.IsNullOrEmpty(fileName))
+            {
+                bmp.Dispose();
                 return;
+            }
 
             // IO and access errors are ignored without a message, so this menu action does not
             // throw for those two cases; any other exception still propagates.
@@ -296,13 +300,31 @@ namespace BrameVel.WinFormGui.Controls
             {
                 if (System.IO.File.Exists(fileName)) // otherwise Save method doesn't seem to overwrite the image
                     System.IO.File.Delete(fileName);
-                bmp.Save(fileName);
+                bmp.Save(fileName, GetImageFormat(fileName));
             }
             catch (System.IO.IOException)
             {
             }
             catch (UnauthorizedAccessException)
             {
+            }
+            finally
+            {
+                bmp.Dispose();
+            }
+        }
+
+        private static ImageFormat GetImageFormat(string fileName)
+        {
+            switch (System.IO.Path.GetExtension(fileName).ToLowerInvariant())
+            {
+                case ".bmp": return ImageFormat.Bmp;
+                case ".gif": return ImageFormat.Gif;
+                case ".jpg":
+                case ".jpeg": return ImageFormat.Jpeg;
+                case ".tif":
+                case ".tiff": return ImageFormat.Tiff;
+                default: return ImageFormat.Png;
             }
         }
 
