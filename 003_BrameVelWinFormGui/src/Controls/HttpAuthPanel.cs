@@ -105,8 +105,8 @@ namespace BrameVel.WinFormGui.Controls
 		}
 
 		/// <summary>
-		/// Builds a new settings object from the current state of the controls. User name and
-		/// password are trimmed, so "  admin " is returned as "admin".
+		/// Builds a new settings object from the current state of the controls. The user name is
+		/// trimmed, so "  admin " is returned as "admin"; the password is kept as typed.
 		/// </summary>
 		HttpAuthParams IHttpAuthPanelView.GetAuthParams()
 		{
@@ -119,7 +119,7 @@ namespace BrameVel.WinFormGui.Controls
 					UseDigestAuth = chkDigestAuth.Checked,
 					UseNegotiate = chkNtlmAuth.Checked,
 					UserName = txtUserName.Text.Trim(),
-					Password = txtPassword.Text.Trim()
+					Password = txtPassword.Text
 				};
 
 			return authParams;
@@ -145,6 +145,7 @@ namespace BrameVel.WinFormGui.Controls
 		/// </summary>
 		public bool ValidateUI()
 		{
+			errorProvider.Clear();
 			HttpAuthenticationUsage authenticationUsage = GetHttpAuthenticationToUse();
 			if (authenticationUsage == HttpAuthenticationUsage.SpecifiedCredentials)
 			{

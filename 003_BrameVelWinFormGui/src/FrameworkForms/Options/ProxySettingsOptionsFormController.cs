@@ -69,8 +69,8 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options
                         view.RadioUseSystemProxyChecked ? ProxySettings.EnumProxyUsage.AccordingIESettings :
                         view.RadioUseNoProxyChecked ? ProxySettings.EnumProxyUsage.NoProxyAtAll : ProxySettings.EnumProxyUsage.CustomProxy;
 
-            // All four fields are trimmed, so "  host:8080 " is stored as "host:8080" and a field
-            // of spaces only is stored empty.
+            // The first three fields are trimmed, so "  host:8080 " is stored as "host:8080" and a
+            // field of spaces only is stored empty; the password is kept as typed.
             ProxySettings psUI =
                 new ProxySettings()
                 {
@@ -78,7 +78,7 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options
                     ProxyAddress = view.TextBoxProxyAddressText.Trim(),
                     UserName = view.TextBoxUserNameText.Trim(),
                     DomainName = view.TextBoxDomainNameText.Trim(),
-                    Password = view.TextBoxPasswordText.Trim()
+                    Password = view.TextBoxPasswordText
                 };
             return psUI;
         }
