@@ -67,6 +67,7 @@ namespace BrameVel.WinFormGui.Controls
             container.Add(this);
             InitializeComponent();
             this.DoubleBuffered = true;
+            zoomFactor = 1;
         }
 
         /// <summary>
@@ -174,6 +175,7 @@ namespace BrameVel.WinFormGui.Controls
             if (image == null)
             {
                 g.Clear(Color.Transparent);
+                base.OnPaint(e);
             }
             else
             {
@@ -243,6 +245,7 @@ namespace BrameVel.WinFormGui.Controls
         {
             // Repaints the whole client area because both fit modes place the image according to
             // the client size.
+            base.OnResize(e);
             Invalidate(ClientRectangle);
         }
 
@@ -401,6 +404,7 @@ namespace BrameVel.WinFormGui.Controls
         private void InitializeComponent()
         {
             components = new Container();
+            this.Scroll += new ScrollEventHandler(this.ImageViewer_Scroll);
         }
 
         /// <summary>
