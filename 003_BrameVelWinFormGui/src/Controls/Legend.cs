@@ -55,7 +55,7 @@ namespace BrameVel.WinFormGui.Controls
 		{
 			if (!contextMenuStrip.Visible)
 			{
-				contextMenuStrip.Show(linkLegend, new Point(linkLegend.Location.X, linkLegend.Location.Y + linkLegend.Height));
+				contextMenuStrip.Show(linkLegend, new Point(0, linkLegend.Height));
 			}
 			else {
 				contextMenuStrip.Hide();
