@@ -30,6 +30,10 @@ namespace BrameVel.WinFormGui.Controls
         /// divider and second column from it.
         /// </summary>
         private int firstColumnWidth;
+        /// <summary>
+        /// Widest second-column width passed to AddItem since the last clear.
+        /// </summary>
+        private int secondColumnWidth;
 
         public MultiColumnComboBox() {
             // OwnerDrawFixed makes OnDrawItem paint every row; DisplayMember names the
@@ -48,6 +52,7 @@ namespace BrameVel.WinFormGui.Controls
         public void ClearItems() {
             Items.Clear();
             this.firstColumnWidth = 0;
+            this.secondColumnWidth = 0;
             this.DropDownWidth = this.Width;
             this.DropDownHeight = 150;
         }
@@ -56,11 +61,13 @@ namespace BrameVel.WinFormGui.Controls
         {
             if (col1Width > this.firstColumnWidth)
                 this.firstColumnWidth = col1Width;
+            if (col2Width > this.secondColumnWidth)
+                this.secondColumnWidth = col2Width;
 
             this.Items.Add(item);
             // Example: widths 80 and 120 give 80 + 120 + 61 = 261. The dropdown only grows here,
-            // so the widest item added wins.
-            int totalWidth = col1Width + col2Width + 30 + 1 + 30;
+            // and each column counts with its widest width added so far.
+            int totalWidth = this.firstColumnWidth + this.secondColumnWidth + 30 + 1 + 30;
             if (totalWidth > DropDownWidth)
                 DropDownWidth = totalWidth;
         }
