@@ -201,14 +201,16 @@ namespace BrameVel.WinFormGui.Controls
             if (values.Count == 0)
                 return;
 
-            // Sized from the clip rectangle but placed at the origin. The -1 keeps the right and
+            // Sized from the client area and placed at the origin. The -1 keeps the right and
             // bottom edges of the outline inside the drawable area.
-            Rectangle clientRectangle = new Rectangle(0, 0, e.ClipRectangle.Width - 1, e.ClipRectangle.Height - 1);
+            Rectangle clientRectangle = new Rectangle(0, 0, this.ClientSize.Width - 1, this.ClientSize.Height - 1);
 
             // draw the background.
-            e.Graphics.FillRectangle(new SolidBrush(Color.White), clientRectangle);
+            using (SolidBrush backBrush = new SolidBrush(Color.White))
+                e.Graphics.FillRectangle(backBrush, clientRectangle);
 
-            e.Graphics.DrawRectangle(new System.Drawing.Pen(System.Drawing.Color.FromArgb(0, 104, 140, 175)), clientRectangle);
+            using (Pen borderPen = new System.Drawing.Pen(System.Drawing.Color.FromArgb(0, 104, 140, 175)))
+                e.Graphics.DrawRectangle(borderPen, clientRectangle);
 
             // if the control is too small, do not draw it at all.
             if (this.ClientSize.Width < 100 || this.ClientSize.Height < 100)
@@ -242,6 +244,8 @@ namespace BrameVel.WinFormGui.Controls
             diameter = width > height ? height : width;
 
             diameter -= MinDistanceFromBorder;
+            if (diameter <= 0)
+                return;
             // For a 300 by 400 control with 104 reserved: height 296, diameter
             // min(300,296)-80=216, x=(300-216)/2=42, y=(296-216)/2+104=144.
             pieRectangle = new Rectangle((width - diameter) / 2, (height - diameter) / 2 + TotalLegendsHeight, diameter, diameter);
@@ -286,8 +290,10 @@ namespace BrameVel.WinFormGui.Controls
                 // draw flags and labels
                 for (int i = 0; i < brushes.Count; i++)
                 {
-                    gr.FillRectangle(new SolidBrush(brushes[i]), x, flagy, w, h);
-                    gr.DrawRectangle(new Pen(Color.Black), x, flagy, w, h);
+                    using (SolidBrush flagBrush = new SolidBrush(brushes[i]))
+                        gr.FillRectangle(flagBrush, x, flagy, w, h);
+                    using (Pen flagPen = new Pen(Color.Black))
+                        gr.DrawRectangle(flagPen, x, flagy, w, h);
                     gr.DrawString(labels[i].ToString(), labelFont, labelBrush, textx, flagy - texty);
                     flagy = LegendPosition == LegendPositionEnum.Top ? flagy + h + spacing : flagy - h - spacing;
                 }
@@ -306,10 +312,12 @@ namespace BrameVel.WinFormGui.Controls
 
                 // The gradient spans the whole pie rectangle rather than the slice, so the shading
                 // from colour to white runs continuously across all slices.
-                LinearGradientBrush brush3D = new LinearGradientBrush(rect, brushes[i % brushes.Count], Color.White, 45);
-
-                gr.FillPie(brush3D, rect, angle1, angle2);
-                gr.DrawPie(new Pen(Color.Black), rect, angle1, angle2);
+                using (LinearGradientBrush brush3D = new LinearGradientBrush(rect, brushes[i % brushes.Count], Color.White, 45))
+                using (Pen slicePen = new Pen(Color.Black))
+                {
+                    gr.FillPie(brush3D, rect, angle1, angle2);
+                    gr.DrawPie(slicePen, rect, angle1, angle2);
+                }
 
                 // The next slice starts where this one ended.
                 angle1 += angle2;
@@ -325,9 +333,11 @@ namespace BrameVel.WinFormGui.Controls
                 float px = centerX - pw / 2;
                 float py = centerY - ph / 2;
 
-                gr.FillEllipse(new SolidBrush(Color.White), px, py, pw, ph);
+                using (SolidBrush holeBrush = new SolidBrush(Color.White))
+                    gr.FillEllipse(holeBrush, px, py, pw, ph);
 
-                gr.DrawEllipse(new Pen(Color.Black), px, py, pw, ph);
+                using (Pen holePen = new Pen(Color.Black))
+                    gr.DrawEllipse(holePen, px, py, pw, ph);
                 SizeF sTitleValue = gr.MeasureString(sumVal.ToString(), labelFont);
 
                 gr.DrawString(sumVal.ToString(), labelFont, labelBrush, centerX - sTitleValue.Width / 2, centerY - sTitleValue.Height / 2);
@@ -382,8 +392,8 @@ namespace BrameVel.WinFormGui.Controls
 
         /// <summary>
         /// Renders into a new 32-bit ARGB bitmap the size of the whole control, and the caller owns
-        /// that bitmap. It returns null when there are no slices or the client area is under 100
-        /// pixels in either direction.
+        /// that bitmap. It returns null when there are no slices, the client area is under 100
+        /// pixels in either direction, or no room is left for the pie.
         /// </summary>
         public System.Drawing.Bitmap GetImage()
         {
@@ -400,22 +410,40 @@ namespace BrameVel.WinFormGui.Controls
                 Rectangle clientRectangle = new Rectangle(0, 0, this.Width - 1, this.Height - 1);
 
                 // draw the background.
-                gr.FillRectangle(new SolidBrush(Color.White), clientRectangle);
+                using (SolidBrush backBrush = new SolidBrush(Color.White))
+                    gr.FillRectangle(backBrush, clientRectangle);
 
-                gr.DrawRectangle(new System.Drawing.Pen(System.Drawing.Color.FromArgb(0, 104, 140, 175)), clientRectangle);
+                using (Pen borderPen = new System.Drawing.Pen(System.Drawing.Color.FromArgb(0, 104, 140, 175)))
+                    gr.DrawRectangle(borderPen, clientRectangle);
                 
                 //the height of the legends
                 int TotalLegendsHeight = ShowLegend ? (h + spacing) * brushes.Count : 0;
 
+                //the title, if any
+                if (!string.IsNullOrEmpty(Title))
+                    TotalLegendsHeight += 12;
+
                 int width, height, diameter;
                 Rectangle pieRectangle;
+
+                if (ShowLegend)
+                {
+                    // the height space needed by the flags.
+                    int legendHeight = brushes.Count * labelFont.Height + (brushes.Count - 1) * spacing;
+                    TotalLegendsHeight += LegendPosition == LegendPositionEnum.Top ? legendHeight : -legendHeight;
+                }
 
                 // the area that used for drawing the pie chart.
                 width = this.ClientSize.Width;
                 height = this.ClientSize.Height - TotalLegendsHeight;
                 diameter = width > height ? height : width;
 
-                diameter -= 80;
+                diameter -= MinDistanceFromBorder;
+                if (diameter <= 0)
+                {
+                    bitmap.Dispose();
+                    return null;
+                }
                 pieRectangle = new Rectangle((width - diameter) / 2, (height - diameter) / 2 + TotalLegendsHeight, diameter, diameter);
 
                 DrawLabeledPieChart(gr, clientRectangle, pieRectangle);
