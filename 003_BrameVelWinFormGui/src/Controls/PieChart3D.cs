@@ -146,6 +146,14 @@ namespace BrameVel.WinFormGui.Controls
             tooltips.Clear();
             texts.Clear();
             sliceRelativeDisplacements.Clear();
+
+            pie3D.Values = values.ToArray();
+            pie3D.Colors = colors.ToArray();
+            pie3D.ToolTips = tooltips.ToArray();
+            pie3D.Texts = texts.ToArray();
+            pie3D.SliceRelativeDisplacements = sliceRelativeDisplacements.ToArray();
+
+            pie3D.Invalidate();
         }
 
         public void AddPieSlice(float value, System.Drawing.Color color, string label)
