@@ -422,19 +422,21 @@ namespace BrameVel.WinFormGui.Controls
 
             try
             {
-                // Any existing file is removed first, and I/O or access errors are swallowed
-                // silently, so a failed save gives the user no message.
+                // Any existing file is removed first, and I/O or access errors are reported
+                // to the user in a message box.
                 if (System.IO.File.Exists(fPath))
                 {
                     System.IO.File.Delete(fPath);
                 }
                 bmp.Save(fPath);
             }
-            catch (System.IO.IOException)
+            catch (System.IO.IOException ex)
             {
+                MessageBox.Show(this, ex.Message, Strings.SaveImageAs, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-            catch (UnauthorizedAccessException)
+            catch (UnauthorizedAccessException ex)
             {
+                MessageBox.Show(this, ex.Message, Strings.SaveImageAs, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
