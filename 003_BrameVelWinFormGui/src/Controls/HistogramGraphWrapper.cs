@@ -294,19 +294,21 @@ namespace BrameVel.WinFormGui.Controls
                 return;
             }
 
-            // IO and access errors are ignored without a message, so this menu action does not
-            // throw for those two cases; any other exception still propagates.
+            // IO and access errors are shown to the user in a message box, so this menu action does
+            // not throw for those two cases; any other exception still propagates.
             try
             {
                 if (System.IO.File.Exists(fileName)) // otherwise Save method doesn't seem to overwrite the image
                     System.IO.File.Delete(fileName);
                 bmp.Save(fileName, GetImageFormat(fileName));
             }
-            catch (System.IO.IOException)
+            catch (System.IO.IOException ex)
             {
+                MessageBox.Show(this, ex.Message, Resources.Strings.SaveImageAs, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-            catch (UnauthorizedAccessException)
+            catch (UnauthorizedAccessException ex)
             {
+                MessageBox.Show(this, ex.Message, Resources.Strings.SaveImageAs, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {

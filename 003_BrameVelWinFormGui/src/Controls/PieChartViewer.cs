@@ -485,7 +485,7 @@ namespace BrameVel.WinFormGui.Controls
 		/// <summary>
 		/// Writes the chart bitmap to a chosen PNG path; a null or empty path means the dialog was
 		/// cancelled. An existing file is deleted first, and IO and access errors are caught and
-		/// dropped, so the action ends without a message.
+		/// shown to the user in a message box.
 		/// </summary>
 		private void tsmiSaveImageAs_Click(object sender, EventArgs e)
 		{
@@ -508,8 +508,8 @@ namespace BrameVel.WinFormGui.Controls
 					System.IO.File.Delete(fname);
 				bmp.Save(fname);
 			}
-			catch (System.IO.IOException) { }
-			catch (UnauthorizedAccessException) { }
+			catch (System.IO.IOException ex) { MessageBox.Show(this, ex.Message, WinFormGui.Resources.Strings.SaveImageAs, MessageBoxButtons.OK, MessageBoxIcon.Error); }
+			catch (UnauthorizedAccessException ex) { MessageBox.Show(this, ex.Message, WinFormGui.Resources.Strings.SaveImageAs, MessageBoxButtons.OK, MessageBoxIcon.Error); }
 		}
 
 		private void tsmiCopyImage_Click(object sender, EventArgs e)
