@@ -150,6 +150,10 @@ namespace BrameVel.WinFormGui.Controls
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                ObjectModel.TheApp.Instance.LanguageChanged -= AppLanguageChanged;
+            }
             if (disposing && components != null)
             {
                 components.Dispose();
