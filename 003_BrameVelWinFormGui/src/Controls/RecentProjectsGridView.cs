@@ -405,7 +405,14 @@ namespace BrameVel.WinFormGui.Controls
 				e.Cancel = true;
 			}
 			else
+			{
 				cell.ErrorText = string.Empty;
+				if (cell.Tag != null)
+				{
+					cell.Style.Padding = (Padding)cell.Tag;
+					cell.Tag = null;
+				}
+			}
 		}
 
 		private void gridRecentProjects_CellMouseMove(object sender, DataGridViewCellMouseEventArgs e)
