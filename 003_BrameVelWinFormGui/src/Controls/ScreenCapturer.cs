@@ -134,10 +134,12 @@ namespace BrameVel.WinFormGui.Controls
                 using (Bitmap fullBitmap = new Bitmap(htmlFullSize.Width, htmlFullSize.Height))
                 {
                     browser.DrawToBitmap(fullBitmap, fullRectangle);
-                    Graphics g = Graphics.FromImage(myBitmap);
-                    g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+                    using (Graphics g = Graphics.FromImage(myBitmap))
+                    {
+                        g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
 
-                    g.DrawImage(fullBitmap, destRectangle, fullRectangle, GraphicsUnit.Pixel);
+                        g.DrawImage(fullBitmap, destRectangle, fullRectangle, GraphicsUnit.Pixel);
+                    }
                 }
             }
             else
