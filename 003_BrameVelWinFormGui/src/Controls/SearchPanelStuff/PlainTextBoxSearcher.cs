@@ -29,12 +29,13 @@ namespace BrameVel.WinFormGui.Controls.SearchPanelStuff {
 				// length 3 gives 13-3-1 = 9.
 				startIndex = startIndex - textBox.SelectionLength - 1;
 			}
-			// Clamping keeps the start index valid for IndexOf and LastIndexOf when the caret sits
-			// at the end of the text or the index has gone below zero.
-			int startIndexResolved = startIndex.InRange(0, textBox.Text.Length - 1);
+			// Clamping keeps the start index valid for IndexOf and LastIndexOf. A forward search from
+			// the end of the text, or a backward one from before its start, finds nothing at first
+			// and so wraps over the whole text.
+			int startIndexResolved = searchBackward ? startIndex.InRange(-1, textBox.Text.Length - 1) : startIndex.InRange(0, textBox.Text.Length);
 			StringComparison stringComparison = MatchCase ? StringComparison.InvariantCulture : StringComparison.InvariantCultureIgnoreCase;
 			string text = textBox.Text;
-			int index = searchBackward ?
+			int index = startIndex < 0 ? -1 : searchBackward ?
 				text.LastIndexOf(LookFor, startIndexResolved, stringComparison) :
 				text.IndexOf(LookFor, startIndexResolved, stringComparison);
 			// On a miss, only the part not yet searched is scanned, and loopedAround tells the
