@@ -177,6 +177,7 @@ namespace BrameVel.WinFormGui.Controls
                     }
                 }
                 
+                format.Dispose();
                 SafeGui.SetText(control, display);
 
 				// full.Length is the normalized length, so repeated spaces or line breaks in the
@@ -278,13 +279,15 @@ namespace BrameVel.WinFormGui.Controls
 	                    // further until those words plus " ..." fit.
 	                    int toksQty = GetFittingToks(toks, count);
                         display = GetFittingText(toks, toksQty, g, control, format);
+                        count = display.Length - " ...".Length;
                     }
                 }
 
+				format.Dispose();
 				SafeGui.SetText(control, display);
 
-				// The counter uses the character count from measuring the full text, not the
-				// length of the shortened display.
+				// The counter uses the page characters in the display, not counting the
+				// appended ellipsis.
 				string charsShown = string.Format(CultureInfo.CurrentCulture, Strings.CharsShownOutOf, count, full.Length);
 				SafeGui.SetText(txtCounter, charsShown);
 			}
