@@ -68,6 +68,7 @@ namespace BrameVel.WinFormGui.Controls {
 		public void LinkClicked(IntPtr handle) {
 			if (page == null) return;
 			Uri pageUri = page.GetPageFullUri();
+			if (pageUri == null) return;
 			BrowserLauncher.Start(pageUri.ToString(), handle);
 		}
 
