@@ -278,15 +278,15 @@ namespace BrameVel.WinFormGui.Controls
             if (controller.DicCrawl == null) controller.DicCrawl = new Dictionary<string, ICrawlNode>(StringComparer.InvariantCulture);
 
             // Pages can arrive before CreateNewModel and BindModelInUI have run, so a model is
-            // created and assigned directly.
-            if (model == null)
+            // created and assigned directly on the UI thread.
+            if (model == null && !InvokeRequired)
             {
                 model = new TreeModel();
                 treeViewAdv.Model = model;
             }
             // When called off the UI thread, the method re-enters itself synchronously through
-            // Invoke. The checks above then run again on the UI thread but find their state
-            // already set.
+            // Invoke. The checks above then run again on the UI thread, where a missing model is
+            // created and bound.
             if (InvokeRequired)
             {
                 // Checked again because the control may have been disposed since the first check.
