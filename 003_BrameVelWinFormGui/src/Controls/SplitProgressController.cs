@@ -55,6 +55,7 @@ namespace BrameVel.WinFormGui.Controls {
 		private string message;
 
 		public void ShowMessage(string message) {
+			timer.Stop();
 			SetMessage(message);
 			view.ShowMessage = true;
 		}
