@@ -36,9 +36,12 @@ namespace BrameVel.WinFormGui.Controls
 
             if (!isDesignMode)
             {
-                // The handler is attached and never detached, so the app keeps this controller
-                // alive after its view closes.
+                // The handler is detached when the view is disposed, so the app does not keep this
+                // controller alive after its view closes.
                 TheApp.Instance.EditionChanged += Instance_EditionChanged;
+                System.ComponentModel.IComponent component = view as System.ComponentModel.IComponent;
+                if (component != null)
+                    component.Disposed += (s, a) => TheApp.Instance.EditionChanged -= Instance_EditionChanged;
                 // Runs once at start-up with null args so the row cap is set before any list is
                 // bound.
                 Instance_EditionChanged(this, null);
