@@ -39,6 +39,9 @@ namespace BrameVel.WinFormGui.Controls
             if (!isDesignMode)
             {
                 TheApp.Instance.EditionChanged += Instance_EditionChanged;
+                System.ComponentModel.IComponent component = view as System.ComponentModel.IComponent;
+                if (component != null)
+                    component.Disposed += (s, a) => TheApp.Instance.EditionChanged -= Instance_EditionChanged;
                 // Called once by hand with null args so MaxItemsToShow is set before the first
                 // bind.
                 Instance_EditionChanged(this, null);

@@ -40,6 +40,9 @@ namespace BrameVel.WinFormGui.Controls {
 
 			if (!isDesignMode) {
 				TheApp.Instance.EditionChanged += new EventHandler<Spider.ItemEventArgs<IEditionMediator>>(Instance_EditionChanged);
+				var component = view as System.ComponentModel.IComponent;
+				if (component != null)
+					component.Disposed += (s, a) => TheApp.Instance.EditionChanged -= Instance_EditionChanged;
 				// Applied at once, with null arguments falling back to
 				// IocContainer.GetEditionMediator, so the grid's row limit is set before any
 				// edition change arrives.
