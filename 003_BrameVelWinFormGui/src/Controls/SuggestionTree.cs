@@ -111,6 +111,9 @@ namespace BrameVel.WinFormGui.Controls
             controller = new SuggestionTreeController(this);
         }
 
+        private Font dummyBaseFont;
+        private Font dummyItalicFont;
+
         /// <summary>
         /// Draws dummy nodes in gray italic, but only while they are not selected, so the selection
         /// highlight keeps its normal colors; other nodes are drawn unchanged.
@@ -133,8 +136,16 @@ namespace BrameVel.WinFormGui.Controls
 
             
             e.TextColor = Color.Gray;
-            // A new Font is built from the current one on every draw of a dummy node.
-            e.Font = new Font(e.Font, FontStyle.Italic);
+            // The italic Font is built once from the current one and rebuilt only when that font changes.
+            if (dummyItalicFont == null ||
+                (!ReferenceEquals(dummyBaseFont, e.Font) && !ReferenceEquals(dummyItalicFont, e.Font)))
+            {
+                if (dummyItalicFont != null)
+                    dummyItalicFont.Dispose();
+                dummyBaseFont = e.Font;
+                dummyItalicFont = new Font(e.Font, FontStyle.Italic);
+            }
+            e.Font = dummyItalicFont;
         }
 
         /// <summary>
