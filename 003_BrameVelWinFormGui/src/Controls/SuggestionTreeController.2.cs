@@ -25,6 +25,7 @@ namespace BrameVel.WinFormGui.Controls
         private string text;
         public string CriteriaText { get; set; } 
         private System.Timers.Timer timer;
+        private readonly object timerLock = new object();
 
         private int totPages = -1;
 
@@ -134,24 +135,27 @@ namespace BrameVel.WinFormGui.Controls
           
             pbLoad.SetValue(pbLoad.GetMaximum());
 
-            if (timer == null)
+            lock (timerLock)
             {
-                timer = new System.Timers.Timer();
+                if (timer == null)
+                {
+                    timer = new System.Timers.Timer();
+                }
+                else
+                {
+                    // An existing timer is stopped and its handler removed before it is reused, so a
+                    // rebuild neither fires early nor adds a second handler.
+                    timer.Stop();
+                    timer.Enabled = false;
+                    timer.Elapsed -= new ElapsedEventHandler(this.timer_ElapsedOneLastTime);
+                }
+                // A one-shot timer that fires after one second, so the full progress bar stays
+                // visible for a moment before it is hidden.
+                timer.Interval = 1000;
+                timer.AutoReset = false;
+                timer.Elapsed += new ElapsedEventHandler(timer_ElapsedOneLastTime);
+                timer.Enabled = true;
             }
-            else
-            {
-                // An existing timer is stopped and its handler removed before it is reused, so a
-                // rebuild neither fires early nor adds a second handler.
-                timer.Stop();
-                timer.Enabled = false;
-                timer.Elapsed -= new ElapsedEventHandler(this.timer_ElapsedOneLastTime);
-            }
-            // A one-shot timer that fires after one second, so the full progress bar stays visible
-            // for a moment before it is hidden.
-            timer.Interval = 1000;
-            timer.AutoReset = false;
-            timer.Elapsed += new ElapsedEventHandler(timer_ElapsedOneLastTime);
-            timer.Enabled = true;
                       
             OnDataIsReady(EventArgs.Empty);
         }
@@ -177,13 +181,16 @@ namespace BrameVel.WinFormGui.Controls
             /* progresso finale arrivato */
             view.ProgressVisible(false);
 
-            if (timer != null)
+            lock (timerLock)
             {
-                timer.Enabled = false;
-                timer.Stop();
-                timer.Close();
-                timer.Dispose();
-                timer = null;
+                if (timer != null)
+                {
+                    timer.Enabled = false;
+                    timer.Stop();
+                    timer.Close();
+                    timer.Dispose();
+                    timer = null;
+                }
             }
         }
 

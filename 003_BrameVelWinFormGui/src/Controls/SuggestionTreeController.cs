@@ -39,6 +39,7 @@ namespace BrameVel.WinFormGui.Controls
         /// it; its own Elapsed handler or Dispose disposes it and sets it back to null.
         /// </summary>
         private System.Timers.Timer timer;
+        private readonly object timerLock = new object();
 
         public string CriteriaText { get; set; }
         /// <summary>
@@ -78,13 +79,16 @@ namespace BrameVel.WinFormGui.Controls
 
         public void Dispose()
         {
-            if (timer != null)
+            lock (timerLock)
             {
-                timer.Enabled = false;
-                timer.Stop();
-                timer.Close();
-                timer.Dispose();
-                timer = null;
+                if (timer != null)
+                {
+                    timer.Enabled = false;
+                    timer.Stop();
+                    timer.Close();
+                    timer.Dispose();
+                    timer = null;
+                }
             }
 
             TheApp.Instance.PostLanguageChanged -= Instance_PostLanguageChanged;
@@ -185,23 +189,26 @@ namespace BrameVel.WinFormGui.Controls
             // Fills the bar completely whatever percentage the builder last reported.
             pbLoad.SetValue(pbLoad.GetMaximum());
 
-            if (timer == null)
+            lock (timerLock)
             {
-                timer = new System.Timers.Timer();
+                if (timer == null)
+                {
+                    timer = new System.Timers.Timer();
+                }
+                else
+                {
+                    // A leftover timer from an earlier build is stopped and its handler detached
+                    // before reattaching, so the handler never runs twice.
+                    timer.Stop();
+                    timer.Enabled = false;
+                    timer.Elapsed -= timer_ElapsedOneLastTime;
+                }
+                timer.Interval = 1000;
+                // AutoReset false makes the timer fire once, one second after the build ends.
+                timer.AutoReset = false;
+                timer.Elapsed += timer_ElapsedOneLastTime;
+                timer.Enabled = true;
             }
-            else
-            {
-                // A leftover timer from an earlier build is stopped and its handler detached
-                // before reattaching, so the handler never runs twice.
-                timer.Stop();
-                timer.Enabled = false;
-                timer.Elapsed -= timer_ElapsedOneLastTime;
-            }
-            timer.Interval = 1000;
-            // AutoReset false makes the timer fire once, one second after the build ends.
-            timer.AutoReset = false;
-            timer.Elapsed += timer_ElapsedOneLastTime;
-            timer.Enabled = true;
 
             // Raised on the background thread, so SuggestionTree_DataIsReady also runs there.
             OnDataIsReady(EventArgs.Empty);
@@ -228,13 +235,16 @@ namespace BrameVel.WinFormGui.Controls
         {
             if (pbLoad == null || view.IsFormHandleCreated == false || pbLoad.IsFormDisposed) return;
             view.ProgressVisible(false);
-            if (timer != null)
+            lock (timerLock)
             {
-                timer.Enabled = false;
-                timer.Stop();
-                timer.Close();
-                timer.Dispose();
-                timer = null;
+                if (timer != null)
+                {
+                    timer.Enabled = false;
+                    timer.Stop();
+                    timer.Close();
+                    timer.Dispose();
+                    timer = null;
+                }
             }
         }
 
