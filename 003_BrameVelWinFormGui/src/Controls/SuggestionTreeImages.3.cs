@@ -47,6 +47,10 @@ namespace BrameVel.WinFormGui.Controls
 
         private Func<ImgDescriptor, string> subColTextFunc = null;
         private Func<string> grpLabelTextFunc = null;
+
+        // Italic font for dummy nodes, built from the tree font it was derived from
+        private Font italicFont = null;
+        private Font italicBaseFont = null;
         #endregion Private Members
 
         #region Constructor
@@ -88,7 +92,14 @@ namespace BrameVel.WinFormGui.Controls
 
             // Dummy nodes are drawn in italics. They are also grayed, but only when not selected,
             // so the selection highlight stays readable.
-            e.Font = new Font(e.Font, FontStyle.Italic);
+            if (italicFont == null || !ReferenceEquals(italicBaseFont, e.Font))
+            {
+                if (italicFont != null)
+                    italicFont.Dispose();
+                italicBaseFont = e.Font;
+                italicFont = new Font(e.Font, FontStyle.Italic);
+            }
+            e.Font = italicFont;
             if (!e.Node.IsSelected)
                 e.TextColor = Color.Gray;
         }
@@ -671,6 +682,11 @@ namespace BrameVel.WinFormGui.Controls
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && italicFont != null)
+            {
+                italicFont.Dispose();
+                italicFont = null;
             }
             // The controller is disposed on every call, whether or not disposing is true, and so
             // also during finalization.
