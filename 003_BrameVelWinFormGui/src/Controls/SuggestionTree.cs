@@ -156,6 +156,8 @@ namespace BrameVel.WinFormGui.Controls
         private static void SetColumnVisibility(bool showIt, NodeControl nodeControl)
         {
             TreeColumn col = nodeControl.ParentColumn;
+            if (col == null)
+                return;
             // The tree is read from the node control here, while it is still attached, because the
             // removal below detaches it.
             TreeViewAdv tree = nodeControl.Parent;

@@ -172,6 +172,8 @@ namespace BrameVel.WinFormGui.Controls
         private static void SetColumnVisibility(bool showIt, NodeControl nodeControl)
         {
             TreeColumn treeColumn = nodeControl.ParentColumn;
+            if (treeColumn == null)
+                return;
             TreeViewAdv tvTree = nodeControl.Parent;
             treeColumn.IsVisible = showIt;
             if (!showIt)

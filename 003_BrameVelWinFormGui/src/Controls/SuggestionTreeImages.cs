@@ -75,6 +75,11 @@ namespace BrameVel.WinFormGui.Controls
         /// Handed to builder.Start on each build; null unless SetSubColValueFunc was called.
         /// </summary>
         private Func<ImgDescriptor, string> subColTextFunc = null;
+        /// <summary>
+        /// Italic font for dummy nodes, reused across draws and disposed in Dispose.
+        /// </summary>
+        private Font italicFont = null;
+        private Font italicBaseFont = null;
 
         #endregion Private Fields
 
@@ -160,7 +165,14 @@ namespace BrameVel.WinFormGui.Controls
 
             if (node.IsDummy)
             {
-                e.Font = new Font(e.Font, FontStyle.Italic);
+                if (italicFont == null || italicBaseFont != e.Font)
+                {
+                    if (italicFont != null)
+                        italicFont.Dispose();
+                    italicFont = new Font(e.Font, FontStyle.Italic);
+                    italicBaseFont = e.Font;
+                }
+                e.Font = italicFont;
                 // A selected dummy node keeps the default text color against the highlight; only
                 // its font changes.
                 if (e.Node.IsSelected)
@@ -295,6 +307,8 @@ namespace BrameVel.WinFormGui.Controls
         {
 
             TreeColumn col = nodeControl.ParentColumn;
+            if (col == null)
+                return;
             TreeViewAdv view = nodeControl.Parent;
             col.IsVisible = showIt;
 
@@ -695,6 +709,8 @@ namespace BrameVel.WinFormGui.Controls
             // Temporarily switches the picker to source mode, reports the selected node's page,
             // then restores the previous mode. The lock keeps the content-mode menu handlers,
             // which lock the same picker, from interleaving.
+            if (controller.TreePagePicker == null)
+                return;
             lock (controller.TreePagePicker)
             {
                 bool bOldValue = controller.TreePagePicker.UseDestination;
@@ -1059,6 +1075,11 @@ namespace BrameVel.WinFormGui.Controls
             // The controller is disposed on every Dispose call, after the designer components, and
             // before the base class releases the window and child controls.
             this.controller.Dispose();
+            if (disposing && italicFont != null)
+            {
+                italicFont.Dispose();
+                italicFont = null;
+            }
             base.Dispose(disposing);
         }
 
