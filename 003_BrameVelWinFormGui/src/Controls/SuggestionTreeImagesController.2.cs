@@ -113,6 +113,8 @@ namespace BrameVel.WinFormGui.Controls
         private bool modelBuilding;
 
         private System.Timers.Timer timer;
+        private readonly object timerLocker = new object();
+        private bool timerDisposed = false;
 
         /// <summary>
         /// Empty text func (no words, empty href...)
@@ -161,13 +163,17 @@ namespace BrameVel.WinFormGui.Controls
         /// </summary>
         public void Dispose()
         {
-            if (timer != null)
+            lock (timerLocker)
             {
-                timer.Enabled = false;
-                timer.Stop();
-                timer.Close();
-                timer.Dispose();
-                timer = null;
+                timerDisposed = true;
+                if (timer != null)
+                {
+                    timer.Enabled = false;
+                    timer.Stop();
+                    timer.Close();
+                    timer.Dispose();
+                    timer = null;
+                }
             }
         }
 
@@ -208,8 +214,8 @@ namespace BrameVel.WinFormGui.Controls
 
             if (!this.view.IsDesignMode)
             {
-                // The check is not under the lock, so two quick calls can both start a build; the
-                // lock in PrepareDataMainAsynch then runs them one after another.
+                // PrepareDataMain sets modelBuilding before its thread starts, so a quick second
+                // call does not start another build.
                 if (!this.modelBuilt && !this.modelBuilding)
                 {
                     this.PrepareDataMain();
@@ -294,6 +300,7 @@ namespace BrameVel.WinFormGui.Controls
             t.CurrentUICulture = System.Threading.Thread.CurrentThread.CurrentUICulture;
             // A background thread does not keep the process alive on exit.
             t.IsBackground = true;
+            modelBuilding = true;
             t.Start();
         }
 
@@ -320,20 +327,27 @@ namespace BrameVel.WinFormGui.Controls
             // The one-shot timer fires ElapsedOneLastTime one second after the build, on a pool
             // thread. The old handler is removed before it is added again so a rebuild never runs
             // it twice.
-            if (timer == null)
-                timer = new System.Timers.Timer();
-            else
+            lock (timerLocker)
             {
-                timer.Stop();
-                timer.Enabled = false;
-                timer.Elapsed -= new ElapsedEventHandler(timer_ElapsedOneLastTime);
-            }
+                if (!timerDisposed)
+                {
+                    if (timer == null)
+                        timer = new System.Timers.Timer();
+                    else
+                    {
+                        timer.Stop();
+                        timer.Enabled = false;
+                        timer.Elapsed -= new ElapsedEventHandler(timer_ElapsedOneLastTime);
+                    }
 
-            // AutoReset false means the timer fires once per build; Elapsed re-disables it anyway.
-            timer.Interval = 1000;
-            timer.AutoReset = false;
-            timer.Elapsed += new ElapsedEventHandler(timer_ElapsedOneLastTime);
-            timer.Enabled = true;
+                    // AutoReset false means the timer fires once per build; Elapsed re-disables it
+                    // anyway.
+                    timer.Interval = 1000;
+                    timer.AutoReset = false;
+                    timer.Elapsed += new ElapsedEventHandler(timer_ElapsedOneLastTime);
+                    timer.Enabled = true;
+                }
+            }
 
             // DataIsReady is raised on the background thread, not the UI thread.
             OnDataIsReady(EventArgs.Empty);
@@ -345,10 +359,13 @@ namespace BrameVel.WinFormGui.Controls
 
             // Dispose may have cleared the timer while this handler was running, hence the null
             // check.
-            if (timer != null)
+            lock (timerLocker)
             {
-                timer.Enabled = false;
-                timer.Stop();
+                if (timer != null)
+                {
+                    timer.Enabled = false;
+                    timer.Stop();
+                }
             }
         }
 

@@ -132,13 +132,17 @@ namespace BrameVel.WinFormGui.Controls
         /// </summary>
         public void Dispose()
         {
-            if (timer != null)
+            lock (timerLocker)
             {
-                timer.Enabled = false;
-                timer.Stop();
-                timer.Close();
-                timer.Dispose();
-                timer = null;
+                timerDisposed = true;
+                if (timer != null)
+                {
+                    timer.Enabled = false;
+                    timer.Stop();
+                    timer.Close();
+                    timer.Dispose();
+                    timer = null;
+                }
             }
 
             TheApp.Instance.PostLanguageChanged -= Instance_PostLanguageChanged;
@@ -247,6 +251,7 @@ namespace BrameVel.WinFormGui.Controls
             pdThread.CurrentCulture = CultureInfo.CurrentCulture;
             pdThread.CurrentUICulture = CultureInfo.CurrentUICulture;
             pdThread.IsBackground = true;
+            modelBuilding = true;
             pdThread.Start();
         }
 
@@ -269,30 +274,39 @@ namespace BrameVel.WinFormGui.Controls
 
             view.SetProgressBarToMaxValue();
 
-            if (timer == null)
+            lock (timerLocker)
             {
-                timer = new System.Timers.Timer();
-            }
-            else
-            {
-                timer.Stop();
-                timer.Enabled = false;
-                // Detaching before the handler is attached again below keeps a single
-                // subscription, so a reused timer calls ElapsedOneLastTime once per build and not
-                // once for each earlier build.
-                timer.Elapsed -= timer_ElapsedOneLastTime;
-            }
+                if (!timerDisposed)
+                {
+                    if (timer == null)
+                    {
+                        timer = new System.Timers.Timer();
+                    }
+                    else
+                    {
+                        timer.Stop();
+                        timer.Enabled = false;
+                        // Detaching before the handler is attached again below keeps a single
+                        // subscription, so a reused timer calls ElapsedOneLastTime once per build and
+                        // not once for each earlier build.
+                        timer.Elapsed -= timer_ElapsedOneLastTime;
+                    }
 
-            timer.Interval = 1000;
-            // With AutoReset false, the timer fires once, 1000 ms after this build.
-            timer.AutoReset = false;
-            timer.Elapsed += timer_ElapsedOneLastTime;
-            timer.Enabled = true;
+                    timer.Interval = 1000;
+                    // With AutoReset false, the timer fires once, 1000 ms after this build.
+                    timer.AutoReset = false;
+                    timer.Elapsed += timer_ElapsedOneLastTime;
+                    timer.Enabled = true;
+                }
+            }
 
             OnDataIsReady(EventArgs.Empty);
         }
         
         private System.Timers.Timer timer;
+
+        private readonly object timerLocker = new object();
+        private bool timerDisposed = false;
 
         /// <summary>
         /// With no synchronizing object set, System.Timers.Timer raises Elapsed on a thread-pool
@@ -304,10 +318,13 @@ namespace BrameVel.WinFormGui.Controls
 
             view.ElapsedOneLastTime();
 
-            if (timer != null)
+            lock (timerLocker)
             {
-                timer.Enabled = false;
-                timer.Stop();
+                if (timer != null)
+                {
+                    timer.Enabled = false;
+                    timer.Stop();
+                }
             }
         }
 
