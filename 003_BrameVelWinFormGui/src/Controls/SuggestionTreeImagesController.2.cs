@@ -664,7 +664,7 @@ namespace BrameVel.WinFormGui.Controls
 
                 string txt = key;
                 if (LabelFunc != null)
-                     txt = LabelFunc(key);
+                     txt = LabelFunc(key) ?? string.Empty;
                 if (String.IsNullOrEmpty(txt))
                 {
                     if (this.EmptyTextFunc != null)
@@ -672,8 +672,7 @@ namespace BrameVel.WinFormGui.Controls
                 }
 
                 // Long keys are cut to maxKeyLength first, then at the first CR or LF, so a group
-                // label is always a single line of at most 2046 characters. If both LabelFunc and
-                // EmptyTextFunc leave txt null, the Length check throws.
+                // label is always a single line of at most 2046 characters.
                 if (txt.Length > maxKeyLength)
                     txt = txt.Substring(0, maxKeyLength);
                 int carRetPos = txt.IndexOfAny(newLineMarker);

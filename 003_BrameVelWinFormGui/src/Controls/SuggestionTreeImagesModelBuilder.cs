@@ -85,7 +85,7 @@ namespace BrameVel.WinFormGui.Controls
                 // the first CR or LF, so "a\r\nb" becomes "a".
                 string text = key != null ? key.ToString() : string.Empty;
                 
-                if (LabelFunc != null) text = LabelFunc.Invoke(key);
+                if (LabelFunc != null) text = LabelFunc.Invoke(key) ?? string.Empty;
 
                 if (string.IsNullOrEmpty(text) && EmptyTextFunc != null) 
                     text = EmptyTextFunc.Invoke();

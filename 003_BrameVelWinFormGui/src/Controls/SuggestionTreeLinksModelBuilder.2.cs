@@ -81,11 +81,9 @@ namespace BrameVel.WinFormGui.Controls
                 var text = key;
                 if (this.LabelFunc != null)
                 {
-                    text = this.LabelFunc(key);
+                    text = this.LabelFunc(key) ?? string.Empty;
                 }
 
-                // Label text is null or empty here when there is no EmptyTextFunc, and the Length
-                // check below then throws on null.
                 if (String.IsNullOrEmpty(text))
                 {
                     if (this.EmptyTextFunc != null)

@@ -87,7 +87,7 @@ namespace BrameVel.WinFormGui.Controls
 
                 string txt = kvp;
                 if (LabelFunc != null)
-                    txt = LabelFunc(kvp);
+                    txt = LabelFunc(kvp) ?? string.Empty;
 
                 // The label comes from the key, then from LabelFunc if one is set, then from
                 // EmptyTextFunc if the result is null or empty.
