@@ -18,6 +18,8 @@ namespace BrameVel.WinFormGui.Controls
 		private Aga.Controls.Tree.TreeModel model;
 		private SuggestionTreeLinksModelBuilder builder;
 		private BrameVel.WinFormGui.Controls.SuggTreeStuff.ITreeModelHandler<ISuggNodeLink> modelHandler;
+		private Font italicFont;
+		private Font italicBaseFont;
 
 		public bool ShowTopItemChars { get; set; }
 		public bool ShowTopItemWords { get; set; }
@@ -123,7 +125,12 @@ namespace BrameVel.WinFormGui.Controls
 			SuggNodeLink slink = e.Node.Tag as SuggNodeLink;
 			if(slink == null) return;
 			if(slink.IsDummy) {
-				e.Font = new Font( e.Font, System.Drawing.FontStyle.Italic );
+				if(italicFont == null || italicBaseFont != e.Font) {
+					if(italicFont != null) italicFont.Dispose();
+					italicBaseFont = e.Font;
+					italicFont = new Font( e.Font, System.Drawing.FontStyle.Italic );
+				}
+				e.Font = italicFont;
 				if(e.Node.IsSelected) return;
 				e.TextColor = Color.Gray;
 			}
@@ -692,6 +699,10 @@ namespace BrameVel.WinFormGui.Controls
 				components.Dispose();
 			}
 			controller.Dispose();
+			if(disposing && italicFont != null) {
+				italicFont.Dispose();
+				italicFont = null;
+			}
 			base.Dispose( disposing );
 		}
 		/// <summary>
