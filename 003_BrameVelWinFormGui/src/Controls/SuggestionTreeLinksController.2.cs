@@ -88,6 +88,8 @@ namespace BrameVel.WinFormGui.Controls
         public Func<string, string> LabelFunc = null;
 
         private System.Timers.Timer timer = null;
+        private readonly object timerLocker = new object();
+        private bool timerDisposed = false;
         private Func<bool> isSelectedFunc = null;
 
         public SuggestionTreeLinksController(ISuggestionTreeLinksView view)
@@ -99,13 +101,17 @@ namespace BrameVel.WinFormGui.Controls
 
         public void Dispose()
         {
-            if (timer != null)
+            lock (timerLocker)
             {
-                timer.Enabled = false;
-                timer.Stop();
-                timer.Close();
-                timer.Dispose();
-                timer = null;
+                timerDisposed = true;
+                if (timer != null)
+                {
+                    timer.Enabled = false;
+                    timer.Stop();
+                    timer.Close();
+                    timer.Dispose();
+                    timer = null;
+                }
             }
         }
 
@@ -222,24 +228,30 @@ namespace BrameVel.WinFormGui.Controls
 
             this.view.SetProgressBarToMaxValue();
 
-            if (this.timer == null)
+            lock (timerLocker)
             {
-                this.timer = new System.Timers.Timer();
-            }
-            else
-            {
-                this.timer.Stop();
-                this.timer.Enabled = false;
-                // The handler is removed before being added again so one tick never calls
-                // ElapsedOneLastTime twice.
-                this.timer.Elapsed -= new ElapsedEventHandler(timer_ElapsedOneLastTime);
-            }
+                if (!this.timerDisposed)
+                {
+                    if (this.timer == null)
+                    {
+                        this.timer = new System.Timers.Timer();
+                    }
+                    else
+                    {
+                        this.timer.Stop();
+                        this.timer.Enabled = false;
+                        // The handler is removed before being added again so one tick never calls
+                        // ElapsedOneLastTime twice.
+                        this.timer.Elapsed -= new ElapsedEventHandler(timer_ElapsedOneLastTime);
+                    }
 
-            this.timer.Interval = 1000d;
-            // One-shot tick one second after the build to let the view do its final refresh.
-            this.timer.AutoReset = false;
-            this.timer.Elapsed += new ElapsedEventHandler(timer_ElapsedOneLastTime);
-            this.timer.Enabled = true;
+                    this.timer.Interval = 1000d;
+                    // One-shot tick one second after the build to let the view do its final refresh.
+                    this.timer.AutoReset = false;
+                    this.timer.Elapsed += new ElapsedEventHandler(timer_ElapsedOneLastTime);
+                    this.timer.Enabled = true;
+                }
+            }
 
             OnDataIsReady(EventArgs.Empty);
         }
@@ -248,10 +260,13 @@ namespace BrameVel.WinFormGui.Controls
         {
             this.view.ElapsedOneLastTime();
 
-            if (this.timer != null)
+            lock (timerLocker)
             {
-                this.timer.Enabled = false;
-                this.timer.Stop();
+                if (this.timer != null)
+                {
+                    this.timer.Enabled = false;
+                    this.timer.Stop();
+                }
             }
         }
 

@@ -58,6 +58,8 @@ namespace BrameVel.WinFormGui.Controls
         /// it.
         /// </summary>
         System.Timers.Timer timer;
+        readonly object timerLocker = new object();
+        bool timerDisposed;
         object buildLocker = new object();
 
         /// <summary>
@@ -88,13 +90,17 @@ namespace BrameVel.WinFormGui.Controls
         /// </summary>
         public void Dispose()
         {
-            if (timer != null)
+            lock (timerLocker)
             {
-                timer.Enabled = false;
-                timer.Stop();
-                timer.Close();
-                timer.Dispose();
-                timer = null;
+                timerDisposed = true;
+                if (timer != null)
+                {
+                    timer.Enabled = false;
+                    timer.Stop();
+                    timer.Close();
+                    timer.Dispose();
+                    timer = null;
+                }
             }
             TheApp.Instance.PostLanguageChanged -= Instance_PostLanguageChanged;
         }
@@ -204,19 +210,25 @@ namespace BrameVel.WinFormGui.Controls
             view.PieChartVisibility(oldState);
             view.SetProgressBarToMaxValue();
 
-            // stop timer if it already exists
-            if (timer == null)
-                timer = new System.Timers.Timer();
-            else
+            lock (timerLocker)
             {
-                timer.Stop();
-                timer.Enabled = false;
-                timer.Elapsed -= timer_ElapsedOneLastTime;
+                if (!timerDisposed)
+                {
+                    // stop timer if it already exists
+                    if (timer == null)
+                        timer = new System.Timers.Timer();
+                    else
+                    {
+                        timer.Stop();
+                        timer.Enabled = false;
+                        timer.Elapsed -= timer_ElapsedOneLastTime;
+                    }
+                    timer.Interval = 1000;
+                    timer.AutoReset = false;
+                    timer.Elapsed += timer_ElapsedOneLastTime;
+                    timer.Enabled = true;
+                }
             }
-            timer.Interval = 1000;
-            timer.AutoReset = false;
-            timer.Elapsed += timer_ElapsedOneLastTime;
-            timer.Enabled = true;
 
             // Raised on the build thread, not on the thread that called PrepareDataMain.
             OnDataIsReady(EventArgs.Empty);
@@ -229,10 +241,13 @@ namespace BrameVel.WinFormGui.Controls
         void timer_ElapsedOneLastTime(object sender, ElapsedEventArgs e)
         {
             view.ElapsedOneLastTime();
-            if (timer != null)
+            lock (timerLocker)
             {
-                timer.Enabled = false;
-                timer.Stop();
+                if (timer != null)
+                {
+                    timer.Enabled = false;
+                    timer.Stop();
+                }
             }
         }
 
