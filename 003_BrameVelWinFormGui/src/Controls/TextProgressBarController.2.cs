@@ -92,6 +92,7 @@ namespace BrameVel.WinFormGui.Controls
                 SetMaximum(current);
             }
             currValue = current;
+            percentage = GetMaximum() > 0 ? (double)current / GetMaximum() : 0;
             view.SetValue(current);
         }
 

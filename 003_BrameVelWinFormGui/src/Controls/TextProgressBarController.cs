@@ -1,7 +1,7 @@
 /*
  * Tracks a progress value against a maximum, pushes it to a view and formats a status text from
- * it. Both Percentage and SetValue move the bar. However, the percent in BuildText always comes
- * from the last Percentage assignment, because SetValue leaves it unchanged.
+ * it. Both Percentage and SetValue move the bar. The percent in BuildText follows whichever of
+ * them was called last.
  */
 using System;
 using System.Globalization;
@@ -73,6 +73,7 @@ namespace BrameVel.WinFormGui.Controls {
             // of 100 makes the maximum 130.
             if (GetMaximum() < current) SetMaximum(current);
             currValue = current;
+            percentage = GetMaximum() > 0 ? (double)current / GetMaximum() : 0;
             view.SetValue(current);
         }
 
