@@ -90,19 +90,22 @@ namespace BrameVel.WinFormGui.Controls
                 sortableTable = new List<ValidationDescriptor>();
                 if (this.list != null)
                 {
-                    foreach (ValidationDescriptor item in this.list)
+                    lock (this.list)
                     {
-                        if (this.addErrors && item.Severity == ValidationDescriptor.SeverityType.Error)
+                        foreach (ValidationDescriptor item in this.list)
                         {
-                            sortableTable.Add(item);
-                        }
-                        else if (this.addWarnings && item.Severity == ValidationDescriptor.SeverityType.Warning)
-                        {
-                            sortableTable.Add(item);
-                        }
-                        else if (this.addInfo && item.Severity == ValidationDescriptor.SeverityType.Info)
-                        {
-                            sortableTable.Add(item);
+                            if (this.addErrors && item.Severity == ValidationDescriptor.SeverityType.Error)
+                            {
+                                sortableTable.Add(item);
+                            }
+                            else if (this.addWarnings && item.Severity == ValidationDescriptor.SeverityType.Warning)
+                            {
+                                sortableTable.Add(item);
+                            }
+                            else if (this.addInfo && item.Severity == ValidationDescriptor.SeverityType.Info)
+                            {
+                                sortableTable.Add(item);
+                            }
                         }
                     }
                 }
@@ -163,7 +166,7 @@ namespace BrameVel.WinFormGui.Controls
                 string contentType = page.ContentType;
                 // Only pages that returned HTML with a non-redirect OK-like status and a non-empty
                 // body get issue rows; every other page keeps the empty, disabled panel.
-                if (page.PageType != EnumPageType.AspNet && page.PageType != EnumPageType.NonHtml)
+                if (page.PageType != EnumPageType.AspNet && page.PageType != EnumPageType.Html)
                 {
                     return;
                 }
@@ -234,9 +237,11 @@ namespace BrameVel.WinFormGui.Controls
             string xml = this.pageHolder != null ? this.pageHolder.Html : null;
             // Validation runs on a background thread so large sitemaps do not block the UI;
             // IsBackground lets the process exit while it runs.
+            XmlValidatorHelper helper = this.xmlValidatorHelper;
+            Uri uri = this.sitemapUri;
             Thread thread = new Thread(() =>
             {
-                this.xmlValidatorHelper.Validate(xml, page, this.sitemapUri);
+                helper.Validate(xml, page, uri);
             });
             thread.IsBackground = true;
             // The worker gets the UI thread's cultures so its messages and number formatting match
