@@ -96,11 +96,14 @@ namespace BrameVel.WinFormGui.Controls {
             if (addErrors && addWarnings && addInfo) dataSource = list;
             else {
                 dataSource = new List<BrameVel.BL.ValidationDescriptor>();
-                if (list != null) {
-                    foreach (BrameVel.BL.ValidationDescriptor desc in list) {
-                        if (addErrors && desc.Severity == ValidationDescriptor.SeverityType.Error) dataSource.Add(desc);
-                        else if (addWarnings && desc.Severity == ValidationDescriptor.SeverityType.Warning) dataSource.Add(desc);
-                        else if (addInfo && desc.Severity == ValidationDescriptor.SeverityType.Information) dataSource.Add(desc);
+                List<BrameVel.BL.ValidationDescriptor> source = list;
+                if (source != null) {
+                    lock (source) {
+                        foreach (BrameVel.BL.ValidationDescriptor desc in source) {
+                            if (addErrors && desc.Severity == ValidationDescriptor.SeverityType.Error) dataSource.Add(desc);
+                            else if (addWarnings && desc.Severity == ValidationDescriptor.SeverityType.Warning) dataSource.Add(desc);
+                            else if (addInfo && desc.Severity == ValidationDescriptor.SeverityType.Information) dataSource.Add(desc);
+                        }
                     }
                 }
             }
@@ -184,7 +187,9 @@ namespace BrameVel.WinFormGui.Controls {
 
             // The thread runs in the background, so it never keeps the process alive. It carries
             // the caller's cultures, so culture-dependent formatting on it matches the UI thread.
-            Thread th = new Thread(() => xmlValidatorHelper.Validate(xml, page, sitemapUri));
+            XmlValidatorHelper helper = xmlValidatorHelper;
+            Uri uri = sitemapUri;
+            Thread th = new Thread(() => helper.Validate(xml, page, uri));
             th.IsBackground = true;
             th.CurrentCulture = System.Globalization.CultureInfo.CurrentCulture;
             th.CurrentUICulture = System.Globalization.CultureInfo.CurrentUICulture;
