@@ -119,6 +119,7 @@ namespace BrameVel.WinFormGui.Controls
             // Clearing first means a node given a new navigator loses any children loaded for the
             // old one.
             Nodes.Clear();
+            this.htmlNode = null;
             if (_navigator != null)
             {
                 txt = GetDisplayText();
