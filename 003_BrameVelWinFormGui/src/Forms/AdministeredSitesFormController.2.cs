@@ -164,12 +164,12 @@ namespace BrameVel.WinFormGui.Forms
 
         public void SaveVerificationFile()
         {
-            // Yields ".xml"; the dialog's default extension becomes "*.xml".
+            // Yields ".xml"; the dialog's default extension becomes "xml".
             string fileExt = Path.GetExtension("BrameVel.SiteAdm.xml");
             string fileName = null;
             using (SaveFileDialog sfd = new SaveFileDialog())
             {
-                sfd.DefaultExt = "*" + fileExt;
+                sfd.DefaultExt = fileExt.TrimStart('.');
                 sfd.Filter = Strings.DialogFilterSaveVerificationFile + "|BrameVel.SiteAdm.xml";
                 sfd.FileName = "BrameVel.SiteAdm.xml";
                 sfd.OverwritePrompt = true;

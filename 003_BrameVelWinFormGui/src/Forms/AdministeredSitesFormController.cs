@@ -220,7 +220,7 @@ namespace BrameVel.WinFormGui.Forms
 
             using (var sfd = new SaveFileDialog())
             {
-                sfd.DefaultExt = "*" + extension;
+                sfd.DefaultExt = extension.TrimStart('.');
                 sfd.Filter = Strings.DialogFilterSaveVerificationFile + "|" + "BrameVel.SiteAdm.xml";
                 sfd.FileName = "BrameVel.SiteAdm.xml";
                 sfd.OverwritePrompt = true;
