@@ -265,7 +265,7 @@ namespace BrameVel.WinFormGui.Forms
         {
             // Merge partial result with the urls already present in the grid
             var list = uriListResult.UrlList;
-            if (list == null || list.Count != 0)
+            if (list != null && list.Count != 0)
             {
                 var previousList = this.view.GetUrlList();
                 // The three dictionaries are handed to every merge so counts and duplicate
