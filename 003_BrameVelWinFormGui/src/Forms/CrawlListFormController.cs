@@ -264,7 +264,7 @@ namespace BrameVel.WinFormGui.Forms
         {
             // An empty import result goes to the warning branch; otherwise the new URLs are merged
             // with the current grid contents.
-            if (uriListResult.UrlList == null || uriListResult.UrlList.Count != 0)
+            if (uriListResult.UrlList != null && uriListResult.UrlList.Count != 0)
             {
                 IEnumerable<UrlDescriptor> oldList = this.view.GetUrlList();
                 UrlsMergeResults res = UrlsMergeResults.MergeLists(uriListResult, oldList, dicUrls, dicHosts, dicDomains);
