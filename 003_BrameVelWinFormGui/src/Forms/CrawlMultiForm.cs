@@ -138,7 +138,7 @@ namespace BrameVel.WinFormGui.Forms
 
             string url = comboAddress.Text;
 
-            if (String.IsNullOrEmpty(url))
+            if (String.IsNullOrEmpty(url.Trim()))
             {
                 this.errorProvider.SetError(comboAddress, null);
                 return;
