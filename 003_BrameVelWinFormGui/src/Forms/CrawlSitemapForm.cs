@@ -210,8 +210,9 @@ namespace BrameVel.WinFormGui.Forms
         this.errorProvider.SetIconPadding(this.txtSitemapUrl, -20);
         this.errorProvider.SetError(this.txtSitemapUrl, Strings.ValidationMessageInvalidUrl);
 
-        // On an invalid address the button's DialogResult becomes None and the method returns
-        // without calling Close; the icon gets the same placement as in the Validating handler.
+        // On an invalid address the form's and the button's DialogResult become None and the method
+        // returns without calling Close; the icon gets the same placement as in the Validating handler.
+        this.DialogResult = DialogResult.None;
         this.btnOK.DialogResult = DialogResult.None;
         return;
       }
@@ -219,6 +220,7 @@ namespace BrameVel.WinFormGui.Forms
       // Restores OK, which an earlier invalid attempt may have set to None, then closes the
       // dialog.
       this.btnOK.DialogResult = DialogResult.OK;
+      this.DialogResult = DialogResult.OK;
       this.Close();
     }
 
