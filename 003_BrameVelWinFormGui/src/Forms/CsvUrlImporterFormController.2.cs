@@ -57,17 +57,17 @@ namespace BrameVel.WinFormGui.Forms
 
         /// <summary>
         /// Reads the file with the given format and fills the grid. IO and access errors are shown
-        /// as a message box rather than thrown. If no rows are available, the grid is left as it
-        /// was.
+        /// as a message box rather than thrown; the grid is then left empty.
         /// </summary>
         private void ProcessAndDisplayCsvFile(LinksCsvDescriptor csvDescriptor)
         {
             string filepath = FilePath;
+            csvRows = null;
 
             try
             {
                 // The result is kept in the field, so CsvRows exposes the rows of the last
-                // successful read to the caller.
+                // read to the caller, or null when that read failed.
                 csvRows = UrlImporter.GetRowsOfCsvFile(filepath, csvDescriptor);
             }
             catch (IOException ex)
@@ -80,9 +80,6 @@ namespace BrameVel.WinFormGui.Forms
                 string message = string.Format(CultureInfo.CurrentCulture, Strings.MessageErrorOccurredMask, ex.Message);
                 view.ShowErrorMessageBox(Strings.MessageTitleError, message);
             }
-
-            if (csvRows == null)
-                return;
 
             // Clears the row count and the grid before refilling, so a failed or empty read leaves
             // an empty preview.
@@ -246,7 +243,7 @@ namespace BrameVel.WinFormGui.Forms
         private ICsvUrlImporterFormView view;
 
         /// <summary>
-        /// Holds the rows of the last successful read. It stays null until a file has been read.
+        /// Holds the rows of the last read. It is null until a file has been read or after a failed read.
         /// </summary>
         private List<CsvRow> csvRows = null;
 
