@@ -62,6 +62,7 @@ namespace BrameVel.WinFormGui.Forms
         private void ProcessAndDisplayCsvFile(LinksCsvDescriptor csvDescriptor)
         {
             string filepath = FilePath;
+            int version = ++displayVersion;
             csvRows = null;
 
             try
@@ -90,6 +91,8 @@ namespace BrameVel.WinFormGui.Forms
             // Pumps pending window messages so the cleared grid repaints before the slower column
             // and row work starts.
             Application.DoEvents();
+            if (version != displayVersion)
+                return;
 
             if (csvRows == null || csvRows.Count == 0)
                 return;
@@ -252,6 +255,7 @@ namespace BrameVel.WinFormGui.Forms
         /// the chosen format.
         /// </summary>
         private bool processEvents = false;
+        private int displayVersion;
         #endregion // Data
         #endregion // Non-public members
     }

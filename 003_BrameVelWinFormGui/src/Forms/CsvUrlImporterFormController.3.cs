@@ -25,6 +25,7 @@ namespace BrameVel.WinFormGui.Forms
         /// preview the file without overwriting CsvDescriptor.
         /// </summary>
         private bool processEvents;
+        private int displayVersion;
 
         public CsvUrlImporterFormController(ICsvUrlImporterFormView view)
         {
@@ -70,19 +71,22 @@ namespace BrameVel.WinFormGui.Forms
         {
             // Get rows
             string localFilePath=FilePath;
-            // Only IO and access errors are caught and shown; csvRows then keeps the rows from the
-            // previous successful read, so the earlier file is previewed again.
+            int version = ++displayVersion;
+            // Only IO and access errors are caught and shown; csvRows is then left empty, so the
+            // grid and the row count are cleared.
             try
             {
                 csvRows = UrlImporter.GetRowsOfCsvFile(localFilePath, csvDescriptor);
             }
             catch (System.IO.IOException e)
             {
+                csvRows = new List<CsvRow>();
                 string message = String.Format(CultureInfo.CurrentCulture, Strings.MessageErrorOccurredMask, e.Message);
                 view.ShowErrorMessageBox(Strings.MessageTitleError, message);
             }
             catch (UnauthorizedAccessException e)
             {
+                csvRows = new List<CsvRow>();
                 string message = String.Format(CultureInfo.CurrentCulture, Strings.MessageErrorOccurredMask, e.Message);
                 view.ShowErrorMessageBox(Strings.MessageTitleError, message);
             }
@@ -96,6 +100,8 @@ namespace BrameVel.WinFormGui.Forms
             // Lets the cleared grid repaint before a slow fill; this can also run queued UI
             // events, including a new selection.
             Application.DoEvents();
+            if (version != displayVersion)
+                return;
             if (csvRows == null  ||  csvRows.Count == 0)
                 return;
 
