@@ -969,6 +969,13 @@ namespace BrameVel.WinFormGui.Forms
                     this.emptyGridC2A.Dispose();
                     this.emptyGridC2A = null;
                 }
+
+                if (this.emptyListBoxC2A != null)
+                {
+                    this.emptyListBoxC2A.AddTheFirstItem -= EmptyListBoxExpressionsC2A_AddTheFirstItem;
+                    this.emptyListBoxC2A.Dispose();
+                    this.emptyListBoxC2A = null;
+                }
             }
             base.Dispose(disposing);
         }

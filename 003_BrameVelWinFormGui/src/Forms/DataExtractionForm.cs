@@ -1159,7 +1159,7 @@ namespace BrameVel.WinFormGui.Forms
         private ToolStripMenuItem tsmiNewFromExisting;
 
         /// <summary>
-        /// Only when disposing: the grid overlay handler is detached before that overlay is
+        /// Only when disposing: each overlay handler is detached before that overlay is
         /// disposed and its field is nulled, then the base class disposes last.
         /// </summary>
         protected override void Dispose(bool disposing)
@@ -1175,6 +1175,12 @@ namespace BrameVel.WinFormGui.Forms
                     emptyGridC2A.AddTheFirstItem -= EmptySessionsGridC2A_AddTheFirstItem;
                     emptyGridC2A.Dispose();
                     emptyGridC2A = null;
+                }
+                if (emptyListBoxC2A != null)
+                {
+                    emptyListBoxC2A.AddTheFirstItem -= EmptyListBoxExpressionsC2A_AddTheFirstItem;
+                    emptyListBoxC2A.Dispose();
+                    emptyListBoxC2A = null;
                 }
             }
             base.Dispose(disposing);

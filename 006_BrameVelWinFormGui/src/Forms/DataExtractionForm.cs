@@ -1384,13 +1384,17 @@ namespace BrameVel.WinFormGui.Forms
                 {
                     components.Dispose();
                 }
-                // Only the grid wrapper is unhooked and disposed here; the list box wrapper is
-                // left as it is.
                 if (emptyGridC2A != null) 
                 { 
                     emptyGridC2A.AddTheFirstItem -= this.EmptySessionsGridC2A_AddTheFirstItem;
                     emptyGridC2A.Dispose();
                     emptyGridC2A = null;
+                }
+                if (emptyListBoxC2A != null)
+                {
+                    emptyListBoxC2A.AddTheFirstItem -= this.EmptyListBoxExpressionsC2A_AddTheFirstItem;
+                    emptyListBoxC2A.Dispose();
+                    emptyListBoxC2A = null;
                 }
             }
             base.Dispose(disposing);
