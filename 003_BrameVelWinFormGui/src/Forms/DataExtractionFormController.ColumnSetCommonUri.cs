@@ -218,10 +218,10 @@ namespace BrameVel.WinFormGui.Forms {
         public event EventHandler<CrawlCountsEventArgs> CountsComputed;
         protected void OnCountsComputed(CrawlCountsEventArgs e) {
             EventHandler<CrawlCountsEventArgs> Handler = CountsComputed;
-            // BeginInvoke runs the handlers asynchronously, so the caller does not wait for them
-            // and they run off the UI thread.
+            // The handlers are queued to the thread pool and run asynchronously, so the caller
+            // does not wait for them and they run off the UI thread.
             if (Handler != null)
-                Handler.BeginInvoke(this, e, null, null);
+                System.Threading.ThreadPool.QueueUserWorkItem(state => Handler(this, e));
         }
 
     }

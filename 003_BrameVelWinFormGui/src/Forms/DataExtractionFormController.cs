@@ -936,9 +936,9 @@ namespace BrameVel.WinFormGui.Forms
         protected void OnCountsComputed(CrawlCountsEventArgs e)
         {
             EventHandler<CrawlCountsEventArgs> handler = CountsComputed;
-            // BeginInvoke runs the handlers asynchronously on a thread-pool thread, so subscribers
-            // cannot assume the UI thread and exceptions are not seen here.
-            if (handler != null) handler.BeginInvoke(this, e, null, null);
+            // The handlers are queued to the thread pool, so subscribers cannot assume the UI
+            // thread and exceptions are not seen here.
+            if (handler != null) System.Threading.ThreadPool.QueueUserWorkItem(state => handler(this, e));
         }
 
         #region Column management
