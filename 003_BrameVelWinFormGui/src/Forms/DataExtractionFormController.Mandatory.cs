@@ -199,7 +199,7 @@ namespace BrameVel.WinFormGui.Forms {
             }
             // Names may not contain three underscores in a row, the sequence that begins the
             // ___Snippets member read in OnShowInSomewhere.
-            if (expression.Name.IndexOf("___") > -1) {
+            if (expression.Name != null && expression.Name.IndexOf("___") > -1) {
                 SetSelectedExpression(expression, true);
                 view.SetTxtExpressionNameErrorProvider(
                     Strings.MessageTooManyUnderscores);

@@ -159,7 +159,7 @@ namespace BrameVel.WinFormGui.Forms
 
             // A triple underscore is rejected in names; the row snippet property is looked up
             // under the "___Snippets" name, so column names must not contain that pattern.
-            if (expression.Name.IndexOf("___") > -1)
+            if (expression.Name != null && expression.Name.IndexOf("___") > -1)
             {
                 SetSelectedExpression(expression);
                 view.SetTxtExpressionNameErrorProvider(Strings.MessageTooManyUnderscores);

@@ -238,7 +238,7 @@ namespace BrameVel.WinFormGui.Forms
                 }
                 // A triple underscore is not allowed in names, because the results row keeps its
                 // internal members under names such as "___Snippets" and "___Page".
-                if (expression.Name.IndexOf("___") > -1)
+                if (expression.Name != null && expression.Name.IndexOf("___") > -1)
                 {
                     this.SetSelectedExpression(expression);
                     columnErrorProvider.SetIconPadding(this.txtExpressionName, -20);
