@@ -217,11 +217,10 @@ namespace BrameVel.WinFormGui.Forms {
             //XPATH CHECK END
 
             IEnumerable<Expression> expressions = view.GetExpressions(expression);
-            // Only the first expression the view returns for this one is compared; if it is a
-            // different object, the column name is taken.
-            var expressionWithSameName = expressions.FirstOrDefault();
-            if (expressionWithSameName != null
-                && expressionWithSameName != expression) {
+            // Any expression the view returns for this one that is a different object means the
+            // column name is taken.
+            var expressionWithSameName = expressions.FirstOrDefault(x => x != expression);
+            if (expressionWithSameName != null) {
                 SetSelectedExpression(expression, true);
                 view.SetTxtExpressionNameErrorProvider(Strings.ColumnAlreadyExists);
                 retVal = true;

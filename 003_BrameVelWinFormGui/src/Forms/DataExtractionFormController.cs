@@ -180,8 +180,8 @@ namespace BrameVel.WinFormGui.Forms
             IEnumerable<Expression> expressions = view.GetExpressions(expression);
             // The view returns expressions matching this one's name; a match that is a different
             // instance is a duplicate column name, while finding the expression itself is fine.
-            Expression alreadyExists = expressions.FirstOrDefault();
-            if (alreadyExists != null && !ReferenceEquals(alreadyExists, expression))
+            Expression alreadyExists = expressions.FirstOrDefault(x => !ReferenceEquals(x, expression));
+            if (alreadyExists != null)
             {
                 SetSelectedExpression(expression);
                 view.SetTxtExpressionNameErrorProvider(Strings.ColumnAlreadyExists);
