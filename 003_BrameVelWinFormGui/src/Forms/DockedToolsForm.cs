@@ -165,6 +165,9 @@ namespace BrameVel.WinFormGui.Forms
             // Drops the title-sync handler that the Load handler attached to the content.
             if (this.dockContent != null)
                 this.dockContent.TextChanged -= new EventHandler(dockContent_TextChanged);
+
+            TheApp.Instance.Shots.ScreenShot -=
+                new EventHandler<ItemEventArgs<PageScreenshot>>(Shots_ScreenShot);
         }
 
         /// <summary>
