@@ -312,8 +312,8 @@ namespace BrameVel.WinFormGui.Forms
       using (CustomFilterPicker picker = new CustomFilterPicker())
       {
         picker.SetCustomFilters(customFilters);
-        if (selectedCustomFilter != null)
-          picker.SetSelectedCustomFilter(selectedCustomFilter);
+        if (controller.selectedCustomFilter != null)
+          picker.SetSelectedCustomFilter(controller.selectedCustomFilter);
 
         DialogResult dr = picker.ShowDialog(this);
         if (dr == System.Windows.Forms.DialogResult.OK)

@@ -342,8 +342,8 @@ namespace BrameVel.WinFormGui.Forms
 			using (CustomFilterPicker dlg = new CustomFilterPicker())
 			{
 				dlg.SetCustomFilters(this.customFilters);
-				if (selectedCustomFilter != null)
-					dlg.SetSelectedCustomFilter(selectedCustomFilter);
+				if (this.controller.selectedCustomFilter != null)
+					dlg.SetSelectedCustomFilter(this.controller.selectedCustomFilter);
 
 
 				DialogResult dr = dlg.ShowDialog(this);
