@@ -199,9 +199,12 @@ namespace BrameVel.WinFormGui.Forms
 
 			// Rows are copied one by one and pointed at the new filter, so the clone shares no row
 			// objects with its source.
-			foreach (var expressionRow in toBeCloned.ExpressionList)
+			if (toBeCloned.ExpressionList != null)
 			{
-				cf.ExpressionList.Add(CloneExpressionRow(cf, expressionRow));
+				foreach (var expressionRow in toBeCloned.ExpressionList)
+				{
+					cf.ExpressionList.Add(CloneExpressionRow(cf, expressionRow));
+				}
 			}
 
 			return cf;

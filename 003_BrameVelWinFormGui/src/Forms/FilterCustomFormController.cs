@@ -245,8 +245,7 @@ namespace BrameVel.WinFormGui.Forms
 
         /// <summary>
         /// Builds a new filter with a fresh name and the source's description and IsAnd, plus a new
-        /// copy of every expression row. The source's ExpressionList must be non-null, since it is
-        /// enumerated directly.
+        /// copy of every expression row; a source with a null ExpressionList gives an empty list.
         /// </summary>
         private CustomFilter CloneCustomFilter(CustomFilter toBeCloned)
         {
@@ -260,9 +259,12 @@ namespace BrameVel.WinFormGui.Forms
                 ExpressionList = new List<ExpressionRow>()
             };
 
-            foreach (var expressionRow in toBeCloned.ExpressionList)
+            if (toBeCloned.ExpressionList != null)
             {
-                clone.ExpressionList.Add(CloneExpressionRow(clone, expressionRow));
+                foreach (var expressionRow in toBeCloned.ExpressionList)
+                {
+                    clone.ExpressionList.Add(CloneExpressionRow(clone, expressionRow));
+                }
             }
             return clone;
         }

@@ -388,9 +388,12 @@ namespace BrameVel.WinFormGui.Forms
 
             // Row fields are assigned one by one, so a row value that is a reference object is
             // shared with the source row.
-            foreach(var e in toBeCloned.ExpressionList)
+            if (toBeCloned.ExpressionList != null)
             {
-                newCloned.ExpressionList.Add(CloneExpressionRow(newCloned, e));
+                foreach(var e in toBeCloned.ExpressionList)
+                {
+                    newCloned.ExpressionList.Add(CloneExpressionRow(newCloned, e));
+                }
             }
             return newCloned;
         }
