@@ -278,7 +278,7 @@ namespace BrameVel.WinFormGui.Forms
 				if (customFilters == null) return;
 				customFilters.RestoreItem(selectedCustomFilterIndex, selectedCustomFilter);
 			}
-			SetSelectedCustomFilter(selectedCustomFilter);
+			SetSelectedCustomFilter(selectedCustomFilter, selectedCustomFilterIndex);
 		}
 
 		public void SetDirty(bool isDirty)

@@ -333,7 +333,7 @@ namespace BrameVel.WinFormGui.Forms
 
             //Pick a filter
              CustomFilter filter; int filterIndex;
-            view.ShowCustomFilterPicker(out filter, out  filterIndex);
+            if (!view.ShowCustomFilterPicker(out filter, out  filterIndex)) return;
 
             view.ProcessEvents = false;
 
@@ -389,7 +389,7 @@ namespace BrameVel.WinFormGui.Forms
 
             }
             // Rebinds the same filter object so that the view reflects it again.
-            SetSelectedCustomFilter(selectedCustomFilter, -1);
+            SetSelectedCustomFilter(selectedCustomFilter, selectedCustomFilterIndex);
         }
 
         /// <summary>

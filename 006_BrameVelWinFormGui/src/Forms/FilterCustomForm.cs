@@ -487,7 +487,7 @@ namespace BrameVel.WinFormGui.Forms
             }
             // Rebinding reloads the controls from the entity so that they show the restored
             // values.
-            SetSelectedCustomFilter(selectedCustomFilter);
+            SetSelectedCustomFilter(selectedCustomFilter, selectedCustomFilterIndex);
         }
 
         private void SetDirty(bool isDirty)
