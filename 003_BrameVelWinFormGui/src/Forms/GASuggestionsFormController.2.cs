@@ -112,10 +112,8 @@ namespace BrameVel.WinFormGui.Forms
 			var handler = this.CountsComputed;
 			if(handler != null)
 			{
-				// BeginInvoke queues each subscriber on a thread-pool thread, so handlers run off
-				// the UI thread and after this method returns; with more than one subscriber
-				// attached, BeginInvoke on the multicast delegate throws.
-				handler.BeginInvoke(this, e, null, null);
+				// The handlers run synchronously on the caller's thread, one after another.
+				handler(this, e);
 			}
 		}
 

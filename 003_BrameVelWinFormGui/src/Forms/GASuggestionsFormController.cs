@@ -198,13 +198,13 @@ namespace BrameVel.WinFormGui.Forms
         public new event EventHandler<CrawlCountsEventArgs> CountsComputed;
 
         /// <summary>
-        /// BeginInvoke runs the handlers asynchronously on a thread-pool thread and returns at
-        /// once; handlers that touch controls must marshal back to the UI thread.
+        /// Runs the handlers synchronously on the caller's thread and returns when all have run.
         /// </summary>
         protected void OnCountsComputed(CrawlCountsEventArgs e)
         {
-            if (this.CountsComputed != null)
-                this.CountsComputed.BeginInvoke(this, e, null, null);
+            var handler = this.CountsComputed;
+            if (handler != null)
+                handler(this, e);
         }
 
         public bool ShouldIBeActivated(object parameter)
@@ -455,7 +455,7 @@ namespace BrameVel.WinFormGui.Forms
         public event EventHandler<CrawledPageListEventArgs> BotPageFound;
 
         /// <summary>
-        /// Raised synchronously on the caller's thread, unlike CountsComputed.
+        /// Raised synchronously on the caller's thread, like CountsComputed.
         /// </summary>
         protected void OnRobotsTxtsFound(CrawledPageListEventArgs e)
         {
