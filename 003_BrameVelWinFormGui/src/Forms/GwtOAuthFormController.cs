@@ -146,7 +146,7 @@ namespace BrameVel.WinFormGui.Forms
                 TheApp.Instance.AppState.Save();
 
             }
-            return tokHolder;
+            return auth_code != null ? tokHolder : null;
         }
         /// <summary>
         /// Any failure is turned into null so the token is still saved without user details.
