@@ -129,6 +129,7 @@ namespace BrameVel.WinFormGui.Forms
         private void BuildReportList()
         {
             // Each report gets a factory for its tab page, keyed by its report kind.
+            reports.Clear();
             Func<HtmlSuggEnum, ITabPageAdapter> ftwa = view.GetTabWrapper;
             reports.Add(new RepDescr<HtmlSuggEnum>(HtmlSuggEnum.MissingTitle, ftwa, EnumAlertLevel.Problem, htmlSugg.PagesMissingTitle)
             {

@@ -138,6 +138,7 @@ namespace BrameVel.WinFormGui.Forms
 			// title-characters histogram, and short and long descriptions share the
 			// description-characters histogram. Must run after PrepareData, because it reads
 			// htmlSugg.
+			reports.Clear();
 			Func<HtmlSuggEnum, ITabPageAdapter> funcForTabWrapper = view.GetTabWrapper;
 
 			reports.Add(new RepDescr<HtmlSuggEnum>(HtmlSuggEnum.MissingTitle, funcForTabWrapper, EnumAlertLevel.Info, htmlSugg.PagesMissingTitle)
