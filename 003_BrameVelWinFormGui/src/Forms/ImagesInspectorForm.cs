@@ -427,6 +427,7 @@ namespace BrameVel.WinFormGui.Forms
             if (this.IsDisposed)
                 return;
             bool oldProcEvents = processEvents;
+            processEvents = false;
             var oldSelectedWhat = LocalizedEnumComboHelper.GetSelectedValue<ImgsFilterEnum>(this.tsCmbShowWhat.ComboBox);
             LocalizedEnumComboHelper.SetDataSource<ImgsFilterEnum>(this.tsCmbShowWhat.ComboBox);
             LocalizedEnumComboHelper.PreservePreviousLocalizedPropertyValue<ImgsFilterEnum>(this.tsCmbShowWhat.ComboBox, oldSelectedWhat);
