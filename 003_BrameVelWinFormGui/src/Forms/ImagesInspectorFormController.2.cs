@@ -228,7 +228,9 @@ namespace BrameVel.WinFormGui.Forms
         void imgFinder_PercentageChanged(object sender, ImageFinderProgressionEventArgs e)
         {
             Processing_PercentageChanged(sender, e);
-            view.SetImgsCountText(e.ImgTagsFoundCount.ToString());
+            var currentView = view;
+            if (currentView == null) return; //closed behind our back
+            currentView.SetImgsCountText(e.ImgTagsFoundCount.ToString());
         }
 
         public void Abort()

@@ -355,7 +355,9 @@ namespace BrameVel.WinFormGui.Forms
             // Progress goes to the shared percentage handler, and the image counter is updated
             // live with the tags found so far.
             Processing_PercentageChanged(sender, e);
-            this.view.SetImgsCountText(e.ImgTagsFoundCount.ToString());
+            var currentView = this.view;
+            if (currentView == null) return; //closed behind our back
+            currentView.SetImgsCountText(e.ImgTagsFoundCount.ToString());
         }
 
         public void Abort()
