@@ -117,7 +117,8 @@ namespace BrameVel.WinFormGui.Forms
                 // BeginInvoke on the delegate runs the handlers asynchronously on a thread-pool
                 // thread, so this method returns at once. Handlers must not assume they run on the
                 // UI thread.
-                tmp.BeginInvoke(this, e, null, null);
+                foreach (EventHandler<ItemEventArgs<CrawlingSession>> h in tmp.GetInvocationList())
+                    h.BeginInvoke(this, e, null, null);
             }
         }
 
@@ -131,7 +132,8 @@ namespace BrameVel.WinFormGui.Forms
             {
                 // Handlers run asynchronously on a thread-pool thread, as with SessionChanged. Any
                 // handler that touches controls has to marshal back to the UI thread itself.
-                tmp.BeginInvoke(this, e, null, null);
+                foreach (EventHandler<CrawlCountsEventArgs> h in tmp.GetInvocationList())
+                    h.BeginInvoke(this, e, null, null);
             }
         }
 
@@ -502,6 +504,11 @@ intSugg.NonMatchingLanguageDirectives)
             }
             if (view.Aborted)
             {
+                return;
+            }
+            if (intSugg == null)
+            {
+                base.LoadUIOnDataReady();
                 return;
             }
             // BuildReportList reads the results held by intSugg, so it may only run after
