@@ -200,7 +200,8 @@ namespace BrameVel.WinFormGui.Forms
         protected void OnCountsComputed(CrawlCountsEventArgs e)
         {
             var ev = CountsComputed;
-            if (ev != null) ev.BeginInvoke(this, e, null, null);
+            if (ev != null)
+                foreach (EventHandler<CrawlCountsEventArgs> h in ev.GetInvocationList()) h.BeginInvoke(this, e, null, null);
         }
 
         /// <summary>
@@ -490,6 +491,7 @@ namespace BrameVel.WinFormGui.Forms
             // processing was aborted; CloseForm sets view to null, which also ends here.
             if (view == null || view.IsFormDisposed) return;
             if (view.Aborted) return;
+            if (intSugg == null) return;
 
             BuildReportList();
 
