@@ -428,7 +428,7 @@ namespace BrameVel.WinFormGui.Forms
         {
             if (emptyGridC2A != null)
             {
-                emptyGridC2A.LabelMessage = Strings.LinksInspectorEmptyResultSet;
+                emptyGridC2A.LabelMessage = text;
             }
         }
 
@@ -455,7 +455,7 @@ namespace BrameVel.WinFormGui.Forms
             {
                 // Total number of found links, passed to each tree as the denominator for its
                 // shares.
-                int total = linkFinder.LinksFound.Count;
+                int total = (linkFinder.LinksFound == null) ? 0 : linkFinder.LinksFound.Count;
 
                 suggTreeLinksByRootDomain.SetDictionary(linkFinder.DistributionByRootDomain.RawDictionary, total);
                 suggTreeLinksByHostName.SetDictionary(linkFinder.DistributionByHostName.RawDictionary, total);
@@ -1175,6 +1175,8 @@ namespace BrameVel.WinFormGui.Forms
         {
             if (disposing)
             {
+                TheApp.Instance.LanguageChanged -= AppLanguageChanged;
+
                 if (components != null)
                 {
                     components.Dispose();

@@ -813,7 +813,7 @@ namespace BrameVel.WinFormGui.Forms
                 }
             }
 
-            int LinksFoundCnt = linkFinder.LinksFound.Count;
+            int LinksFoundCnt = linkFinder.LinksFound != null ? linkFinder.LinksFound.Count : 0;
 
             // Each tree gets its raw grouping dictionary plus the total link count, so a group's
             // share can be set against all links found.

@@ -15,6 +15,8 @@ namespace BrameVel.WinFormGui.Forms
         {
             if (disposing)
             {
+                ObjectModel.TheApp.Instance.LanguageChanged -= AppLanguageChanged;
+
                 if (components != null)
                 {
                     components.Dispose();

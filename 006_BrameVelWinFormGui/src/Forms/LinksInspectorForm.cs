@@ -631,7 +631,7 @@ namespace BrameVel.WinFormGui.Forms
 
                         // Every tree gets the same total link count, so its percentages are
                         // relative to all links found, not to its own group.
-                        int total = linkFinder.LinksFound.Count;
+                        int total = linkFinder.LinksFound != null ? linkFinder.LinksFound.Count : 0;
                         suggTreeLinksByRootDomain.SetDictionary(linkFinder.DistributionByRootDomain.RawDictionary, total);
                         suggTreeLinksByHostName.SetDictionary(linkFinder.DistributionByHostName.RawDictionary, total);
                         suggTreeLinksByAnchorText.SetDictionary(linkFinder.DistributionByAnchorText.RawDictionary, total);
