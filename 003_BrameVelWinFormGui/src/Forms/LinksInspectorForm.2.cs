@@ -276,6 +276,7 @@ namespace BrameVel.WinFormGui.Forms
             }
 
             bool oldProcessEvents = processEvents;
+            processEvents = false;
 
             // Rebinding to the localized enum list resets the selection, so the enum value is read
             // first and reselected by value afterwards.

@@ -604,6 +604,7 @@ namespace BrameVel.WinFormGui.Forms
 
             //preserve select match types            
             var tmp = processEvents;
+            processEvents = false;
             var matchType = GetSelectedMatchType();
             // Rebinding the data source replaces the localized items and loses the selection, so
             // the enum value read just before is selected again afterwards.

@@ -381,6 +381,7 @@ namespace BrameVel.WinFormGui.Forms
             
             // A - UrlMatchTypeCombo
             bool pe = processEvents;
+            processEvents = false;
             // The selection is read as an enum value before the data source is rebuilt, because
             // the localized text changes with the language.
             var oldMatchType = LocalizedEnumComboHelper.GetSelectedValue<EnumMatchType>(cmbUrlMatchType);
