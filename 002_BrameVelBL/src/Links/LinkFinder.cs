@@ -527,10 +527,12 @@ namespace BrameVel.BL.Links
                 case LinksFilterEnum.RedirectChains: return descr.IsRedirected.HasValue && descr.IsRedirected.Value;
                 // The target must be exactly "_blank" (case-sensitive), with neither NoOpener nor
                 // NoReferrer set. The destination must also be accepted by an exclude-domain
-                // strategy built from the source page's URI.
+                // strategy built from the source page's URI; a link with no source page is not
+                // flagged.
                 case LinksFilterEnum.UnsafeBlank: return descr.Target == "_blank"
                      && !descr.NoOpener && !descr.NoReferrer
                      && descr.Url != null
+                     && descr.SourcePage != null
                      && new LinkMatchStrategyExcludeDomain(descr.SourcePage.GetPageFullUri()).Matches(descr.Url);
             }
             // Any filter value not handled above matches nothing.

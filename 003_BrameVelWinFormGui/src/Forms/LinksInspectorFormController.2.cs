@@ -847,11 +847,11 @@ namespace BrameVel.WinFormGui.Forms
 
                 case LinksFilterEnum.UnsafeBlank:
                     // Flags target="_blank" links with neither noopener nor noreferrer that point
-                    // off the source page's domain. The source page must be set, or this line
-                    // throws.
+                    // off the source page's domain. Links with no source page are not flagged.
                     return descr.Target == "_blank"
                         && !descr.NoOpener && !descr.NoReferrer
                         && descr.Url != null
+                        && descr.SourcePage != null
                         && new LinkMatchStrategyExcludeDomain(descr.SourcePage.GetPageFullUri()).Matches(descr.Url);
                 default:
                     return false;
