@@ -359,7 +359,7 @@ namespace BrameVel.WinFormGui.Forms
             {
                 this.options = linkInspectorStartData.Options;
                 this.view.PreservePreviousLocalizedPropertyValue(linkInspectorStartData.Options.MatchType);
-                this.view.UrlToMatchText = linkInspectorStartData.Options.UrlToMatch.ToString();
+                this.view.UrlToMatchText = linkInspectorStartData.Options.UrlToMatch?.ToString() ?? string.Empty;
                 this.view.EnableDisableComputeButton(false);
                 this.autoStart = true;
             }
@@ -514,8 +514,7 @@ namespace BrameVel.WinFormGui.Forms
             if (!this.clicked)
             {
                 string filterText = null;
-                // Raised with BeginInvoke, so subscribers run on a thread-pool thread, not on the
-                // UI thread; see OnCountsComputed.
+                // Raised synchronously on the UI thread; see OnCountsComputed.
                 this.OnCountsComputed(new CrawlCountsEventArgs
                 {
                     Items = this.totItems,
@@ -752,10 +751,9 @@ namespace BrameVel.WinFormGui.Forms
         protected void OnCountsComputed(CrawlCountsEventArgs e)
         {
             EventHandler<CrawlCountsEventArgs> handler = this.CountsComputed;
-            // BeginInvoke on a multicast delegate throws when more than one handler is attached,
-            // so this event supports a single subscriber.
+            // The handlers run synchronously on the calling thread, one after another.
             if (handler != null)
-                handler.BeginInvoke(this, e, null, null);
+                handler(this, e);
         }
 
         public bool Validating()

@@ -446,7 +446,7 @@ namespace BrameVel.WinFormGui.Forms
             {
                 this.options = sdata.Options;
                 view.PreservePreviousLocalizedPropertyValue(sdata.Options.MatchType);
-                view.UrlToMatchText = sdata.Options.UrlToMatch.ToString();
+                view.UrlToMatchText = sdata.Options.UrlToMatch?.ToString() ?? string.Empty;
                 view.EnableDisableComputeButton(false);
                 this.autoStart = true;
             }
@@ -945,9 +945,8 @@ namespace BrameVel.WinFormGui.Forms
             var handler = this.CountsComputed;
             if (handler != null)
             {
-                // BeginInvoke runs the handlers asynchronously on a thread-pool thread and returns
-                // at once, so subscribers run off the calling thread.
-                handler.BeginInvoke(this, e, null, null);
+                // The handlers run synchronously on the calling thread, one after another.
+                handler(this, e);
             }
         }
         #endregion
