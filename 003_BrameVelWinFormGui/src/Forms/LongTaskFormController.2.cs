@@ -13,6 +13,8 @@ namespace BrameVel.WinFormGui.Forms
 		private readonly ILongTaskFormView view;
 		private Thread thread;
 		private bool aborted;
+		private bool completed;
+		private readonly object sync = new object();
 
 		public LongTaskFormController(ILongTaskFormView view)
 		{
@@ -70,6 +72,14 @@ namespace BrameVel.WinFormGui.Forms
 			{
 				// Unsubscribing at 100 means Complete runs only once, even if the emitter reports
 				// 100 again.
+				lock (this.sync)
+				{
+					if (this.aborted)
+					{
+						return;
+					}
+					this.completed = true;
+				}
 				this.progressEmitter.PercentageChanged -= new EventHandler<ProgressionEventArgs>(this.progressEmitter_PercentageChanged);
 				view.Complete();
 			}
@@ -77,7 +87,14 @@ namespace BrameVel.WinFormGui.Forms
 
 		public void Abort()
 		{
-			this.aborted = true;
+			lock (this.sync)
+			{
+				if (this.completed)
+				{
+					return;
+				}
+				this.aborted = true;
+			}
 
 			if (this.progressEmitter != null)
 			{
