@@ -2,7 +2,8 @@
  * Runs a job on its own thread and passes its reported progress to a view. OnFormLoad subscribes
  * to the emitter before it starts the action, so no early report is missed; both properties must
  * be set before that call. Reaching 100 percent unsubscribes and completes the view. Abort
- * silences late reports, passes the abort on to the emitter and terminates the view.
+ * silences late reports, passes the abort on to the emitter and terminates the view; after Complete
+ * it does nothing.
  */
 using System;
 using System.Threading;
@@ -13,6 +14,8 @@ namespace BrameVel.WinFormGui.Forms {
       private readonly ILongTaskFormView view;
       private Thread thread = null;
       private bool aborted = false;
+      private bool completed = false;
+      private readonly object syncRoot = new object();
 
       public LongTaskFormController(ILongTaskFormView view) {
          this.view = view;
@@ -47,13 +50,22 @@ namespace BrameVel.WinFormGui.Forms {
             percentage = 100;
          view.UpdateProgress(percentage);
          if(percentage == 100) {
+            // Only the flags are locked: the view calls wait for the UI thread, which may be
+            // waiting for the lock in Abort.
+            lock(syncRoot) {
+               if (aborted) return;
+               completed = true;
+            }
             progressEmitter.PercentageChanged -= progressEmitter_PercentageChanged;
             view.Complete();
          }
       }
 
       public void Abort() {
-         aborted = true;
+         lock(syncRoot) {
+            if (completed) return;
+            aborted = true;
+         }
          if(progressEmitter != null) {
             progressEmitter.PercentageChanged -= progressEmitter_PercentageChanged;
             progressEmitter.Abort();
