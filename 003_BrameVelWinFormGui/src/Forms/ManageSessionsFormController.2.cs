@@ -121,7 +121,7 @@ namespace BrameVel.WinFormGui.Forms
 				return;
 			}
 
-			Sessions_ItemsCleared(sender, e);
+			this.view.Sessions_ItemsCleared(sender, e);
 		}
 
 		/// <summary>
