@@ -24,7 +24,7 @@ namespace BrameVel.WinFormGui.Forms
 
 			if (creds != null && creds.Credentials != null && !creds.Credentials.AreEmpty)
 			{
-				if (creds.ValidationResult == MozCredentialsValidationResult.Blank || creds.ValidationResult == MozCredentialsValidationResult.BadCredentials)
+				if (creds.ValidationResult != MozCredentialsValidationResult.Blank && creds.ValidationResult != MozCredentialsValidationResult.BadCredentials)
 				{
 					return creds;
 				}
