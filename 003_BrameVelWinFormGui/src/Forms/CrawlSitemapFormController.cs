@@ -161,7 +161,7 @@ namespace BrameVel.WinFormGui.Forms
       if (crawlParams == null) return;
 
       var uri = crawlParams.BaseUri;
-      this.view.SitemapUrlText = uri.ToString();
+      this.view.SitemapUrlText = uri != null ? uri.ToString() : string.Empty;
       this.view.SessionNameText = crawlParams.SessionName;
       this.view.MaxDownloadSizeValue = crawlParams.MaximumDownloadSizePerUrl;
       var isAdmSite = false;

@@ -171,7 +171,7 @@ namespace BrameVel.WinFormGui.Forms
             }
             this.view.PanelAdmSitesOnlyEnabled = isAdmSite;
 
-            this.view.AddressText = baseUri.ToString();
+            this.view.AddressText = baseUri != null ? baseUri.ToString() : string.Empty;
 
             this.view.OverrideCrawlRateChecked = crawlParams.OverrideCrawlDelay;
 
