@@ -495,8 +495,7 @@ namespace BrameVel.WinFormGui.Forms
             if (view.Aborted)
                 return;
 
-            // BuildReportList appends to reports without clearing it first, so the list holds one
-            // entry per report per call.
+            reports.Clear();
             BuildReportList();
 
             var ctx = new Controls.DataGridViewExStuff.ExportContext()

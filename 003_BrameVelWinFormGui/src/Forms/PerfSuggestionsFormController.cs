@@ -406,6 +406,7 @@ namespace BrameVel.WinFormGui.Forms
             // Gui could be stopped...
             if (view.Aborted) return;
 
+            reports.Clear();
             BuildReportList();
 
             var ctx = new Controls.DataGridViewExStuff.ExportContext

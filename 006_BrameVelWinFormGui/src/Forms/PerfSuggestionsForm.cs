@@ -805,6 +805,7 @@ namespace BrameVel.WinFormGui.Forms
             if (this.Aborted) { return; }
 
             //Summary lnks
+            this.reports.Clear();
             this.reports.Add(new RepDescr<PerfSuggEnum>(PerfSuggEnum.PagesBiggerThan,
                 x => new TabPageAdapterWinForms(tabPageSize),
                 EnumAlertLevel.Warning,
