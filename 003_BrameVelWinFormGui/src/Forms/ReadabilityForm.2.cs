@@ -700,6 +700,8 @@ namespace BrameVel.WinFormGui.Forms
         {
             if (disposing)
             {
+                TheApp.Instance.LanguageChanged -= this.AppLanguageChanged;
+
                 if (components != null)
                     components.Dispose();
 
