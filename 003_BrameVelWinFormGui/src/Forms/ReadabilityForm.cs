@@ -737,6 +737,8 @@ namespace BrameVel.WinFormGui.Forms
                     components.Dispose();
                 }
 
+                TheApp.Instance.LanguageChanged -= AppLanguageChanged;
+
                 // The handler is detached before the placeholder is disposed. Setting the field to
                 // null makes LabelMessage and AppLanguageChanged skip it from then on.
                 if (emptyGridC2A != null)

@@ -677,6 +677,7 @@ namespace BrameVel.WinFormGui.Forms {
 			if (disposing) {
 				if (components != null)
 					components.Dispose();
+				TheApp.Instance.LanguageChanged -= AppLanguageChanged;
 				// The handler is detached before disposal so the helper holds no reference back to
 				// this form.
 				if (emptyGridC2A != null) {
