@@ -121,7 +121,7 @@ namespace BrameVel.WinFormGui.Forms
             dicColors[EnumScoreSystem.Bormuth] =
                 new ColorGradient(0d, 100d, VssColor.Red, VssColor.Green);
             dicColors[EnumScoreSystem.GunningFog] =
-                new ColorGradient(0d, 100d, VssColor.Red, VssColor.Green);
+                new ColorGradient(0d, 16d, VssColor.Green, VssColor.Red);
             #endregion
         }
 
