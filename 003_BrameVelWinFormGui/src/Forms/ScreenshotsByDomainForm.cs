@@ -75,10 +75,11 @@ namespace BrameVel.WinFormGui.Forms {
 		
 		//---
 		public override bool ShouldIBeActivated(object parameter) {
-			// An AllHomePages window accepts any parameter. Other windows need the very same
+			// An AllHomePages window accepts any parameter except data for another group. Other windows need the very same
 			// ScreenshotsGroupData instance, because object == compares references, so a new
 			// instance with equal values does not match.
-			if(sgData.ScreenshotGroup == ScreenshotGroup.AllHomePages) return true;
+			ScreenshotsGroupData requested = parameter as ScreenshotsGroupData;
+			if(sgData.ScreenshotGroup == ScreenshotGroup.AllHomePages) return requested == null || requested.ScreenshotGroup == ScreenshotGroup.AllHomePages;
 			return this.sgData == parameter;
 		}
 		//---
