@@ -41,13 +41,16 @@ namespace BrameVel.WinFormGui.Forms
 
         /// <summary>
         /// Binds the controller's list, not the argument. OK starts enabled whenever the grid has a
-        /// current row after binding; RowEnter narrows this once a row is entered.
+        /// current row after binding whose session is neither running nor being saved; RowEnter
+        /// narrows this once a row is entered.
         /// </summary>
         public void PopulateGrid(List<CrawlingSession> sessionsList)
         {
             grid.SortableBind<CrawlingSession>(this.controller.SessionsList, null);
 
-            this.btnOK.Enabled = this.grid.CurrentRow != null;
+            var currentSession = this.grid.CurrentRow == null ? null : this.grid.CurrentRow.DataBoundItem as CrawlingSession;
+            this.btnOK.Enabled = this.grid.CurrentRow != null
+                && (currentSession == null || (!currentSession.StillRunning && !currentSession.BeingSaved));
         }
 
         private void grid_RowEnter(object sender, DataGridViewCellEventArgs e)
