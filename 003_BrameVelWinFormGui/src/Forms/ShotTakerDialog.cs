@@ -286,7 +286,7 @@ namespace BrameVel.WinFormGui.Forms
             var actualUri = LinkHelper.GetPrettyCrawlableAjaxUri(uri);
             // When the browser has no Url yet, the requested address is used on both sides, so no
             // redirect is reported.
-            var redirectedUri = myBrowser.Url != null ? LinkHelper.GetPrettyCrawlableAjaxUri(myBrowser.Url) : uri;
+            var redirectedUri = myBrowser.Url != null ? LinkHelper.GetPrettyCrawlableAjaxUri(myBrowser.Url) : actualUri;
             if (redirectedUri != actualUri)
             {
                 // A throwaway page with status Found is used only to get the redirect colour from
@@ -500,6 +500,7 @@ namespace BrameVel.WinFormGui.Forms
             // loaded is cleared first, so SetStatus accepts text again and resolution changes are
             // ignored until the new load finishes.
             loaded = false;
+            firstNav = false;
             SetStatus(String.Empty); 
             // Restores the requested address and the normal colour in case a redirect changed
             // them.
