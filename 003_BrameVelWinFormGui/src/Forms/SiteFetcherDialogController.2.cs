@@ -465,7 +465,7 @@ namespace BrameVel.WinFormGui.Forms
 						this.bkCollDepth.ComputeValues();
 						this.bkCollTime.ComputeValues();
 					}
-					this.pagesList.AddRange(coll);
+					lock (this.pagesList) { this.pagesList.AddRange(coll); }
 					this.siteTree.AppendCrawledPage(coll);
 					this.OnMessage(new MessageListEventArgs(outLines));
 
