@@ -616,11 +616,14 @@ namespace BrameVel.WinFormGui.Forms
                         bkCollTime.ComputeValues();
                     }
 
-                    // Add pages
-                    pagesList.AddRange(crawlPages);
+                    lock (pagesList)
+                    {
+                        // Add pages
+                        pagesList.AddRange(crawlPages);
 
-                    // Update tree
-                    siteTree.AppendCrawledPage(crawlPages);
+                        // Update tree
+                        siteTree.AppendCrawledPage(crawlPages);
+                    }
 
                     OnMessage(new MessageListEventArgs(messages));
 
