@@ -197,7 +197,14 @@ namespace BrameVel.WinFormGui.Forms
 		{
 			loadingData = true;
 
-			PrepareData();
+			try
+			{
+				PrepareData();
+			}
+			catch (Exception)
+			{
+				return;
+			}
 
 			loadingData = false;
 			OnDataIsReady(EventArgs.Empty);
@@ -216,6 +223,7 @@ namespace BrameVel.WinFormGui.Forms
 				 // Posted callbacks can arrive after the form or overlay is gone, so each one
 				 // checks for a handle and for a live overlay first.
 				 if (IsHandleCreated == false || splitProgress == null || splitProgress.IsDisposed) return;
+				 if (this.timer == null || this.timer.AutoReset == false) return;
 				 ticks++;
 				 int max = splitProgress.Controller.GetMaximum();
 				 double perc = GetProgressValue(ticks, max);
@@ -386,6 +394,7 @@ namespace BrameVel.WinFormGui.Forms
 				// Record the loading thread so CrawledPage_ProgNrCreated can ignore progress
 				// raised by other threads.
 				this.threadId = Thread.CurrentThread.ManagedThreadId;
+				this.lastPercentage100 = 0;
 				// The subscription lasts only for the database read and the finally block always
 				// removes it, even if GetSessionPages throws; otherwise the static event would
 				// keep this form alive.
@@ -436,8 +445,8 @@ namespace BrameVel.WinFormGui.Forms
 
 			double perc = e.Item.Percentage;
 			// Updates go to the UI only when the whole percent rises (e.g. 0.237 -> 23). This
-			// limits the number of posts, but lastPercentage100 is never reset, so a second load
-			// on the same form shows only values above the highest one reached before.
+			// limits the number of posts; lastPercentage100 is reset at the start of each
+			// database load.
 			int perc100 = (int)(perc * 100);
 
 			var changed = perc100 > lastPercentage100;
