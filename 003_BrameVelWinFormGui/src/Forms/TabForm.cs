@@ -186,7 +186,7 @@ namespace BrameVel.WinFormGui.Forms
         protected void PrepareDataMain()
         {
             // The wait cursor stays until TabForm_DataIsReady or timer_ElapsedOneLastTime restores
-            // the default.
+            // the default, or until a failed PrepareData does.
             this.Cursor = Cursors.WaitCursor;
 
             Thread t = new Thread(this.PrepareDataMainAsynch);
@@ -202,14 +202,34 @@ namespace BrameVel.WinFormGui.Forms
         }
         /// <summary>
         /// Runs on the worker thread, so DataIsReady is raised off the UI thread and its handler
-        /// must post to the UI context. If PrepareData throws, the flag is not cleared and
-        /// DataIsReady is not raised.
+        /// must post to the UI context. If PrepareData throws, the flag is cleared, the error box is
+        /// shown, the wait cursor and progress are removed, and DataIsReady is not raised.
         /// </summary>
         private void PrepareDataMainAsynch()
         {
             
             this.loadingData = true;
-            this.PrepareData();
+            try
+            {
+                this.PrepareData();
+            }
+            catch (Exception ex)
+            {
+                this.loadingData = false;
+                TheApp.Instance.CommonUIHelper.ShowExceptionBox(this, ex);
+                SynchronizationContextTrait.SafePost(this.synchronizationContext,
+                (obj) =>
+                {
+                    if (!this.IsHandleCreated)
+                        return;
+
+                    if (this.splitProgress != null && !this.splitProgress.IsDisposed)
+                        SafeGui.SetVisible(this.splitProgress, false);
+                    this.Cursor = Cursors.Default;
+                },
+                null);
+                return;
+            }
             this.loadingData = false;
             this.OnDataIsReady(EventArgs.Empty);
         }
@@ -228,6 +248,10 @@ namespace BrameVel.WinFormGui.Forms
             (obj) =>
             {
                 if (!this.IsHandleCreated || splitProgress == null || splitProgress.IsDisposed)
+                    return;
+
+                var currentTimer = this.timer;
+                if (currentTimer == null || !currentTimer.Enabled || !currentTimer.AutoReset)
                     return;
 
                 // Ticks are counted on the UI thread, inside the posted callback, so a tick that
@@ -433,6 +457,7 @@ namespace BrameVel.WinFormGui.Forms
             {
                 // The id must be recorded before subscribing, so the first event can already be
                 // compared against it.
+                this.lastPercentage100 = 0;
                 this.threadId = Thread.CurrentThread.ManagedThreadId;
                 CrawledPage.ProgNrCreated += CrawledPage_ProgNrCreated;
 
@@ -544,11 +569,18 @@ namespace BrameVel.WinFormGui.Forms
         /// </summary>
         protected virtual void OnDataProcessing(EventArgs e)
         {
-            if (this.timer != null)
+            this.ticks = 0;
+            if (this.timer == null)
             {
-                this.ticks = 0;
-                this.timer.Enabled = !this.UseComputedProcessingEvents;
+                this.timer = new System.Timers.Timer();
             }
+            this.timer.Stop();
+            this.timer.Elapsed -= timer_ElapsedOneLastTime;
+            this.timer.Elapsed -= timer_Elapsed;
+            this.timer.Interval = 100;
+            this.timer.AutoReset = true;
+            this.timer.Elapsed += timer_Elapsed;
+            this.timer.Enabled = !this.UseComputedProcessingEvents;
 
             SynchronizationContextTrait.SafePost(this.synchronizationContext,
             (obj) =>
@@ -579,6 +611,9 @@ namespace BrameVel.WinFormGui.Forms
         /// </summary>
         protected virtual void OnDataProcessed(EventArgs e)
         {
+            if (this.timer != null)
+                this.timer.Enabled = false;
+
             SynchronizationContextTrait.SafePost(this.synchronizationContext,
             (obj) =>
             {

@@ -131,7 +131,26 @@ namespace BrameVel.WinFormGui.Forms
         private void PrepareDataMainAsynch()
         {
             this.loadingData = true;
-            PrepareData();
+            try
+            {
+                PrepareData();
+            }
+            catch (Exception ex)
+            {
+                this.loadingData = false;
+                TheApp.Instance.CommonUIHelper.ShowExceptionBox(this, ex);
+                SynchronizationContextTrait.SafePost(synchronizationContext,
+                    obj =>
+                    {
+                        if (splitProgress == null || !IsHandleCreated || splitProgress.IsDisposed)
+                        {
+                            return;
+                        }
+                        splitProgress.Visible = false;
+                        this.Cursor = Cursors.Default;
+                    }, null);
+                return;
+            }
             this.loadingData = false;
             OnDataIsReady(EventArgs.Empty);
         }
@@ -156,6 +175,10 @@ namespace BrameVel.WinFormGui.Forms
                     // The post may run after the form or bar has been disposed or before the
                     // handle exists, so the callback checks again.
                     if (this.pbLoad == null || !IsHandleCreated || pbLoad.IsDisposed)
+                    {
+                        return;
+                    }
+                    if (this.timer == null || !this.timer.Enabled || !this.timer.AutoReset)
                     {
                         return;
                     }
@@ -396,13 +419,20 @@ namespace BrameVel.WinFormGui.Forms
         protected event EventHandler DataProcessing;
         protected virtual void OnDataProcessing(EventArgs e)
         {
-            if (this.timer != null)
+            this.ticks = 0;
+            if (this.timer == null)
             {
-                this.ticks = 0;
-                // With computed events, progress comes from Processing_PercentageChanged instead
-                // of the timer animation.
-                this.timer.Enabled = !this.UseComputedProcessingEvents;
+                this.timer = new System.Timers.Timer();
             }
+            this.timer.Stop();
+            this.timer.Elapsed -= timer_ElapsedOneLastTime;
+            this.timer.Elapsed -= timer_Elapsed;
+            this.timer.Interval = 100;
+            this.timer.AutoReset = true;
+            this.timer.Elapsed += timer_Elapsed;
+            // With computed events, progress comes from Processing_PercentageChanged instead
+            // of the timer animation.
+            this.timer.Enabled = !this.UseComputedProcessingEvents;
             SynchronizationContextTrait.SafePost(synchronizationContext,
                (obj) =>
                {
@@ -425,6 +455,8 @@ namespace BrameVel.WinFormGui.Forms
         protected event EventHandler DataProcessed;
         protected virtual void OnDataProcessed(EventArgs e)
         {
+            if (this.timer != null)
+                this.timer.Enabled = false;
             SynchronizationContextTrait.SafePost(synchronizationContext,
                (obj) =>
                {
