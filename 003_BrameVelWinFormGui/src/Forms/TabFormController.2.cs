@@ -148,8 +148,8 @@ namespace BrameVel.WinFormGui.Forms
 			}
 			catch (BrameVel.Spider.Exceptions.ComputeReportException e)
 			{
-				// On a report failure the method returns with loadingData left true and
-				// DataIsReady never raised.
+				// On a report failure the method returns without raising DataIsReady.
+				loadingData = false;
 				TheApp.Instance.CommonUIHelper.ShowExceptionBox(this, e);
 				HideProgressBar();
 				return;
@@ -238,27 +238,27 @@ namespace BrameVel.WinFormGui.Forms
 
 			// Stopping the timer here is not posted, so no further ticks are queued once the bar
 			// is being hidden.
-			if (timer != null)
+			System.Timers.Timer oldTimer = Interlocked.Exchange(ref timer, null);
+			if (oldTimer != null)
 			{
-				timer.Enabled = false;
+				oldTimer.Enabled = false;
 
-				timer.Stop();
+				oldTimer.Stop();
 
-				timer.Close();
-				timer.Dispose();
-				timer = null;
+				oldTimer.Close();
+				oldTimer.Dispose();
 			}
 		}
 
 		public void OnClosed()
 		{
-			if (timer != null)
+			System.Timers.Timer oldTimer = Interlocked.Exchange(ref timer, null);
+			if (oldTimer != null)
 			{
-				timer.Stop();
+				oldTimer.Stop();
 				
-				timer.Close();
-				timer.Dispose();
-				timer = null;
+				oldTimer.Close();
+				oldTimer.Dispose();
 			}
 		}
 
@@ -362,6 +362,7 @@ namespace BrameVel.WinFormGui.Forms
 				// Records the loading thread so progress events fired by loads on other threads
 				// are ignored.
 				threadId = Thread.CurrentThread.ManagedThreadId;
+				lastPercentage100 = 0;
 				CrawledPage.ProgNrCreated += new EventHandler<ItemEventArgs<ProgressiveDescriptor>>(CrawledPage_ProgNrCreated);
 
 				sessionData = TheApp.Instance.SessionDataPool.GetSessionPages(crawlSession, view);

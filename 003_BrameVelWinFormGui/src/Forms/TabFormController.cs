@@ -59,8 +59,8 @@ namespace BrameVel.WinFormGui.Forms
         private int threadId;
 
         /// <summary>
-        /// Highest whole percentage already forwarded from CrawledPage reports. It starts at 0 and
-        /// no method here resets it.
+        /// Highest whole percentage already forwarded from CrawledPage reports. LoadSessionPagesFromDB
+        /// resets it to 0 at the start of each load.
         /// </summary>
         private int lastPercentage100;
        
@@ -197,8 +197,8 @@ namespace BrameVel.WinFormGui.Forms
         }
 
         /// <summary>
-        /// True while PrepareData runs on the loader thread. It is cleared only after PrepareData
-        /// returns normally.
+        /// True while PrepareData runs on the loader thread. It is cleared when PrepareData returns
+        /// or fails with a ComputeReportException.
         /// </summary>
         private bool loadingData = false;
         public bool LoadingData
@@ -220,6 +220,7 @@ namespace BrameVel.WinFormGui.Forms
                 // Only ComputeReportException is handled here. The error box is shown, the overlay
                 // is hidden and DataIsReady is not raised, so LoadUIOnDataReady never runs for
                 // this load.
+                loadingData = false;
                 TheApp.Instance.CommonUIHelper.ShowExceptionBox(this, ex);
                 HideProgressBar();
                 return;
@@ -314,13 +315,13 @@ namespace BrameVel.WinFormGui.Forms
                     // Hook that lets views react after the overlay is hidden.
                     view.ProgressBarGone();
                 }, null);
-            if (timer != null)
+            System.Timers.Timer oldTimer = Interlocked.Exchange(ref timer, null);
+            if (oldTimer != null)
             {
-                timer.Enabled = false;
-                timer.Stop();
-                timer.Close();
-                timer.Dispose();
-                timer = null;
+                oldTimer.Enabled = false;
+                oldTimer.Stop();
+                oldTimer.Close();
+                oldTimer.Dispose();
             }
         }
 
@@ -330,12 +331,12 @@ namespace BrameVel.WinFormGui.Forms
         /// </summary>
         public void OnClosed()
         {
-            if (timer != null)
+            System.Timers.Timer oldTimer = Interlocked.Exchange(ref timer, null);
+            if (oldTimer != null)
             {
-                timer.Stop();
-                timer.Close();
-                timer.Dispose();
-                timer = null;
+                oldTimer.Stop();
+                oldTimer.Close();
+                oldTimer.Dispose();
             }
         }
 
@@ -461,6 +462,7 @@ namespace BrameVel.WinFormGui.Forms
                 // Recorded before subscribing, so the very first report is already filtered
                 // correctly.
                 threadId = System.Threading.Thread.CurrentThread.ManagedThreadId;
+                lastPercentage100 = 0;
                 // The static event is subscribed only while GetSessionPages runs. The finally
                 // block removes the handler even when loading throws, so the static event does not
                 // keep the controller alive.
