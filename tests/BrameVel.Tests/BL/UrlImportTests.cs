@@ -29,5 +29,20 @@ namespace BrameVel.Tests.BL
                 Assert.Equal(1, result.DiscardedDupes);
             }
         }
+
+        [Fact]
+        public void GetUrlListFromCsvStream_KeepsPercentEncodedCharactersOfThePath()
+        {
+            string csv = "Anchor,Source URL,Target\r\n" +
+                         "faq,http://a.test/why%3F/now,http://me.test/\r\n";
+            using (var stream = new MemoryStream(Encoding.UTF8.GetBytes(csv)))
+            {
+                var result = UrlImporter.GetUrlListFromCsvStream(stream, LinksCsvDescriptor.BWT, s => new Uri(s), new string[0]);
+
+                UrlDescriptor url = Assert.Single(result.UrlList);
+                Assert.Equal("/why%3F/now", url.Url.AbsolutePath);
+                Assert.Equal("", url.Url.Query);
+            }
+        }
     }
 }
