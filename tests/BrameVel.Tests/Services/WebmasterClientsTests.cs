@@ -155,5 +155,25 @@ namespace BrameVel.Tests.Services
                 return (string)JObject.Parse(Encoding.UTF8.GetString(answer))["access_token"];
             }
         }
+
+        [Fact]
+        public void GscSearchAnalytics_AQueryFilterInQuotes_IsSentAsPartOfTheBody()
+        {
+            var service = new WebmasterToolsService();
+            service.SetAuthenticationToken(ServiceAccountToken());
+            var criteria = new SearchAnalyticsCriteria
+            {
+                Property = Site, Start = new DateTime(2026, 11, 1), End = new DateTime(2026, 11, 30), RowLimit = 100,
+                QueryFilters = new List<SearchAnalyticsCriteria.Filter>
+                {
+                    new SearchAnalyticsCriteria.Filter { Dimension = SearchAnalyticsCriteria.EnumDimension.Page, Operator = SearchAnalyticsCriteria.EnumOperator.equals, Expression = Site + "about.html" },
+                    new SearchAnalyticsCriteria.Filter { Dimension = SearchAnalyticsCriteria.EnumDimension.Query, Operator = SearchAnalyticsCriteria.EnumOperator.contains, Expression = "\"running shoes\"" }
+                }
+            };
+
+            SearchAnalyticsRow row = Assert.Single(service.GetSearchAnalyticsData(criteria));
+
+            Assert.Equal(new[] { Site + "about.html" }, row.Keys);
+        }
     }
 }
