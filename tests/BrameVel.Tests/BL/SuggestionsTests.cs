@@ -54,5 +54,16 @@ namespace BrameVel.Tests.BL
             Assert.Equal(new[] { "/", "/it" }, ints.MissingXDefaultHRefLang.Select(p => p.Path).OrderBy(p => p));
             Assert.Empty(ints.HRefLangToNoReturnTag);
         }
+
+        [Fact]
+        public void HtmlSuggestions_ComputedTwice_ListEachPageWithManyH1sOnce()
+        {
+            var hs = new HtmlSuggestions { PixelMeasurer = t => t.Length * 8, FittingLinesMeasurer = t => 1 + t.Length / 80 };
+
+            hs.Compute(site.Pages);
+            hs.Compute(site.Pages);
+
+            Assert.Equal("/dup", Assert.Single(hs.PagesWithMultipleH1).Page.Path);
+        }
     }
 }
