@@ -18,6 +18,7 @@ using BrameVel.Spider.Links;
 using BrameVel.Tests.BL;
 using BrameVel.WinFormGui;
 using BrameVel.WinFormGui.Controls;
+using BrameVel.WinFormGui.Controls.SearchPanelStuff;
 using BrameVel.WinFormGui.Forms;
 using BrameVel.WinFormGui.GuiInterfaces;
 using BrameVel.WinFormGui.Tools;
@@ -203,6 +204,26 @@ namespace BrameVel.Tests.Tools
             Assert.Equal(new[] { "/logo.png", "/missing.png" }, view.Bound.Select(i => i.Src).OrderBy(x => x));
             Assert.All(view.Bound, i => Assert.True(controller.GetBlockingPathDirectiveItem(i).Allowed));
             Assert.Equal(2, view.Bound.Single(i => i.Src == "/logo.png").Width);
+        }
+
+        [Fact]
+        public void PlainTextPane_FindNext_MovesPastAOneCharacterMatchAtEitherEnd()
+        {
+            UiThread.Run(() =>
+            {
+                using (var textBox = new System.Windows.Forms.TextBox { Text = "a-b-a" })
+                {
+                    var searcher = new PlainTextBoxSearcher(textBox) { LookFor = "a" };
+                    bool looped;
+
+                    textBox.Select(4, 1);
+                    Assert.Equal(0, searcher.FindNext(false, out looped).Offset);
+                    Assert.True(looped);
+                    textBox.Select(0, 1);
+                    Assert.Equal(4, searcher.FindNext(true, out looped).Offset);
+                    Assert.True(looped);
+                }
+            });
         }
 
         private class HeadingsView : IHeadingsWindowView, IView
