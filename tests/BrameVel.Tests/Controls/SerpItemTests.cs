@@ -3,6 +3,7 @@
  * indexed shows its title, meta description and address without the http:// prefix; any other
  * page (an error answer, robots.txt) hides the preview.
  */
+using System.Linq;
 using BrameVel.Tests.BL;
 using BrameVel.WinFormGui.Controls;
 using BrameVel.WinFormGui.Forms;
@@ -57,6 +58,24 @@ namespace BrameVel.Tests.Controls
             Assert.False(view.Visible);
             controller.SetContent(site.Page("/robots.txt"));
             Assert.False(view.Visible);
+        }
+
+        [Fact]
+        public void SetContent_CountsTheDescriptionCharactersShown_WithoutTheEllipsis()
+        {
+            UiThread.Run(() =>
+            {
+                using (var item = new SerpItem())
+                {
+                    item.CreateControl();
+                    item.SetContent("Home", string.Join(" ", Enumerable.Repeat("description", 60)), "example.com/");
+
+                    string shown = item.Controls.Find("txtDescription", true).Single().Text;
+                    string counter = item.Controls.Find("txtDescriptionCounter", true).Single().Text;
+                    Assert.EndsWith(" ...", shown);
+                    Assert.StartsWith((shown.Length - 4) + " ", counter);
+                }
+            });
         }
     }
 }
