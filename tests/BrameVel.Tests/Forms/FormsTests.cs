@@ -316,5 +316,36 @@ namespace BrameVel.Tests.Forms
                 }
             });
         }
+
+        [Fact]
+        public void LinksInspection_StartedForOrphanedPages_OpensWithNoAddress()
+        {
+            UiThread.Run(() =>
+            {
+                using (var form = new LinksInspectorForm())
+                {
+                    var options = new LinkFinderParams { UrlToMatch = null, MatchType = EnumMatchType.Orphaned };
+                    Load<LinksInspectorFormController>(form, new LinkInspectorStartData(site.Session, options));
+
+                    Assert.Equal(string.Empty, ((ILinksInspectorFormView)form).UrlToMatchText);
+                }
+            });
+        }
+
+        [Fact]
+        public void SitemapCrawlDialog_StaysOpenOnOkWithAnUnreadableAddress()
+        {
+            UiThread.Run(() =>
+            {
+                using (var form = new CrawlSitemapForm())
+                {
+                    ((ICrawlSitemapFormView)form).SitemapUrlText = "http://exa mple";
+                    var ok = (Button)typeof(CrawlSitemapForm).GetField("btnOK", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                    typeof(Button).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(ok, new object[] { EventArgs.Empty });
+
+                    Assert.Equal(DialogResult.None, form.DialogResult);
+                }
+            });
+        }
     }
 }
