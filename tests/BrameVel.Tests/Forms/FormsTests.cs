@@ -1,7 +1,8 @@
 /*
  * The forms over their controllers, joined as the program joins them: the new-crawl dialog turns
  * its settings into crawl parameters within the edition's limits, and the readability report
- * colours its cells by the detected language and by each score's range.
+ * colours its cells by the detected language and by each score's range; a long task aborted while
+ * it reports its end ends aborted.
  */
 using System;
 using System.Collections.Generic;
@@ -346,6 +347,67 @@ namespace BrameVel.Tests.Forms
                     Assert.Equal(DialogResult.None, form.DialogResult);
                 }
             });
+        }
+
+        [Fact]
+        public void LongTask_AbortedWhileItReportsItsEnd_EndsAbortedAndNotCompleted()
+        {
+            var view = new LongTaskView();
+            var emitter = new ProgressEmitter();
+            var controller = new LongTaskFormController(view) { progressEmitter = emitter };
+            controller.OnFormLoad();
+            // the user aborts, from another thread, while the job's thread reports its end
+            view.Progressed = percent =>
+            {
+                var abort = new Thread(controller.Abort);
+                abort.Start();
+                abort.Join(TimeSpan.FromSeconds(10));
+            };
+            emitter.Report(1.0);
+
+            Assert.Equal(new[] { "Terminate" }, view.Ends);
+        }
+
+        private class ProgressEmitter : BrameVel.BL.IProgressEmitter
+        {
+            public event EventHandler<BrameVel.BL.ProgressionEventArgs> PercentageChanged;
+
+            public void Abort()
+            {
+            }
+
+            public void Report(double fraction)
+            {
+                PercentageChanged?.Invoke(this, new BrameVel.BL.ProgressionEventArgs(fraction, 1, 1));
+            }
+        }
+
+        private class LongTaskView : ILongTaskFormView
+        {
+            public Action<int> Progressed;
+            public readonly List<string> Ends = new List<string>();
+
+            public LongTaskFormController ItsController
+            {
+                get { return null; }
+            }
+
+            public void UpdateProgress(int percent)
+            {
+                Progressed?.Invoke(percent);
+            }
+
+            public void Complete()
+            {
+                lock (Ends)
+                    Ends.Add("Complete");
+            }
+
+            public void Terminate()
+            {
+                lock (Ends)
+                    Ends.Add("Terminate");
+            }
         }
     }
 }
