@@ -46,5 +46,26 @@ namespace BrameVel.Tests.Spider
             Assert.False(forbidden.IsUrlAllowed(url));
             Assert.True(forbidden.IsUrlAllowed(url, new CrawlingSessionParameters { TreatRobotsTxt4xxAs404 = true }));
         }
+
+        [Fact]
+        public void IsUrlAllowed_RobotsTxtRedirectedToAnotherPageOfTheSite_CountsAsNotFound()
+        {
+            var robots = new RobotsTxt(BotIdentifier.Pigafetta)
+            {
+                StatusCode = HttpStatusCode.MovedPermanently,
+                Uri = new Uri("http://site.test/robots.txt"),
+                Location = "/home.html"
+            };
+
+            Assert.True(robots.IsUrlAllowed(new Uri("http://site.test/page"), new CrawlingSessionParameters { TreatRobotsTxtRedCrossAs404 = true }));
+        }
+
+        [Fact]
+        public void IsUrlAllowed_StarThenEndMarker_BlocksThePathEndingRightAfterThePrefix()
+        {
+            var robots = Parse("User-agent: *\nDisallow: /private*$\n");
+
+            Assert.False(robots.IsUrlAllowed(new Uri("http://site.test/private")));
+        }
     }
 }
