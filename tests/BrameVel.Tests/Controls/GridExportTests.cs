@@ -64,5 +64,39 @@ namespace BrameVel.Tests.Controls
                 File.Delete(file);
             }
         }
+
+        public class Shot
+        {
+            public System.Drawing.Bitmap Picture { get; set; }
+            public string Title { get; set; }
+        }
+
+        [Fact]
+        public void ExportToGoogleSheet_KeepsTheValuesAfterAnImageColumnUnderTheirHeaders_WithTheirAlignment()
+        {
+            BrameVel.WinFormGui.ObjectModel.TheApp.Instance.CommonUIHelper = BrameVel.WinFormGui.Helpers.CommonUIHelper.Instance;
+            var title = new DataGridViewTextBoxColumn { HeaderText = "Title" };
+            title.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+            using (var picture = new System.Drawing.Bitmap(4, 4))
+            {
+                var exportable = new TableExportable<Shot>
+                {
+                    Columns = new List<IColumnExporter<Shot>>
+                    {
+                        new ColumnExporter<Shot>(new DataGridViewImageColumn { HeaderText = "Picture" },
+                            new BoundedColumnCellValueProvider<Shot>(typeof(Shot).GetProperty("Picture"))) { ColType = typeof(System.Drawing.Bitmap) },
+                        new ColumnExporter<Shot>(title, new BoundedColumnCellValueProvider<Shot>(typeof(Shot).GetProperty("Title"))) { ColType = typeof(string) }
+                    },
+                    Rows = new List<Shot> { new Shot { Picture = picture, Title = "Home" } }
+                };
+
+                var rows = new TableExporter<Shot>(exportable).ExportTableToGoogleSheet();
+
+                Assert.Equal("Title", rows[0].Values[1].UserEnteredValue.StringValue);
+                Assert.Equal(2, rows[1].Values.Count);
+                Assert.Equal("Home", rows[1].Values[1].UserEnteredValue.StringValue);
+                Assert.Equal("RIGHT", rows[1].Values[1].UserEnteredFormat.HorizontalAlignment);
+            }
+        }
     }
 }
