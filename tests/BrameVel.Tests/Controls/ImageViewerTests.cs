@@ -41,5 +41,23 @@ namespace BrameVel.Tests.Controls
                 }
             });
         }
+
+        [Fact]
+        public void Paint_OfAViewerMadeInAContainer_ShowsTheImageInActualMode()
+        {
+            UiThread.Run(() =>
+            {
+                using (var components = new System.ComponentModel.Container())
+                using (var image = new Bitmap(100, 50))
+                using (var shown = new Bitmap(400, 400))
+                {
+                    using (Graphics g = Graphics.FromImage(image))
+                        g.Clear(Color.Red);
+                    var viewer = new ImageViewer(components) { Size = new Size(400, 400), Image = image, UsedFitMode = ImageViewer.FitMode.Actual };
+                    viewer.DrawToBitmap(shown, new Rectangle(0, 0, 400, 400));
+                    Assert.Equal(Color.Red.ToArgb(), shown.GetPixel(200, 200).ToArgb());
+                }
+            });
+        }
     }
 }
