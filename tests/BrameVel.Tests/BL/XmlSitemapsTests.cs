@@ -65,7 +65,7 @@ namespace BrameVel.Tests.BL
                          "<url><loc>" + site.Root + "a</loc><priority>2</priority></url>" +
                          "<url><loc>http://elsewhere.test/b</loc></url></urlset>";
 
-            // Issue handlers run on pool threads, so the test waits for both kinds to arrive.
+            // Issue handlers run as the validator finds each issue; the test waits for both kinds.
             var issues = new ConcurrentQueue<SitemapValidationDescriptor.EnumIssueType>();
             var validator = new XmlValidatorHelper();
             validator.ValidationIssue += (s, e) => issues.Enqueue(((SitemapValidationDescriptor)e.Item).IssueType);
