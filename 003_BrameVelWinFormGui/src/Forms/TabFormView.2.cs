@@ -61,6 +61,11 @@ namespace BrameVel.WinFormGui.Forms
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (!IsDisposed && InvokeRequired)
+            {
+                Invoke(new DisposingCallback(Dispose), disposing);
+                return;
+            }
             if (disposing)
             {
                 if (components != null) components.Dispose();
@@ -81,8 +86,7 @@ namespace BrameVel.WinFormGui.Forms
 
             if (InvokeRequired)
             {
-                // Re-enters Dispose on the UI thread, so components and controller may be disposed
-                // a second time there.
+                // Re-enters Dispose on the UI thread.
                 var callback = new DisposingCallback(Dispose);
                 Invoke(callback, disposing);
                 return;

@@ -68,6 +68,11 @@ namespace BrameVel.WinFormGui.Forms
         /// <param name="disposing">true if it's getting disposed by the user, false if garbage collector is disposing it</param>
         protected override void Dispose(Boolean disposing)
         {          
+            if (!IsDisposed && InvokeRequired)
+            {
+                Invoke(new DisposingCallback(this.Dispose), new object[] { disposing });
+                return;
+            }
             if (disposing)
             {
                 if (components != null)
@@ -85,7 +90,7 @@ namespace BrameVel.WinFormGui.Forms
         {
             if (IsDisposed) return;
             // When called off the UI thread, Invoke re-enters the Dispose override on the owning
-            // thread. That call repeats the steps above there and then reaches base.Dispose.
+            // thread, which then reaches base.Dispose.
             if (InvokeRequired)
             {
                 DisposingCallback ddcb = new DisposingCallback(this.Dispose);
