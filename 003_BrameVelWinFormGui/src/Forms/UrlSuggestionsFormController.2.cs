@@ -204,11 +204,12 @@ namespace BrameVel.WinFormGui.Forms
             base.PrepareData();
         }
         /// <summary>
-        /// Appends to reports without clearing it, so each call adds a full second set. The add
+        /// Clears reports and fills it again, so each call holds one set. The add
         /// order is not the display order, because LoadUIOnDataReady sorts the list afterwards.
         /// </summary>
         private void BuildReportList()
         {
+            reports.Clear();
             Func<UrlSuggEnum, ITabPageAdapter> fetch = view.GetTabWrapper;
             reports.Add(new RepDescr<UrlSuggEnum>(UrlSuggEnum.CanonicalizedToNoIndexPages, fetch, EnumAlertLevel.Red, urlSugg.CanonicalizedToNoIndexPages, null)
             { SuggGridP = view.GetSuggGridCanonicalizedToNoIndexPages(), Text = Strings.UrlSuggestions_CanonicalizedToNoIndexPages });
