@@ -66,10 +66,8 @@ namespace BrameVel.WinFormGui.Forms
         {
             if (this.CountsComputed != null)
             {
-                // BeginInvoke on a delegate needs exactly one target, so this event can take only
-                // one subscriber. The handler runs on a thread-pool thread, not the UI thread, and
-                // this method returns without waiting for it.
-                this.CountsComputed.BeginInvoke(this, e, null, null);
+                // Handlers run synchronously on the calling thread.
+                this.CountsComputed(this, e);
             }
         }
         #endregion

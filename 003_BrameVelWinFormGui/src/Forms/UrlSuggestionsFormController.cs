@@ -118,14 +118,14 @@ namespace BrameVel.WinFormGui.Forms
         public event EventHandler<CrawlCountsEventArgs> CountsComputed;
         /// <summary>
         /// The handler is copied to a local before the null check, so a concurrent unsubscribe
-        /// cannot null it between test and call. BeginInvoke runs handlers asynchronously, not on
-        /// the calling thread, so handlers that touch controls must marshal back themselves.
+        /// cannot null it between test and call. Handlers run synchronously on the calling
+        /// thread.
         /// </summary>
         protected void OnCountsComputed(CrawlCountsEventArgs e)
         {
             EventHandler<CrawlCountsEventArgs> handler = CountsComputed;
             if (handler != null)
-                handler.BeginInvoke(this, e, null, null);
+                handler(this, e);
         }
 
         #region IToolTabController
@@ -512,7 +512,7 @@ namespace BrameVel.WinFormGui.Forms
 
         #region HTML and url selection interface implementation
         /// <summary>
-        /// Unlike the counts event, this one runs handlers synchronously on the caller's thread.
+        /// Like the counts event, this one runs handlers synchronously on the caller's thread.
         /// </summary>
         public void OnHistographSourceChanged(object sender, ItemEventArgs<HistoBucketCollection<CrawledPage>> e)
         {
