@@ -72,17 +72,16 @@ namespace BrameVel.WinFormGui.Forms
 		// session changed		
 		public event EventHandler<ItemEventArgs<CrawlingSession>> SessionChanged;
 		/// <summary>
-		/// BeginInvoke runs the handler on a thread-pool thread, so subscribers must marshal to the
-		/// UI thread themselves. It also throws if more than one handler is attached.
+		/// Handlers run synchronously, one after another, on the thread that raises the event.
 		/// </summary>
 		protected void OnSessionChanged(ItemEventArgs<CrawlingSession> e)
-		{ if (SessionChanged != null) SessionChanged.BeginInvoke(this,e,null,null); }
+		{ EventHandler<ItemEventArgs<CrawlingSession>> handler = SessionChanged; if (handler != null) handler(this, e); }
 		
 		// ----------------------------------------------------------------
 		// counts computed		
 		public event EventHandler<CrawlCountsEventArgs> CountsComputed;
 		/// <summary>
-		/// Raised the same asynchronous way as SessionChanged, so the counts reach the subscriber
+		/// Raised asynchronously with BeginInvoke, so the counts reach the subscriber
 		/// off the UI thread.
 		/// </summary>
 		protected void OnCountsComputed(CrawlCountsEventArgs e)

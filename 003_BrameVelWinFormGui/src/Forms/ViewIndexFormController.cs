@@ -107,9 +107,8 @@ namespace BrameVel.WinFormGui.Forms
         protected void OnSessionChanged(ItemEventArgs<CrawlingSession> e)
         {
             var handler = SessionChanged;
-            // BeginInvoke runs the handler on a thread-pool thread, so a handler that updates
-            // controls must marshal back to the UI thread itself.
-            if (handler != null) handler.BeginInvoke(this, e, null, null);
+            // Handlers run synchronously, one after another, on the thread that raises the event.
+            if (handler != null) handler(this, e);
         }
 
         public event EventHandler<CrawlCountsEventArgs> CountsComputed;
