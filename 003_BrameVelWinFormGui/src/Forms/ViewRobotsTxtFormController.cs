@@ -117,6 +117,7 @@ namespace BrameVel.WinFormGui.Forms
             var strContent = (it == null || it.OriginalText == null) ?
                 string.Empty : it.OriginalText;
             this.view.TextEditorText = strContent;
+            if (it == null) return;
             this.view.TextBoxAuthorityText = it.UriLeftPart;
             this.view.TextBoxFetchDateText = GetDateTimeString(it.FetchDate);
             this.view.TextBoxStatusCodeText = BrameVel.WinFormGui.Helpers.StatusCodeGuiHelper.GetStatusCodeTextEx(it.StatusCode);
