@@ -360,9 +360,9 @@ namespace BrameVel.WinFormGui.Forms
 
         private void dataGrid_CellEnter(object sender, DataGridViewCellEventArgs e)
         {
-            // PageSelected is reached only when no full row is selected at the moment the cell is
-            // entered.
-            if (dataGrid.SelectedRows.Count > 0) return;
+            // PageSelected is reached only when at most one full row is selected at the moment the
+            // cell is entered.
+            if (dataGrid.SelectedRows.Count > 1) return;
             // No details on multiple selected rows: it is irrelevant
             // Each detail is relevant for one page on a time: no details on mulit selection
             controller.PageSelected();
@@ -424,7 +424,7 @@ namespace BrameVel.WinFormGui.Forms
                     dataGrid.CurrentCell = row.Cells[idx];
                 }
                 // Selected after the current cell moves: dataGrid_CellEnter feeds the panes only
-                // while no row is selected.
+                // while at most one row is selected.
                 row.Selected = true;
             }
         }
