@@ -801,6 +801,7 @@ namespace BrameVel.WinFormGui.Forms
         /// </summary>
         public void CloseForm()
         {
+            TheApp.Instance.EditionChanged -= new EventHandler<ItemEventArgs<IEditionMediator>>(Instance_EditionChanged);
             view.CloseForm();
             view.DisposeForm();
             view = null;
