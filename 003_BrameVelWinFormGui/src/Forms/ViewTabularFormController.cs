@@ -1003,6 +1003,7 @@ namespace BrameVel.WinFormGui.Forms
         /// </summary>
         public void CloseForm()
         {
+            TheApp.Instance.EditionChanged -= Instance_EditionChanged;
             view.CloseForm();
             view.DisposeForm();
             view = null;
