@@ -468,7 +468,10 @@ namespace BrameVel.WinFormGui.FrameworkForms
             imvOriginalImage.ZoomFactor = (float) (nupZoomOriginalImage.Value / 100);
             if (!keepFitOriginalImage) chbFitOriginalImage.Checked = false;
             if (ignoreZoomChange)
+            {
+                prevZoomOriginal = (int) nupZoomOriginalImage.Value;
                 return;
+            }
 
             if (controller.ImagesLocked)
             {
@@ -496,7 +499,10 @@ namespace BrameVel.WinFormGui.FrameworkForms
             imvPreviewImage.ZoomFactor = (float) (nupZoomPreviewImage.Value / 100);
             if (!keepFitPreviewImage) chbFitPreviewImage.Checked = false;
             if (ignoreZoomChange)
+            {
+                prevZoomPreview = (int) nupZoomPreviewImage.Value;
                 return;
+            }
 
             if (controller.ImagesLocked)
             {
