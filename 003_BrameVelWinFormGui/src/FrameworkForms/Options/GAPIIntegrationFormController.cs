@@ -57,9 +57,9 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options
         public void OnLoad()
         {
             ApiKeyHolder apiKeyHolder = TheApp.Instance.AppState.ApiKeys;
-            // The view is filled only when both the key holder and its GscTokens exist and the GCP
-            // credentials holder is non-null. Otherwise the fields keep their designer defaults.
-            if (apiKeyHolder != null && apiKeyHolder.GscTokens != null)
+            // The view is filled only when the key holder exists and the GCP credentials holder
+            // is non-null. Otherwise the fields keep their designer defaults.
+            if (apiKeyHolder != null)
             {
                 BrameVel.BL.GWT.GcpCredentialsHolder gcpCredentials = TheApp.Instance.AppState.ApiKeys.GCPCredentials;
                 if (gcpCredentials != null)
