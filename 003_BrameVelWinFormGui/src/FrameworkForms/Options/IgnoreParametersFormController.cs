@@ -205,7 +205,7 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options
 
             public override int GetHashCode()
             {
-                return Name != null ? Name.GetHashCode() : base.GetHashCode();
+                return Name != null ? StringComparer.InvariantCultureIgnoreCase.GetHashCode(Name) : 0;
             }
 
             /// <summary>
