@@ -174,11 +174,13 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options
             // path is stored. Editions that cannot use another folder always store an empty path.
             if (editionMediator.CanSaveDbInAnotherFolder)
             {
-                if (string.Compare(appState.CustomProjectPath, view.ProjectsFolderPathText, StringComparison.InvariantCultureIgnoreCase) != 0)
+                string storedPath = (string.IsNullOrWhiteSpace(appState.CustomProjectPath) || appState.CustomProjectPath == DBBuilder.GetDbProjectsPath()) ? string.Empty : appState.CustomProjectPath;
+                if (string.Compare(storedPath, view.ProjectsFolderPathText, StringComparison.InvariantCultureIgnoreCase) != 0)
                 {
                     view.ShowWarningMessageBox(Strings.RestartAppToSeeChanges, Strings.MessageTitleWarning);
                 }
-                appState.CustomProjectPath = view.ProjectsFolderPathText;
+                if (storedPath != view.ProjectsFolderPathText)
+                    appState.CustomProjectPath = view.ProjectsFolderPathText;
             }
             else
                 appState.CustomProjectPath = string.Empty;
