@@ -160,6 +160,7 @@ namespace BrameVel.WinFormGui.Helpers
                 {
                     lock (lockTicket)
                     {
+                        appTelemetryInfo = null;
                         if (appTelemetryInfos.Count > 0)
                             appTelemetryInfo = appTelemetryInfos.Dequeue();
                     }

@@ -99,6 +99,7 @@ namespace BrameVel.WinFormGui.Helpers
                 // A running worker will pick up the new record, because it only stops after it
                 // sees an empty queue.
                 if (workerThreadStarted) return;
+                workerThreadStarted = true;
             }
 
             var t = new Thread(() => Worker());
@@ -185,6 +186,7 @@ namespace BrameVel.WinFormGui.Helpers
                 {
                     lock (lockTicket)
                     {
+                        appTelemetryInfo = null;
                         if (appTelemetryInfos.Count > 0)
                         {
                             appTelemetryInfo = appTelemetryInfos.Dequeue();
