@@ -31,7 +31,8 @@ namespace BrameVel.WinFormGui.Helpers
                         img = new MagickImage(bytes, MagickFormat.WebP);
                     else img = new MagickImage(bytes);
 
-                    bmp = img.ToBitmap();
+                    using (img)
+                        bmp = img.ToBitmap();
                 }
                 else
                 {
@@ -61,7 +62,8 @@ namespace BrameVel.WinFormGui.Helpers
 
         public static Bitmap GetImageFromByteArray(this byte[] imageData)
         {
-            using (var ms = new MemoryStream(imageData))
+            // GDI+ needs the stream for the bitmap's lifetime; a MemoryStream holds nothing native.
+            var ms = new MemoryStream(imageData);
             {
                 var newImage = new Bitmap(ms);
                 return newImage;
