@@ -177,7 +177,7 @@ namespace BrameVel.WinFormGui.Helpers
                 case MessageType.Error:
                     return MessageBoxIcon.Hand;
                 case MessageType.Hand:
-                    return MessageBoxIcon.Question;
+                    return MessageBoxIcon.Hand;
                 case MessageType.Information:
                     return MessageBoxIcon.Asterisk;
                 case MessageType.Warning:
