@@ -73,6 +73,8 @@ namespace BrameVel.WinFormGui.Helpers
     {
         private ListBox listBox;
 
+        private IBindingList boundList;
+
         public ListBox Control
         {
             get
@@ -105,6 +107,11 @@ namespace BrameVel.WinFormGui.Helpers
 
         private void listBox_DataSourceChanged(object sender, EventArgs e)
         {
+            if (boundList != null)
+            {
+                boundList.ListChanged -= new ListChangedEventHandler(ListBoxWrapper_ListChanged);
+                boundList = null;
+            }
             if (listBox.DataSource != null)
             {
                 T theData = (T)listBox.DataSource;
@@ -112,6 +119,7 @@ namespace BrameVel.WinFormGui.Helpers
                 // handler twice.
                 theData.ListChanged -= new ListChangedEventHandler(ListBoxWrapper_ListChanged);
                 theData.ListChanged += new ListChangedEventHandler(ListBoxWrapper_ListChanged);
+                boundList = theData;
                 // Fires only when a non-null source is bound; clearing the source raises nothing.
                 OnSourceChanged();
             }
@@ -142,6 +150,11 @@ namespace BrameVel.WinFormGui.Helpers
             T theData = (T)listBox.DataSource;
             if (theData != null)
                 theData.ListChanged -= new ListChangedEventHandler(ListBoxWrapper_ListChanged);
+            if (boundList != null)
+            {
+                boundList.ListChanged -= new ListChangedEventHandler(ListBoxWrapper_ListChanged);
+                boundList = null;
+            }
         }
     }
 
