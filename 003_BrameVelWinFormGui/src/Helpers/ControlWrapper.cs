@@ -65,6 +65,7 @@ namespace BrameVel.WinFormGui.Helpers
     internal class ListBoxWrapper<T> : ControlWrapper, IControlWrapper<ListBox> where T : IBindingList
     {
         private ListBox listBox;
+        private IBindingList boundSource;
 
         public ListBoxWrapper(ListBox listBox)
         {
@@ -74,6 +75,11 @@ namespace BrameVel.WinFormGui.Helpers
         }
         private void listBox_DataSourceChanged(object sender, EventArgs e)
         {
+            if (boundSource != null)
+            {
+                boundSource.ListChanged -= new ListChangedEventHandler(ListBoxWrapper_ListChanged);
+                boundSource = null;
+            }
             // Only a non-null source is subscribed and announced; assigning null raises no
             // SourceChanged.
             if (listBox.DataSource != null)
@@ -83,6 +89,7 @@ namespace BrameVel.WinFormGui.Helpers
                 // assigned again.
                 source.ListChanged -= new ListChangedEventHandler(ListBoxWrapper_ListChanged);
                 source.ListChanged += new ListChangedEventHandler(ListBoxWrapper_ListChanged);
+                boundSource = source;
                 OnSourceChanged();
             }
         }
