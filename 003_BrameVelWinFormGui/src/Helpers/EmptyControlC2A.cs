@@ -104,6 +104,7 @@ namespace BrameVel.WinFormGui.Helpers
 
       // Attaches all control, holder, link and data event handlers; until this runs the labels do
       // not react to items, resizing or clicks.
+      SuspendLayout();
       ResumeLayout();
     }
 
