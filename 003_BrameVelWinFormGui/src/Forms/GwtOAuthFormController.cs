@@ -110,6 +110,7 @@ namespace BrameVel.WinFormGui.Forms
 
                 // The e-mail identifies the account: authorizing again with the same e-mail
                 // updates that holder instead of adding a duplicate.
+                tokHolder = null;
                 UserInfo ui = GetPersonResource(token);
                 if (ui != null)
                 {

@@ -78,9 +78,9 @@ namespace BrameVel.WinFormGui.Helpers
 					apiKeys.CreateNewCollection();
 				}
 
-				// If the profile cannot be read or has no e-mail, tokHolder keeps its earlier
-				// value, so the new token overwrites the selected saved holder when one was
-				// loaded.
+				// If the profile cannot be read or has no e-mail, a new holder is created for
+				// the token.
+				tokHolder = null;
 				UserInfo ui = GetPersonResource(accessToken);
 				if (ui != null) {
 					string eMail = ui.EMail;
@@ -114,9 +114,8 @@ namespace BrameVel.WinFormGui.Helpers
 				TheApp.Instance.AppState.Save();
 			}
 
-			// When the code prompt is cancelled, this returns null if no saved holder was loaded,
-			// otherwise the selected holder whose token could not be obtained.
-			return tokHolder;
+			// When the code prompt is cancelled, this returns null.
+			return authCode != null ? tokHolder : null;
 		}
 
 		private static UserInfo GetPersonResource(string gwtAccessToken)
