@@ -117,11 +117,11 @@ namespace BrameVel.WinFormGui.Helpers
         {
             UserCredential credential = null;
 
-            string clientId = TheApp.Instance.AppState.ApiKeys.GCPCredentials.Credentials.GetAccessID();
-            string clientSecret = TheApp.Instance.AppState.ApiKeys.GCPCredentials.Credentials.GetSecretKey();
-
             try
             {
+                string clientId = TheApp.Instance.AppState.ApiKeys.GCPCredentials.Credentials.GetAccessID();
+                string clientSecret = TheApp.Instance.AppState.ApiKeys.GCPCredentials.Credentials.GetSecretKey();
+
                 var clientSecret2 = new ClientSecrets
                 {
                     ClientId = clientId,
@@ -265,7 +265,7 @@ namespace BrameVel.WinFormGui.Helpers
                 {
                     foreach (Google.Apis.Drive.v3.Data.File file in files.Files)
                     {
-                        if (file.Parents[0] != parent)
+                        if (file.Parents?.FirstOrDefault() != parent)
                             continue;
                         return file;
                     }
