@@ -106,7 +106,8 @@ namespace BrameVel.Spider.Helper
         {
             try
             {
-                var p = new Process();
+                using (var p = new Process())
+                {
 
                 p.StartInfo.UseShellExecute = false;
                 p.StartInfo.RedirectStandardOutput = true;
@@ -128,6 +129,7 @@ namespace BrameVel.Spider.Helper
 
                 output = output.Trim();
                 return output;
+                }
             }
             catch
             {
