@@ -130,7 +130,11 @@ namespace BrameVel.WinFormGui.Tools {
                 }
                 return;
             }
+            if (this.session != null) {
+                this.session.PropertyChanged -= this.session_PropertyChanged; }
             this.session = e.Item;
+            if (this.session != null) {
+                this.session.PropertyChanged += this.session_PropertyChanged; }
             this.view.PopulateFieldsThreadSafe(this.session);
         }
 

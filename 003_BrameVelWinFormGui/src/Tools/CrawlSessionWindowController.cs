@@ -201,7 +201,11 @@ namespace BrameVel.WinFormGui.Tools
             }
             else
             {
+                if (session != null)
+                    session.PropertyChanged -= session_PropertyChanged;
                 session = e.Item;
+                if (session != null)
+                    session.PropertyChanged += session_PropertyChanged;
                 view.PopulateFieldsThreadSafe(session);
             }
         }
