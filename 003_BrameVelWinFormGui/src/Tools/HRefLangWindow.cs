@@ -282,8 +282,8 @@ namespace BrameVel.WinFormGui.Tools
 			}
 			else if (e.ColumnIndex == colRobotsTxt.Index || e.ColumnIndex == colBlockingDirective.Index)
 			{
-				// These two columns have no DataPropertyName, so their values are written straight
-				// into the cell. The controller is queried on every formatting pass of each of the
+				// These two columns have no DataPropertyName, so their values are supplied here as
+				// formatted values. The controller is queried on every formatting pass of each of the
 				// two cells.
 				DataGridViewCell c = row.Cells[e.ColumnIndex];
 
@@ -293,19 +293,20 @@ namespace BrameVel.WinFormGui.Tools
 				if (blocking == null)
 				{
 					if (e.ColumnIndex == colRobotsTxt.Index)
-						c.Value = PageImgsWindow.allowedIcon;
+						e.Value = PageImgsWindow.allowedIcon;
 					else
-						c.Value = null;
+						e.Value = null;
 				}
 				else
 				{
 					// When the page is blocked, the directive column shows the localized template
 					// filled with the directive's line number and text.
 					if (e.ColumnIndex == colRobotsTxt.Index)
-						c.Value = PageImgsWindow.blockedIcon;
+						e.Value = PageImgsWindow.blockedIcon;
 					else
-						c.Value = String.Format(CultureInfo.CurrentCulture, BrameVel.Spider.LocStrings.BlockingDirectiveDetail, blocking.LineNumber, blocking.LineText);
+						e.Value = String.Format(CultureInfo.CurrentCulture, BrameVel.Spider.LocStrings.BlockingDirectiveDetail, blocking.LineNumber, blocking.LineText);
 				}
+				e.FormattingApplied = true;
 			}
 		}
 
