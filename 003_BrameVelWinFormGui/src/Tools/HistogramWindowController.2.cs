@@ -34,6 +34,7 @@ namespace BrameVel.WinFormGui.Tools
             {
                 view.ClearAll();
                 this.histoBucketCollection = null;
+                needsToBeLoaded = false;
             }
             else
             {
