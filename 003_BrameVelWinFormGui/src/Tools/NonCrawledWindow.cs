@@ -138,13 +138,13 @@ namespace BrameVel.WinFormGui.Tools
                 var item = result?.BlockingDirective;
                 if (item == null)
                 {
-                    cell.Value = null;
+                    e.Value = null;
                 }
                 else
                 {
                     // The localized pattern is filled with the robots.txt rule's line number and
                     // its line text.
-                    cell.Value = string.Format(CultureInfo.CurrentCulture, LocStrings.BlockingDirectiveDetail,
+                    e.Value = string.Format(CultureInfo.CurrentCulture, LocStrings.BlockingDirectiveDetail,
                         item.LineNumber, item.LineText);
                 }
             }
