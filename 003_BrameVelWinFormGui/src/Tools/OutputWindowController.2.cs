@@ -51,39 +51,38 @@ namespace BrameVel.WinFormGui.Tools
 
         private void AppendPendingRows()
         {
-            // The timer is stopped and the handler detached first, so at most one Elapsed handler
-            // is attached at any time.
-            timer.Stop();
-            timer.Enabled = false;
-            timer.Elapsed -= timer_Elapsed;
-            var now = DateTime.Now;
-            // Within 250 ms of the last push, rows stay pending and a one-shot timer retries the
-            // flush.
-            if (now.Subtract(lastOutput).TotalMilliseconds < msWait)
+            var tempList = new OutputMessages();
+            lock (prLocker)
             {
-                lock (prLocker)
+                // The timer is stopped and the handler detached first, so at most one Elapsed
+                // handler is attached at any time.
+                timer.Stop();
+                timer.Enabled = false;
+                timer.Elapsed -= timer_Elapsed;
+                var now = DateTime.Now;
+                // Within 250 ms of the last push, rows stay pending and a one-shot timer retries
+                // the flush.
+                if (now.Subtract(lastOutput).TotalMilliseconds < msWait)
                 {
                     if (pendingRows.Count == 0)
                         return;
+                    timer.Interval = 1000;
+                    timer.AutoReset = false;
+                    timer.Elapsed += timer_Elapsed;
+                    timer.Enabled = true;
+                    return;
                 }
-                timer.Interval = 1000;
-                timer.AutoReset = false;
-                timer.Elapsed += timer_Elapsed;
-                timer.Enabled = true;
-                return;
-            }
-            // Rows are copied out under the lock, so the view call runs without holding it.
-            var tempList = new OutputMessages();
-            
-            lock (prLocker)
-            {
+                // Rows are copied out under the lock, so the view call runs without holding it.
                 tempList.AddRange(pendingRows);
                 pendingRows.Clear();
+                lastOutput = DateTime.Now;
             }
 
             // The view is given topLines (500) along with the rows.
-            view.AppendText(tempList, topLines);
-            lastOutput = DateTime.Now;
+            var currentView = view;
+            if (currentView == null)
+                return;
+            currentView.AppendText(tempList, topLines);
         }
 
         /// <summary>
@@ -92,9 +91,12 @@ namespace BrameVel.WinFormGui.Tools
         /// </summary>
         private void timer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            timer.Stop();
-            timer.Enabled = false;
-            timer.Elapsed -= timer_Elapsed;
+            lock (prLocker)
+            {
+                timer.Stop();
+                timer.Enabled = false;
+                timer.Elapsed -= timer_Elapsed;
+            }
             AppendPendingRows();
         }
 
@@ -102,6 +104,8 @@ namespace BrameVel.WinFormGui.Tools
         {
             if (!ObjectModel.TheApp.Instance.Eto)
                 return;
+            timer.Stop();
+            timer.Elapsed -= timer_Elapsed;
             view.CloseForm();
             view.DisposeForm();
             view = null;
