@@ -44,36 +44,36 @@ namespace BrameVel.WinFormGui.Tools
 
 		//Helper functions
 		private void AppendPendingRows(){
-			timer.Stop();
-			timer.Enabled = false;
-			timer.Elapsed -= timer_Elapsed;
+			OutputMessages rows = new OutputMessages();
+			lock (prLocker) {
+				timer.Stop();
+				timer.Enabled = false;
+				timer.Elapsed -= timer_Elapsed;
 
-			if (DateTime.Now.Subtract(lastOutput).TotalMilliseconds < msWait){
-				lock (prLocker) {
+				if (DateTime.Now.Subtract(lastOutput).TotalMilliseconds < msWait){
 					if (pendingRows.Count == 0)
 						return;
+					timer.Interval = 1000;
+					timer.AutoReset = false;
+					timer.Elapsed += timer_Elapsed;
+					timer.Enabled = true;
+					return;
 				}
-				timer.Interval = 1000;
-				timer.AutoReset = false;
-				timer.Elapsed += timer_Elapsed;
-				timer.Enabled = true;
-			}else{
-				OutputMessages rows = new OutputMessages();
-				lock (prLocker) {
-					rows.AddRange(pendingRows);
-					pendingRows.Clear();
-				}
-                view.AppendText(rows, topLines);
+				rows.AddRange(pendingRows);
+				pendingRows.Clear();
 				lastOutput = DateTime.Now;
 			}
+                view.AppendText(rows, topLines);
 		}
 
 
 		//Events
 		private void timer_Elapsed(object sender, ElapsedEventArgs e) {
-			timer.Stop();
-			timer.Enabled = false;
-			timer.Elapsed -= timer_Elapsed;
+			lock (prLocker) {
+				timer.Stop();
+				timer.Enabled = false;
+				timer.Elapsed -= timer_Elapsed;
+			}
 			AppendPendingRows();
 		}
 
