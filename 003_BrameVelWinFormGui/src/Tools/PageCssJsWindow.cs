@@ -215,7 +215,7 @@ namespace BrameVel.WinFormGui.Tools
 			else if (	grid == gridScripts && (e.ColumnIndex == colRobotsTxtScript.Index || e.ColumnIndex == colBlockingDirectiveScript.Index) ||
 						grid == gridStyles && (e.ColumnIndex == colRobotsTxtStyles.Index || e.ColumnIndex == colBlockingDirectiveStyles.Index))
 			{
-				// These columns have no DataPropertyName, so the code writes the cell's Value
+				// These columns have no DataPropertyName, so the code sets the formatted value
 				// itself and leaves FormattingApplied unset; both columns of a row come from the
 				// same controller lookup.
 				DataGridViewImageColumn colRobotsTxt = colRobotsTxtScript;
@@ -227,16 +227,16 @@ namespace BrameVel.WinFormGui.Tools
 				if (item == null)
 				{
 					if (e.ColumnIndex == colRobotsTxt.Index)
-						cell.Value = allowedIcon;
+						e.Value = allowedIcon;
 					else
-						cell.Value = null;
+						e.Value = null;
 				}
 				else
 				{
 					if (e.ColumnIndex == colRobotsTxt.Index)	// value or icon
-						cell.Value = blockedIcon;
+						e.Value = blockedIcon;
 					else
-						cell.Value = string.Format(CultureInfo.CurrentCulture, LocStrings.BlockingDirectiveDetail, item.LineNumber, item.LineText);
+						e.Value = string.Format(CultureInfo.CurrentCulture, LocStrings.BlockingDirectiveDetail, item.LineNumber, item.LineText);
 				}
 			}
 		}
