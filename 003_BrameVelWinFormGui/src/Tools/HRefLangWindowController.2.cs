@@ -75,10 +75,10 @@ namespace BrameVel.WinFormGui.Tools
         private List<HRefLangDescriptor> list;
         private bool needsToBeLoaded;
         /// <summary>
-        /// Caches block results per absolute URL with ordinal-like invariant comparison; entries
+        /// Caches block results per absolute URL with ordinal comparison; entries
         /// are never cleared, so results persist across page changes for the controller's lifetime.
         /// </summary>
-        private Dictionary<string, RobotsTxtBlockResult> botResDic = new Dictionary<string, RobotsTxtBlockResult>(StringComparer.InvariantCulture);
+        private Dictionary<string, RobotsTxtBlockResult> botResDic = new Dictionary<string, RobotsTxtBlockResult>(StringComparer.Ordinal);
 
         public HRefLangWindowController(IHRefLangWindowView view)
         {

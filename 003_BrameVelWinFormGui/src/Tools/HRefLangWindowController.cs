@@ -271,10 +271,10 @@ namespace BrameVel.WinFormGui.Tools
 		}
 
 		/// <summary>
-		/// Cached robots.txt verdicts keyed by absolute URL with case-sensitive invariant
+		/// Cached robots.txt verdicts keyed by absolute URL with ordinal
 		/// comparison. Entries stay for the controller's lifetime, even when the page changes.
 		/// </summary>
-		private Dictionary<string, RobotsTxtBlockResult> botResDic = new Dictionary<string, RobotsTxtBlockResult>(StringComparer.InvariantCulture);
+		private Dictionary<string, RobotsTxtBlockResult> botResDic = new Dictionary<string, RobotsTxtBlockResult>(StringComparer.Ordinal);
 
 		public RobotsTxtBlockResult GetBlockingPathDirectiveItem(HRefLangDescriptor link)
 		{

@@ -41,7 +41,7 @@ namespace BrameVel.WinFormGui.Tools
         /// Keyed by full page URL. Entries are never removed, so a later change to BotsDic does not
         /// alter a result that is already cached.
         /// </summary>
-        private Dictionary<string, RobotsTxtBlockResult> botResDic = new Dictionary<string, RobotsTxtBlockResult>(StringComparer.InvariantCulture);
+        private Dictionary<string, RobotsTxtBlockResult> botResDic = new Dictionary<string, RobotsTxtBlockResult>(StringComparer.Ordinal);
 
         #region Simple methods
         public string GetStatusCodeTextFullEx(System.Net.HttpStatusCode statusCode)

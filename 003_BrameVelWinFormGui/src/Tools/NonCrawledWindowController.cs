@@ -23,7 +23,7 @@ namespace BrameVel.WinFormGui.Tools
 
 		public Dictionary<string, Spider.IRobotsTxt> BotsDic { get; set; }
 
-		private System.Collections.Generic.Dictionary<string, BL.RobotsTxtStuff.RobotsTxtBlockResult> botResDic = new Dictionary<string, BL.RobotsTxtStuff.RobotsTxtBlockResult>(StringComparer.InvariantCulture);
+		private System.Collections.Generic.Dictionary<string, BL.RobotsTxtStuff.RobotsTxtBlockResult> botResDic = new Dictionary<string, BL.RobotsTxtStuff.RobotsTxtBlockResult>(StringComparer.Ordinal);
 
 		public string GetStatusCodeTextFullEx(System.Net.HttpStatusCode statusCode){
 			return StatusCodeGuiHelper.GetStatusCodeTextFullEx(statusCode);

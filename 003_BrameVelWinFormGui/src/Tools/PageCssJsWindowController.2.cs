@@ -176,7 +176,7 @@ namespace BrameVel.WinFormGui.Tools
 
 
         private readonly Dictionary<string, RobotsTxtBlockResult> botResDic
-            = new Dictionary<string, RobotsTxtBlockResult>(StringComparer.InvariantCulture);
+            = new Dictionary<string, RobotsTxtBlockResult>(StringComparer.Ordinal);
 
         /// <summary>
         /// Only internal links are checked. External links, links without a Uri, and hosts with no

@@ -33,7 +33,7 @@ namespace BrameVel.WinFormGui.Tools
 		/// Per-URL robots.txt results, keyed by absolute URL and filled lazily by the public
 		/// GetBlockingPathDirectiveItem. Nothing in this class removes entries.
 		/// </summary>
-		private Dictionary<string, RobotsTxtBlockResult> botResDic = new Dictionary<string, RobotsTxtBlockResult>(StringComparer.InvariantCulture);
+		private Dictionary<string, RobotsTxtBlockResult> botResDic = new Dictionary<string, RobotsTxtBlockResult>(StringComparer.Ordinal);
 
 		public PageCssJsWindowController(IPageCssJsWindowView view)
 		{

@@ -114,7 +114,7 @@ namespace BrameVel.WinFormGui.Tools
             BindFilteredList();
         }
 
-        Dictionary<string, RobotsTxtBlockResult> botResDic = new Dictionary<string, RobotsTxtBlockResult>(StringComparer.InvariantCulture);
+        Dictionary<string, RobotsTxtBlockResult> botResDic = new Dictionary<string, RobotsTxtBlockResult>(StringComparer.Ordinal);
 
         /// <summary>
         /// Returns Src unchanged when it has at most 40 characters. Longer values keep the first 40

@@ -27,7 +27,7 @@ namespace BrameVel.WinFormGui.Tools
 		/// Cache of robots.txt results for the shown page, keyed by absolute URL. It is cleared on
 		/// every load, so results never carry over to another page.
 		/// </summary>
-		private readonly Dictionary<string, RobotsTxtBlockResult> botResDic = new Dictionary<string, RobotsTxtBlockResult>(StringComparer.InvariantCulture);
+		private readonly Dictionary<string, RobotsTxtBlockResult> botResDic = new Dictionary<string, RobotsTxtBlockResult>(StringComparer.Ordinal);
 
 		public PageLinksWindowController(IPageLinksWindow view)
 		{

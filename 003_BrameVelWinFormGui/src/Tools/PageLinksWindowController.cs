@@ -201,10 +201,10 @@ namespace BrameVel.WinFormGui.Tools
         }
 
         /// <summary>
-        /// Verdict cache keyed by absolute URL, compared case-sensitively under invariant-culture
+        /// Verdict cache keyed by absolute URL, compared under ordinal
         /// rules; filled on demand and emptied by LoadContent.
         /// </summary>
-        Dictionary<string, RobotsTxtBlockResult> botResDic = new Dictionary<string, RobotsTxtBlockResult>(StringComparer.InvariantCulture);
+        Dictionary<string, RobotsTxtBlockResult> botResDic = new Dictionary<string, RobotsTxtBlockResult>(StringComparer.Ordinal);
 
         #region Context menu
 

@@ -49,11 +49,11 @@ namespace BrameVel.WinFormGui.Tools
         public Dictionary<string, IRobotsTxt> BotsDic { get; set; }
 
         /// <summary>
-        /// Per-URL cache of robots.txt checks, keyed by absolute URL with ordinal-style invariant
+        /// Per-URL cache of robots.txt checks, keyed by absolute URL with ordinal
         /// comparison. It is cleared on every content load, so results never outlive the page they
         /// were computed for.
         /// </summary>
-        Dictionary<string, RobotsTxtBlockResult> botResDic = new Dictionary<string, RobotsTxtBlockResult>(StringComparer.InvariantCulture);
+        Dictionary<string, RobotsTxtBlockResult> botResDic = new Dictionary<string, RobotsTxtBlockResult>(StringComparer.Ordinal);
 
         /// <summary>
         /// Constructor
