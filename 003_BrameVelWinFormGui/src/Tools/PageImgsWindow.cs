@@ -137,32 +137,33 @@ namespace BrameVel.WinFormGui.Tools
 			}
 			else if (e.ColumnIndex == colRobotsTxt.Index || e.ColumnIndex == colBlockingDirective.Index) //robotsTxt
 			{
-				// These columns are unbound, so the value is written to the cell itself; each of
+				// These columns are unbound, so the displayed value is supplied here; each of
 				// the two cells asks the controller for the same block result.
 				DataGridViewCell cell = row.Cells[e.ColumnIndex];
 				RobotsTxtBlockResult blockResult = controller.GetBlockingPathDirectiveItem(imgDescriptor);
 				bool allowed = blockResult?.Allowed ?? true;
 				PathDirectiveItem blockingPathDirective = blockResult?.BlockingDirective;
+				e.FormattingApplied = true;
 				if (allowed || blockingPathDirective == null)
 				{ // Not blocked by robots.txt
 					if (e.ColumnIndex == colRobotsTxt.Index)
 					{
-						cell.Value = allowedIcon;
+						e.Value = allowedIcon;
 					}
 					else
 					{
-						cell.Value = null;
+						e.Value = null;
 					}
 				}
 				else
 				{ // Blocked
 					if (e.ColumnIndex == colRobotsTxt.Index)
 					{
-						cell.Value = blockedIcon;
+						e.Value = blockedIcon;
 					}
 					else
 					{ // colBlockingDirective
-						cell.Value = String.Format(CultureInfo.CurrentCulture, BrameVel.Spider.LocStrings.BlockingDirectiveDetail, blockingPathDirective.LineNumber, blockingPathDirective.LineText);
+						e.Value = String.Format(CultureInfo.CurrentCulture, BrameVel.Spider.LocStrings.BlockingDirectiveDetail, blockingPathDirective.LineNumber, blockingPathDirective.LineText);
 					}
 				}
 			}

@@ -199,9 +199,9 @@ namespace BrameVel.WinFormGui.Tools
             
             else if (e.ColumnIndex == colRobotsTxt.Index || e.ColumnIndex == colBlockingDirective.Index)
             {
-                // These two columns have no DataPropertyName, so the value is written into the
-                // cell itself rather than into e.Value, and the controller is asked again each
-                // time the cell is formatted.
+                // These two columns have no DataPropertyName, so the value is set here as the
+                // formatted value, and the controller is asked again each time the cell is
+                // formatted.
                 DataGridViewCell cell= row.Cells[e.ColumnIndex];
 
                 RobotsTxtBlockResult blockResult = controller.GetBlockingPathDirectiveItem(link);
@@ -217,22 +217,22 @@ namespace BrameVel.WinFormGui.Tools
                 {
                     if (e.ColumnIndex == colRobotsTxt.Index)
                     {
-                        cell.Value = allowedIcon;
+                        e.Value = allowedIcon;
                     }
                     else
                     {
-                        cell.Value = null;
+                        e.Value = null;
                     }
                 }
                 else
                 {
                     if (e.ColumnIndex == colRobotsTxt.Index)
                     {
-                        cell.Value = blockedIcon;
+                        e.Value = blockedIcon;
                     }
                     else
                     {
-                        cell.Value = string.Format(CultureInfo.CurrentCulture, LocStrings.BlockingDirectiveDetail, blockingDirective.LineNumber, blockingDirective.LineText);
+                        e.Value = string.Format(CultureInfo.CurrentCulture, LocStrings.BlockingDirectiveDetail, blockingDirective.LineNumber, blockingDirective.LineText);
                     }
                 }
             }
