@@ -10,7 +10,7 @@ namespace BrameVel.WinFormGui.Tools.PropertyWindowModels
     /// Wraps a CrawledPage for a PropertyGrid; attributes set the shown name, description and
     /// category of each row.
     /// </summary>
-    [DefaultProperty("Path")]
+    [DefaultProperty("Url")]
     public class CrawledPageViewModel
     {
         /// <summary>

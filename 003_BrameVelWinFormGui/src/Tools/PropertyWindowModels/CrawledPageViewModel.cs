@@ -14,7 +14,7 @@ using BrameVel.Spider.Helper;
 
 namespace BrameVel.WinFormGui.Tools.PropertyWindowModels
 {
-	[DefaultProperty("Path")]
+	[DefaultProperty("Url")]
 	public class CrawledPageViewModel
 	{
 		CrawledPage crawledPage;

@@ -9,7 +9,7 @@ namespace BrameVel.WinFormGui.Tools.PropertyWindowModels {
     /// <summary>
     /// Converts CrawledPage to a class with properties to be browsed in a PropertyGrid.
     /// </summary>
-    [DefaultProperty("Path")]
+    [DefaultProperty("Url")]
     public class CrawledPageViewModel {
         /// <summary>
         /// Never null after construction: the constructor and the CrawledPage setter both reject
