@@ -50,7 +50,7 @@ namespace BrameVel.WinFormGui.Tools
 			// textEditor
 			// 
 			resources.ApplyResources(this.textEditor, "textEditor");
-			this.textEditor.IsReadOnly = false;
+			this.textEditor.IsReadOnly = true;
 			this.textEditor.Name = "textEditor";
 			this.textEditor.Click += new System.EventHandler(this.textEditor_Click);
 			// 
