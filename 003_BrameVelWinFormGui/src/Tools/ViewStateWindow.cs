@@ -252,6 +252,8 @@ namespace BrameVel.WinFormGui.Tools
 		/// </summary>
 		private void treeViewAdv_NodeMouseClick(object sender, Aga.Controls.Tree.TreeNodeAdvMouseEventArgs e)
 		{
+			if (e.Control == null)
+				return;
 			HighlightHelp(e.Control.ParentColumn.Index);
 		}
 
