@@ -118,7 +118,7 @@ namespace BrameVel.WinFormGui.ViewState {
                 int j = 0;
                 while (enumerator.MoveNext()) {
                     string newLabel = string.Format("({0}) ", j++);
-                    ParseViewStateGraph(enumerator.Current, depth + 1, newLabel, treeNode, subIdx = j);
+                    ParseViewStateGraph(enumerator.Current, depth + 1, newLabel, treeNode, subIdx = j - 1);
                 }
                 return;
             }
