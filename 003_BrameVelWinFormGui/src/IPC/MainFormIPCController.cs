@@ -82,11 +82,12 @@ namespace BrameVel.WinFormGui.IPC
 
         /// <summary>
         /// Removes the handler by delegate equality, so a new delegate for the same method detaches
-        /// the one added in the constructor; the watcher itself keeps running.
+        /// the one added in the constructor; the watcher is then disposed, which stops it.
         /// </summary>
         public void StopIPC()
         {
             watcher.Created -= new FileSystemEventHandler(Watcher_Created);
+            watcher.Dispose();
         }
 
         /// <summary>

@@ -79,9 +79,10 @@ namespace BrameVelHelp
 
         public void StopIPC()
         {
-            // Removing a new delegate for the same method and target detaches the earlier one, so
-            // further files are ignored although the watcher stays enabled.
+            // Removing a new delegate for the same method and target detaches the earlier one; the
+            // watcher is then disposed, which stops it, and StartIPC creates a new one.
             watcher.Created -= new FileSystemEventHandler(Fsw_Created);
+            watcher.Dispose();
         }
 
         private void Fsw_Created(object sender, FileSystemEventArgs e)
