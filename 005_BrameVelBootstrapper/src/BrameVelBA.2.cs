@@ -92,6 +92,10 @@ namespace BrameVel.Bootstrapper
                     }
                 }));
             }
+            else
+            {
+                Plan(Model.Command.Action);
+            }
         }
         else
         {
