@@ -27,7 +27,9 @@ namespace BrameVel.Bootstrapper
 			this.InitializeComponent();
 
         	// EnsureHandle creates the native window before the dialog is shown, so the view model
-        	// gets a handle at once; this overwrites the handle the main window stored.
+        	// gets a handle at once; the handle the main window stored is put back when this closes.
+        	var previousHandle = viewModel.ViewWindowHandle;
+        	this.Closed += (s, e) => viewModel.ViewWindowHandle = previousHandle;
         	viewModel.ViewWindowHandle = new WindowInteropHelper(this).EnsureHandle();
 		}
 
