@@ -15,6 +15,7 @@ namespace BindingListOfTSortingSearching
         private ListSortDirection sortDirectionValue;
         private PropertyDescriptor sortPropertyValue;
         private bool isSorted;
+        private object newItem;
 
         #region Overrides
 
@@ -27,14 +28,24 @@ namespace BindingListOfTSortingSearching
         protected override bool SupportsSortingCore { get { return true; } }
 
         /// <summary>
-        /// A row committed while a sort is active, passed with index -1, triggers a re-sort of the
-        /// whole list.
+        /// A row added through AddNew and committed while a sort is active triggers a re-sort of
+        /// the whole list; bound grids also pass the current row here on each row change, which
+        /// leaves the order alone.
         /// </summary>
         public override void EndNew(int itemIndex)
         {
+            bool isNewItem = newItem != null && itemIndex >= 0 && itemIndex < Count && ReferenceEquals(this[itemIndex], newItem);
             base.EndNew(itemIndex);
-            if (sortPropertyValue != null && itemIndex == -1)
+            if (isNewItem)
+                newItem = null;
+            if (sortPropertyValue != null && isNewItem)
                 ApplySortCore(sortPropertyValue, sortDirectionValue);
+        }
+
+        protected override object AddNewCore()
+        {
+            newItem = base.AddNewCore();
+            return newItem;
         }
 
         /// <summary>
