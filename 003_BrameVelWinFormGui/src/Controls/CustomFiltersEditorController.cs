@@ -65,7 +65,13 @@ namespace BrameVel.WinFormGui.Controls
         public void AppLanguageChanged(object sender, EventArgs e)
         {
             view.processEvents = false;
+            bool hadOperator = view.OperatorSelectedIndex != -1;
+            ExpressionOperator prevOperator = hadOperator ? view.OperatorSelectedValue : default(ExpressionOperator);
+            string prevValue = view.TxtValueText;
             InitPropertiesAndOperators();
+            if (hadOperator)
+                view.OperatorSelectedValue = prevOperator;
+            view.TxtValueText = prevValue;
             view.processEvents = true;
         }
 
@@ -334,7 +340,7 @@ namespace BrameVel.WinFormGui.Controls
             view.SetErrorProviderTxtValue(string.Empty);
             // Raised only while the value box is enabled, so the clearing done in
             // OperatorSelectedIndexChanged for a disabled box raises no second change.
-            if (view.TxtValueEnabled)
+            if (view.processEvents && view.TxtValueEnabled)
             {
                 OnCustomFilterChanged();
             }

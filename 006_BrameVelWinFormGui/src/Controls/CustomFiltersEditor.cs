@@ -47,7 +47,15 @@ namespace BrameVel.WinFormGui.Controls
 			// Rebuilding the lists fires SelectedIndexChanged; with events off this does not count
 			// as a user edit or raise CustomFilterChanged.
 			processEvents = false;
+			bool hadOperator = cmbOperator.SelectedIndex != -1;
+			object prevOperator = cmbOperator.SelectedValue;
+			string prevValue = txtValue.Text;
 			InitPropertiesAndOperators();
+			if (hadOperator)
+			{
+				cmbOperator.SelectedValue = prevOperator;
+			}
+			txtValue.Text = prevValue;
 			processEvents = true;
 		}
 
@@ -446,7 +454,7 @@ namespace BrameVel.WinFormGui.Controls
 		{
 			SetErrorProvider(txtValue, string.Empty);
 			// A disabled value box is only cleared by code, which is not a user change.
-			if (txtValue.Enabled)
+			if (processEvents && txtValue.Enabled)
 			{
 				OnCustomFilterChanged();
 			}
