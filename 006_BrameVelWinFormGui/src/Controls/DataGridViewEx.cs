@@ -560,7 +560,15 @@ namespace BrameVel.WinFormGui.Controls
                 var miConstructed = mi.MakeGenericMethod(firstItemType);
 
                 var cores = new object[] { sFileName, exportParams.ExportType };
-                miConstructed.Invoke(this, cores);
+                try
+                {
+                    miConstructed.Invoke(this, cores);
+                }
+                catch (TargetInvocationException tie)
+                {
+                    if (tie.InnerException is IOException || tie.InnerException is UnauthorizedAccessException) throw tie.InnerException;
+                    throw;
+                }
 
                 TheApp.Instance.RaiseAppEvent(new AppEventArgs
                     {
