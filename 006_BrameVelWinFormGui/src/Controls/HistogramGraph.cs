@@ -29,7 +29,8 @@ namespace BrameVel.WinFormGui.Controls
 
             // The index is the point's position in the bar curve, which matches the bucket's
             // position in Buckets because points are added in that order.
-            zedGraphControl.GraphPane.FindNearestObject(new PointF(e.X, e.Y), this.CreateGraphics(), out nearestObject, out index);
+            using (Graphics g = this.CreateGraphics())
+                zedGraphControl.GraphPane.FindNearestObject(new PointF(e.X, e.Y), g, out nearestObject, out index);
 
             // Only bar hits count; clicks on the title, axes or count labels leave
             // LastIndexClicked unchanged.
@@ -94,7 +95,7 @@ namespace BrameVel.WinFormGui.Controls
 
             PointPairList list1 = new PointPairList();
             foreach (HistoBucket<T> bucket in buckets)
-                list1.Add(new PointPair(0, bucket.List.Count, bucket.Name));
+                list1.Add(new PointPair(0, bucket.List.Count, list1.Count, bucket.Name));
 
             BarItem bar = myPane.AddBar("Multi-Colored Bars", list1, Color.White);
 
