@@ -52,7 +52,7 @@ namespace BrameVel.WinFormGui.Controls {
                 //collections will not be rendered with this grid, so skip them, otherwise we crash the render engine...
                 if (descriptor.IsBrowsable && descriptor.PropertyType.GetInterface("ICollection", true) == null) {
                     ReadOnlyAttribute attributeProperty = descriptor.Attributes[typeof(ReadOnlyAttribute)] as ReadOnlyAttribute;
-                    if (attributeProperty != null) {
+                    if (attributeProperty != null && !ReferenceEquals(attributeProperty, ReadOnlyAttribute.Default)) {
                         // Writes the attribute's private isReadOnly field through reflection. If
                         // that field is absent, GetField returns null and SetValue throws.
                         System.Reflection.FieldInfo isReadOnlyField = attributeProperty.GetType().GetField("isReadOnly", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
