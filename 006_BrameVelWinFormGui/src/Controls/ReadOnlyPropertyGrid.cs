@@ -44,7 +44,7 @@ namespace BrameVel.WinFormGui.Controls
                         ReadOnlyAttribute attrib = prop.Attributes[typeof(ReadOnlyAttribute)] as ReadOnlyAttribute;
                         // Only properties that already carry a ReadOnlyAttribute are changed; a
                         // property without one is left editable.
-                        if (attrib != null)
+                        if (attrib != null && !ReferenceEquals(attrib, ReadOnlyAttribute.Default))
                         {
                             // ReadOnlyAttribute has no public setter, so its private field is
                             // written by reflection; the attribute instance may be shared by other
