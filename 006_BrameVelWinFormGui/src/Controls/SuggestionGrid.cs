@@ -45,7 +45,10 @@ namespace BrameVel.WinFormGui.Controls
 
         void Instance_LanguageChanged(object sender, EventArgs e)
         {
-            colCount.HeaderText = CountName;
+            if (CountName != null)
+            {
+                colCount.HeaderText = CountName;
+            }
         }
 
         [XmlRoot("Column", Namespace = "http://app.example/schemas/Column")]
