@@ -548,7 +548,7 @@ namespace BrameVel.WinFormGui.Controls
 
             // With no optional column shown, the tree switches to plain mode without column
             // headers.
-            treeViewAdv.UseColumns = ShowPageUrl || ShowImageUrl || ShowAltText || ShowTitle || ShowWidth || ShowHeight;
+            synchronizationContext.SafeSend((obj) => treeViewAdv.UseColumns = ShowPageUrl || ShowImageUrl || ShowAltText || ShowTitle || ShowWidth || ShowHeight, null);
 
             SafeGui.ProgressBarSetValue(pbLoad, 0);
             SafeGui.ProgressBarSetVisible(pbLoad, true);

@@ -369,9 +369,9 @@ namespace BrameVel.WinFormGui.Controls
 				!ShowDestinationWastesPR &&
 				!ShowTitle &&
 				!ShowLinkType) {
-				treeViewAdv.UseColumns = false;
+				SynchronizationContextTrait.SafeSend( synchronizationContext, obj => treeViewAdv.UseColumns = false, null );
 			} else {
-				treeViewAdv.UseColumns = true;
+				SynchronizationContextTrait.SafeSend( synchronizationContext, obj => treeViewAdv.UseColumns = true, null );
 			}
 
 			SafeGui.ProgressBarSetValue( pbLoad, 0 );

@@ -426,7 +426,11 @@ namespace BrameVel.WinFormGui.Controls
 
                 // Columns are used only if at least one detail column is shown. Otherwise the tree
                 // shows just the name column.
-                treeViewAdv.UseColumns = showTopItemChars || showTopItemWords || showSourceUrl || showDestinationUrl || showAnchorText || showNoFollow || ShowCanPassPR || ShowDestinationReceivesPR || ShowDestinationWastesPR || ShowTitle || showLinkType;
+                bool useColumns = showTopItemChars || showTopItemWords || showSourceUrl || showDestinationUrl || showAnchorText || showNoFollow || ShowCanPassPR || ShowDestinationReceivesPR || ShowDestinationWastesPR || ShowTitle || showLinkType;
+                synchronizationContext.SafePost((object obj) =>
+                {
+                    treeViewAdv.UseColumns = useColumns;
+                }, null);
 
                 SafeGui.ProgressBarSetValue(pbLoad, 0);
                 SafeGui.ProgressBarSetVisible(pbLoad, true);
