@@ -84,11 +84,11 @@ namespace BrameVel.WinFormGui.Controls
                 {
                     txt = EmptyTextFunc();
                 }
-                // Truncation takes from sugg, not txt, so this relies on a substituted empty-text
-                // value never exceeding 2046 characters.
+                // Truncation takes from txt, so a substituted empty-text value is also cut to
+                // 2046 characters.
                 if (txt.Length > maxKeyLength)
                 {
-                    txt = sugg.Substring(0, maxKeyLength);
+                    txt = txt.Substring(0, maxKeyLength);
                 }
 
                 // if any internal \r or \n shortens
