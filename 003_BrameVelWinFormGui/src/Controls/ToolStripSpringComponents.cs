@@ -68,8 +68,8 @@ namespace BrameVel.WinFormGui.Controls
     }
 
     /// <summary>
-    /// Same layout as ToolStripSpringLabel, but every non-spring item is subtracted whether or not
-    /// it is available.
+    /// Same layout as ToolStripSpringLabel for a text box; hidden items are skipped in the designer
+    /// too.
     /// </summary>
     public class ToolStripSpringTextBox : ToolStripTextBox
     {
@@ -97,7 +97,7 @@ namespace BrameVel.WinFormGui.Controls
                         springCount++;
                         width -= item.Margin.Horizontal;
                     }
-                    else
+                    else if (item.Available)
                     {
                         width = width - item.Width - item.Margin.Horizontal;
                     }

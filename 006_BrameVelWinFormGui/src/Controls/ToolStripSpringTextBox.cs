@@ -44,10 +44,10 @@ namespace BrameVel.WinFormGui.Controls
                         n++;
                         availableWidth -= item.Margin.Horizontal;
                     }
-                    else
+                    else if (item.Available)
                     {
-                        // Unlike the label variant, every non-overflow item is subtracted
-                        // regardless of visibility, so hidden items still reserve their width.
+                        // Only available non-overflow items are subtracted,
+                        // so hidden items reserve no width.
                         availableWidth -= item.Width + item.Margin.Horizontal;
                     }
                 }
