@@ -126,7 +126,7 @@ namespace BrameVel.WinFormGui.Forms
     /// <summary>
     /// While there are unsaved changes, New and Load are disabled so the edits cannot be replaced
     /// silently. Save additionally needs the edition's save permission. With no filter selected,
-    /// only New and Load, if permitted, can be used.
+    /// only New (once the stored filters were read) and Load, if permitted, can be used.
     /// </summary>
     public void EnableDisableButtons()
     {
@@ -143,7 +143,7 @@ namespace BrameVel.WinFormGui.Forms
       else
       {
         tsDiscardChangesButton.Enabled = false;
-        tsNewDropDownButton.Enabled = true;
+        tsNewDropDownButton.Enabled = customFilters != null;
         tsLoadButton.Enabled = controller.editionMediator.CanLoadCustomFilters;
         tsDeleteButton.Enabled = false;
         tsSaveButton.Enabled = false;

@@ -108,8 +108,8 @@ namespace BrameVel.WinFormGui.Forms
 		/// <summary>
 		/// With a filter selected, the dirty flag flips the toolbar. While dirty, Discard is
 		/// enabled, Save is enabled if the edition allows, and New and Load are disabled. When
-		/// clean it is the reverse. Delete depends only on the edition. With no filter, only New,
-		/// and Load if allowed, are enabled.
+		/// clean it is the reverse. Delete depends only on the edition. With no filter, only New
+		/// (once the stored filters were read), and Load if allowed, are enabled.
 		/// </summary>
 		public void EnableDisableButtons()
 		{
@@ -126,7 +126,7 @@ namespace BrameVel.WinFormGui.Forms
 			else
 			{
 				this.tsDiscardChangesButton.Enabled = false;
-				this.tsNewDropDownButton.Enabled = true;
+				this.tsNewDropDownButton.Enabled = this.customFilters != null;
 				this.tsLoadButton.Enabled = this.controller.editionMediator.CanLoadCustomFilters;
 				this.tsDeleteButton.Enabled = false;
 				this.tsSaveButton.Enabled = false;

@@ -199,7 +199,7 @@ namespace BrameVel.WinFormGui.Forms
             else 
             {
                 tsDiscardChangesButton.Enabled = false;
-                tsNewDropDownButton.Enabled = true;
+                tsNewDropDownButton.Enabled = customFilters != null;
                 tsLoadButton.Enabled = editionMediator.CanLoadCustomFilters;
                 tsDeleteButton.Enabled = false;
                 tsSaveButton.Enabled = false;
