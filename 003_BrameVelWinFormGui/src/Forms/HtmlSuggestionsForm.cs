@@ -167,6 +167,7 @@ namespace BrameVel.WinFormGui.Forms
             // width is then truncated by the int cast, so 301.7 becomes 301.
             format1.FormatFlags |= StringFormatFlags.NoWrap;
 
+            using (format1)
             using (Font font1 = new Font("Arial", 18, GraphicsUnit.Pixel))
             {
                 // The box holds a whole line of the font: with the LineLimit of GenericTypographic
@@ -209,6 +210,7 @@ namespace BrameVel.WinFormGui.Forms
             SizeF area = new SizeF(592, 120);
             area.Width -= 1; // for safety margin
 
+            using (format1)
             using (Font font1 = new Font("Arial", 13, GraphicsUnit.Pixel))
             {
                 using (Graphics g = CreateGraphics())

@@ -221,6 +221,7 @@ namespace BrameVel.WinFormGui.Forms
             // Create a SizeF representing the bounds of the rendered string.
             SizeF area = new SizeF(1536, 19);
 
+            using (fmt)
             using (Font f = new Font("Arial", 18, GraphicsUnit.Pixel))
             {
                 using (Graphics g = CreateGraphics())
@@ -272,6 +273,7 @@ namespace BrameVel.WinFormGui.Forms
             // because when in SERP, the description is only ONE pixel less than the listing width. and therefore goes on the 4° line :(
             area.Width -= 1;
 
+            using (fmt)
             using (Font f = new Font("Arial", 13, GraphicsUnit.Pixel))
             {
                 using (Graphics g = CreateGraphics())
