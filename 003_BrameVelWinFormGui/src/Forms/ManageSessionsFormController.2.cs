@@ -64,7 +64,7 @@ namespace BrameVel.WinFormGui.Forms
 		#endregion
 
 		/// <summary>
-		/// Detaches the session, project and deletion handlers attached in the constructor.
+		/// Detaches the session, project, deletion and edition handlers attached in the constructor.
 		/// Otherwise these app-wide objects would keep calling into a closed view.
 		/// </summary>
 		public void OnFormClosed()
@@ -76,6 +76,7 @@ namespace BrameVel.WinFormGui.Forms
 			sessions.ItemsCleared -= new EventHandler<ItemChangedEventArgs<CrawlingSession>>(Sessions_ItemsCleared);
 			theApp.BeforeProjectLoaded -= new EventHandler(Instance_BeforeProjectLoaded);
 			theApp.ProjectLoaded -= new EventHandler(Instance_ProjectLoaded);
+			theApp.EditionChanged -= view.instance_editionChanged;
 
 			theApp.SessionDeletionHelper.DeletionStarted -= new EventHandler<EventArgs>(sessionDeletionHelper_DeletionStarted);
 		}

@@ -62,7 +62,7 @@ namespace BrameVel.WinFormGui.Forms {
 
       /// <summary>
       /// Must run when the form closes so that the application singletons stop referencing this
-      /// controller; the edition handler added in the constructor is not removed here.
+      /// controller.
       /// </summary>
       public void OnFormClosed() {
          TheApp theApp = TheApp.Instance;
@@ -72,6 +72,7 @@ namespace BrameVel.WinFormGui.Forms {
          sessions.ItemsCleared -= Sessions_ItemsCleared;
          theApp.BeforeProjectLoaded -= Instance_BeforeProjectLoaded;
          theApp.ProjectLoaded -= Instance_ProjectLoaded;
+         theApp.EditionChanged -= view.instance_editionChanged;
          SessionDeletionService sessionDeletionHelper = theApp.SessionDeletionHelper;
          sessionDeletionHelper.DeletionStarted -= sessionDeletionHelper_DeletionStarted;
       }

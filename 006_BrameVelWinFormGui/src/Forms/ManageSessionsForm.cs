@@ -24,6 +24,7 @@ namespace BrameVel.WinFormGui.Forms
         bool crawlingSessionOldNameSet = false;
         string crawlingSessionOldName = null;
         SynchronizationContext syncCtx = null;
+        EventHandler<EventArgs> editionChanged;
         EmptyControlC2A<DataGridView> emptySessionsGridC2A;
         #region Constructor, destructor et al.
         public ManageSessionsForm() {
@@ -99,7 +100,7 @@ namespace BrameVel.WinFormGui.Forms
 
             // I don't really know how to handle this event here; maybe I should
             // pass the mediator to the framework form, too
-            EventHandler<EventArgs> editionChanged = delegate(object sender, EventArgs e) {
+            editionChanged = delegate(object sender, EventArgs e) {
                 IEditionMediator mediator = IocContainer.GetEditionMediator();
                 miGASuggestions.Enabled = mediator.CanLaunchGaSugg;
                 miPerformanceSuggestions.Enabled = mediator.CanLaunchPerfSugg;
@@ -108,8 +109,7 @@ namespace BrameVel.WinFormGui.Forms
                 miCustomFilter.Enabled = mediator.CanUseCustomFilters;
                 miDataExtraction.Enabled = mediator.CanExtractData;
             };
-            // This anonymous handler is never unsubscribed in OnFormClosed, so it stays attached
-            // to the application for as long as the application keeps it.
+            // This anonymous handler is kept in a field so OnFormClosed can unsubscribe it.
             TheApp.Instance.EditionChanged += editionChanged;
             // This is called once right away so the edition-gated items start in the correct
             // state. After that it runs again whenever the edition changes.
@@ -229,6 +229,7 @@ namespace BrameVel.WinFormGui.Forms
             sessions.ItemsCleared -= new EventHandler<CollectionBase<CrawlingSession>.ItemChangedEventArgs<CrawlingSession>>(Sessions_ItemsCleared);
             app.BeforeProjectLoaded -= Instance_BeforeProjectLoaded;
             app.ProjectLoaded -= Instance_ProjectLoaded;
+            app.EditionChanged -= editionChanged;
             SessionDeletionService sessionDeletionHelper = app.SessionDeletionHelper;
             sessionDeletionHelper.DeletionStarted -= sessionDeletionHelper_DeletionStarted;
         }
@@ -595,7 +596,7 @@ namespace BrameVel.WinFormGui.Forms
         protected void OnSessionChanged(ItemEventArgs<CrawlingSession> e) {
             EventHandler<ItemEventArgs<CrawlingSession>> ea = SessionChanged;
             if (ea != null) {
-                ea.BeginInvoke(this, e, null, null);
+                ea(this, e);
             }
         }
         #endregion
