@@ -60,6 +60,7 @@ namespace BrameVel.WinFormGui.Forms
             // This pairs with the subscription in Application_Idle. If the form closes before the
             // first idle tick, removing handlers that were never added does nothing in C#.
             base.OnFormClosed(e);
+            Application.Idle -= Application_Idle;
             TheApp app = TheApp.Instance;
             app.BeforeProjectLoaded -= Instance_BeforeProjectLoaded;
             app.ProjectLoaded -= Instance_ProjectLoaded;
