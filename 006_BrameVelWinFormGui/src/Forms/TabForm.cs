@@ -319,6 +319,7 @@ namespace BrameVel.WinFormGui.Forms
                 // Records the reading thread so progress events raised for other tabs loading at
                 // the same time are ignored.
                 this.threadId = System.Threading.Thread.CurrentThread.ManagedThreadId;
+                this.lastPbValue = 0;
                 int totalItems = GetTotalItems(crawlSession);
                 // The sequence is sized from the page count plus a small margin, so the
                 // percentages reported through ProgNrCreated map onto this load.
