@@ -286,8 +286,19 @@ namespace BrameVel.WinFormGui.Forms
 
             int totalItems;
 
-            pbLoad.ActionText = BrameVel.WinFormGui.Resources.Strings.TabFormReadingDataFromDB;
-            view.SetSplitterVisible(true);
+            SynchronizationContextTrait.SafePost(synchronizationContext, (obj) =>
+            {
+                if (pbLoad == null)
+                {
+                    return;
+                }
+                if (!view.IsFormHandleCreated || pbLoad.IsFormDisposed)
+                {
+                    return;
+                }
+                pbLoad.ActionText = BrameVel.WinFormGui.Resources.Strings.TabFormReadingDataFromDB;
+                view.SetSplitterVisible(true);
+            }, null);
 
             OnDataLoadingFromDB(EventArgs.Empty);
 
@@ -298,6 +309,7 @@ namespace BrameVel.WinFormGui.Forms
                 threadId = Thread.CurrentThread.ManagedThreadId;
 
                 totalItems = GetTotalItems(crawlSession);
+                lastPbValue = 0;
 
                 Spider.DB.Entities.CrawledPage.InitDbSequence(totalItems);
                 Spider.DB.Entities.CrawledPage.ProgNrCreated += CrawledPage_ProgNrCreated;
@@ -312,7 +324,18 @@ namespace BrameVel.WinFormGui.Forms
                 Spider.DB.Entities.CrawledPage.InitDbSequence(-1);
             }
 
-            view.SetSplitterVisible(false);
+            SynchronizationContextTrait.SafePost(synchronizationContext, (obj) =>
+            {
+                if (pbLoad == null)
+                {
+                    return;
+                }
+                if (!view.IsFormHandleCreated || pbLoad.IsFormDisposed)
+                {
+                    return;
+                }
+                view.SetSplitterVisible(false);
+            }, null);
 
             OnDataLoadedFromDB(EventArgs.Empty);
 
