@@ -51,6 +51,18 @@ namespace BrameVel.WinFormGui.Forms
 
         protected override void Dispose(Boolean disposing)
         {
+            if (IsDisposed)
+            {
+                return;
+            }
+
+            if (InvokeRequired)
+            {
+                DisposingCallback cdelegate = new DisposingCallback(Dispose);
+                Invoke(cdelegate, new Object[] { disposing });
+                return;
+            }
+
             if (disposing)
             {
                 if (components != null)
@@ -61,8 +73,8 @@ namespace BrameVel.WinFormGui.Forms
                 controller.Dispose(disposing);
             }
 
-            // Disposal may start off the UI thread; SafeBaseDisposing then reruns Dispose on the
-            // UI thread through Invoke.
+            // Disposal may start off the UI thread; it is rerun on the UI thread through Invoke
+            // above before anything is disposed.
             SafeBaseDisposing(disposing);
         }
 
