@@ -130,6 +130,9 @@ namespace BrameVel.WinFormGui.Forms {
 		}
 
 		protected override void Dispose(bool disposing) {
+			if (disposing) {
+				TheApp.Instance.EditionChanged -= this.Instance_EditionChanged;
+			}
 			if (disposing && components != null) {
 				components.Dispose();
 				components = null;
