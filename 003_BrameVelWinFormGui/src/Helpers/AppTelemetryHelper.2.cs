@@ -137,6 +137,7 @@ namespace BrameVel.WinFormGui.Helpers
             {
                 appTelemetryInfo.ClientInfo.ViewportSize = viewportSize;
             }
+            if (!TheApp.Instance.AppState.AnonymousTelemetryData) return;
             lock (lockTicket)
             {
                 appTelemetryInfos.Enqueue(appTelemetryInfo);

@@ -90,8 +90,7 @@ namespace BrameVel.WinFormGui.Helpers
         private void StartCollectingTelemetryData()
         {
             bool anonymousTelemetryData = TheApp.Instance.AppState.AnonymousTelemetryData;
-            // The record was already enqueued by the caller, so while the setting is off records
-            // stay queued and are sent by the first worker started after it is turned on.
+            // The caller enqueues nothing while the setting is off.
             if (!anonymousTelemetryData) return;
 
             lock (lockTicket)
@@ -154,6 +153,8 @@ namespace BrameVel.WinFormGui.Helpers
             {
                 appTelemetryInfo.ClientInfo.ViewportSize = viewportSize;
             }
+
+            if (!TheApp.Instance.AppState.AnonymousTelemetryData) return;
 
             // Queue this request; it'll be sent by the worker thread
             lock (lockTicket)

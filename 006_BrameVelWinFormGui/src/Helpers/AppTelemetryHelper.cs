@@ -76,9 +76,10 @@ namespace BrameVel.WinFormGui.Helpers
             bool needStartWorker;
             lock (lockTicket)
             {
-                // The flag is set by the worker itself, not here, so two quick events can both see
+                // The flag is set here under the lock, so two quick events cannot both see
                 // false and start two workers; the queue lock keeps dequeues consistent.
                 needStartWorker = !workerThreadStarted;
+                workerThreadStarted = true;
             }
             if (!needStartWorker)
                 return;
@@ -146,6 +147,9 @@ namespace BrameVel.WinFormGui.Helpers
 			}
 
 
+			if (!TheApp.Instance.AppState.AnonymousTelemetryData)
+				return;
+
 			lock (lockTicket)
 			{
 				appTelemetryInfos.Enqueue(appEvent);
@@ -211,6 +215,7 @@ namespace BrameVel.WinFormGui.Helpers
 				AppTelemetryInfo appEvent = null;
 				while (true)
 				{
+					appEvent = null;
 					lock (lockTicket)
 					{
 						if (appTelemetryInfos.Count > 0)
@@ -219,8 +224,8 @@ namespace BrameVel.WinFormGui.Helpers
 						}
 					}
 
-					// appEvent is never reset, so when the queue is briefly empty the previous
-					// event is sent again.
+					// appEvent is reset on each pass, so when the queue is briefly empty nothing
+					// is sent.
 					if (appEvent != null)
 					{
                         appService.SendAppTelemetryInfo(appEvent);
