@@ -55,12 +55,12 @@ namespace BrameVel.WinFormGui.Helpers
         }
 
         /// <summary>
-        /// The grid counts as empty when its row count equals ItemsMinNumber, not only when it is
+        /// The grid counts as empty when its row count is at most ItemsMinNumber, not only when it is
         /// zero.
         /// </summary>
         public virtual bool ControlEmpty
         {
-            get { return dataGridView.Rows.Count == this.ItemsMinNumber; }
+            get { return dataGridView.Rows.Count <= this.ItemsMinNumber; }
         }
 
 
