@@ -104,7 +104,15 @@ namespace BrameVel.WinFormGui.Helpers
             catch { }
 
             // Show the box
-            DialogResult diag = exceptionBox.ShowDialog(mainForm != null && !mainForm.IsDisposed ? mainForm : null);
+            DialogResult diag;
+            try
+            {
+                diag = exceptionBox.ShowDialog(mainForm != null && !mainForm.IsDisposed ? mainForm : null);
+            }
+            finally
+            {
+                exceptionBox.Dispose();
+            }
 
             // Based on the resulting dialog, do something
             switch (diag)
