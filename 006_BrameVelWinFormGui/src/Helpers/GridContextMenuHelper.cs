@@ -329,7 +329,7 @@ namespace BrameVel.WinFormGui.Helpers
                 if (this.grid.EnableColumnsSelection && grid.Columns.Count > 0)
                 {
                     miColumns = new ToolStripMenuItem();
-                    miColumns.Click += (snd, ev) => this.grid.ShowFindInGridDialog();
+                    miColumns.Click += (snd, ev) => this.miColumns.ShowDropDown();
                     miColumns.Text = Strings.PickColumns;
                     miColumns.Image = Properties.Resources.TableHS;
                     menuHeader.Items.Add(miColumns);
