@@ -10,8 +10,8 @@ namespace BrameVel.WinFormGui.Helpers
     public class GridCustomizationHelper : IDisposable
     {
         /// <summary>
-        /// One helper per grid across the whole application; an entry is removed only through
-        /// Reset, so a grid that is disposed without Reset stays in this map.
+        /// One helper per grid across the whole application; an entry is removed through Reset
+        /// or when its grid is disposed.
         /// </summary>
         private static readonly IDictionary<DataGridViewEx, GridCustomizationHelper> cache =
             new Dictionary<DataGridViewEx, GridCustomizationHelper>();
@@ -71,6 +71,7 @@ namespace BrameVel.WinFormGui.Helpers
 
         void dataGrid_Disposed(object sender, EventArgs e)
         {
+            cache.Remove(this.dataGrid);
             this.Dispose();
         }
 
