@@ -7,6 +7,7 @@ namespace BrameVel.WinFormGui.Helpers
 	internal class ListBoxWrapper<T> : ControlWrapper, IControlWrapper<ListBox> where T : IBindingList
 	{
 		ListBox listBox;
+		IBindingList boundSource;
 
 		public ListBox Control
 		{
@@ -33,13 +34,19 @@ namespace BrameVel.WinFormGui.Helpers
 
 		void listBox_DataSourceChanged(object sender, EventArgs e)
 		{
+			if (boundSource != null)
+			{
+				boundSource.ListChanged -= ListBoxWrapper_ListChanged;
+				boundSource = null;
+			}
 			if (listBox.DataSource != null)
 			{
 				T dataSource = (T)listBox.DataSource;
 				// Unsubscribing first keeps a single subscription when the same source is assigned
-				// again; a previous, different source keeps its handler.
+				// again; a previous, different source has its handler removed above.
 				dataSource.ListChanged -= ListBoxWrapper_ListChanged;
 				dataSource.ListChanged += ListBoxWrapper_ListChanged;
+				boundSource = dataSource;
 				OnSourceChanged();
 			}
 		}
@@ -65,9 +72,10 @@ namespace BrameVel.WinFormGui.Helpers
 		{
 			listBox.Disposed -= listBox_Disposed;
 			listBox.DataSourceChanged -= listBox_DataSourceChanged;
-			if (listBox.DataSource != null)
+			if (boundSource != null)
 			{
-				((T)listBox.DataSource).ListChanged -= ListBoxWrapper_ListChanged;
+				boundSource.ListChanged -= ListBoxWrapper_ListChanged;
+				boundSource = null;
 			}
 		}
 	}
