@@ -27,12 +27,12 @@ namespace BrameVel.WinFormGui.Tools {
             app.Sessions.ItemRemoved += Sessions_ItemRemoved;
             app.BeforeProjectLoaded += Instance_BeforeProjectLoaded;
             // The language handler is never detached in OnFormClosed, so AppLanguageChanged checks
-            // IsFormDisposed before touching the view.
+            // for a null or disposed view before touching it.
             TheApp.Instance.LanguageChanged += AppLanguageChanged;
         }
 
         void AppLanguageChanged(object sender, EventArgs e) {
-            if (view.IsFormDisposed) return;
+            if (view == null || view.IsFormDisposed) return;
 
             SetLinkOptionsText();
             view.PopulateFieldsThreadSafe(session);
@@ -110,16 +110,20 @@ namespace BrameVel.WinFormGui.Tools {
                 return;
             }
 
-            // Only the field is replaced: PropertyChanged stays attached to the previous session
-            // and is not attached to the new one.
+            // PropertyChanged moves from the previous session to the new one.
+            if (session != null)
+                session.PropertyChanged -= session_PropertyChanged;
+
             session = e.Item;
+
+            if (session != null)
+                session.PropertyChanged += session_PropertyChanged;
 
             view.PopulateFieldsThreadSafe(session);
         }
         void sessionViewer_CountsComputed(object sender, CrawlCountsEventArgs e) {
-            // Unlike SessionChanged, this does not test view for null, so it expects the view to
-            // still exist after Close.
-            if (view.IsFormDisposed) {
+            // Like SessionChanged, view is tested for null first, since it is null after Close.
+            if (view == null || view.IsFormDisposed) {
                 var sessionViewer = sender as ICrawlSessionViewer;
                 if (sessionViewer != null) // jener Windowscontrol hat sich noch nicht abgemeldet vom Event, obwohl die Form schon weg ist, daher jetzt abmelden.
                     sessionViewer.CountsComputed -= sessionViewer_CountsComputed;
@@ -319,8 +323,7 @@ namespace BrameVel.WinFormGui.Tools {
             #region equals, hashcode
             /// <summary>
             /// Rows are equal when their names match ignoring case with invariant rules.
-            /// GetHashCode uses the culture-sensitive, case-sensitive default hash, so two rows
-            /// differing only in case can compare equal with different hashes.
+            /// GetHashCode uses the same invariant case-insensitive rules, so equal rows hash alike.
             /// </summary>
             public override bool Equals(object obj) {
                 var p = obj as CrawlOptionsRow;
@@ -335,7 +338,7 @@ namespace BrameVel.WinFormGui.Tools {
             /// </summary>
             public override int GetHashCode() {
                 if (PropertyName != null)
-                    return PropertyName.GetHashCode();
+                    return StringComparer.InvariantCultureIgnoreCase.GetHashCode(PropertyName);
 
                 return base.GetHashCode();
             }
