@@ -18,7 +18,7 @@ namespace MSHTML
   /// with this GUID. Only the text property is declared, at DispId 1006, and it is marshalled as a
   /// BSTR in both directions.
   /// </summary>
-  [System.Runtime.InteropServices.ComImport, System.Runtime.InteropServices.Guid("3050F28B-98B5-11CF-BB82-00AA00BDCE0B"), System.Runtime.InteropServices.TypeIdentifier]
+  [System.Runtime.InteropServices.ComImport, System.Runtime.InteropServices.Guid("3050F28B-98B5-11CF-BB82-00AA00BDCE0B"), System.Runtime.InteropServices.InterfaceType(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIDispatch), System.Runtime.InteropServices.TypeIdentifier]
   public interface IHTMLScriptElement
   {
     //

@@ -9,6 +9,7 @@ namespace mshtml
     /// </summary>
     [Guid("3050F28B-98B5-11CF-BB82-00AA00BDCE0B")]
     [ComImport]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface IHTMLScriptElement
     {
 
