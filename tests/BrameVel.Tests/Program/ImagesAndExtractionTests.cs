@@ -2,7 +2,9 @@
  * Stored images and the editors of expressions and filters, through the program's own commands on
  * a small site of their own, served in the program's domain and crawled once with Store images on:
  * the image optimizer shows a stored JPEG's size, its previews and its numbers and writes it again
- * at another quality and as WebP, the page images pane's menu opens it on the PNG right-clicked,
+ * at another quality and as WebP, with its images locked a step of the preview's zoom after a
+ * change of the original's moves the original's by that step, the page images pane's menu opens
+ * it on the PNG right-clicked,
  * the Pages by images tree's node menus read Optimize image (which opens it too) and Copy key, a
  * language chosen with Images inspection open is saved,
  * the HTML pane previews a stored PNG with its size, data extraction's second expression is edited
@@ -234,6 +236,40 @@ namespace BrameVel.Tests.Jobs
                 InApp.WaitUntil(() => !(bool)InApp.Field(controller, "ignoreUIevents"));
                 written = SaveOptimized(webp, "photo.webp");
                 Assert.Equal("RIFF WEBP", Encoding.ASCII.GetString(written, 0, 4) + " " + Encoding.ASCII.GetString(written, 8, 4));
+            });
+        }
+
+        [Fact]
+        public void ImageOptimizer_Locked_APreviewZoomStepAfterAnOriginalZoomChange_MovesTheOriginalZoomByThatStep()
+        {
+            program.Run(() =>
+            {
+                var inspector = ImagesInspection();
+                var grid = InApp.Control<DataGridView>(inspector, "grid");
+                InApp.WaitUntil(() => grid.Rows.Cast<DataGridViewRow>().Any(r => ((ImgDescriptor)r.DataBoundItem).Url.AbsolutePath == "/photo.jpg"));
+                InApp.Ui(() =>
+                {
+                    DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => ((ImgDescriptor)r.DataBoundItem).Url.AbsolutePath == "/photo.jpg");
+                    grid.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                });
+                ClickItem(inspector, "tsBtnOptimizeImage");
+                var dialog = InApp.Form<ImageOptimizerDialog>();
+                var controller = (ImageOptimizerDialogController)InApp.Field(dialog, "controller");
+                InApp.WaitUntil(() => InApp.Control<TextBox>(dialog, "txtOriginalFormat").Text == "JPEG" && !(bool)InApp.Field(controller, "ignoreUIevents"));
+                var original = InApp.Control<NumericPicker>(dialog, "nupZoomOriginalImage");
+                var preview = InApp.Control<NumericPicker>(dialog, "nupZoomPreviewImage");
+                Action clickLock = () => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(InApp.Control<PictureBox>(dialog, "pbLock"), new object[] { EventArgs.Empty });
+
+                // both zooms at 100 %, then the images locked by a click on the padlock
+                InApp.Ui(() => { if (controller.ImagesLocked) clickLock(); original.Value = 100; preview.Value = 100; clickLock(); });
+                Assert.True(InApp.Ui(() => controller.ImagesLocked));
+                // the original to 120 % takes the preview along; a step of the preview to 121 % takes the original one step
+                InApp.Ui(() => original.Value = 120);
+                Assert.Equal(120m, InApp.Ui(() => preview.Value));
+                InApp.Ui(() => preview.Value = 121);
+                Assert.Equal(121m, InApp.Ui(() => original.Value));
+                InApp.Post(InApp.Control<Button>(dialog, "btnCancel").PerformClick);
+                InApp.WaitUntil(() => dialog.IsDisposed);
             });
         }
 
