@@ -7,11 +7,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Threading;
 using System.Xml.XPath;
 using BrameVel.BL;
 using BrameVel.BL.Descriptors;
 using BrameVel.BL.Filters;
+using BrameVel.BL.Histogram;
 using BrameVel.Spider;
 using BrameVel.Spider.DB.Entities;
 using BrameVel.Spider.Links;
@@ -207,6 +209,23 @@ namespace BrameVel.Tests.Tools
         }
 
         [Fact]
+        public void HistogramPane_ShownAfterItsPendingCollectionWasCleared_StaysEmpty()
+        {
+            var view = new HistogramView();
+            var controller = new HistogramWindowController(view);
+            var setContent = typeof(HistogramWindowController).GetMethod("SetContent", BindingFlags.Instance | BindingFlags.NonPublic);
+
+            // a report tab with a histogram, then one without, while the pane is hidden
+            setContent.Invoke(controller, new object[] { new HistoBucketCollection<CrawledPage>(0, 100, 10) });
+            setContent.Invoke(controller, new object[] { null });
+            view.Visible = true;
+            controller.LoadContent();
+
+            Assert.True(view.Cleared);
+            Assert.Null(view.Graph);
+        }
+
+        [Fact]
         public void PlainTextPane_FindNext_MovesPastAOneCharacterMatchAtEitherEnd()
         {
             UiThread.Run(() =>
@@ -341,6 +360,23 @@ namespace BrameVel.Tests.Tools
             public ImgDescriptor GetCurrentRowItemInView() { return null; }
             public bool IsToolVisible() { return Visible; }
             public void ShowImageOptimizeDialog(BrameVel.BL.Images.ImageResource imgResource) { }
+        }
+
+        private class HistogramView : IHistogramWindowView
+        {
+            public bool Visible, Cleared;
+            public HistoBucketCollection<CrawledPage> Graph;
+            public IController Controller { get; set; }
+            public bool IsToolVisible() { return Visible; }
+            public void DisplayGraph(HistoBucketCollection<CrawledPage> histoBucketCollection) { Graph = histoBucketCollection; }
+            public void DisplayElementsMean(double mean) { }
+            public void DisplayElementsMedian(double median) { }
+            public void DisplayElementsCount(int elCount) { }
+            public void ClearAll() { Cleared = true; }
+            public void CloseForm() { }
+            public void DisposeForm() { }
+            public bool IsFormDisposed { get { return false; } }
+            public bool IsSomethingDisposed() { return false; }
         }
 
         private class IssuesView : IHttpIssuesWindowView, IView
