@@ -2,8 +2,9 @@
  * The tool panes of the session tabs, through the program's own commands: a new crawl of a small
  * site with an ASP.NET view state opens the crawl tab, whose DockedToolsForm creates every pane the
  * crawl feeds, and ends with the pages in its tree; the view state pane of the session view shows
- * the decoded tree of the selected page, the CSS/JS pane its scripts and styles with robots.txt's
- * verdict, the links pane shows its links' count in a box wide enough for it, its Show in code
+ * the decoded tree of the selected page and takes a click beside a row's cells, the CSS/JS pane its
+ * scripts and styles with robots.txt's verdict, the links pane shows its links' count in a box
+ * wide enough for it, its Show in code
  * the page in the HTML pane with the link's tag highlighted, its Show in dom the page's tree with
  * the link's node selected, and its Show blocking robots.txt robots.txt with the blocking line
  * highlighted, each the first in its tab; the validation pane lists a page's HTML errors and the
@@ -178,6 +179,27 @@ namespace BrameVel.Tests.Jobs
                 Assert.Contains("1234567890", values);
                 Assert.Contains("Text", values);
                 Assert.Contains("Hello", values);
+            });
+        }
+
+        [Fact]
+        public void ViewStatePane_AClickOnARowBesideItsCells_RaisesNoError()
+        {
+            program.Run(() =>
+            {
+                Crawled();
+                InApp.Command(CommandType.ViewSession);
+                var view = InApp.Form<ViewSessionForm>();
+                var pane = Pane<ViewStateWindow>(view);
+                InApp.Ui(() => typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pane, new object[] { EventArgs.Empty }));
+                SelectPage(view, "/");
+                var size = InApp.Control<TextBox>(pane, "txtSizeBytes");
+                var tree = InApp.Control<Control>(pane, "treeViewAdv");
+                InApp.WaitUntil(() => size.Text == "~" + ViewState.Length);
+
+                // the first row's expander, left of the row's cells
+                InApp.Ui(() => typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 2, 25, 0) }));
             });
         }
 
