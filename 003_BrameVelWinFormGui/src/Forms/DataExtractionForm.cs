@@ -1170,6 +1170,7 @@ namespace BrameVel.WinFormGui.Forms
                 {
                     components.Dispose();
                 }
+                TheApp.Instance.EditionChanged -= controller.Instance_EditionChanged;
                 if (emptyGridC2A != null)
                 {
                     emptyGridC2A.AddTheFirstItem -= EmptySessionsGridC2A_AddTheFirstItem;

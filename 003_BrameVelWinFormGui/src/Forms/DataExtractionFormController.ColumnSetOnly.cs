@@ -357,7 +357,7 @@ namespace BrameVel.WinFormGui.Forms {
         public class ExpressionNameChooser {
             /// <summary>
             /// Tries the tag followed by 1, 2, 3 and so on, and returns the first candidate that no
-            /// expression matches exactly, case included. With names ending in 1 and 3 taken, the
+            /// expression matches, ignoring case. With names ending in 1 and 3 taken, the
             /// result ends in 2. The loop ends because the collection is finite.
             /// </summary>
             public string CalculateANewName(IEnumerable<Expression> expressions) {
@@ -371,7 +371,7 @@ namespace BrameVel.WinFormGui.Forms {
                         .Where(cf => String.Compare(
                             cf.Name,
                             candidate,
-                            StringComparison.InvariantCulture) == 0);
+                            StringComparison.InvariantCultureIgnoreCase) == 0);
                     found = existingSets.Count() > 0;
                 } while (found);
                 return candidate;

@@ -20,7 +20,7 @@ namespace BrameVel.WinFormGui.Forms {
         public bool AfterUserInteractionCanIBeClosed() {
             // Save allows closing only if it cleared the dirty flag, which a failed name check
             // leaves set. Discard always allows closing, and cancel keeps the tab open.
-            if (this.isDirty && editionMediator.CanSaveCustomFilters) {
+            if (this.isDirty && editionMediator.CanSaveExpressions) {
                 bool result;
                 switch (view.ShowShowMessageBoxYesNoCancel(
                         Strings.UnsavedChangesContinue,

@@ -154,7 +154,7 @@ namespace BrameVel.WinFormGui.Forms {
         #endregion
 
         #region VSFormActions
-        void Instance_EditionChanged(
+        internal void Instance_EditionChanged(
             object sender, ItemEventArgs<IEditionMediator> e) {
             // A null event or a null item falls back to the container's mediator.
             this.editionMediator = e != null && e.Item != null ? e.Item : IocContainer.GetEditionMediator();

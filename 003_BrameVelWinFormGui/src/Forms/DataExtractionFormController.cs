@@ -409,7 +409,7 @@ namespace BrameVel.WinFormGui.Forms
         {
             /// <summary>
             /// Tries "&lt;tag&gt; 1", "&lt;tag&gt; 2", ... and returns the first name no existing
-            /// expression uses, compared culture-invariantly and case-sensitively; with names
+            /// expression uses, compared culture-invariantly and ignoring case; with names
             /// "&lt;tag&gt; 1" and "&lt;tag&gt; 3" taken it returns "&lt;tag&gt; 2".
             /// </summary>
             public string CalculateANewName(IEnumerable<Expression> expressions)
@@ -420,7 +420,7 @@ namespace BrameVel.WinFormGui.Forms
                 do
                 {
                     candidate = Strings.ExpressionTag + " " + ++numerito;
-                    IEnumerable<Expression> repetition = expressions.Where(cf => string.Compare(cf.Name, candidate, StringComparison.InvariantCulture) == 0);
+                    IEnumerable<Expression> repetition = expressions.Where(cf => string.Compare(cf.Name, candidate, StringComparison.InvariantCultureIgnoreCase) == 0);
                     repetit = repetition.Count() > 0;
                 }
                 while (repetit);
@@ -978,7 +978,7 @@ namespace BrameVel.WinFormGui.Forms
             // The prompt appears only if the edition allows saving; No discards, Yes saves and
             // closes only if the save cleared the dirty flag (a failed name check keeps it),
             // Cancel keeps the form open.
-            if (isDirty && editionMediator.CanSaveCustomFilters)
+            if (isDirty && editionMediator.CanSaveExpressions)
             {
                 bool? res = view.ShowShowMessageBoxYesNoCancel(Strings.UnsavedChangesContinue, Strings.MessageTitleWarning);
 

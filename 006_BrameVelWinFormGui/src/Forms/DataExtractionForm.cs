@@ -596,7 +596,7 @@ namespace BrameVel.WinFormGui.Forms
             public string CalculateANewName(IEnumerable<Expression> expressions)     
             {
                 // Tries "<tag> 1", "<tag> 2", and so on, returning the first that no expression
-                // uses with an exact, case-sensitive match; with "Expression 1" and "Expression 3"
+                // uses, ignoring case; with "Expression 1" and "Expression 3"
                 // taken, it returns "Expression 2".
                 int k = 0;
                 string candidate = null;
@@ -607,7 +607,7 @@ namespace BrameVel.WinFormGui.Forms
 
                     var foundExpressions = expressions;
                     var solution = from cf in foundExpressions
-                                   where (String.Compare(cf.Name, candidate, StringComparison.InvariantCulture) == 0)
+                                   where (String.Compare(cf.Name, candidate, StringComparison.InvariantCultureIgnoreCase) == 0)
                                                      select cf;
                     found = solution.Count() > 0;
 
@@ -1029,10 +1029,9 @@ namespace BrameVel.WinFormGui.Forms
                 this.workingExpressions.Add(newExpression);
                 this.dgResults.AddColumn(newExpression.Name, newExpression);
                 this.OnColumnAdded(EventArgs.Empty);
-                lastExpression = expression;
+                lastExpression = newExpression;
             }
-            // This selects the last source expression, not its clone, so the name lookup in
-            // SetSelectedExpression finds no match when the names differ.
+            // This selects the clone of the last source expression.
             SetSelectedExpression(lastExpression);
             return expressionSet;
         }
@@ -1384,6 +1383,7 @@ namespace BrameVel.WinFormGui.Forms
                 {
                     components.Dispose();
                 }
+                TheApp.Instance.EditionChanged -= this.Instance_EditionChanged;
                 if (emptyGridC2A != null) 
                 { 
                     emptyGridC2A.AddTheFirstItem -= this.EmptySessionsGridC2A_AddTheFirstItem;
@@ -1810,9 +1810,9 @@ namespace BrameVel.WinFormGui.Forms
         public bool AfterUserInteractionCanIBeClosed()
         {
             bool canClose = true;
-            // The prompt appears only when the edition allows saving custom filters; otherwise a
+            // The prompt appears only when the edition allows saving expressions; otherwise a
             // dirty form closes with no question.
-            if (isDirty && (editionMediator.CanSaveCustomFilters))
+            if (isDirty && (editionMediator.CanSaveExpressions))
             {
                 DialogResult dialogResult = DialogResult.None;
                 TheApp.Instance.ShowMessageBox(() => dialogResult = MessageBox.Show(this, Strings.UnsavedChangesContinue, Strings.MessageTitleWarning, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1));
