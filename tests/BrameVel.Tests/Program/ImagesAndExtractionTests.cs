@@ -8,7 +8,8 @@
  * the Pages by images tree's node menus read Optimize image (which opens it too) and Copy key, a
  * language chosen with Images inspection open is saved,
  * the HTML pane previews a stored PNG with its size, data extraction's second expression is edited
- * alone and gives its own column (its set saved beside a second one, each under its own name), a
+ * alone and gives its own column (its set saved beside a second one, each under its own name), a new
+ * expression is named apart from one named alike but for case and applies, a
  * second custom filter is saved under its own name, and a numeric criterion takes no value that is
  * no number.
  */
@@ -414,6 +415,37 @@ namespace BrameVel.Tests.Jobs
                 var sets = InApp.Ui(() => form.ExpressionSets.Cast<ExpressionsSet>().ToList());
                 Assert.Equal(new[] { "First", "Second" }, sets.Select(x => x.Name));
                 Assert.Equal(new[] { "//h1", "//title" }, InApp.Ui(() => sets[0].Expressions.Select(x => x.Value).ToArray()));
+            });
+        }
+
+        [Fact]
+        public void DataExtraction_ANewExpression_IsNamedApartFromOneNamedAlikeButForCase_AndApplies()
+        {
+            program.Run(() =>
+            {
+                Crawled();
+                InApp.Menu("miDataExtraction");
+                var form = InApp.Form<DataExtractionForm>();
+                InApp.WaitUntil(() => form.ExpressionSets != null && !((DataExtractionFormController)form.Controller).LoadingData);
+                ClickItem(form, "tsmiNew");
+                var name = InApp.Control<TextBox>(form, "txtExpressionName");
+                var value = InApp.Control<TextBox>(form, "txtExpressionValue");
+                InApp.WaitUntil(() => value.Enabled);
+                // the first expression's own name, typed in lower case ("expression 1")
+                string first = InApp.Ui(() => name.Text.ToLowerInvariant());
+                InApp.Ui(() => { name.Text = first; value.Text = "//h1"; });
+                ClickItem(form, "tsNewButton");
+                var list = InApp.Control<ListBox>(form, "lsbExpressions");
+                InApp.WaitUntil(() => list.Items.Count == 2);
+                Assert.NotEqual(first, InApp.Ui(() => Convert.ToString(list.Items[1])), StringComparer.InvariantCultureIgnoreCase);
+                InApp.WaitUntil(() => name.Text != first);
+                InApp.Ui(() => value.Text = "//title");
+                ClickItem(form, "tsApplyExpression");
+                var grid = InApp.Control<DataGridView>(form, "dgResults");
+                InApp.WaitUntil(() => grid.Rows.Count > 0);
+
+                string root = Site().ToString();
+                Assert.Equal(new[] { root, "Home", "Welcome", "Home" }, Rows(grid).Single(r => r[0] == root));
             });
         }
 
