@@ -2,7 +2,8 @@
  * The tabular view of a stored session, through the program's own commands on a small site where
  * one page is linked from three others: the grid's page menu Find pages linking to URL opens the
  * tabular view of the session filtered to the pages that link to it; a click on a check box of the
- * column chooser hides or shows the column and reports the change; Go to referrer moves the
+ * column chooser hides or shows the column and reports the change; Pick columns in the header's
+ * gear menu shows the list of columns, not the find dialog; Go to referrer moves the
  * current row to the page's referrer, and the Property pane shows it; Export to sitemap's priority
  * group shows its three boxes, each labelled, and its explanation, and the second level's value goes
  * to the file. Sitemaps › Create new sitemap lays its host grid, pages grid and page tree out inside
@@ -146,6 +147,40 @@ namespace BrameVel.Tests.Jobs
                     Assert.Equal(visible ? 2 : 1, reported);
                 }
                 InApp.Ui(chooser.Close);
+            });
+        }
+
+        [Fact]
+        public void GearMenu_PickColumns_ShowsTheColumnList_NotTheFindDialog()
+        {
+            program.Run(() =>
+            {
+                DataGridViewEx grid;
+                Tabular(out grid);
+                var helper = InApp.Field(grid, "gridContextMenuHelper");
+                var gear = (Rectangle)InApp.Field(helper, "gearRect");
+                // a click on the gear opens the header menu
+                InApp.Ui(() => helper.GetType().GetMethod("grid_MouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(helper, new object[] { grid, new MouseEventArgs(MouseButtons.Left, 1, gear.X + gear.Width / 2, gear.Y + gear.Height / 2, 0) }));
+                var menu = (ContextMenuStrip)InApp.Field(helper, "menuHeader");
+                InApp.WaitUntil(() => menu.Visible);
+                var columns = (ToolStripMenuItem)InApp.Field(helper, "miColumns");
+                try
+                {
+                    InApp.Post(columns.PerformClick);
+                    InApp.WaitUntil(() => columns.DropDown.Visible || Application.OpenForms.OfType<FindInGridDialog>().Any());
+                    Assert.False(InApp.Ui(() => Application.OpenForms.OfType<FindInGridDialog>().Any()));
+                    Assert.Equal(InApp.Ui(() => grid.Columns.Count), InApp.Ui(() => columns.DropDownItems.Count));
+                }
+                finally
+                {
+                    InApp.Ui(() =>
+                    {
+                        foreach (var find in Application.OpenForms.OfType<FindInGridDialog>().ToArray())
+                            find.Close();
+                        menu.Close();
+                    });
+                }
             });
         }
 
