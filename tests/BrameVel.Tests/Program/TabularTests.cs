@@ -8,7 +8,9 @@
  * group shows its three boxes, each labelled, and its explanation, and the second level's value goes
  * to the file. Sitemaps › Create new sitemap lays its host grid, pages grid and page tree out inside
  * the tab with room for several rows, and a real click on the row of the host that the home page's
- * external link reached shows that host's page. The site is served in the program's domain.
+ * external link reached shows that host's page. With the filtered view's rows sorted by a click on
+ * a column's header, and by a second one in descending order, a click on a row makes it current and
+ * leaves the order as it was. The site is served in the program's domain.
  */
 using System;
 using System.Drawing;
@@ -201,6 +203,48 @@ namespace BrameVel.Tests.Jobs
                 // the page panes follow the current row: the Property pane shows the referrer
                 var properties = InApp.Control<PropertyGrid>(PanesTests.Pane<PropertyWindow>(tabular), "propertyGrid");
                 InApp.WaitUntil(() => properties.SelectedObject is CrawledPageViewModel && ((CrawledPageViewModel)properties.SelectedObject).CrawledPage.Path == referrer);
+            });
+        }
+
+        [Fact]
+        public void SortedByAColumn_AClickOnARowMakesItCurrent_AndKeepsTheOrder()
+        {
+            program.Run(() =>
+            {
+                InApp.Ui(() => InApp.Window.Bounds = new Rectangle(0, 0, 1580, 980));
+                DataGridViewEx grid;
+                var tabular = Tabular(out grid);
+                Select(grid, "/t");
+                InApp.Post(((ToolStripMenuItem)InApp.Field(tabular, "miFindPagesLinkingToURL")).PerformClick);
+                var filtered = InApp.Form<ViewTabularForm>(f => f.Text.Contains("subset") && f.Text.Contains(site + "t"));
+                var rows = InApp.Control<DataGridViewEx>(filtered, "dataGrid");
+                InApp.WaitUntil(() => rows.Rows.Count == 3);
+                var path = InApp.Ui(() => rows.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == "Path"));
+                Func<int, Point> centre = row => InApp.Ui(() =>
+                {
+                    Rectangle cell = rows.GetCellDisplayRectangle(path.Index, row, true);
+                    return rows.PointToScreen(new Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
+                });
+                Func<string[]> shown = () => InApp.Ui(() => rows.Rows.Cast<DataGridViewRow>().Select(r => ((CrawledPage)r.DataBoundItem).Path).ToArray());
+
+                // a click on the column's header sorts the rows by it, a second one in descending
+                // order; a click on a row makes it current and leaves the rows where they are
+                foreach (var order in new[] { new[] { "/a", "/b", "/c" }, new[] { "/c", "/b", "/a" } })
+                {
+                    SessionScreenTests.Click(rows, centre(-1));
+                    InApp.WaitUntil(() => rows.SortedColumn == path && rows.SortOrder == (order[0] == "/a" ? SortOrder.Ascending : SortOrder.Descending));
+                    Assert.Equal(order, shown());
+                    foreach (string page in order[0] == "/a" ? new[] { "/b" } : new[] { "/a", "/c" })
+                    {
+                        SessionScreenTests.Click(rows, centre(Array.IndexOf(order, page)));
+                        InApp.WaitUntil(() =>
+                        {
+                            InApp.NoExceptionBox();
+                            return rows.CurrentRow != null && ((CrawledPage)rows.CurrentRow.DataBoundItem).Path == page;
+                        });
+                        Assert.Equal(order, shown());
+                    }
+                }
             });
         }
 
