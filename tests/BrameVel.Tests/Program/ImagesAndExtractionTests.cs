@@ -10,8 +10,8 @@
  * the HTML pane previews a stored PNG with its size, data extraction's second expression is edited
  * alone and gives its own column (its set saved beside a second one, each under its own name), a new
  * expression is named apart from one named alike but for case and applies, a
- * second custom filter is saved under its own name, and a numeric criterion takes no value that is
- * no number.
+ * second custom filter is saved under its own name, a numeric criterion takes no value that is no
+ * number, and a criterion being edited keeps its operator and value when a language is chosen.
  */
 using System;
 using System.Drawing;
@@ -503,6 +503,43 @@ namespace BrameVel.Tests.Jobs
                     InApp.Ui(() => { });
                     Assert.Equal(typed == "100", InApp.Ui(() => !value.Enabled) && Rows(criteria)[0][2] == typed);
                 }
+            });
+        }
+
+        [Fact]
+        public void CustomFilter_ALanguageChosenWhileACriterionIsEdited_KeepsItsOperatorAndValue()
+        {
+            program.Run(() =>
+            {
+                Crawled();
+                InApp.Menu("miCustomFilter");
+                var form = InApp.Form<FilterCustomForm>();
+                InApp.WaitUntil(() => form.CustomFilters != null && !((FilterCustomFormController)form.Controller).LoadingData);
+                ClickItem(form, "newFilterToolStripMenuItem");
+                InApp.WaitUntil(() => InApp.Control<TextBox>(form, "txtFilterName").Enabled);
+                var property = InApp.Control<ComboBox>(form, "cmbProperty");
+                var op = InApp.Control<ComboBox>(form, "cmbOperator");
+                var value = InApp.Control<TextBox>(form, "txtValue");
+                ClickItem(form, "btnAddNew");
+                InApp.WaitUntil(() => value.Enabled);
+                InApp.Ui(() => property.SelectedItem = property.Items.Cast<object>().First(i => property.GetItemText(i) == "Bytes"));
+                InApp.Ui(() => op.SelectedItem = op.Items.Cast<object>().First(i => op.GetItemText(i) == "Greater than"));
+                InApp.Ui(() => { form.ActiveControl = value; value.Text = "250"; });
+                var editor = InApp.Control<CustomFiltersEditor>(form, "customFiltersEditor").Controller;
+                int changes = 0;
+                EventHandler<EventArgs> changed = (sender, e) => changes++;
+                InApp.Ui(() => editor.CustomFilterChanged += changed);
+
+                // Italian, then English again, chosen in the language menu as the criterion is edited
+                var menu = InApp.Ui(() => InApp.Window.MainMenuStrip.Items.OfType<LanguageMenuItem>().Single());
+                foreach (string language in new[] { "it", "en" })
+                {
+                    InApp.Ui(() => menu.DropDownItems.Cast<ToolStripItem>().Single(i => ((CultureInfo)i.Tag).Name == language).PerformClick());
+                    InApp.WaitUntil(() => TheApp.Instance.AppState.Language == language);
+                    Assert.Equal(new object[] { QuerableProperty.Bytes, ExpressionOperator.GreaterThan, "250" }, InApp.Ui(() => new[] { property.SelectedValue, op.SelectedValue, value.Text }));
+                }
+                InApp.Ui(() => editor.CustomFilterChanged -= changed);
+                Assert.Equal(0, changes);
             });
         }
     }
