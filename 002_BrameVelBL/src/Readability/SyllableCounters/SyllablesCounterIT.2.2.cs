@@ -1,7 +1,0 @@
-namespace BrameVel.BL.Readability.SyllableCounters
-{
-    public partial class SyllablesCounterIT : ISyllablesCounter
-    {
-        
-    }
-}
