@@ -72,7 +72,7 @@ namespace BrameVelHelp
             watcher.Created += new FileSystemEventHandler(Fsw_Created);
 
             // Blocks for up to 100 ms waiting for a rename before events are enabled.
-            WaitForChangedResult result = watcher.WaitForChanged(WatcherChangeTypes.Renamed, 100);
+            watcher.WaitForChanged(WatcherChangeTypes.Renamed, 100);
             // Created events are raised only from here on.
             watcher.EnableRaisingEvents = true;
         }

@@ -214,9 +214,8 @@ namespace BrameVel.BrameVelHelp.Winforms.Forms
 
         public bool ShowMessageBoxYesNo(string caption, string message)
         {
-            DialogResult ret = DialogResult.None;
-            ret = MessageBox.Show(this, message, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
-            return ret == DialogResult.Yes;
+            DialogResult answer = MessageBox.Show(this, message, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
+            return answer == DialogResult.Yes;
         }
 
         public void Reload()

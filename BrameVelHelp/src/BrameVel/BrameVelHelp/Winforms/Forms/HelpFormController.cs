@@ -128,9 +128,7 @@ namespace BrameVel.BrameVelHelp.Winforms.Forms
             {
                 // DoShow may not receive id and lang params
                 // retrieve currentPage form last id and lang.
-                string currId = CurrentId;
-                string currPage = GetPage(currId);
-                currentPage = currPage;
+                currentPage = GetPage(CurrentId);
             }
 
             // Navigates only when a page is known and the language in shared state differs from
@@ -156,9 +154,7 @@ namespace BrameVel.BrameVelHelp.Winforms.Forms
             // base/it/Help/Tools?theme=Modern&v= plus today as yyyyMMdd, so a page URL changes
             // once per day.
             string version = DateTime.Today.ToString("yyyyMMdd");
-            Uri uri = new Uri(string.Format("{0}/{1}Help/{2}?theme={3}&v={4}", baseUrl, cult, page, theme, version));
-
-            return uri;
+            return new Uri(string.Format("{0}/{1}Help/{2}?theme={3}&v={4}", baseUrl, cult, page, theme, version));
         }
 
         /// <summary>
@@ -172,25 +168,18 @@ namespace BrameVel.BrameVelHelp.Winforms.Forms
             if (language == "it")
                 cult = "it/";
 
-            Uri uri = new Uri(string.Format("{0}/{1}Help/{2}", baseUrl, cult, page));
-
-            return uri;
+            return new Uri(string.Format("{0}/{1}Help/{2}", baseUrl, cult, page));
         }
 
         private string GetBaseUrl(bool local)
         {
-            string ret;
-
             if (local)
             {
-                string path = HelpFormIPCController.Instance.GetUserAppDataApplicationPath();
-                return path;
+                return HelpFormIPCController.Instance.GetUserAppDataApplicationPath();
             }
             else
             {
-                ret = null;
-                ret = "https://docs.example";
-                return ret;
+                return "https://docs.example";
             }
         }
 
