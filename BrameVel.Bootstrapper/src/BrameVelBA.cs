@@ -291,19 +291,19 @@ namespace BrameVel.Bootstrapper
 
 			try
 			{
-				SetupTelemetryInfo ststi = new SetupTelemetryInfo();
-				ststi.HWSignature = Model.HWSignature;
-				ststi.ProductVersion = Model.Version.ToString();
-				ststi.SetupOperation = GetSetupOperation(Model.PlannedAction);
+				SetupTelemetryInfo telemetryInfo = new SetupTelemetryInfo();
+				telemetryInfo.HWSignature = Model.HWSignature;
+				telemetryInfo.ProductVersion = Model.Version.ToString();
+				telemetryInfo.SetupOperation = GetSetupOperation(Model.PlannedAction);
 				// Formatted as lowercase hexadecimal, so a result of 1603 is sent as "643".
-				ststi.Result = Model.Result.ToString("x", CultureInfo.InvariantCulture);
-				ststi.TelemetryData = data.ToArray();
+				telemetryInfo.Result = Model.Result.ToString("x", CultureInfo.InvariantCulture);
+				telemetryInfo.TelemetryData = data.ToArray();
 				if (alsoSendLogFiles)
 				{
 					try
 					{
 						// If zipping fails, the logs are left out but the telemetry is still sent.
-						ststi.LogFilesZip = GetLogFilesZip();
+						telemetryInfo.LogFilesZip = GetLogFilesZip();
 					}
 					catch (Exception)
 					{
@@ -313,7 +313,7 @@ namespace BrameVel.Bootstrapper
 
 				// The proxy constructor reads the service address from the settings.
 				AppService appService = new AppService();
-				appService.SendSetupTelemetry(ststi);
+				appService.SendSetupTelemetry(telemetryInfo);
 			}
 			catch (Exception)
 			{
@@ -343,14 +343,14 @@ namespace BrameVel.Bootstrapper
 			FileInfo[] fileInfoArray = directoryInfo.GetFiles(logFileNamePart + "*");
 
 			// File.Create overwrites any zip of the same name left by an earlier run.
-			using (FileStream streamWriter = File.Create(logZipFileName))
+			using (FileStream zipStream = File.Create(logZipFileName))
 			{
 				using (ZipFile zip = new ZipFile())
 				{
 					foreach (var file in fileInfoArray)
 						zip.AddFile(file.FullName, string.Empty);
 
-					zip.Save(streamWriter);
+					zip.Save(zipStream);
 				}
 			}
 

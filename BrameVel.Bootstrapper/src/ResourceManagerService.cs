@@ -147,10 +147,10 @@ namespace BrameVel.Bootstrapper
         /// <param name="manager"></param>
         public void RegisterManager(string managerName, ResourceManager manager)
         {
-            ResourceManager stupidOutParam = null;
+            ResourceManager registered = null;
             // Registering a name that is already present replaces its manager, so the last
             // registration for a name wins.
-            if (!this.managersCache.TryGetValue(managerName, out stupidOutParam))
+            if (!this.managersCache.TryGetValue(managerName, out registered))
             {
                 this.managersCache.Add(managerName, manager);
             }

@@ -125,11 +125,11 @@ namespace BrameVelHelp
                         // fewer than four parts or non-numeric text throws, and the message is
                         // dropped.
                         message = message.Substring(5);
-                        string[] ss = message.Split(';');
-                        int x = int.Parse(ss[0]);
-                        int y = int.Parse(ss[1]);
-                        int w = int.Parse(ss[2]);
-                        int h = int.Parse(ss[3]);
+                        string[] parts = message.Split(';');
+                        int x = int.Parse(parts[0]);
+                        int y = int.Parse(parts[1]);
+                        int w = int.Parse(parts[2]);
+                        int h = int.Parse(parts[3]);
                         view.DoMoveAndResize(x, y, w, h);
                     }
                     catch (Exception)
@@ -273,9 +273,9 @@ namespace BrameVelHelp
                 Console.WriteLine("SendMessage() DELETED");
 
                 // Write failures are printed to the console and not reported to the caller.
-                using (StreamWriter sr = File.CreateText(fileNameh))
+                using (StreamWriter writer = File.CreateText(fileNameh))
                 {
-                    sr.WriteLine(message);
+                    writer.WriteLine(message);
                 }
 
                 Console.WriteLine("SendMessage() SENDING");
