@@ -880,8 +880,7 @@ namespace BrameVel.Spider
 
             // The Referer header can specify a partial URL if the full URL is unknown or very long,
             // but should never specify a fragment identifier or userinfo even if the current URL has one.
-            string referrerString = String.Format(CultureInfo.InvariantCulture, safeUriMask, referrerCrawlable.Scheme, referrerCrawlable.IsDefaultPort ? referrerCrawlable.DnsSafeHost : referrerCrawlable.DnsSafeHost + ":" + referrerCrawlable.Port.ToString(CultureInfo.InvariantCulture), referrerCrawlable.PathAndQuery);
-            return referrerString;
+            return String.Format(CultureInfo.InvariantCulture, safeUriMask, referrerCrawlable.Scheme, referrerCrawlable.IsDefaultPort ? referrerCrawlable.DnsSafeHost : referrerCrawlable.DnsSafeHost + ":" + referrerCrawlable.Port.ToString(CultureInfo.InvariantCulture), referrerCrawlable.PathAndQuery);
         }
 
         public static bool IsContentTypeHtml(string contentType)

@@ -339,16 +339,14 @@ namespace BrameVel.Spider
         /// </summary>
         public static Uri GetBaseUri(Uri responseUri, string baseHRef)
         {
-            Uri baseUri = AbsoluteLinkBuilder.GetAbsoluteUri(responseUri, baseHRef);
-            return baseUri;
+            return AbsoluteLinkBuilder.GetAbsoluteUri(responseUri, baseHRef);
         }
 
         public static HtmlNode GetNodeByAttrCaseInsensitiveWithFallback(HtmlNode pNode, string tagName, string attrName, string attrValue, HtmlNode root)
         {
             string xPathString = string.Format(CultureInfo.InvariantCulture, @"{0}[translate(@{1},'ABCDEFGHIJKLMNOPQRSTUVWXYZ','abcdefghijklmnopqrstuvwxyz')='{2}']", tagName, attrName, attrValue);
 
-            HtmlNode toReturn = SelectSingleNodeWithFallback(pNode, xPathString, root);
-            return toReturn;
+            return SelectSingleNodeWithFallback(pNode, xPathString, root);
         }
 
         /// <summary>
@@ -360,8 +358,7 @@ namespace BrameVel.Spider
         {
             string xPathString = string.Format(CultureInfo.InvariantCulture, @"{0}[translate(@{1},'ABCDEFGHIJKLMNOPQRSTUVWXYZ','abcdefghijklmnopqrstuvwxyz')]", tagName, attrName);
 
-            HtmlNode toReturn = SelectSingleNodeWithFallback(pNode, xPathString, root);
-            return toReturn;
+            return SelectSingleNodeWithFallback(pNode, xPathString, root);
         }
 
         /// <summary>
@@ -397,8 +394,7 @@ namespace BrameVel.Spider
                 string[] charsetParts = charsetContent.Split(new char[] { '=' });
                 if (charsetParts.Length == 2)
                 {
-                    string metaCharset = charsetParts[1].Trim();
-                    return metaCharset;
+                    return charsetParts[1].Trim();
                 }
             }
             else
@@ -408,8 +404,7 @@ namespace BrameVel.Spider
                 HtmlNode charsetAltNode = GetNodeByAttrNameCaseInsensitiveWithFallback(headNode, "meta", "charset", docNode);
                 // This runs only when the content-type meta is absent or has no content attribute;
                 // the raw charset attribute, possibly null, is returned.
-                string charsetAltContent = charsetAltNode != null ? charsetAltNode.GetAttributeValue("charset", null) : null;
-                return charsetAltContent;
+                return charsetAltNode != null ? charsetAltNode.GetAttributeValue("charset", null) : null;
             }
 
             return null;
@@ -421,8 +416,7 @@ namespace BrameVel.Spider
         /// </summary>
         public static Encoding GetEncodingFromCharsetName(string metaCharset)
         {
-            Encoding enc = Encoding.GetEncoding(metaCharset);
-            return enc;
+            return Encoding.GetEncoding(metaCharset);
         }
 
         public override string ToString()

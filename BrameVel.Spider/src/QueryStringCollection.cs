@@ -134,8 +134,7 @@ namespace BrameVel.Spider
         public static string GetUriKey(Uri uri, string[] paramsToSkip)
         {
             var pars = GetNormalizedQueryParameters(uri, paramsToSkip);
-            var key = string.Concat(uri.AbsolutePath + pars);
-            return key;
+            return string.Concat(uri.AbsolutePath + pars);
         }
         public static string GetNormalizedQueryParameters(Uri uri, string[] paramsToSkip)
         {

@@ -227,8 +227,7 @@ namespace BrameVel.Spider
         }
         private static IEnumerable<XElement> FindSitemapHreflangElements(XElement el)
         {
-            var hreflangEls = el.Elements("{http://www.w3.org/1999/xhtml}" + "link");
-            return hreflangEls;
+            return el.Elements("{http://www.w3.org/1999/xhtml}" + "link");
         }
 
         #endregion

@@ -391,8 +391,7 @@ namespace BrameVel.Spider
             }
             try
             {
-                var el = (XElement)constructor.Invoke(new object[] { reader, LoadOptions.SetLineInfo });
-                return el;
+                return (XElement)constructor.Invoke(new object[] { reader, LoadOptions.SetLineInfo });
             }
             catch (System.Reflection.TargetInvocationException ex)
             {
@@ -428,8 +427,7 @@ namespace BrameVel.Spider
                 return false;
 
             string sitemapDirectory = MyVirtualPathUtility.GetDirectory(sitemapUrl.AbsolutePath); // this trims filename                        
-            bool isWithinDir = checkUrl.AbsolutePath.StartsWith(sitemapDirectory, comparisonType);
-            return isWithinDir;
+            return checkUrl.AbsolutePath.StartsWith(sitemapDirectory, comparisonType);
         }
 
 
@@ -449,8 +447,7 @@ namespace BrameVel.Spider
             else
                 throw new ArgumentOutOfRangeException(nameof(sitemapType));
 
-            var query = from el in GetElementsByTagNameForwardOnly(xmlText, itemName, true, settings) select SitemapUrl.CreateItem(el);
-            return query;
+            return from el in GetElementsByTagNameForwardOnly(xmlText, itemName, true, settings) select SitemapUrl.CreateItem(el);
         }
 
     }

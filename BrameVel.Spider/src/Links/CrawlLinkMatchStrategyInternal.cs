@@ -26,8 +26,7 @@ namespace BrameVel.Spider.Links
         {
             // PageUri must be assigned for each page before matching, since internality is judged
             // relative to the linking page.
-            bool result = BrameVel.Spider.Helper.LinkHelper.LinkedUriIsInternal(this.multiSubDomainCrawling, this.PageUri, linkUrl, this.crossProtocol);
-            return result;
+            return BrameVel.Spider.Helper.LinkHelper.LinkedUriIsInternal(this.multiSubDomainCrawling, this.PageUri, linkUrl, this.crossProtocol);
         }
     }
 }

@@ -467,8 +467,7 @@ namespace BrameVel.Spider.Links
                 }
 
                 // check OK status
-                bool isOk = HttpFetcher.IsOKLikeResponse(destinationStatus.Value);
-                return isOk;
+                return HttpFetcher.IsOKLikeResponse(destinationStatus.Value);
             }
         }
 
@@ -522,8 +521,7 @@ namespace BrameVel.Spider.Links
 
                 // Waste if the destination is either noindex or nofollow; an unknown value for
                 // either gives null above.
-                bool waste = !index.Value || !follow.Value;
-                return waste;
+                return !index.Value || !follow.Value;
             }
         }
 
@@ -971,8 +969,7 @@ namespace BrameVel.Spider.Links
         public static bool InLinksCanBeEnabled(CrawlingSession session)
         {
             // "Note that the active session needs to be stopped for this data to be available."
-            bool canAnalyse = !session.StillRunning && !session.BeingSaved;
-            return canAnalyse;
+            return !session.StillRunning && !session.BeingSaved;
         }
 
         public static string LocalizeLinkType(EnumLinkType linkType)

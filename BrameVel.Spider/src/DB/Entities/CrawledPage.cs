@@ -105,8 +105,7 @@ namespace BrameVel.Spider.DB.Entities
         {
             get
             {
-                string val =  GetNonExploredDescription(EunumCrawlStatus);
-                return val;
+                return GetNonExploredDescription(EunumCrawlStatus);
             }
         }
 
@@ -743,8 +742,7 @@ namespace BrameVel.Spider.DB.Entities
             get
             {
                 string canonicalUrl = CanonicalUrl;
-                bool b = canonicalUrl == null || canonicalUrl == Url;
-                return b;
+                return canonicalUrl == null || canonicalUrl == Url;
             }
         }
 
@@ -768,8 +766,7 @@ namespace BrameVel.Spider.DB.Entities
                     path = pathstrip + query;
                 }
             }
-            Uri pageUri = AbsoluteLinkBuilder.GetAbsoluteUri(siteBaseUri, path);
-            return pageUri;
+            return AbsoluteLinkBuilder.GetAbsoluteUri(siteBaseUri, path);
         }
 
         /// <summary>
@@ -843,8 +840,7 @@ namespace BrameVel.Spider.DB.Entities
             CrawledPageContent crawled_content = dbb.FetchPageContent(Id);
             if (crawled_content == null)
                 return null;
-            var bytes = crawled_content.GetUncompressedBytes();
-            return bytes;
+            return crawled_content.GetUncompressedBytes();
         }
 
         /// <summary>
@@ -935,8 +931,7 @@ namespace BrameVel.Spider.DB.Entities
             {
                 encoding = utf8;
             }
-            string content = EncodingHelper.StringFromBytes(bytes, encoding);
-            return content;
+            return EncodingHelper.StringFromBytes(bytes, encoding);
         }
 
         /// <summary>
@@ -987,8 +982,7 @@ namespace BrameVel.Spider.DB.Entities
             int qix = path.IndexOf('?');
             if (qix != -1)
                 path = path.Substring(0, qix);
-            string path_ext = MyVirtualPathUtility.GetExtension(path);
-            return path_ext;
+            return MyVirtualPathUtility.GetExtension(path);
         }
 
         /// <summary>
@@ -1035,8 +1029,7 @@ namespace BrameVel.Spider.DB.Entities
         {
             if (CompressedContent == null || CompressedContent.Length == 0)
                 return null;
-            byte[] uncompressed_bytes = Compression.Decompress(CompressedContent);
-            return uncompressed_bytes;
+            return Compression.Decompress(CompressedContent);
         }
     }
 }
