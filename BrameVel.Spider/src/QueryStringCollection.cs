@@ -64,7 +64,7 @@ namespace BrameVel.Spider
             if (this.Count == 0)
                 return string.Empty;
 
-            var s = new System.Text.StringBuilder("?");
+            var query = new System.Text.StringBuilder("?");
 
             var pars = new System.Collections.Generic.List<string>(this.Keys.Count);
             foreach (var key in this.AllKeys)
@@ -81,9 +81,9 @@ namespace BrameVel.Spider
                 }
             }
 
-            s.Append(string.Join("&", pars.ToArray()));
+            query.Append(string.Join("&", pars.ToArray()));
 
-            return s.ToString();
+            return query.ToString();
 
         }
         static string[] sessionIds = { "jsessionid", "session_id", "sessionid", "sid" };

@@ -42,7 +42,7 @@ namespace BrameVel.Spider.DB
 
             // Full chunks are stored as-is and a fresh array is allocated, so stored chunks are
             // never overwritten by later reads.
-            byte[] arr = new byte[256];
+            byte[] chunk = new byte[256];
             List<byte[]> outputBufferList = new List<byte[]>();
             int n;
             int outputLen = 0;
@@ -52,21 +52,21 @@ namespace BrameVel.Spider.DB
                 using (System.IO.Compression.DeflateStream dstream = new System.IO.Compression.DeflateStream(
                     input, System.IO.Compression.CompressionMode.Decompress))
                 {
-                    while ((n = dstream.Read(arr, 0, 256)) > 0)
+                    while ((n = dstream.Read(chunk, 0, 256)) > 0)
                     {
                         // A short read is copied out because the shared buffer is reused; e.g. 600
                         // bytes give chunks of 256, 256 and 88.
                         if (n < 256)
                         {
                             byte[] inputBuffer = new byte[n];
-                            Array.Copy(arr, 0, inputBuffer, 0, n);
+                            Array.Copy(chunk, 0, inputBuffer, 0, n);
                             outputBufferList.Add(inputBuffer);
 
                         }
                         else
                         {
-                            outputBufferList.Add(arr);
-                            arr = new byte[256];
+                            outputBufferList.Add(chunk);
+                            chunk = new byte[256];
                         }
 
                         outputLen += n;

@@ -277,12 +277,12 @@ namespace BrameVel.Spider.DB.Entities
         {
             get
             {
-                string str_val = PathDecoded;
-                if (str_val.IndexOfAny(newLineChars) != -1)
+                string beautified = PathDecoded;
+                if (beautified.IndexOfAny(newLineChars) != -1)
                 {
-                    str_val = str_val.Replace("\r", "\\r").Replace("\n", "\\n");
+                    beautified = beautified.Replace("\r", "\\r").Replace("\n", "\\n");
                 }
-                return str_val;
+                return beautified;
             }
         }
 
@@ -363,11 +363,11 @@ namespace BrameVel.Spider.DB.Entities
                 {
                     // The marker is looked up anywhere in the value, including the path and query,
                     // which is why the host is checked again after parsing.
-                    int _xn_ix = value.IndexOf("xn--", StringComparison.InvariantCultureIgnoreCase);
+                    int punycodeIndex = value.IndexOf("xn--", StringComparison.InvariantCultureIgnoreCase);
                     string val_decoded = System.Web.HttpUtility.UrlDecode(value);
-                    if (val_decoded != value || _xn_ix != -1)
+                    if (val_decoded != value || punycodeIndex != -1)
                     {
-                        if (_xn_ix != -1 && (val_decoded.StartsWith("http://", StringComparison.InvariantCultureIgnoreCase) || val_decoded.StartsWith("https://", StringComparison.InvariantCultureIgnoreCase)))
+                        if (punycodeIndex != -1 && (val_decoded.StartsWith("http://", StringComparison.InvariantCultureIgnoreCase) || val_decoded.StartsWith("https://", StringComparison.InvariantCultureIgnoreCase)))
                         {
                             //converting punnycode into literal domain name
                             try
