@@ -208,8 +208,6 @@ namespace BrameVel.Spider.Helper
 
             string strSuffix = host.Substring(iLastDot + 1);
 
-            string r;
-
             // A start of -1 means the host is already the domain.
             int iDomainStart = iSecondDot;
             if (countriesWithNoSLD.Contains(strSuffix, StringComparer.InvariantCultureIgnoreCase))
@@ -227,9 +225,7 @@ namespace BrameVel.Spider.Helper
             }
 
             // Only this path lower-cases; the early returns above keep the original case.
-            r = host.Substring(iDomainStart + 1).ToLowerInvariant();
-
-            return r;
+            return host.Substring(iDomainStart + 1).ToLowerInvariant();
         }
 
         public static string GetSubDomainToken(Uri uri)
