@@ -358,16 +358,16 @@ namespace BrameVel.Spider
                                     return null;
                                 }
 
-                                Uri ncuri = AbsoluteLinkBuilder.GetAbsoluteUri(itemUri, location);
+                                Uri locationUri = AbsoluteLinkBuilder.GetAbsoluteUri(itemUri, location);
 
-                                if (ncuri != null && (ncuri.Scheme == "http" || ncuri.Scheme == "https"))
+                                if (locationUri != null && (locationUri.Scheme == "http" || locationUri.Scheme == "https"))
                                 {
-                                    Uri redirectedUri = ncuri;
+                                    Uri redirectedUri = locationUri;
                                     // When the request host was converted to ASCII, a target host
                                     // in xn-- form is turned back into Unicode. This keeps it in
                                     // the same form as itemUri for the scope and duplicate checks
                                     // that follow.
-                                    if(isUriFixes && ncuri.Host.IndexOf("xn--", StringComparison.InvariantCultureIgnoreCase) != -1)
+                                    if(isUriFixes && locationUri.Host.IndexOf("xn--", StringComparison.InvariantCultureIgnoreCase) != -1)
                                     {
                                         // restoring the original host but that can have chinese or other weird
                                         // characters, like if the original site was redirecting using path reconstruction (instead of any absolute URL)
@@ -409,8 +409,8 @@ namespace BrameVel.Spider
                                     // then visiting, then queued. The visiting claim therefore
                                     // only happens for URLs that passed the earlier checks.
                                     bool typeKnown = true;
-                                    var rt = this.ItsRobotsTxtBag != null ? this.ItsRobotsTxtBag.GetRobotsTxt(redirectedUri, typeKnown) : null;
-                                    var robotsTxt = (rt != null) ? rt.RobotsTxt : null;
+                                    var robotsTxtHolder = this.ItsRobotsTxtBag != null ? this.ItsRobotsTxtBag.GetRobotsTxt(redirectedUri, typeKnown) : null;
+                                    var robotsTxt = (robotsTxtHolder != null) ? robotsTxtHolder.RobotsTxt : null;
                                     // Skipped when the crawl ignores disallow rules or when no
                                     // robots.txt is available for the target.
                                     if (!CrawlParams.IgnoreDisallow && (robotsTxt != null))
@@ -464,8 +464,8 @@ namespace BrameVel.Spider
                                         Uri skippedParamsUri = redirectedUri;
                                         try
                                         {
-                                            string prelimenaryResolvedUri = SiteCrawler.GetUriKey(redirectedUri, this.ParamsToSkip, true);
-                                            skippedParamsUri = new Uri(prelimenaryResolvedUri);
+                                            string preliminaryResolvedUri = SiteCrawler.GetUriKey(redirectedUri, this.ParamsToSkip, true);
+                                            skippedParamsUri = new Uri(preliminaryResolvedUri);
                                         }
                                         catch (Exception)
                                         {

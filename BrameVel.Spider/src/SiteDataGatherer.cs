@@ -115,7 +115,7 @@ namespace BrameVel.Spider
 			// returned.
 			httpToFetch.Redirected += (src, ev) =>
 			{
-				PageData pageD = new PageData
+				PageData hopData = new PageData
 				{
 					Url = ev.Url,
 					StatusCode = ev.StatusCode,
@@ -131,7 +131,7 @@ namespace BrameVel.Spider
 					ExplorationReason = queuedUri.ExplorationReason
 				};
 
-				this.OnRedirect(new RedirectPageDataEventArgs(pageD));
+				this.OnRedirect(new RedirectPageDataEventArgs(hopData));
 			};
 
 			// Attaches the queue entry so that listeners can tell which entry produced the item.
@@ -149,7 +149,7 @@ namespace BrameVel.Spider
 			httpToFetch.Load(uri);
 
 			var htmlDocument = httpToFetch.HtmlDom;
-			HttpStatusCode statusC = httpToFetch.StatusCode;
+			HttpStatusCode statusCode = httpToFetch.StatusCode;
 
 			Uri responseUri = httpToFetch.ResponseUri;
 			
@@ -158,7 +158,7 @@ namespace BrameVel.Spider
 			PageData result = new PageData
 			{
 				Url = responseUri,
-				StatusCode = statusC,
+				StatusCode = statusCode,
 				ContentType = httpToFetch.ContentType,
 				CharacterSet = httpToFetch.CharacterSet,
 				CharacterSetBom = httpToFetch.CharacterSetBom,

@@ -50,25 +50,25 @@ namespace BrameVel.Spider.DB
             // Ranges are checked from highest down: 404 fails >=600 and >=500 and lands in
             // Status4xx; 150 and 650 both land in Other.
             int status = (int)cp.StatusCode;
-            StatusCodeEnum enm = StatusCodeEnum.NonCrawled;
+            StatusCodeEnum statusClass = StatusCodeEnum.NonCrawled;
 
             // classify status code
-            if (status >= 600) enm = StatusCodeEnum.Other;
-            else if (status >= 500) enm = StatusCodeEnum.Status5xx;
-            else if (status >= 400) enm = StatusCodeEnum.Status4xx;
-            else if (status >= 300) enm = StatusCodeEnum.Status3xx;
-            else if (status >= 200) enm = StatusCodeEnum.Status2xx;
-            else if (status > 0) enm = StatusCodeEnum.Other;
+            if (status >= 600) statusClass = StatusCodeEnum.Other;
+            else if (status >= 500) statusClass = StatusCodeEnum.Status5xx;
+            else if (status >= 400) statusClass = StatusCodeEnum.Status4xx;
+            else if (status >= 300) statusClass = StatusCodeEnum.Status3xx;
+            else if (status >= 200) statusClass = StatusCodeEnum.Status2xx;
+            else if (status > 0) statusClass = StatusCodeEnum.Other;
             else if (status <= 0) return;
 
             // add page to lists
             List<CrawledPage> crawledPagesCollection;
             // The list is created on first use of a class; adding the same page twice counts it
             // twice.
-            if (dic.TryGetValue(enm, out crawledPagesCollection) == false)
+            if (dic.TryGetValue(statusClass, out crawledPagesCollection) == false)
             {
                 crawledPagesCollection = new List<CrawledPage>();
-                dic[enm] = crawledPagesCollection;
+                dic[statusClass] = crawledPagesCollection;
             }
 
             crawledPagesCollection.Add(cp);

@@ -335,9 +335,9 @@ namespace BrameVel.Spider.Helper
             }
 
             // GetLeftPart(Query) drops the fragment, so "#!" does not survive into the ugly Uri.
-            UriBuilder uriBulder = new UriBuilder(prettyUri.GetLeftPart(UriPartial.Query));
+            UriBuilder uriBuilder = new UriBuilder(prettyUri.GetLeftPart(UriPartial.Query));
 
-            string query = uriBulder.Query;
+            string query = uriBuilder.Query;
             if (string.IsNullOrEmpty(query))
             {
                 query = "_escaped_fragment_=" + uriHashbangToken;
@@ -354,9 +354,9 @@ namespace BrameVel.Spider.Helper
                 query = query.Substring(1);
             }
 
-            uriBulder.Query = query;
+            uriBuilder.Query = query;
 
-            Uri uglyUri = uriBulder.Uri;  // Should be parsed by the .NET Uri class already encoded
+            Uri uglyUri = uriBuilder.Uri;  // Should be parsed by the .NET Uri class already encoded
 
             return uglyUri;
         }

@@ -33,11 +33,11 @@ namespace BrameVel.Spider.Helper
             {
                 return String.Empty;
             }
-            string fileExtenstion = GetExtension(absPath);
-            if (fileExtenstion != null && fileExtenstion.Length > 0)
+            string fileExtension = GetExtension(absPath);
+            if (fileExtension != null && fileExtension.Length > 0)
             {
                 // The extension includes its leading dot, so its length removes the dot too.
-                fileName = fileName.Substring(0, fileName.Length - fileExtenstion.Length);
+                fileName = fileName.Substring(0, fileName.Length - fileExtension.Length);
             }
 
             return fileName;
