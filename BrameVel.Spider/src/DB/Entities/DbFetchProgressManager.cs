@@ -47,7 +47,7 @@ namespace BrameVel.Spider.DB.Entities
         private static double GetPerc(int count, int totValidPages)
         {
             // A zero total yields 0 rather than dividing by zero.
-            return totValidPages != 0 ? (double)count / (double)totValidPages : 0;
+            return totValidPages != 0 ? (double)count / totValidPages : 0;
         }
 
         public ProgressiveDescriptor GetProgressiveDescriptor()
