@@ -553,15 +553,15 @@ namespace BrameVel.Spider
                                 // land exactly on the cap.
                                 using (Stream stream = response.GetResponseStream())
                                 {
-                                    // This local shadows the BytesRead property, which is set from
-                                    // it only after the loop.
-                                    int BytesRead = 0;
+                                    // The BytesRead property is set from this count only after the
+                                    // loop.
+                                    int bytesRead = 0;
                                     bool readFully = false;
                                     using (MemoryStream memStream = new MemoryStream())
                                     {
                                         try
                                         {
-                                            while (BytesRead < maxLen)
+                                            while (bytesRead < maxLen)
                                             {
                                                 int n = stream.Read(globalBuffer, 0, globalBuffer.Length);
 
@@ -574,18 +574,18 @@ namespace BrameVel.Spider
                                                 }
 
                                                 // adjusting for not passing the maximum...
-                                                if (BytesRead + n > maxLen) n = maxLen - BytesRead;
+                                                if (bytesRead + n > maxLen) n = maxLen - bytesRead;
 
                                                 if (n > 0)
                                                 {
-                                                    BytesRead += n;
+                                                    bytesRead += n;
                                                     memStream.Write(globalBuffer, 0, n);
                                                 }
 
                                                 // Stops at the cap even if more data is waiting. The
                                                 // unread rest is abandoned when the response is
                                                 // disposed.
-                                                if (BytesRead >= maxLen)
+                                                if (bytesRead >= maxLen)
                                                 {
                                                     break; // making sure to close the connection later!
                                                 }
@@ -601,13 +601,13 @@ namespace BrameVel.Spider
                                             return null;
                                         }
 
-                                        this.BytesRead = BytesRead;
+                                        this.BytesRead = bytesRead;
                                         Truncated = !readFully;
 
                                         if (!Truncated)
                                         {
                                             // turns out the true ContentLength was the length of streamReader, and NOT response.ContentLength.
-                                            ContentLength = BytesRead;
+                                            ContentLength = bytesRead;
                                         }
                                         else
                                         {
