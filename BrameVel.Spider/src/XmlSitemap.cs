@@ -255,7 +255,6 @@ namespace BrameVel.Spider
         List<SitemapUrl> ParseContents(string fileContents)
         {
 
-            var document = fileContents;
             var sitemapType = EnumSitemapType.Unknown;
             var sitemapUrls = new List<SitemapUrl>();
 
@@ -269,7 +268,7 @@ namespace BrameVel.Spider
             {
                 // First pass: no settings or context are given, because it only has to reach the
                 // first element to read the root name.
-                using (XmlReader reader = XmlReader.Create(new System.IO.StringReader(document)))
+                using (XmlReader reader = XmlReader.Create(new System.IO.StringReader(fileContents)))
                 {
                     if (reader != null)
                     {
@@ -296,7 +295,7 @@ namespace BrameVel.Spider
                 // Second pass: re-reads the whole text and streams only the elements named for
                 // this sitemap type.
                 if (itemName != null)
-                    AddLocs(sitemapUrls, document, itemName, this.ReaderSettings, this.InputContext);
+                    AddLocs(sitemapUrls, fileContents, itemName, this.ReaderSettings, this.InputContext);
             }
             catch (XmlException) // invalid XML
             {
@@ -408,8 +407,7 @@ namespace BrameVel.Spider
         /// </summary>
         protected virtual void OnMessaged(string txt)
         {
-            var alertLevel = MessageEventArgs.MessageAlertLevel.Normal;
-            var e = new MessageEventArgs(txt, alertLevel);
+            var e = new MessageEventArgs(txt, MessageEventArgs.MessageAlertLevel.Normal);
             EventHandler<MessageEventArgs> handler = this.Messaged;
             if (handler != null)
                 this.Messaged(this, e);
