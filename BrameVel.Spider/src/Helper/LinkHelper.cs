@@ -435,8 +435,8 @@ namespace BrameVel.Spider.Helper
             }
 
             // Both markers have the same length, so this offset works for either.
-            string escapedUglyxToken = uriQuery.Substring(escapedFragmentSubstringIndex + "?_escaped_fragment_=".Length);
-            string unescapedHashBangToken = UnescapeHashBangToken(escapedUglyxToken);
+            string escapedUglyToken = uriQuery.Substring(escapedFragmentSubstringIndex + "?_escaped_fragment_=".Length);
+            string unescapedHashBangToken = UnescapeHashBangToken(escapedUglyToken);
 
             if (null == unescapedHashBangToken)
             {

@@ -733,11 +733,11 @@ namespace BrameVel.Spider.Links
                     if (linkTypeFunc != null)
                     {
                         // type of link: menu, content, footer, etc
-                        RevLinkPathHolder ldata = linkTypeFunc(aNode);
-                        // RevLinkPathHolder is a struct, so ldata is never null; only the delegate
+                        RevLinkPathHolder revLinkPath = linkTypeFunc(aNode);
+                        // RevLinkPathHolder is a struct, so revLinkPath is never null; only the delegate
                         // itself is null-checked.
-                        path = ldata.CssPath;
-                        linkType = ldata.LinkType;
+                        path = revLinkPath.CssPath;
+                        linkType = revLinkPath.LinkType;
                     }
 
                     LinkDescriptor link = new LinkDescriptor
