@@ -21,11 +21,11 @@ namespace BrameVel.Bootstrapper
             {
                 // Invariant upper-casing keeps the file name the same in every culture: "de"
                 // becomes "DE", giving "../Resources/FlagLangDE.png".
-                var tmp = lang.ToUpper(CultureInfo.InvariantCulture);
+                var upperCode = lang.ToUpper(CultureInfo.InvariantCulture);
 
                 Add(new SupportedLanguage
                 {
-                    FlagImageSource = string.Format("../Resources/FlagLang{0}.png", tmp),
+                    FlagImageSource = string.Format("../Resources/FlagLang{0}.png", upperCode),
                     LanguageName = langProvider.GetNativeLanguageName(lang),
                     CultureName = lang
                 });

@@ -79,8 +79,8 @@ namespace BrameVel.Spider.DB.Entities
                     return null;
                 if (bmp == null)
                 {
-                    var cnv = TypeDescriptor.GetConverter(typeof(Bitmap));
-                    bmp = (Bitmap)cnv.ConvertFrom(BitmapData);
+                    var converter = TypeDescriptor.GetConverter(typeof(Bitmap));
+                    bmp = (Bitmap)converter.ConvertFrom(BitmapData);
                 }
                 return bmp;
             }
