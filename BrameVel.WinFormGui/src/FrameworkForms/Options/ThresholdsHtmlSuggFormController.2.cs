@@ -46,14 +46,14 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options
 
             // Reads the app-wide state rather than a state passed in, so the form opens on the
             // limits currently in effect.
-            AppState as2 = TheApp.Instance.AppState;
+            AppState appState = TheApp.Instance.AppState;
 
-            view.NudMaxTitleLenghtValue = as2.ThresholdsHtmlSuggMaxTitleLenght;
-            view.NudMinTitleLenghtValue = as2.ThresholdsHtmlSuggMinTitleLenght;
-            view.NudMaxDescrLenghtValue = as2.ThresholdsHtmlSuggMaxDescrLenght;
-            view.NudMinDescrLenghtValue = as2.ThresholdsHtmlSuggMinDescrLenght;
-            view.NudMaxTitleWidthValue = as2.ThresholdsHtmlSuggMaxTitleWidth;
-            view.NudMaxTitleWordsValue = as2.ThresholdsHtmlSuggMaxTitleWords;
+            view.NudMaxTitleLenghtValue = appState.ThresholdsHtmlSuggMaxTitleLenght;
+            view.NudMinTitleLenghtValue = appState.ThresholdsHtmlSuggMinTitleLenght;
+            view.NudMaxDescrLenghtValue = appState.ThresholdsHtmlSuggMaxDescrLenght;
+            view.NudMinDescrLenghtValue = appState.ThresholdsHtmlSuggMinDescrLenght;
+            view.NudMaxTitleWidthValue = appState.ThresholdsHtmlSuggMaxTitleWidth;
+            view.NudMaxTitleWordsValue = appState.ThresholdsHtmlSuggMaxTitleWords;
 
             loaded = true;
         }
@@ -85,27 +85,27 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options
                 if (!loaded)
                     return false;
 
-                AppState as2 = TheApp.Instance.AppState;
+                AppState appState = TheApp.Instance.AppState;
 
                 // The stored int is widened to decimal for the comparison, and the first field
                 // that differs returns true; for example, a picker at 70 against a stored 65
                 // returns true here, and only six equal fields reach false.
-                if (view.NudMaxTitleLenghtValue   != as2.ThresholdsHtmlSuggMaxTitleLenght)
+                if (view.NudMaxTitleLenghtValue   != appState.ThresholdsHtmlSuggMaxTitleLenght)
                     return true;
 
-                if (view.NudMinTitleLenghtValue != as2.ThresholdsHtmlSuggMinTitleLenght)
+                if (view.NudMinTitleLenghtValue != appState.ThresholdsHtmlSuggMinTitleLenght)
                     return true;
 
-                if (view.NudMaxDescrLenghtValue != as2.ThresholdsHtmlSuggMaxDescrLenght)
+                if (view.NudMaxDescrLenghtValue != appState.ThresholdsHtmlSuggMaxDescrLenght)
                     return true;
 
-                if (view.NudMinDescrLenghtValue   != as2.ThresholdsHtmlSuggMinDescrLenght)
+                if (view.NudMinDescrLenghtValue   != appState.ThresholdsHtmlSuggMinDescrLenght)
                     return true;
 
-                if (view.NudMaxTitleWidthValue != as2.ThresholdsHtmlSuggMaxTitleWidth)
+                if (view.NudMaxTitleWidthValue != appState.ThresholdsHtmlSuggMaxTitleWidth)
                     return true;
 
-                if (view.NudMaxTitleWordsValue  != as2.ThresholdsHtmlSuggMaxTitleWords)
+                if (view.NudMaxTitleWordsValue  != appState.ThresholdsHtmlSuggMaxTitleWords)
                     return true;
 
                 return false;

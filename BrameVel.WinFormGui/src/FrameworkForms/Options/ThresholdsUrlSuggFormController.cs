@@ -43,12 +43,12 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options
             view.NudMaximumUrlTokensMinimum = 8m;
 
             // Always read from the app-wide state, which is also what IsDirty compares against.
-            AppState as2 = TheApp.Instance.AppState;
+            AppState appState = TheApp.Instance.AppState;
 
-            view.NudMaxUrlLenghtValue = as2.UrlCriteriaUrlTooLongLimit;
-            view.NudMaximumUrlDepthValue = as2.UrlCriteriaUrlTooDeepLimit; ;
-            view.NudMaxQsParamsNumberValue = as2.UrlCriteriaQsTooManyParamsLimit;
-            view.NudMaximumUrlTokensValue = as2.UrlCriteriaUrlTooManyTokensLimit; ;
+            view.NudMaxUrlLenghtValue = appState.UrlCriteriaUrlTooLongLimit;
+            view.NudMaximumUrlDepthValue = appState.UrlCriteriaUrlTooDeepLimit;
+            view.NudMaxQsParamsNumberValue = appState.UrlCriteriaQsTooManyParamsLimit;
+            view.NudMaximumUrlTokensValue = appState.UrlCriteriaUrlTooManyTokensLimit;
             
             loaded = true;
         }
@@ -77,20 +77,20 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options
                 if (!loaded)
                     return false;
 
-                AppState as2 = TheApp.Instance.AppState;
+                AppState appState = TheApp.Instance.AppState;
 
                 // Compares the decimal picker value with the stored int and stops at the first
                 // difference; for example, a picker at 100 against a stored 90 returns true.
-                if (view.NudMaxUrlLenghtValue   != as2.UrlCriteriaUrlTooLongLimit)
+                if (view.NudMaxUrlLenghtValue   != appState.UrlCriteriaUrlTooLongLimit)
                     return true;
 
-                if (view.NudMaximumUrlDepthValue != as2.UrlCriteriaUrlTooDeepLimit)
+                if (view.NudMaximumUrlDepthValue != appState.UrlCriteriaUrlTooDeepLimit)
                     return true;
 
-                if (view.NudMaxQsParamsNumberValue != as2.UrlCriteriaQsTooManyParamsLimit)
+                if (view.NudMaxQsParamsNumberValue != appState.UrlCriteriaQsTooManyParamsLimit)
                     return true;
 
-                if (view.NudMaximumUrlTokensValue   != as2.UrlCriteriaUrlTooManyTokensLimit)
+                if (view.NudMaximumUrlTokensValue   != appState.UrlCriteriaUrlTooManyTokensLimit)
                     return true;
 
                 return false;
