@@ -106,8 +106,8 @@ namespace BrameVel.WinFormGui.Forms
             // index of 2 makes row 3 the first data row.
             if (csvDescriptor.HeaderRowIndex != -1 && csvDescriptor.HeaderRowIndex < csvRows.Count)
             {
-                csvHeader = csvRows[(int)csvDescriptor.HeaderRowIndex];
-                startIndex = ((int)csvDescriptor.HeaderRowIndex) + 1;
+                csvHeader = csvRows[csvDescriptor.HeaderRowIndex];
+                startIndex = csvDescriptor.HeaderRowIndex + 1;
             }
 
             // The column count comes from the widest row so that ragged rows still fit. Rows of 3
@@ -154,7 +154,7 @@ namespace BrameVel.WinFormGui.Forms
             // a header at index 0 show 9.
             int count = csvRows.Count;
             if (csvDescriptor.HeaderRowIndex != -1 && csvDescriptor.HeaderRowIndex < count)
-                count -= (int)csvDescriptor.HeaderRowIndex + 1;
+                count -= csvDescriptor.HeaderRowIndex + 1;
             view.TxtRowsText = count.ToString(CultureInfo.CurrentCulture);
         }
 

@@ -522,13 +522,13 @@ namespace BrameVel.WinFormGui.Forms
             var canGroup = !string.IsNullOrEmpty(countersText);
             view.LoadUIOnDataReady(canGroup, countersText);
 
-            // Items is the unfiltered total, Pages is the session's fetched URL count narrowed to
-            // int, and FilterText is the same counter string shown in the view.
+            // Items is the unfiltered total, Pages is the session's fetched URL count, and
+            // FilterText is the same counter string shown in the view.
             OnCountsComputed(new CrawlCountsEventArgs
             {
                 Items = totItems,
                 Requests = totHttpRequests,
-                Pages = (int)crawlSession.FetchedUrls,
+                Pages = crawlSession.FetchedUrls,
                 FilterText = countersText,
             });
 
