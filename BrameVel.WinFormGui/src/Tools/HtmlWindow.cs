@@ -140,7 +140,7 @@ namespace BrameVel.WinFormGui.Tools
             // or supplied "?". For example, a 640x480 bitmap with sizeTxt "?" sends 640 and 480 to
             // the controller's formatter, while a size already set is kept.
             if (newImage != null && (string.IsNullOrEmpty(sizeTxt)
-                || sizeTxt == "?"))
+                || sizeTxt == HtmlWindowController.UnknownSize))
             {
                 var size = newImage.Size;
                 var imageSize = controller.GetFormattedImageSizePixel(size.Width, size.Height);
