@@ -455,9 +455,9 @@ namespace BrameVel.WinFormGui.Forms
             // the order InitializeComponent adds them: tabSummary, tabTitle, tabDuplicateTitleCan
             // and so on. A tab not in the control gets -1 and sorts before all others. A TabPage
             // that is not a TabPageAdapterWinForms throws InvalidCastException.
-            int b1 = this.tabControlTitle.TabPages.IndexOf((((TabPageAdapterWinForms)x.TabPage).Tab));
-            int b2 = this.tabControlTitle.TabPages.IndexOf((((TabPageAdapterWinForms)y.TabPage).Tab));
-            return b1.CompareTo(b2);
+            int xTabIndex = this.tabControlTitle.TabPages.IndexOf((((TabPageAdapterWinForms)x.TabPage).Tab));
+            int yTabIndex = this.tabControlTitle.TabPages.IndexOf((((TabPageAdapterWinForms)y.TabPage).Tab));
+            return xTabIndex.CompareTo(yTabIndex);
         }
 
         public void GraphBreakDown(CountersBreakDown breakDown)

@@ -507,10 +507,10 @@ namespace BrameVel.WinFormGui.Forms
             // A fraction is converted to whole percent by truncation. For example, 0.256 gives 25;
             // if 24 was the last value, 25 is stored and posted, while a later 0.259 also gives 25
             // and is dropped.
-            var auxInt = (int)(perc * 100);
-            var increment = auxInt > this.lastPercentage100;
+            var percentage100 = (int)(perc * 100);
+            var increment = percentage100 > this.lastPercentage100;
             if (increment)
-                this.lastPercentage100 = auxInt;
+                this.lastPercentage100 = percentage100;
 
             if (!increment)
                 return;

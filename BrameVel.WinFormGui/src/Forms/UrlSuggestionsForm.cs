@@ -353,10 +353,10 @@ namespace BrameVel.WinFormGui.Forms
         /// </summary>
         public int myComp(RepDescr<UrlSuggEnum> x, RepDescr<UrlSuggEnum> y)
         {
-            int k = tabControlUrl.TabPages.IndexOf(((TabPageAdapterWinForms)x.TabPage).Tab);
-            int h = tabControlUrl.TabPages.IndexOf(((TabPageAdapterWinForms)y.TabPage).Tab);
+            int xTabIndex = tabControlUrl.TabPages.IndexOf(((TabPageAdapterWinForms)x.TabPage).Tab);
+            int yTabIndex = tabControlUrl.TabPages.IndexOf(((TabPageAdapterWinForms)y.TabPage).Tab);
 
-            return k.CompareTo(h);
+            return xTabIndex.CompareTo(yTabIndex);
         }
         #endregion
 
