@@ -718,8 +718,8 @@ namespace BrameVel.WinFormGui.Forms
 
             Uri value = item.Url;
             // An image without a resolved URL, such as an embedded one, copies an empty string.
-            String trg = value == null ? String.Empty : value.ToString();
-            view.CopyToClipboard(trg);
+            String urlText = value == null ? String.Empty : value.ToString();
+            view.CopyToClipboard(urlText);
         }
 
         /// <summary>
@@ -749,8 +749,8 @@ namespace BrameVel.WinFormGui.Forms
             if (item == null) return;
 
             Uri value = item.Url;
-            String trg = value == null ? String.Empty : value.ToString();
-            view.CopyToClipboard(trg);
+            String urlText = value == null ? String.Empty : value.ToString();
+            view.CopyToClipboard(urlText);
         }
 
         /// <summary>

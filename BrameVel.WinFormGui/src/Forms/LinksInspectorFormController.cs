@@ -813,8 +813,8 @@ namespace BrameVel.WinFormGui.Forms
             LinkDescriptor item = view.GetSelectedItem();
             if ((item == null)) return;
 
-            Uri l = item.Url;
-            view.CopyToClipboard(l.ToString());
+            Uri url = item.Url;
+            view.CopyToClipboard(url.ToString());
         }
 
         public void BrowseDestinationURL(IntPtr handle)
@@ -822,8 +822,8 @@ namespace BrameVel.WinFormGui.Forms
             LinkDescriptor item = view.GetSelectedItem();
             if ((item == null)) return;
 
-            Uri l = item.Url;
-            BrowserLauncher.Start(l.ToString(), handle);
+            Uri url = item.Url;
+            BrowserLauncher.Start(url.ToString(), handle);
         }
         #endregion
 
@@ -848,10 +848,10 @@ namespace BrameVel.WinFormGui.Forms
         /// </summary>
         private void OnShowInSomewhere(object sender, OnShowInDelegate onShowInDelegate)
         {
-            LinkDescriptor l = view.GetSelectedItem();
-            CodeCoord c = CodeCoord.GetCodeCoord(l);
+            LinkDescriptor link = view.GetSelectedItem();
+            CodeCoord codeCoord = CodeCoord.GetCodeCoord(link);
             
-            onShowInDelegate(sender, new ItemEventArgs<CodeCoord>(c));
+            onShowInDelegate(sender, new ItemEventArgs<CodeCoord>(codeCoord));
         }
 
         public event EventHandler<ItemEventArgs<CodeCoord>> ShowInCode;

@@ -342,8 +342,8 @@ namespace BrameVel.WinFormGui.Tools
                 return;
             if (!LinkDescriptor.InLinksCanBeEnabled(session))
             {
-                string tit = Strings.MessageBodyCannotInspectInlinkOfRunningSession;
-                view.ShowMessageBox(tit);
+                string message = Strings.MessageBodyCannotInspectInlinkOfRunningSession;
+                view.ShowMessageBox(message);
                 return;
             }
             var url = pageHolder.Page.Url;
@@ -365,8 +365,8 @@ namespace BrameVel.WinFormGui.Tools
                 return;
             if (!LinkDescriptor.InLinksCanBeEnabled(session))
             {
-                string tit = Strings.MessageBodyCannotInspectInlinkOfRunningSession;
-                view.ShowMessageBox(tit);
+                string message = Strings.MessageBodyCannotInspectInlinkOfRunningSession;
+                view.ShowMessageBox(message);
                 return;
             }
 
