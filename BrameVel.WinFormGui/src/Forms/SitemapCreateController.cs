@@ -132,7 +132,7 @@ namespace BrameVel.WinFormGui.Forms
 		{
 			// Reference equality: a tab is reused only for the very same session object, not for
 			// an equal one.
-			return (object)this.crawlSession == (object)parameter;
+			return this.crawlSession == parameter;
 		}
 
 		public override void SetStartingData(object data)

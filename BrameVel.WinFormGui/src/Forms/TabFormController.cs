@@ -751,9 +751,9 @@ namespace BrameVel.WinFormGui.Forms
 
         public IView View
         {
-            // Cast through object so the ITabFormView is returned as IView. A view that does not
-            // implement IView would throw InvalidCastException here.
-            get { return (IView)(object)view; }
+            // The ITabFormView is cast to IView. A view that does not implement IView would throw
+            // InvalidCastException here.
+            get { return (IView)view; }
         }
     }
 }
