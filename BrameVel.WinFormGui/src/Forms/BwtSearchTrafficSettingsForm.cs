@@ -238,8 +238,7 @@ namespace BrameVel.WinFormGui.Forms
         private string GetSelectedSite(int index)
         {
             // Items are the host strings bound in FillComboSites, so the cast to string holds.
-            string property = ((string)cmbProperty.Items[index]);
-            return property;
+            return (string)cmbProperty.Items[index];
         }
 
         private int FindPropertyIndex(string property)

@@ -171,8 +171,7 @@ namespace BrameVel.WinFormGui.Forms {
             var item = view.GetSelectedItem();
             if (item == null)
                 return null;
-            var p = item.GetPage();
-            return p;
+            return item.GetPage();
         }
 
         public void CellEnter() {

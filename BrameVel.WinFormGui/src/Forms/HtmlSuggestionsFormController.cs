@@ -542,8 +542,7 @@ namespace BrameVel.WinFormGui.Forms
 				// Without a supplier the description is null, not an empty string.
 				if(DescrFunc!=null)
 				{
-					string s = DescrFunc();
-					return s;
+					return DescrFunc();
 				}
 				return null;
 			}

@@ -709,8 +709,7 @@ namespace BrameVel.WinFormGui.Forms
         /// </summary>
         ImgsFilterEnum IImagesInspectorFormView.GetListFilter()
         {
-            var selItem = LocalizedEnumComboHelper.GetSelectedValue<ImgsFilterEnum>(tsCmbShowWhat.ComboBox);
-            return selItem;
+            return LocalizedEnumComboHelper.GetSelectedValue<ImgsFilterEnum>(tsCmbShowWhat.ComboBox);
         }
 
         void IImagesInspectorFormView.DisplayShownItemsNumber(string txt)

@@ -477,8 +477,7 @@ namespace BrameVel.WinFormGui.Forms
             // The returned function checks the selection each time it is called rather than once
             // now; it casts the tab's Parent to TabControl, so the tab must still sit in a
             // TabControl when it runs.
-            Func<bool> res = () => ReferenceEquals(tab, ((TabControl)tab.Parent).SelectedTab);
-            return res;
+            return () => ReferenceEquals(tab, ((TabControl)tab.Parent).SelectedTab);
         }
 
         /// <summary>
@@ -569,8 +568,7 @@ namespace BrameVel.WinFormGui.Forms
         /// </summary>
         public EnumMatchType GetSelectedMatchType()
         {
-            var res = LocalizedEnumComboHelper.GetSelectedValue<EnumMatchType>(cmbUrlMatchType);
-            return res;
+            return LocalizedEnumComboHelper.GetSelectedValue<EnumMatchType>(cmbUrlMatchType);
         }
 
         /// <summary>
@@ -1366,8 +1364,7 @@ namespace BrameVel.WinFormGui.Forms
         /// </summary>
         public LinksFilterEnum GetListFilter()
         {
-            var res = LocalizedEnumComboHelper.GetSelectedValue<LinksFilterEnum>(tsCmbShowWhat.ComboBox);
-            return res;
+            return LocalizedEnumComboHelper.GetSelectedValue<LinksFilterEnum>(tsCmbShowWhat.ComboBox);
         }
 
         /// <summary>

@@ -721,8 +721,7 @@ namespace BrameVel.WinFormGui.Forms
             if (cmbIndex == -1)
                 return BotIdentifier.Pigafetta;
             var item = cmbUserAgent.Items[cmbIndex] as MultiColumnComboBox.ComboBoxItem;
-            BotIdentifier cmbBotIdentifier = (BotIdentifier)item.Tag;
-            return cmbBotIdentifier;
+            return (BotIdentifier)item.Tag;
         }
 
         /// <summary>

@@ -154,8 +154,7 @@ namespace BrameVel.WinFormGui.Forms
         {
             int n = cmbResolution.SelectedIndex;
             if (n == -1) n = 0;
-            var resItem = (ResItem)cmbResolution.Items[n];
-            return resItem;
+            return (ResItem)cmbResolution.Items[n];
         }
 
         /// <summary>

@@ -702,8 +702,7 @@ namespace BrameVel.WinFormGui.Forms
             if (this.dataGrid.CurrentRow == null)
                 return null;
 
-            var cp = this.dataGrid.CurrentRow.DataBoundItem as CrawledPage;
-            return cp;
+            return this.dataGrid.CurrentRow.DataBoundItem as CrawledPage;
         }
 
         private void btnExport_Click(object sender, EventArgs e)

@@ -280,8 +280,7 @@ namespace BrameVel.WinFormGui.Forms
         {
             // Geometric approach to 1: ticks 1, 2 and 10 give 0.1, 0.19 and about 0.65. At the 100
             // ms interval the bar passes 65% after about one second and then slows down.
-            double exp = 1 - Math.Pow(.9, ticks);
-            return exp;
+            return 1 - Math.Pow(.9, ticks);
         }
 
 

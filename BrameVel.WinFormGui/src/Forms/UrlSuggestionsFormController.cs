@@ -209,8 +209,7 @@ namespace BrameVel.WinFormGui.Forms
                     ViewSessionFormController.GetSessionNameForUI(crawlSession.SessionName);
 
             string mask = Strings.TitleUrlSuggestionsMask;
-            string ses = String.Format(System.Globalization.CultureInfo.CurrentCulture, mask, crawlSession.Domain, sessionName);
-            return ses;
+            return String.Format(System.Globalization.CultureInfo.CurrentCulture, mask, crawlSession.Domain, sessionName);
         }
 
         protected override void PrepareData()
