@@ -121,7 +121,7 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options
         /// <summary>
         /// Holds the full service-account JSON text, not a file path.
         /// </summary>
-        public string GPCJsonServiceAccount
+        public string GCPJsonServiceAccount
         {
             get { return this.txbJsonServiceAccount.Text; }
             set { this.txbJsonServiceAccount.Text = value; }

@@ -66,7 +66,7 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options
                 {
                     view.GCPClientId = gcpCredentials.Credentials.GetAccessID();
                     view.GCPClientSecret = gcpCredentials.Credentials.GetSecretKey();
-                    view.GPCJsonServiceAccount = gcpCredentials.Credentials.GetJsonServiceAccount();
+                    view.GCPJsonServiceAccount = gcpCredentials.Credentials.GetJsonServiceAccount();
                     // Assigning the quota to the view goes through NumericUpDown.Value, so a
                     // stored value outside the control's range throws here.
                     view.IndexingAPIRequestsPerMin = gcpCredentials.Credentials.IndexingAPIRequestsPerMin;
@@ -105,7 +105,7 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options
                 {
                     // Only the view's text changes here. The JSON reaches stored credentials when
                     // UpdateState runs.
-                    view.GPCJsonServiceAccount = sr.ReadToEnd();
+                    view.GCPJsonServiceAccount = sr.ReadToEnd();
                 }
             }
         }
@@ -190,14 +190,14 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options
                 // not.
                 string gCPClientId = this.view.GCPClientId.Trim();
                 string gCPClientSecret = this.view.GCPClientSecret.Trim();
-                string gPCJsonServiceAccount = this.view.GPCJsonServiceAccount;
+                string gcpJsonServiceAccount = this.view.GCPJsonServiceAccount;
                 int IndexingAPIRequestsPerMin = this.view.IndexingAPIRequestsPerMin;
 
                 // Dirty when any of the four values differs under an invariant-culture comparison.
                 // For example, stored "abc" against typed "abc  " trims to equal and is not dirty,
                 // while "Abc" is dirty.
                 return ((appStateGcpCredentials != null) && (string.Compare(gCPClientId, appStateGcpCredentials.Credentials.GetAccessID(), StringComparison.InvariantCulture) != 0 || string.Compare(gCPClientSecret, appStateGcpCredentials.Credentials.GetSecretKey(), StringComparison.InvariantCulture) != 0 ||
-                    string.Compare(gPCJsonServiceAccount, appStateGcpCredentials.Credentials.GetJsonServiceAccount(), StringComparison.InvariantCulture) != 0 || IndexingAPIRequestsPerMin != appStateGcpCredentials.Credentials.IndexingAPIRequestsPerMin));
+                    string.Compare(gcpJsonServiceAccount, appStateGcpCredentials.Credentials.GetJsonServiceAccount(), StringComparison.InvariantCulture) != 0 || IndexingAPIRequestsPerMin != appStateGcpCredentials.Credentials.IndexingAPIRequestsPerMin));
             }
         }
         #endregion
@@ -218,7 +218,7 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options
             {
                 string gCPClientId = this.view.GCPClientId.Trim();
                 string gCPClientSecret = this.view.GCPClientSecret.Trim();
-                string gPCJsonServiceAccount = this.view.GPCJsonServiceAccount;
+                string gcpJsonServiceAccount = this.view.GCPJsonServiceAccount;
                 int IndexingAPIRequestsPerMin = this.view.IndexingAPIRequestsPerMin;
 
                 // Writes into the passed appState. Nothing is created when its credentials holder
@@ -228,7 +228,7 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options
                 {
                     appStateGcpCredentials.Credentials.SetAccessID(gCPClientId);
                     appStateGcpCredentials.Credentials.SetSecretKey(gCPClientSecret);
-                    appStateGcpCredentials.Credentials.SetJsonServiceAccount(gPCJsonServiceAccount);
+                    appStateGcpCredentials.Credentials.SetJsonServiceAccount(gcpJsonServiceAccount);
                     appStateGcpCredentials.Credentials.IndexingAPIRequestsPerMin = IndexingAPIRequestsPerMin;
                 }
             }

@@ -11,7 +11,7 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options
         object GetParentWindow();
         string GCPClientId { get; set; }
         string GCPClientSecret { get; set; }
-        string GPCJsonServiceAccount { get; set; }
+        string GCPJsonServiceAccount { get; set; }
         int IndexingAPIRequestsPerMin { get; set; }
     }
 }
