@@ -1158,8 +1158,8 @@ namespace BrameVel.WinFormGui.Forms
         /// </summary>
         internal void RaiseVSSHelpEvent_Tab(EnumLinkInspectorTabs sugg)
         {
-            string frgt = sugg.ToString();
-            TheApp.Instance.RaiseVSSHelpEvent(CommandType.LinksInspection.ToString() + "_" + frgt);
+            string tabName = sugg.ToString();
+            TheApp.Instance.RaiseVSSHelpEvent(CommandType.LinksInspection.ToString() + "_" + tabName);
         }
 
         internal void RaiseVSSHelpEvent_UrlMatchType()

@@ -154,8 +154,8 @@ namespace BrameVel.WinFormGui.Forms
                 return;
             if (this.InvokeRequired)
             {
-                DisposingCallback d = new DisposingCallback(this.Dispose);
-                this.Invoke(d, new object[] { disposing });
+                DisposingCallback disposingCallback = new DisposingCallback(this.Dispose);
+                this.Invoke(disposingCallback, new object[] { disposing });
             }
             else
             {

@@ -93,8 +93,8 @@ namespace BrameVel.WinFormGui.Forms
             // thread, which then reaches base.Dispose.
             if (InvokeRequired)
             {
-                DisposingCallback ddcb = new DisposingCallback(this.Dispose);
-                Invoke(ddcb, new object[] { disposing });
+                DisposingCallback disposingCallback = new DisposingCallback(this.Dispose);
+                Invoke(disposingCallback, new object[] { disposing });
             }
             else
             {
