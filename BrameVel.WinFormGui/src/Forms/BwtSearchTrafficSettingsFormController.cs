@@ -77,7 +77,7 @@ namespace BrameVel.WinFormGui.Forms
                     Start = view.StartDateValue,
                     End = view.EndDateValue,
                 };
-                return criteria; ;
+                return criteria;
             }
         }
 

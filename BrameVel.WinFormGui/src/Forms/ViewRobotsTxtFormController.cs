@@ -92,7 +92,7 @@ namespace BrameVel.WinFormGui.Forms
         {
             if (view == null || view.IsFormDisposed) return;
             // Cleared before binding so that text from an earlier selection is not left showing.
-            this.view.TextEditorText = string.Empty; ;
+            this.view.TextEditorText = string.Empty;
             this.view.TextEditorSetHighlighting = "robots.txt";
             this.view.BindData(bots);
 
