@@ -107,16 +107,16 @@ namespace BrameVel.WinFormGui.Forms {
         /// </summary>
         /// <param name="e">The <see cref="BrameVel.Spider.ItemEventArgs<CodeCoord>"/> instance containing the event data.</param>
         public virtual void OnShowInCode(ItemEventArgs<CodeCoord> e) {
-            EventHandler<ItemEventArgs<CodeCoord>> Handler = ShowInCode;
-            if (Handler != null)
-                Handler(this, e);
+            EventHandler<ItemEventArgs<CodeCoord>> handler = ShowInCode;
+            if (handler != null)
+                handler(this, e);
         }
 
         public event EventHandler<ItemEventArgs<CodeCoord>> ShowInDom;
         public virtual void OnShowInDom(ItemEventArgs<CodeCoord> e) {
-            EventHandler<ItemEventArgs<CodeCoord>> Handler = ShowInDom;
-            if (Handler != null)
-                Handler(this, e);
+            EventHandler<ItemEventArgs<CodeCoord>> handler = ShowInDom;
+            if (handler != null)
+                handler(this, e);
         }
 
 
@@ -189,9 +189,9 @@ namespace BrameVel.WinFormGui.Forms {
 
         public event EventHandler<CrawledPageEventArgs> PageNodeSelected;
         protected void OnPageNodeSelected(CrawledPageEventArgs e) {
-            EventHandler<CrawledPageEventArgs> Handler = PageNodeSelected;
-            if (Handler != null)
-                Handler(this, e);
+            EventHandler<CrawledPageEventArgs> handler = PageNodeSelected;
+            if (handler != null)
+                handler(this, e);
         }
         public void SelectNode(CrawledPage page) {
 
@@ -216,11 +216,11 @@ namespace BrameVel.WinFormGui.Forms {
 
         public event EventHandler<CrawlCountsEventArgs> CountsComputed;
         protected void OnCountsComputed(CrawlCountsEventArgs e) {
-            EventHandler<CrawlCountsEventArgs> Handler = CountsComputed;
+            EventHandler<CrawlCountsEventArgs> handler = CountsComputed;
             // The handlers are queued to the thread pool and run asynchronously, so the caller
             // does not wait for them and they run off the UI thread.
-            if (Handler != null)
-                System.Threading.ThreadPool.QueueUserWorkItem(state => Handler(this, e));
+            if (handler != null)
+                System.Threading.ThreadPool.QueueUserWorkItem(state => handler(this, e));
         }
 
     }

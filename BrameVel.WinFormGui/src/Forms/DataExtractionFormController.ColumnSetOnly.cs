@@ -335,9 +335,9 @@ namespace BrameVel.WinFormGui.Forms {
         /// </summary>
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         public void OnColumnAdded(EventArgs e) {
-            EventHandler Handler = ColumnAdded;
-            if (Handler != null)
-                Handler(this, e);
+            EventHandler handler = ColumnAdded;
+            if (handler != null)
+                handler(this, e);
         }
         /// <summary>
         /// Raised when a column is removed
@@ -348,9 +348,9 @@ namespace BrameVel.WinFormGui.Forms {
         /// </summary>
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         public void OnColumnRemoved(EventArgs e) {
-            EventHandler Handler = ColumnRemoved;
-            if (Handler != null)
-                Handler(this, e);
+            EventHandler handler = ColumnRemoved;
+            if (handler != null)
+                handler(this, e);
         }
         #endregion
 

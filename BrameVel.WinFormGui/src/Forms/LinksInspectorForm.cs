@@ -279,16 +279,16 @@ namespace BrameVel.WinFormGui.Forms
             if(pieAnchorTextIdx == -1)
                 return;
 
-            var SuggTreeLinksController = (SuggestionTreeLinksController) suggTreeLinksByAnchorText.Controller;
+            var suggTreeLinksController = (SuggestionTreeLinksController) suggTreeLinksByAnchorText.Controller;
 
             // If the tree model is not built yet, selection waits for DataIsReady; removing the
             // handler before adding it means several clicks before the data arrives leave only one
             // subscription, and that subscription selects the index from the latest click.
-            if(!SuggTreeLinksController.ModelBuilt)
+            if(!suggTreeLinksController.ModelBuilt)
             {
                 
-                SuggTreeLinksController.DataIsReady -= PieAnchorTextCtrl_DataIsReady;
-                SuggTreeLinksController.DataIsReady += PieAnchorTextCtrl_DataIsReady;
+                suggTreeLinksController.DataIsReady -= PieAnchorTextCtrl_DataIsReady;
+                suggTreeLinksController.DataIsReady += PieAnchorTextCtrl_DataIsReady;
             }
             else
             {
@@ -307,8 +307,8 @@ namespace BrameVel.WinFormGui.Forms
         /// </summary>
         private void PieAnchorTextCtrl_DataIsReady(object sender, EventArgs e)
         {
-            var SuggTreeLinksController = (SuggestionTreeLinksController)suggTreeLinksByAnchorText.Controller;
-            SuggTreeLinksController.DataIsReady -= PieAnchorTextCtrl_DataIsReady;
+            var suggTreeLinksController = (SuggestionTreeLinksController)suggTreeLinksByAnchorText.Controller;
+            suggTreeLinksController.DataIsReady -= PieAnchorTextCtrl_DataIsReady;
             suggTreeLinksByAnchorText.SelectNode(pieAnchorTextIdx);
 
         }
@@ -325,12 +325,12 @@ namespace BrameVel.WinFormGui.Forms
             if(pieHostNameIdx == -1)
                 return;
 
-            var SuggTreeLinksController = (SuggestionTreeLinksController)suggTreeLinksByHostName.Controller;
+            var suggTreeLinksController = (SuggestionTreeLinksController)suggTreeLinksByHostName.Controller;
 
-            if(!SuggTreeLinksController.ModelBuilt)
+            if(!suggTreeLinksController.ModelBuilt)
             {
-                SuggTreeLinksController.DataIsReady -= PieHostNameCtrl_DataIsReady;
-                SuggTreeLinksController.DataIsReady += PieHostNameCtrl_DataIsReady;
+                suggTreeLinksController.DataIsReady -= PieHostNameCtrl_DataIsReady;
+                suggTreeLinksController.DataIsReady += PieHostNameCtrl_DataIsReady;
             }
             else
             {
@@ -342,8 +342,8 @@ namespace BrameVel.WinFormGui.Forms
 
         private void PieHostNameCtrl_DataIsReady(object sender, EventArgs e)
         {
-            var SuggTreeLinksController = (SuggestionTreeLinksController)suggTreeLinksByHostName.Controller;
-            SuggTreeLinksController.DataIsReady -= PieHostNameCtrl_DataIsReady;
+            var suggTreeLinksController = (SuggestionTreeLinksController)suggTreeLinksByHostName.Controller;
+            suggTreeLinksController.DataIsReady -= PieHostNameCtrl_DataIsReady;
             suggTreeLinksByHostName.SelectNode(pieHostNameIdx);
 
         }
@@ -360,12 +360,12 @@ namespace BrameVel.WinFormGui.Forms
             if(pieLinkTypeIdx == -1)
                 return;
 
-            var SuggTreeLinksController = (SuggestionTreeLinksController)suggTreeLinksByLinkType.Controller;
+            var suggTreeLinksController = (SuggestionTreeLinksController)suggTreeLinksByLinkType.Controller;
 
-            if(!SuggTreeLinksController.ModelBuilt)
+            if(!suggTreeLinksController.ModelBuilt)
             {
-                SuggTreeLinksController.DataIsReady -= PieLinkTypeCtrl_DataIsReady;
-                SuggTreeLinksController.DataIsReady += PieLinkTypeCtrl_DataIsReady;
+                suggTreeLinksController.DataIsReady -= PieLinkTypeCtrl_DataIsReady;
+                suggTreeLinksController.DataIsReady += PieLinkTypeCtrl_DataIsReady;
             }
             else
             {
@@ -377,8 +377,8 @@ namespace BrameVel.WinFormGui.Forms
 
         private void PieLinkTypeCtrl_DataIsReady(object sender, EventArgs e)
         {
-            var SuggTreeLinksController = (SuggestionTreeLinksController)suggTreeLinksByLinkType.Controller;
-            SuggTreeLinksController.DataIsReady -= PieLinkTypeCtrl_DataIsReady;
+            var suggTreeLinksController = (SuggestionTreeLinksController)suggTreeLinksByLinkType.Controller;
+            suggTreeLinksController.DataIsReady -= PieLinkTypeCtrl_DataIsReady;
             suggTreeLinksByLinkType.SelectNode(pieLinkTypeIdx);
 
         }
@@ -396,12 +396,12 @@ namespace BrameVel.WinFormGui.Forms
             if(pieRootDomainIdx == -1)
                 return;
 
-            var SuggTreeLinksController = (SuggestionTreeLinksController)suggTreeLinksByRootDomain.Controller;
+            var suggTreeLinksController = (SuggestionTreeLinksController)suggTreeLinksByRootDomain.Controller;
 
-            if(!SuggTreeLinksController.ModelBuilt)
+            if(!suggTreeLinksController.ModelBuilt)
             {
-                SuggTreeLinksController.DataIsReady -= PieRootDomainCtrl_DataIsReady;
-                SuggTreeLinksController.DataIsReady += PieRootDomainCtrl_DataIsReady;
+                suggTreeLinksController.DataIsReady -= PieRootDomainCtrl_DataIsReady;
+                suggTreeLinksController.DataIsReady += PieRootDomainCtrl_DataIsReady;
             }
             else
             {
@@ -413,8 +413,8 @@ namespace BrameVel.WinFormGui.Forms
 
         private void PieRootDomainCtrl_DataIsReady(object sender, EventArgs e)
         {
-            var SuggTreeLinksController = (SuggestionTreeLinksController)suggTreeLinksByRootDomain.Controller;
-            SuggTreeLinksController.DataIsReady -= PieRootDomainCtrl_DataIsReady;
+            var suggTreeLinksController = (SuggestionTreeLinksController)suggTreeLinksByRootDomain.Controller;
+            suggTreeLinksController.DataIsReady -= PieRootDomainCtrl_DataIsReady;
             suggTreeLinksByRootDomain.SelectNode(pieRootDomainIdx);
         }
 
@@ -812,14 +812,14 @@ namespace BrameVel.WinFormGui.Forms
                 }
             }
 
-            int LinksFoundCnt = linkFinder.LinksFound != null ? linkFinder.LinksFound.Count : 0;
+            int linksFoundCnt = linkFinder.LinksFound != null ? linkFinder.LinksFound.Count : 0;
 
             // Each tree gets its raw grouping dictionary plus the total link count, so a group's
             // share can be set against all links found.
-            suggTreeLinksByRootDomain.SetDictionary(linkFinder.DistributionByRootDomain.RawDictionary, LinksFoundCnt);
-            suggTreeLinksByHostName.SetDictionary(linkFinder.DistributionByHostName.RawDictionary, LinksFoundCnt);
-            suggTreeLinksByAnchorText.SetDictionary(linkFinder.DistributionByAnchorText.RawDictionary, LinksFoundCnt);
-            suggTreeLinksByLinkType.SetDictionary(linkFinder.DistributionByLinkType.RawDictionary, LinksFoundCnt);
+            suggTreeLinksByRootDomain.SetDictionary(linkFinder.DistributionByRootDomain.RawDictionary, linksFoundCnt);
+            suggTreeLinksByHostName.SetDictionary(linkFinder.DistributionByHostName.RawDictionary, linksFoundCnt);
+            suggTreeLinksByAnchorText.SetDictionary(linkFinder.DistributionByAnchorText.RawDictionary, linksFoundCnt);
+            suggTreeLinksByLinkType.SetDictionary(linkFinder.DistributionByLinkType.RawDictionary, linksFoundCnt);
 
             // Marks the previously built tree models as outdated after the new dictionaries are
             // set, so stale nodes are not shown for the new data.

@@ -218,8 +218,8 @@ namespace BrameVel.WinFormGui.Forms {
             // Only the initial load reports item, request and fetched-page counts; computations do
             // not, and no filter text is attached.
             if (!clicked) {
-                string FilterText = null;
-                BrameVel.WinFormGui.GuiInterfaces.CrawlCountsEventArgs e = new BrameVel.WinFormGui.GuiInterfaces.CrawlCountsEventArgs() { Items = totItems, Requests = totHttpRequests, Pages = crawlSession.FetchedUrls, FilterText = FilterText };
+                string filterText = null;
+                BrameVel.WinFormGui.GuiInterfaces.CrawlCountsEventArgs e = new BrameVel.WinFormGui.GuiInterfaces.CrawlCountsEventArgs() { Items = totItems, Requests = totHttpRequests, Pages = crawlSession.FetchedUrls, FilterText = filterText };
                 OnCountsComputed(e);
             }
             base.LoadUIOnDataReady();

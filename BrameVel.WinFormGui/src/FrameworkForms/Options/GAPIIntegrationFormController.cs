@@ -191,13 +191,13 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options
                 string gCPClientId = this.view.GCPClientId.Trim();
                 string gCPClientSecret = this.view.GCPClientSecret.Trim();
                 string gcpJsonServiceAccount = this.view.GCPJsonServiceAccount;
-                int IndexingAPIRequestsPerMin = this.view.IndexingAPIRequestsPerMin;
+                int indexingAPIRequestsPerMin = this.view.IndexingAPIRequestsPerMin;
 
                 // Dirty when any of the four values differs under an invariant-culture comparison.
                 // For example, stored "abc" against typed "abc  " trims to equal and is not dirty,
                 // while "Abc" is dirty.
                 return ((appStateGcpCredentials != null) && (string.Compare(gCPClientId, appStateGcpCredentials.Credentials.GetAccessID(), StringComparison.InvariantCulture) != 0 || string.Compare(gCPClientSecret, appStateGcpCredentials.Credentials.GetSecretKey(), StringComparison.InvariantCulture) != 0 ||
-                    string.Compare(gcpJsonServiceAccount, appStateGcpCredentials.Credentials.GetJsonServiceAccount(), StringComparison.InvariantCulture) != 0 || IndexingAPIRequestsPerMin != appStateGcpCredentials.Credentials.IndexingAPIRequestsPerMin));
+                    string.Compare(gcpJsonServiceAccount, appStateGcpCredentials.Credentials.GetJsonServiceAccount(), StringComparison.InvariantCulture) != 0 || indexingAPIRequestsPerMin != appStateGcpCredentials.Credentials.IndexingAPIRequestsPerMin));
             }
         }
         #endregion
@@ -219,7 +219,7 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options
                 string gCPClientId = this.view.GCPClientId.Trim();
                 string gCPClientSecret = this.view.GCPClientSecret.Trim();
                 string gcpJsonServiceAccount = this.view.GCPJsonServiceAccount;
-                int IndexingAPIRequestsPerMin = this.view.IndexingAPIRequestsPerMin;
+                int indexingAPIRequestsPerMin = this.view.IndexingAPIRequestsPerMin;
 
                 // Writes into the passed appState. Nothing is created when its credentials holder
                 // is null, so edits are dropped in that case.
@@ -229,7 +229,7 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options
                     appStateGcpCredentials.Credentials.SetAccessID(gCPClientId);
                     appStateGcpCredentials.Credentials.SetSecretKey(gCPClientSecret);
                     appStateGcpCredentials.Credentials.SetJsonServiceAccount(gcpJsonServiceAccount);
-                    appStateGcpCredentials.Credentials.IndexingAPIRequestsPerMin = IndexingAPIRequestsPerMin;
+                    appStateGcpCredentials.Credentials.IndexingAPIRequestsPerMin = indexingAPIRequestsPerMin;
                 }
             }
         }
