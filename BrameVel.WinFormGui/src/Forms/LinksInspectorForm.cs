@@ -828,25 +828,25 @@ namespace BrameVel.WinFormGui.Forms
             suggTreeLinksByAnchorText.InvalidateOldModel();
             suggTreeLinksByLinkType.InvalidateOldModel();
 
-            int cnt1 = linkFinder.LinksFound != null ? linkFinder.LinksFound.Count : 0;
+            int linksFoundCount = linkFinder.LinksFound != null ? linkFinder.LinksFound.Count : 0;
             // The summary pie panel is hidden when no links were found, and a null LinksFound
             // counts as zero here.
-            SafeGui.SetVisible(panelSummary, cnt1 != 0);
+            SafeGui.SetVisible(panelSummary, linksFoundCount != 0);
 
             // A null LinksFound passes a null count to the formatter, which the null-conditional
             // allows.
-            var counter1 = LinksInspectorFormController.GetCounterText(
+            var linksFoundText = LinksInspectorFormController.GetCounterText(
                 linkFinder.LinksFound?.Count,
                 linkFinder.InspectedLinks);
-            SafeGui.SetToolStripItemText(tsLinkList, tsTxtLinksFound, counter1);
-            SafeGui.SetToolStripItemText(tsSummary, tsTxtSummaryLinksFound, counter1);
+            SafeGui.SetToolStripItemText(tsLinkList, tsTxtLinksFound, linksFoundText);
+            SafeGui.SetToolStripItemText(tsSummary, tsTxtSummaryLinksFound, linksFoundText);
 
             // Matching HTML pages against inspected HTML pages, shown on both toolbars.
-            var counter2 = LinksInspectorFormController.GetCounterText(
+            var matchingPagesText = LinksInspectorFormController.GetCounterText(
                 linkFinder.MatchingHtmlPages,
                 linkFinder.InspectedHtmlPages);
-            SafeGui.SetToolStripItemText(tsLinkList, tsTxtMatchingPages, counter2);
-            SafeGui.SetToolStripItemText(tsSummary, tsTxtSummaryMatchingPages, counter2);
+            SafeGui.SetToolStripItemText(tsLinkList, tsTxtMatchingPages, matchingPagesText);
+            SafeGui.SetToolStripItemText(tsSummary, tsTxtSummaryMatchingPages, matchingPagesText);
 
             //'Non'Matching Pages Counter should show only inspected HTML pages                                    
             var counter3 = LinksInspectorFormController.GetCounterText(
