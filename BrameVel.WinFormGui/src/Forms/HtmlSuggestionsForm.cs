@@ -162,18 +162,18 @@ namespace BrameVel.WinFormGui.Forms
             // Page" and tabs or line breaks in the source never add to the width.
             string[] words = text.Split(new char[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
             string txtTrimmed = String.Join(" ", words);
-            StringFormat format1 = new StringFormat(StringFormat.GenericTypographic);
+            StringFormat format = new StringFormat(StringFormat.GenericTypographic);
             // NoWrap keeps the text on one line, so the width covers the whole run. The fractional
             // width is then truncated by the int cast, so 301.7 becomes 301.
-            format1.FormatFlags |= StringFormatFlags.NoWrap;
+            format.FormatFlags |= StringFormatFlags.NoWrap;
 
-            using (format1)
-            using (Font font1 = new Font("Arial", 18, GraphicsUnit.Pixel))
+            using (format)
+            using (Font font = new Font("Arial", 18, GraphicsUnit.Pixel))
             {
                 // The box holds a whole line of the font: with the LineLimit of GenericTypographic
                 // no line taller than the box is measured, and libgdiplus rounds a line's ascent and
-                // descent each up to a whole pixel, one pixel at most over font1.Height.
-                SizeF area = new SizeF(1776, font1.Height + 1);
+                // descent each up to a whole pixel, one pixel at most over font.Height.
+                SizeF area = new SizeF(1776, font.Height + 1);
                 using (Graphics g = CreateGraphics())
                 {
                     // Pixel page units make MeasureString report pixels, in the same unit as the
@@ -181,7 +181,7 @@ namespace BrameVel.WinFormGui.Forms
                     g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
                     g.PageUnit = GraphicsUnit.Pixel;
                     int charactersFitted, linesFilled;
-                    var bounds = SafeMeasureString(g, txtTrimmed, font1, area, format1, out charactersFitted, out linesFilled);
+                    var bounds = SafeMeasureString(g, txtTrimmed, font, area, format, out charactersFitted, out linesFilled);
                     return (int)bounds.Width;
                 }
             }
@@ -202,23 +202,23 @@ namespace BrameVel.WinFormGui.Forms
 
             string[] words = text.Split(new char[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
             string txtTrimmed = String.Join(" ", words);
-            StringFormat format1 = new StringFormat(StringFormat.GenericTypographic);
+            StringFormat format = new StringFormat(StringFormat.GenericTypographic);
             // LineLimit lays out only lines that fit entirely within the area's height, so
             // linesFilled counts complete lines in the 591 by 120 box. Unlike GetPixelsWidth,
             // wrapping is allowed here.
-            format1.FormatFlags |= StringFormatFlags.LineLimit;
+            format.FormatFlags |= StringFormatFlags.LineLimit;
             SizeF area = new SizeF(592, 120);
             area.Width -= 1; // for safety margin
 
-            using (format1)
-            using (Font font1 = new Font("Arial", 13, GraphicsUnit.Pixel))
+            using (format)
+            using (Font font = new Font("Arial", 13, GraphicsUnit.Pixel))
             {
                 using (Graphics g = CreateGraphics())
                 {
                     g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
                     g.PageUnit = GraphicsUnit.Pixel;
                     int charactersFitted, linesFilled;
-                    var bounds = SafeMeasureString(g, txtTrimmed, font1, area, format1, out charactersFitted, out linesFilled);
+                    var bounds = SafeMeasureString(g, txtTrimmed, font, area, format, out charactersFitted, out linesFilled);
 
                     // The count comes from the out parameter; when SafeMeasureString hits a GDI+
                     // error it reports 1 line.

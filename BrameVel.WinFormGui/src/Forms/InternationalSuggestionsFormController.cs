@@ -294,10 +294,10 @@ namespace BrameVel.WinFormGui.Forms
                 }
                 catch (Exception exc)
                 {
-                    var exc2 = new ComputeReportException(exc);
-                    exc2.BaseUri = crawlSession.BaseUri;
-                    exc2.TotPages = totItems;
-                    throw exc2;
+                    var reportException = new ComputeReportException(exc);
+                    reportException.BaseUri = crawlSession.BaseUri;
+                    reportException.TotPages = totItems;
+                    throw reportException;
                 }
                 finally
                 {

@@ -128,9 +128,9 @@ namespace BrameVel.WinFormGui.Forms
 				// image-only button.
 				if (menuItem.GetType() == typeof(ToolStripSeparator))
 				{
-					var ts0 = new ToolStripSeparator();
-					ts0.Size = new System.Drawing.Size(6, 25);
-					toolStrip.Items.Add(ts0);
+					var separator = new ToolStripSeparator();
+					separator.Size = new System.Drawing.Size(6, 25);
+					toolStrip.Items.Add(separator);
 				}
 				else
 				{

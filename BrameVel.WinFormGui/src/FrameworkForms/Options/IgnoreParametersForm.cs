@@ -173,17 +173,17 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options
             // on how UrlParameterDescriptor compares.
             if (userParameters.Contains(urlParameter))
             {
-                string msg1 = string.Format(CultureInfo.CurrentCulture, Strings.ParameterAlreadyPresent, this.tabMiscellaneous.Text);
+                string msg = string.Format(CultureInfo.CurrentCulture, Strings.ParameterAlreadyPresent, this.tabMiscellaneous.Text);
                 // A negative padding draws the error icon over the right edge of the text box
                 // instead of beside it.
                 errorProvider.SetIconPadding(textbox, -20);
-                errorProvider.SetError(textbox, msg1);
+                errorProvider.SetError(textbox, msg);
             }
             else if (sessionIDs.Contains(urlParameter))
             {
-                string msg2 = string.Format(CultureInfo.CurrentCulture, Strings.ParameterAlreadyPresent, this.tabSessionIDs.Text);
+                string msg = string.Format(CultureInfo.CurrentCulture, Strings.ParameterAlreadyPresent, this.tabSessionIDs.Text);
                 errorProvider.SetIconPadding(textbox, -20);
-                errorProvider.SetError(textbox, msg2);
+                errorProvider.SetError(textbox, msg);
             }
             else if (urlTags.Contains(urlParameter))
             {
