@@ -340,12 +340,12 @@ namespace BrameVel.WinFormGui.Forms {
             }
             if (!clicked) {
                 // No filter applies to this tab, so FilterText is sent as null.
-                string f = null;
+                string filterText = null;
                 this.OnCountsComputed(new CrawlCountsEventArgs() {
                     Items = totItems,
                     Requests = totHttpRequests,
                     Pages = crawlSession.FetchedUrls,
-                    FilterText = f
+                    FilterText = filterText
                 });
             }
             if (!clicked) {

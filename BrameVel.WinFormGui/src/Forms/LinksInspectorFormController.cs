@@ -318,10 +318,10 @@ namespace BrameVel.WinFormGui.Forms
         /// Parsing ignores case. A string that names no EnumLinkType member makes Enum.Parse throw
         /// ArgumentException.
         /// </summary>
-        private string LocalizeLinkType(string x)
+        private string LocalizeLinkType(string linkTypeName)
         {
-            EnumLinkType e = (EnumLinkType)Enum.Parse(typeof(EnumLinkType), x, true);
-            return LinkDescriptor.LocalizeLinkType(e);
+            EnumLinkType linkType = (EnumLinkType)Enum.Parse(typeof(EnumLinkType), linkTypeName, true);
+            return LinkDescriptor.LocalizeLinkType(linkType);
         }
         #endregion
 
