@@ -45,29 +45,29 @@ namespace BrameVel.WinFormGui.Helpers
             }
             // Isolates the bare name without extension. For "C:\dir\report.txt", the dot is at 13
             // and the backslash at 6, so the name is Substring(7, 6) = "report".
-            int num = filePath.LastIndexOf('.');
-            if (num < 0)
+            int nameEnd = filePath.LastIndexOf('.');
+            if (nameEnd < 0)
             {
-                num = filePath.Length;
+                nameEnd = filePath.Length;
             }
-            int num2 = filePath.LastIndexOf('\\');
+            int lastBackslash = filePath.LastIndexOf('\\');
             // A dot inside a directory, as in "C:\a.b\file", must not count as the extension
             // start, so the name then runs to the end of the path.
-            if (num < num2)
+            if (nameEnd < lastBackslash)
             {
-                num = filePath.Length;
+                nameEnd = filePath.Length;
             }
-            // With no backslash, num2 is -1 and the name starts at index 0.
-            string text = filePath.Substring(num2 + 1, num - num2 - 1);
-            if (text == null || text.Trim().Length == 0)
-            {
-                return false;
-            }
-            if (text.IndexOfAny(invalidFileNameChars) != -1)
+            // With no backslash, lastBackslash is -1 and the name starts at index 0.
+            string baseName = filePath.Substring(lastBackslash + 1, nameEnd - lastBackslash - 1);
+            if (baseName == null || baseName.Trim().Length == 0)
             {
                 return false;
             }
-            if (text.Length > 260)
+            if (baseName.IndexOfAny(invalidFileNameChars) != -1)
+            {
+                return false;
+            }
+            if (baseName.Length > 260)
             {
                 return false;
             }
@@ -81,9 +81,9 @@ namespace BrameVel.WinFormGui.Helpers
             }
             // The text before the name's last occurrence is treated as the directory part for the
             // 248-character limit.
-            int num3 = filePath.LastIndexOf(text, StringComparison.InvariantCultureIgnoreCase);
-            string text2 = filePath.Substring(0, num3);
-            if (text2.Length > 248)
+            int nameStart = filePath.LastIndexOf(baseName, StringComparison.InvariantCultureIgnoreCase);
+            string directoryPart = filePath.Substring(0, nameStart);
+            if (directoryPart.Length > 248)
             {
                 return false;
             }
@@ -99,7 +99,7 @@ namespace BrameVel.WinFormGui.Helpers
             {
                 return false;
             }
-            using (IEnumerator<char> enumerator = text.GetEnumerator())
+            using (IEnumerator<char> enumerator = baseName.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
