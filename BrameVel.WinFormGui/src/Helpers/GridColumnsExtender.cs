@@ -19,16 +19,16 @@ namespace BrameVel.WinFormGui.Helpers
             // The clicks column marks the whole set. If it is already present, null is returned,
             // so callers must handle null rather than an empty list. The columns are only
             // returned, not added to the grid.
-            if (FindColumnByName(grid, "colNameGwtClicks") != null)
+            if (FindColumnByName(grid, colNameGwtClicks) != null)
             {
                 return null;
             }
-            DataGridViewColumn item = CreateColumn("colNameGwtClicks", Strings.GwtSearchAnalyticsClicks, "N0");
-            DataGridViewColumn item2 = CreateColumn("colNameGwtImpressions", Strings.GwtSearchAnalyticsImpressions, "N0");
+            DataGridViewColumn item = CreateColumn(colNameGwtClicks, Strings.GwtSearchAnalyticsClicks, "N0");
+            DataGridViewColumn item2 = CreateColumn(colNameGwtImpressions, Strings.GwtSearchAnalyticsImpressions, "N0");
             // P2 multiplies by 100, so 0.1234 shows as "12.34 %". Click rate must therefore be
             // stored as a fraction.
-            DataGridViewColumn item3 = CreateColumn("colNameGwtCTR", Strings.GwtSearchAnalyticsCTR, "P2");
-            DataGridViewColumn item4 = CreateColumn("colNameGwtPosition", Strings.GwtSearchAnalyticsPosition, "N1");
+            DataGridViewColumn item3 = CreateColumn(colNameGwtCTR, Strings.GwtSearchAnalyticsCTR, "P2");
+            DataGridViewColumn item4 = CreateColumn(colNameGwtPosition, Strings.GwtSearchAnalyticsPosition, "N1");
             return new List<DataGridViewColumn>
             {
                 item,
