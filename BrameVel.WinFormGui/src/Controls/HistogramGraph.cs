@@ -93,11 +93,11 @@ namespace BrameVel.WinFormGui.Controls
             string[] labels = labelsList.ToArray();
 
 
-            PointPairList list1 = new PointPairList();
+            PointPairList barPoints = new PointPairList();
             foreach (HistoBucket<T> bucket in buckets)
-                list1.Add(new PointPair(0, bucket.List.Count, list1.Count, bucket.Name));
+                barPoints.Add(new PointPair(0, bucket.List.Count, barPoints.Count, bucket.Name));
 
-            BarItem bar = myPane.AddBar("Multi-Colored Bars", list1, Color.White);
+            BarItem bar = myPane.AddBar("Multi-Colored Bars", barPoints, Color.White);
 
             bar.Bar.Fill = new Fill(colors);
 

@@ -1138,12 +1138,12 @@ namespace BrameVel.WinFormGui.Forms
         private static PerfSuggEnum GetSelectedSuggEnum(TabPage tabPage)
         {
             PerfSuggEnum ret = PerfSuggEnum.Unknown;
-            object obj = tabPage.Tag;
+            object tag = tabPage.Tag;
             // Only a boxed PerfSuggEnum tag counts; an int or any other tag type falls back to
             // Unknown.
-            if (obj != null && obj.GetType() == typeof(PerfSuggEnum))
+            if (tag != null && tag.GetType() == typeof(PerfSuggEnum))
             {
-                ret = (PerfSuggEnum)obj;
+                ret = (PerfSuggEnum)tag;
             }
             return ret;
         }

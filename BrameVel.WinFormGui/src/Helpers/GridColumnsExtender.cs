@@ -23,18 +23,18 @@ namespace BrameVel.WinFormGui.Helpers
             {
                 return null;
             }
-            DataGridViewColumn item = CreateColumn(colNameGwtClicks, Strings.GwtSearchAnalyticsClicks, "N0");
-            DataGridViewColumn item2 = CreateColumn(colNameGwtImpressions, Strings.GwtSearchAnalyticsImpressions, "N0");
+            DataGridViewColumn clicksColumn = CreateColumn(colNameGwtClicks, Strings.GwtSearchAnalyticsClicks, "N0");
+            DataGridViewColumn impressionsColumn = CreateColumn(colNameGwtImpressions, Strings.GwtSearchAnalyticsImpressions, "N0");
             // P2 multiplies by 100, so 0.1234 shows as "12.34 %". Click rate must therefore be
             // stored as a fraction.
-            DataGridViewColumn item3 = CreateColumn(colNameGwtCTR, Strings.GwtSearchAnalyticsCTR, "P2");
-            DataGridViewColumn item4 = CreateColumn(colNameGwtPosition, Strings.GwtSearchAnalyticsPosition, "N1");
+            DataGridViewColumn ctrColumn = CreateColumn(colNameGwtCTR, Strings.GwtSearchAnalyticsCTR, "P2");
+            DataGridViewColumn positionColumn = CreateColumn(colNameGwtPosition, Strings.GwtSearchAnalyticsPosition, "N1");
             return new List<DataGridViewColumn>
             {
-                item,
-                item2,
-                item3,
-                item4
+                clicksColumn,
+                impressionsColumn,
+                ctrColumn,
+                positionColumn
             };
         }
 
