@@ -1051,12 +1051,12 @@ namespace BrameVel.WinFormGui.Forms
         {
             // Switching tabs publishes the page selected in the new tab, possibly null, so that
             // dependent panes follow the visible list.
-            CrawledPage page1 = UISuggestionsHelper.GetSelectedPage(e.TabPage);
-            this.OnPageNodeSelected(sender, new CrawledPageEventArgs(page1, null));
+            CrawledPage selectedPage = UISuggestionsHelper.GetSelectedPage(e.TabPage);
+            this.OnPageNodeSelected(sender, new CrawledPageEventArgs(selectedPage, null));
 
-            HistoBucketCollection<CrawledPage> histoBucketCollection1 = GetSelectedTabHistoBucket(e.TabPage);
+            HistoBucketCollection<CrawledPage> histoBuckets = GetSelectedTabHistoBucket(e.TabPage);
             ItemEventArgs<HistoBucketCollection<CrawledPage>> ee = new ItemEventArgs<HistoBucketCollection<CrawledPage>>(
-                histoBucketCollection1);
+                histoBuckets);
 
             //if we 'dont fire' the event histograp will be always enabled
             this.OnHistographSourceChanged(sender, ee);
@@ -1127,10 +1127,10 @@ namespace BrameVel.WinFormGui.Forms
             PerfSuggEnum suggEnum = GetSelectedSuggEnum(tabPage);
             // The first report whose enum matches is used. A tab without a PerfSuggEnum tag
             // resolves to Unknown, matches no report and yields null.
-            RepDescr<PerfSuggEnum> all = controller.Reports.Find(x => x.SuggEnum == suggEnum);
-            if (all != null)
+            RepDescr<PerfSuggEnum> report = controller.Reports.Find(x => x.SuggEnum == suggEnum);
+            if (report != null)
             {
-                ret = all.HistoBucket;
+                ret = report.HistoBucket;
             }
             return ret;
         }
