@@ -21,8 +21,7 @@ namespace BindingListOfTSortingSearching
             // value of x.
             IComparable ix = (IComparable)pi.GetValue(x, null);
             IComparable iy = (IComparable)pi.GetValue(y, null);
-            int valueReturn = ix == null ? (iy == null ? 0 : -1) : ix.CompareTo(iy);
-            return valueReturn;
+            return ix == null ? (iy == null ? 0 : -1) : ix.CompareTo(iy);
         }
     }
 }
