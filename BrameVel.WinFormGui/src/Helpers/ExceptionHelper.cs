@@ -104,10 +104,10 @@ namespace BrameVel.WinFormGui.Helpers
             catch { }
 
             // Show the box
-            DialogResult diag;
+            DialogResult dialogResult;
             try
             {
-                diag = exceptionBox.ShowDialog(mainForm != null && !mainForm.IsDisposed ? mainForm : null);
+                dialogResult = exceptionBox.ShowDialog(mainForm != null && !mainForm.IsDisposed ? mainForm : null);
             }
             finally
             {
@@ -115,7 +115,7 @@ namespace BrameVel.WinFormGui.Helpers
             }
 
             // Based on the resulting dialog, do something
-            switch (diag)
+            switch (dialogResult)
             {
                 case DialogResult.Abort:
                     // If exiting throws, closing the main form is tried as a last resort. Both

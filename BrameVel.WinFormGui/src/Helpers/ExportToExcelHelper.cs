@@ -9,17 +9,17 @@ namespace BrameVel.WinFormGui.Helpers
     {
         /// <summary>
         /// Turns a pixel width into a worksheet column width, based on the workbook's widest digit
-        /// width plus 5 pixels of padding. For example, with a digit width of 7 and 75 pixels, r1 =
-        /// 10 and r2 = 2742 / 256 ≈ 10.7109.
+        /// width plus 5 pixels of padding. For example, with a digit width of 7 and 75 pixels, widthInChars =
+        /// 10 and columnWidth = 2742 / 256 ≈ 10.7109.
         /// </summary>
         internal static double Pixel2ColumnWidth(ExcelWorksheet ws, int pixels)
         {
             decimal normalizedDigitWidth = ws.Workbook.MaxFontWidth;
             // The value is rounded to 1/100 of a character.
-            decimal r1 = decimal.Truncate((pixels - 5m) / normalizedDigitWidth * 100 + 0.5m) / 100;
+            decimal widthInChars = decimal.Truncate((pixels - 5m) / normalizedDigitWidth * 100 + 0.5m) / 100;
             // The value is then truncated to a multiple of 1/256.
-            decimal r2 = decimal.Truncate((r1 * normalizedDigitWidth + 5) / normalizedDigitWidth * 256) / 256;
-            return System.Convert.ToDouble(r2);
+            decimal columnWidth = decimal.Truncate((widthInChars * normalizedDigitWidth + 5) / normalizedDigitWidth * 256) / 256;
+            return System.Convert.ToDouble(columnWidth);
         }
 
         internal static ExcelHorizontalAlignment GetColAlignment(DataGridViewContentAlignment dataGridViewContentAlignment)
