@@ -198,15 +198,13 @@ namespace BrameVel.WinFormGui.Helpers
 
                         for (int i = 0; i < 5; i++)
                         {
-                            var t = syncCtx;
-                            t.SafeSend((obj) => this.GearLocation = new Point(this.gearLocation.X + 1, original.Y), null);
+                            this.syncCtx.SafeSend((obj) => this.GearLocation = new Point(this.gearLocation.X + 1, original.Y), null);
                             Thread.Sleep(25);
                         }
 
                         for (int i = 0; i < 5; i++)
                         {
-                            var t = syncCtx;
-                            t.SafeSend((obj) => this.GearLocation = new Point(this.gearLocation.X - 1 , original.Y), null);
+                            this.syncCtx.SafeSend((obj) => this.GearLocation = new Point(this.gearLocation.X - 1 , original.Y), null);
                             Thread.Sleep(25);
                         }
 
