@@ -196,8 +196,7 @@ namespace BrameVel.WinFormGui.Controls {
                 cell.Value = QuerableProperty.Title;
             }
 
-            QuerableProperty property = (QuerableProperty)cell.Value;
-            return property;
+            return (QuerableProperty)cell.Value;
         }
 
     }

@@ -242,7 +242,7 @@ namespace BrameVel.WinFormGui.Helpers
 
         private Grid CreateDefaultGrid()
         {
-            Grid grid = new Grid
+            return new Grid
             {
                 GridName = this.dataGridName,
                 GridProfiles = new List<GridProfile>
@@ -253,8 +253,6 @@ namespace BrameVel.WinFormGui.Helpers
                                       }
                               }
             };
-
-            return grid;
         }
 
         #region IDisposable Members
