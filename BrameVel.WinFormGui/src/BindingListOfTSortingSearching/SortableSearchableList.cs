@@ -120,10 +120,10 @@ namespace BindingListOfTSortingSearching
                 return 1;
             }
 
-            var result = lh as IComparable;
-            if (!ReferenceEquals(result, null))
+            var comparable = lh as IComparable;
+            if (!ReferenceEquals(comparable, null))
             {
-                return result.CompareTo(rh);
+                return comparable.CompareTo(rh);
             }
             else if (lh.Equals(rh))
             {
