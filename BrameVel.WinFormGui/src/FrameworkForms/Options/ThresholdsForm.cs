@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using BrameVel.BL;
 
 namespace BrameVel.WinFormGui.FrameworkForms.Options {
     /// <summary>
@@ -16,16 +17,16 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options {
             InitializeComponent();
 
             // Set MINIMUM permitted values
-            this.nudMaxTitleLenght.Minimum = 60;
-            this.nudMinTitleLenght.Minimum = 25;
-            this.nudMaxDescrLenght.Minimum = 120;
-            this.nudMinDescrLenght.Minimum = 40;
-            this.nudMaxTitleWidth.Minimum = 480;
-            this.nudMaxTitleWords.Minimum = 10;
-            this.nudMaxUrlLenght.Minimum = 75;
-            this.nudMaximumUrlDepth.Minimum = 1;
-            this.nudMaxQsParamsNumber.Minimum = 0;
-            this.nudMaximumUrlTokens.Minimum = 8;
+            this.nudMaxTitleLenght.Minimum = HtmlSuggestions.MinTitleMaxChars;
+            this.nudMinTitleLenght.Minimum = HtmlSuggestions.MinTitleMinChars;
+            this.nudMaxDescrLenght.Minimum = HtmlSuggestions.MinDescriptionMaxChars;
+            this.nudMinDescrLenght.Minimum = HtmlSuggestions.MinDescriptionMinChars;
+            this.nudMaxTitleWidth.Minimum = HtmlSuggestions.MinTitleMaxPixels;
+            this.nudMaxTitleWords.Minimum = HtmlSuggestions.MinTitleMaxWords;
+            this.nudMaxUrlLenght.Minimum = UrlSuggestions.MinUrlTooLongLimit;
+            this.nudMaximumUrlDepth.Minimum = UrlSuggestions.MinUrlTooDeepLimit;
+            this.nudMaxQsParamsNumber.Minimum = UrlSuggestions.MinQsTooManyParamsLimit;
+            this.nudMaximumUrlTokens.Minimum = UrlSuggestions.MinUrlTooManyTokensLimit;
 
             // Set CURRENT VALUE
             Persistence.AppState appState = ObjectModel.TheApp.Instance.AppState;
@@ -49,16 +50,16 @@ namespace BrameVel.WinFormGui.FrameworkForms.Options {
         /// AppState until UpdateState is called.
         /// </summary>
         private void RestoreDefaults() {
-            this.nudMaxTitleLenght.Value = 70;
-            this.nudMinTitleLenght.Value = 30;
-            this.nudMaxDescrLenght.Value = 150;
-            this.nudMinDescrLenght.Value = 50;
+            this.nudMaxTitleLenght.Value = HtmlSuggestions.DefaultTitleMaxChars;
+            this.nudMinTitleLenght.Value = HtmlSuggestions.DefaultTitleMinChars;
+            this.nudMaxDescrLenght.Value = HtmlSuggestions.DefaultDescriptionMaxChars;
+            this.nudMinDescrLenght.Value = HtmlSuggestions.DefaultDescriptionMinChars;
             this.nudMaxTitleWidth.Value = 512;
-            this.nudMaxTitleWords.Value = 12;
-            this.nudMaxUrlLenght.Value = 90;
-            this.nudMaximumUrlDepth.Value = 4;
-            this.nudMaxQsParamsNumber.Value = 2;
-            this.nudMaximumUrlTokens.Value = 16;
+            this.nudMaxTitleWords.Value = HtmlSuggestions.DefaultTitleMaxWords;
+            this.nudMaxUrlLenght.Value = UrlSuggestions.DefaultUrlTooLongLimit;
+            this.nudMaximumUrlDepth.Value = UrlSuggestions.DefaultUrlTooDeepLimit;
+            this.nudMaxQsParamsNumber.Value = UrlSuggestions.DefaultQsTooManyParamsLimit;
+            this.nudMaximumUrlTokens.Value = UrlSuggestions.DefaultUrlTooManyTokensLimit;
         }
         #region IOptionsForm Members
 
