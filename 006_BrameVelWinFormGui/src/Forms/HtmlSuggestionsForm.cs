@@ -310,13 +310,13 @@ namespace BrameVel.WinFormGui.Forms
             // first 2046 characters, so the reported width and line count cover only that prefix.
             const int gdiPlusTextLimit = 2048 - 2;
 
-            string text2 = text;
-            if (text2.Length > gdiPlusTextLimit)
+            string measuredText = text;
+            if (measuredText.Length > gdiPlusTextLimit)
             {
-                text2 = text2.Substring(0, gdiPlusTextLimit);
+                measuredText = measuredText.Substring(0, gdiPlusTextLimit);
             }
 
-            SizeF result = g.MeasureString(text2, font, area, stringFormat, out charactersFitted, out linesFilled);
+            SizeF result = g.MeasureString(measuredText, font, area, stringFormat, out charactersFitted, out linesFilled);
 
             return result;
         }

@@ -516,8 +516,8 @@ namespace BrameVel.WinFormGui.Forms
             for (int i = 0; i < mCmbUserAgent.Items.Count; i++)
             {
                 MTGCComboBoxItem item = (MTGCComboBoxItem)mCmbUserAgent.Items[i];
-                BotIdentifier item2 = (BotIdentifier)item.Tag;
-                if (botIdentifier == item2)
+                BotIdentifier itemBot = (BotIdentifier)item.Tag;
+                if (botIdentifier == itemBot)
                 {
                     return i;
                 }
@@ -539,8 +539,8 @@ namespace BrameVel.WinFormGui.Forms
             for (int i = 0; i < mCmbAcceptLanguage.Items.Count; i++)
             {
                 MTGCComboBoxItem item = (MTGCComboBoxItem)mCmbAcceptLanguage.Items[i];
-                CultureInfo item2 = (CultureInfo)item.Tag;
-                if (string.Compare(item2.Name, acceptLanguage, StringComparison.InvariantCultureIgnoreCase) == 0)
+                CultureInfo itemCulture = (CultureInfo)item.Tag;
+                if (string.Compare(itemCulture.Name, acceptLanguage, StringComparison.InvariantCultureIgnoreCase) == 0)
                 {
                     return i;
                 }
