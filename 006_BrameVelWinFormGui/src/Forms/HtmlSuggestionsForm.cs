@@ -316,9 +316,7 @@ namespace BrameVel.WinFormGui.Forms
                 measuredText = measuredText.Substring(0, gdiPlusTextLimit);
             }
 
-            SizeF result = g.MeasureString(measuredText, font, area, stringFormat, out charactersFitted, out linesFilled);
-
-            return result;
+            return g.MeasureString(measuredText, font, area, stringFormat, out charactersFitted, out linesFilled);
         }
 
         /// <summary>
