@@ -411,8 +411,7 @@ namespace BrameVel.WinFormGui.Controls
 				QuerableProperty prevProperty = GetPreviousPropertyValue();
 				PreservePreviousPropertyValue(prevProperty);
 			}
-			var queryProperty = (QuerableProperty)cmbProperty.SelectedValue;
-			return queryProperty;
+			return (QuerableProperty)cmbProperty.SelectedValue;
 		}
 
 		private ExpressionOperator ReadCurrentExpressionOperator()   
@@ -423,8 +422,7 @@ namespace BrameVel.WinFormGui.Controls
 			{
 				cmbOperator.SelectedIndex = 0;
 			}
-			var exprOp = (ExpressionOperator)cmbOperator.SelectedValue;
-			return exprOp;
+			return (ExpressionOperator)cmbOperator.SelectedValue;
 		}
 
 		private void UpdateEditControls(ExpressionRow exprRow)

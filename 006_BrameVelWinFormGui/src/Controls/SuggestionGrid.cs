@@ -249,8 +249,7 @@ namespace BrameVel.WinFormGui.Controls
             var cpc = grid.CurrentRow.DataBoundItem as CrawledPageCounter;
             if (cpc == null) { return null; }
 
-            var selPage = cpc.Page;
-            return selPage;
+            return cpc.Page;
         }
         #endregion
 

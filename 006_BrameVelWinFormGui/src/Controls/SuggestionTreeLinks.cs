@@ -710,8 +710,7 @@ namespace BrameVel.WinFormGui.Controls
             SuggNodeLink sugg = treeViewAdv.SelectedNode.Tag as SuggNodeLink;
             if (sugg == null) return null;
 
-            var link = sugg.Tag as LinkDescriptor;
-            return link;
+            return sugg.Tag as LinkDescriptor;
         }
 
         private void treeViewAdv_MouseUp(object sender, MouseEventArgs e)

@@ -870,9 +870,7 @@ namespace BrameVel.WinFormGui.Forms
                         finalExpr,
                         tryGetMemberExpr);
 
-                var res = lambda.Compile().DynamicInvoke(o);
-
-                return res;
+                return lambda.Compile().DynamicInvoke(o);
             }
             else
             {
@@ -886,14 +884,12 @@ namespace BrameVel.WinFormGui.Forms
             var selectedItem = GetSelectedItem();
             if (selectedItem == null) return null;
 
-            var page = (CrawledPage)GetProperty(selectedItem, "___Page"); 
-            return page;
+            return (CrawledPage)GetProperty(selectedItem, "___Page");
         }
 
         private DataGridViewSnippetsRow GetSelectedItem()
         {
-            DataGridViewSnippetsRow selectedItem = PageLinksWindow.GetCurrentRowItem<DataGridViewSnippetsRow>(dgResults);
-            return selectedItem;
+            return PageLinksWindow.GetCurrentRowItem<DataGridViewSnippetsRow>(dgResults);
         }
         
         #endregion

@@ -1247,8 +1247,7 @@ namespace BrameVel.WinFormGui.Forms
         }
 
         public LinksFilterEnum GetListFilter() {
-            LinksFilterEnum retVal = tsCmbShowWhat.ComboBox.GetSelectedValue<LinksFilterEnum>();
-            return retVal;
+            return tsCmbShowWhat.ComboBox.GetSelectedValue<LinksFilterEnum>();
         }
 
         public void SortableBind(List<LinkDescriptor> list) {

@@ -345,8 +345,7 @@ namespace BrameVel.WinFormGui.Forms
         CrawlingSession GetRowCrawlSession() {
             DataGridViewRow row = grid.CurrentRow;
             if (row == null) { return null; }
-            var session = grid.Rows[row.Index].DataBoundItem as CrawlingSession;
-            return session;
+            return grid.Rows[row.Index].DataBoundItem as CrawlingSession;
         }
 
         void miRemoveSession_Click(object sender, EventArgs e) {

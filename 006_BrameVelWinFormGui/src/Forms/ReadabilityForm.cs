@@ -431,8 +431,7 @@ namespace BrameVel.WinFormGui.Forms {
 		/// <returns></returns>
 		ReadabilityItem GetSelectedItem() {
 			if (grid.CurrentRow == null) return null;
-			var item = grid.CurrentRow.DataBoundItem as ReadabilityItem;
-			return item;
+			return grid.CurrentRow.DataBoundItem as ReadabilityItem;
 		}
 
 		CrawledPage GetSelectedPage(){

@@ -200,8 +200,7 @@ namespace BrameVel.WinFormGui.Forms
             // stays there, so the bar looks busy while the real duration is unknown.
             double val = 1 - Math.Pow(0.9, ticks);
             val *= max;
-            int intVal = (int)Math.Floor(val);
-            return intVal;
+            return (int)Math.Floor(val);
         }
         /// <summary>
         /// Runs once (AutoReset is false). It hides the progress panel, restores the cursor and

@@ -523,8 +523,7 @@ namespace BrameVel.WinFormGui.Forms {
 			if (dataGrid.CurrentRow == null) {
 				return null;
 			}
-			CrawledPage res = dataGrid.CurrentRow.DataBoundItem as CrawledPage;
-			return res;
+			return dataGrid.CurrentRow.DataBoundItem as CrawledPage;
 		}
 
 

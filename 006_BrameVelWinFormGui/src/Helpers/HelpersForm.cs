@@ -126,9 +126,7 @@ namespace BrameVel.WinFormGui.Helpers {
 
             if (activePane == null) return null;
 
-            var ret = (DockPaneStripBase)this.piTsc.GetValue(activePane, null);
-
-            return ret;
+            return (DockPaneStripBase)this.piTsc.GetValue(activePane, null);
         }
 
         /// <summary>
@@ -260,8 +258,7 @@ namespace BrameVel.WinFormGui.Helpers {
                 return null;
 
             var doc = docs[tabIdx];
-            var ret = doc as MyDockableDoc;
-            return ret;
+            return doc as MyDockableDoc;
         }
 
         private Rectangle GetTabXRect(int tabIdx) {
@@ -275,8 +272,7 @@ namespace BrameVel.WinFormGui.Helpers {
             }
 
             var tabRec = (Rectangle)this.miGetTabRectangle.Invoke(this.tsc, new object[] { tabIdx });
-            var ret = GetTabXRect(tabRec);
-            return ret;
+            return GetTabXRect(tabRec);
         }
 
         private void miCloseTab_Click(object sender, EventArgs e) {

@@ -100,8 +100,7 @@ namespace BrameVel.WinFormGui.Tools {
             htmlDoc.OptionReadEncoding = true;
             htmlDoc.LoadHtml(html);
 
-            var xPathDoc = htmlDoc.CreateNavigator();
-            return xPathDoc;
+            return htmlDoc.CreateNavigator();
         }
 
         /// <summary>

@@ -364,8 +364,7 @@ namespace BrameVel.WinFormGui.Tools
 
         private Uri GetBlockingRobotsTxtUri(LinkDescriptor linkDescriptor)
         {
-            Uri uri = new Uri(linkDescriptor.Url.GetLeftPart(UriPartial.Authority) + "/robots.txt");
-            return uri;
+            return new Uri(linkDescriptor.Url.GetLeftPart(UriPartial.Authority) + "/robots.txt");
         }
 
         /// <summary>
@@ -398,8 +397,7 @@ namespace BrameVel.WinFormGui.Tools
         /// </returns>
         public RobotsTxtBlockResult GetBlockingPathDirectiveItem(LinkDescriptor link)
         {
-            RobotsTxtBlockResult robotsTxtBlockResult = this.GetBlockingPathDirectiveItem(this.BotsDic, link);
-            return robotsTxtBlockResult;
+            return this.GetBlockingPathDirectiveItem(this.BotsDic, link);
         }
 
         /// <summary>

@@ -38,8 +38,7 @@ namespace BrameVel.WinFormGui.Tools.PropertyWindowModels {
             get {
                 // Passing the path through Uri normalizes its display form; a path that is not an
                 // absolute URI makes the Uri constructor throw.
-                var text = new Uri(folder.FullPath).ToString();
-                return text;
+                return new Uri(folder.FullPath).ToString();
             }
         }
 
