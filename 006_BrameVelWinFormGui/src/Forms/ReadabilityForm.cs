@@ -209,11 +209,11 @@ namespace BrameVel.WinFormGui.Forms {
 
 		void PreSelectLanguage(){
 			// pre-select language
-			var nde = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
+			var uiLanguage = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
 			for (int i = 0; i < cmbLanguage.Items.Count; i++){
 				// Every item, including OtherLanguageItem, is cast to LanguageItem here.
 				string item = ((LanguageItem) cmbLanguage.Items[i]).TwoLetterISOLanguageName;
-				if (string.Compare(nde,item,StringComparison.InvariantCultureIgnoreCase)==0){
+				if (string.Compare(uiLanguage,item,StringComparison.InvariantCultureIgnoreCase)==0){
 					cmbLanguage.SelectedIndex = i;
 					return;
 				}
@@ -294,12 +294,12 @@ namespace BrameVel.WinFormGui.Forms {
 			string twoletterlang = GetSelectedTextLanguage();
 			// A language with no entry, such as the "other" item, gets an empty set, and every
 			// score column is hidden.
-			var nde = dicColLan.ContainsKey(twoletterlang) ? dicColLan[twoletterlang] : new DataGridViewColumn[0];
+			var languageColumns = dicColLan.ContainsKey(twoletterlang) ? dicColLan[twoletterlang] : new DataGridViewColumn[0];
 			foreach (DataGridViewColumn col in grid.Columns) {
 				// Only score columns carry an EnumScoreSystem tag. URL, count and title columns
 				// keep their visibility.
 				if (col.Tag!=null && col.Tag is EnumScoreSystem){
-					col.Visible = nde.Contains(col);	 // for nde columns make visibile
+					col.Visible = languageColumns.Contains(col);	 // for the language's columns make visibile
 				}
 			}
 		}
