@@ -296,12 +296,11 @@ namespace BrameVel.WinFormGui.Controls
         /// </summary>
         private List<ToolStripItem> ChoseMenuItemsForPage(CrawledPage page)
         {
-            var ret = new List<ToolStripItem>
+            return new List<ToolStripItem>
             {
                 miCopyFullUrl,
                 miBrowseUrl,
             };
-            return ret;
         }
 
         private void miCopyFullUrl_Click(object sender, EventArgs e)

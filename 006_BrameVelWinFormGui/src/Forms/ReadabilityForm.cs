@@ -663,13 +663,10 @@ namespace BrameVel.WinFormGui.Forms {
 		/// choices.
 		/// </summary>
 		private List<ToolStripItem> ChoseMenuItemsForPage(CrawledPage page) {
-			var nde = new List<ToolStripItem>{
+			return new List<ToolStripItem>{
 				miCopyURL,
 				miBrowseURL,
 			};
-
-
-			return nde;
 		}
 
 		protected override void Dispose(bool disposing) {
