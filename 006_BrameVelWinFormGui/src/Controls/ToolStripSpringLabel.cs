@@ -34,7 +34,7 @@ namespace BrameVel.WinFormGui.Controls
 
             // Take into account the remaining space, should be divided
             // among all ToolStripSpringLabel
-            int n = 0;
+            int springCount = 0;
 
             // Count the allocation for the items already in
             foreach (ToolStripItem item in Owner.Items)
@@ -43,7 +43,7 @@ namespace BrameVel.WinFormGui.Controls
                 {
                     if (item is ToolStripSpringLabel)
                     {
-                        n++;
+                        springCount++;
                         // Spring items give up only their margins; their own width is what is
                         // being computed.
                         availableWidth -= item.Margin.Horizontal;
@@ -66,7 +66,7 @@ namespace BrameVel.WinFormGui.Controls
             }
 
             // Equal share per spring; e.g. 300 free pixels and 3 labels gives 100 each.
-            if (n > 1) availableWidth /= n;
+            if (springCount > 1) availableWidth /= springCount;
 
             // The width should accommodate at least the size of the
             // drawn text

@@ -32,7 +32,7 @@ namespace BrameVel.WinFormGui.Controls
 
             // Take into account the remaining space, should be divided
             // among all ToolStripSpringTextBox
-            int n = 0;
+            int springCount = 0;
 
             // Count the allocation for the items already in
             foreach (ToolStripItem item in Owner.Items)
@@ -41,7 +41,7 @@ namespace BrameVel.WinFormGui.Controls
                 {
                     if (item is ToolStripSpringTextBox)
                     {
-                        n++;
+                        springCount++;
                         availableWidth -= item.Margin.Horizontal;
                     }
                     else if (item.Available)
@@ -53,9 +53,9 @@ namespace BrameVel.WinFormGui.Controls
                 }
             }
 
-            // With one spring it takes all remaining width; with none n stays 0 and no division
+            // With one spring it takes all remaining width; with none springCount stays 0 and no division
             // happens.
-            if (n > 1) availableWidth /= n;
+            if (springCount > 1) availableWidth /= springCount;
 
             // The width should accommodate at least the widest text message
             if (availableWidth < DefaultSize.Width) availableWidth = DefaultSize.Width;
