@@ -682,14 +682,13 @@ namespace BrameVel.WinFormGui.Forms
                 // Counts are reported, and focus moved to the match box, only on the first load,
                 // not after a compute.
                 if (!clicked) {
-                    string s = null ;
                     this.OnCountsComputed(
                         new CrawlCountsEventArgs()
                         {
                             Items = this.totItems,
                             Requests = this.totHttpRequests,
                             Pages = crawlSession.FetchedUrls,
-                            FilterText = s
+                            FilterText = null
                         });
                     this.txtUrlToMatch.SafeSetFocus();
                 }
