@@ -1055,11 +1055,11 @@ namespace BrameVel.WinFormGui.Forms
             this.OnPageNodeSelected(sender, new CrawledPageEventArgs(selectedPage, null));
 
             HistoBucketCollection<CrawledPage> histoBuckets = GetSelectedTabHistoBucket(e.TabPage);
-            ItemEventArgs<HistoBucketCollection<CrawledPage>> ee = new ItemEventArgs<HistoBucketCollection<CrawledPage>>(
+            ItemEventArgs<HistoBucketCollection<CrawledPage>> histoArgs = new ItemEventArgs<HistoBucketCollection<CrawledPage>>(
                 histoBuckets);
 
             //if we 'dont fire' the event histograp will be always enabled
-            this.OnHistographSourceChanged(sender, ee);
+            this.OnHistographSourceChanged(sender, histoArgs);
         }
 
 
