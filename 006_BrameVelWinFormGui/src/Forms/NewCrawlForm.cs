@@ -77,7 +77,7 @@ namespace BrameVel.WinFormGui.Forms
             mCmbUserAgent.Items.AddRange(items.ToArray());
             mCmbUserAgent.SelectedIndex = FindBotInCombo(BotIdentifier.Pigafetta);
 
-            List<MTGCComboBoxItem> items2 = new List<MTGCComboBoxItem>();
+            List<MTGCComboBoxItem> languageItems = new List<MTGCComboBoxItem>();
             var sortedCulture = CultureInfo.GetCultures(CultureTypes.SpecificCultures | CultureTypes.NeutralCultures).OrderBy(x => x.Name);
             foreach (CultureInfo ci in sortedCulture)
             {
@@ -88,12 +88,12 @@ namespace BrameVel.WinFormGui.Forms
                 {
                     Tag = ci
                 };
-                items2.Add(item);
+                languageItems.Add(item);
             }
 
             mCmbAcceptLanguage.DataSource = null; // for MTGCCombobox control to work... what a poor software
             mCmbAcceptLanguage.Items.Clear();
-            mCmbAcceptLanguage.Items.AddRange(items2.ToArray());
+            mCmbAcceptLanguage.Items.AddRange(languageItems.ToArray());
             // Cultures are sorted by Name, so index 0 is the invariant culture with the empty
             // name. The default is therefore no Accept-Language header.
             mCmbAcceptLanguage.SelectedIndex = 0;
