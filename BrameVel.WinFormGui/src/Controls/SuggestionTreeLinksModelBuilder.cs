@@ -70,24 +70,24 @@ namespace BrameVel.WinFormGui.Controls
                     x
                  select x;
 
-            foreach (var kvp in sortedKeySet)
+            foreach (var groupKey in sortedKeySet)
             {
                 if (this.Stopped)
                     return;
-                List<LinkDescriptor> list1 = dic[kvp];
+                List<LinkDescriptor> links = dic[groupKey];
 
                 // Sorts the caller's list in place with string.CompareTo on the absolute URIs, so
                 // the dictionary's lists stay sorted afterwards.
-                list1.Sort((x, y) => x.SourceUrl.AbsoluteUri.CompareTo(y.SourceUrl.AbsoluteUri));
+                links.Sort((x, y) => x.SourceUrl.AbsoluteUri.CompareTo(y.SourceUrl.AbsoluteUri));
 
                 var parentNode = modelHandler.CreateSuggNode();
 
                 // The whole list is stored, including any links past the per-group cap.
-                parentNode.Tag = list1;
+                parentNode.Tag = links;
 
-                string txt = kvp;
+                string txt = groupKey;
                 if (LabelFunc != null)
-                    txt = LabelFunc(kvp) ?? string.Empty;
+                    txt = LabelFunc(groupKey) ?? string.Empty;
 
                 // The label comes from the key, then from LabelFunc if one is set, then from
                 // EmptyTextFunc if the result is null or empty.
@@ -99,20 +99,20 @@ namespace BrameVel.WinFormGui.Controls
                 if (txt.Length > maxKeyLength)
                     txt = txt.Substring(0, maxKeyLength);
 
-                var a = txt.IndexOfAny(newLineMarker);
-                if (a >= 0)
+                var newLineIndex = txt.IndexOfAny(newLineMarker);
+                if (newLineIndex >= 0)
                 {
-                    txt = txt.Substring(0, a);
+                    txt = txt.Substring(0, newLineIndex);
                 }
                 
                 // The count is padded to two digits: 7 links and "Foo" give "(07) Foo", while 123
                 // gives "(123) Foo". TopItemChars and the word count use the raw key, not the cut
                 // label.
-                parentNode.Text = string.Format(CultureInfo.InvariantCulture, "({0:00}) {1}", list1.Count, txt);
+                parentNode.Text = string.Format(CultureInfo.InvariantCulture, "({0:00}) {1}", links.Count, txt);
                 parentNode.GroupValue = txt;
-                parentNode.TopItemChars = kvp.Length;
+                parentNode.TopItemChars = groupKey.Length;
                 if (ShowTopItemWords)
-                    parentNode.TopItemWords = HtmlSuggestions.CalculateWordsCount(kvp);
+                    parentNode.TopItemWords = HtmlSuggestions.CalculateWordsCount(groupKey);
 
                 bool expand;
                 // Only the first group, the largest, is expanded; the folder icon follows that
@@ -139,10 +139,8 @@ namespace BrameVel.WinFormGui.Controls
                 // precomputed total.
                 int maxItemsPerGroup = 10000;
                 int itemCounter = 0;
-                var sortedItems = list1;
 
-
-                foreach (LinkDescriptor linkDescriptor in sortedItems)
+                foreach (LinkDescriptor linkDescriptor in links)
                 {
                     if (this.Stopped)
                         return;
@@ -151,13 +149,13 @@ namespace BrameVel.WinFormGui.Controls
                     {
                         ISuggNodeLink dummyChildNode = modelHandler.CreateSuggNode();
                         dummyChildNode.IsDummy = true;
-                        int skipped = list1.Count - maxItemsPerGroup;
-                        var text1 = string.Format(CultureInfo.CurrentCulture, Strings.SuggestionTreeLinks_ThereAreOtherLinks, skipped);
+                        int skipped = links.Count - maxItemsPerGroup;
+                        var overflowText = string.Format(CultureInfo.CurrentCulture, Strings.SuggestionTreeLinks_ThereAreOtherLinks, skipped);
 
                         dummyChildNode.GroupValue = parentNode.GroupValue;
-                        dummyChildNode.GroupedValue = text1;
+                        dummyChildNode.GroupedValue = overflowText;
                         dummyChildNode.Image = iconProvider.GetLeafIcon();
-                        dummyChildNode.Text = text1;
+                        dummyChildNode.Text = overflowText;
                         dummyChildNode.MyIsLeaf = true;
                         
                         modelHandler.AppendToNode(parentNode, dummyChildNode);
@@ -186,7 +184,7 @@ namespace BrameVel.WinFormGui.Controls
                         childNode.Text = string.Format(CultureInfo.InvariantCulture, "{0:00} {1}", ++itemCounter, linkLabel);
                         childNode.GroupValue = parentNode.GroupValue;
                         childNode.GroupedValue = linkLabel;
-                        childNode.TopItemChars = kvp.Length;
+                        childNode.TopItemChars = groupKey.Length;
                         childNode.TopItemWords = parentNode.TopItemWords;
                         childNode.SourceUrl = linkDescriptor.SourceUrl;
                         childNode.DestinationUrl = linkDescriptor.Url;
