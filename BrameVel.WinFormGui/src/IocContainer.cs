@@ -33,20 +33,15 @@ namespace BrameVel.WinFormGui
 				return;
 			ObjectFactory.Configure(delegate(ConfigurationExpression x)
 			{
-                var obj = ((Registry)x).For<IProjectsHandler>();
-                obj.Use<ProjectsFSHandler>();
+                x.For<IProjectsHandler>().Use<ProjectsFSHandler>();
 
-                var obj2 = ((Registry)x).For<ProjectCollection>();
-                obj2.Use<ProjectCollection>();
+                x.For<ProjectCollection>().Use<ProjectCollection>();
 
-                var obj3 = ((Registry)x).For<IFSNameHelper>();
-                obj3.Use<FSNameHelper>();
+                x.For<IFSNameHelper>().Use<FSNameHelper>();
 
-                var obj4 = ((Registry)x).For<CustomFilterCollection>();
-                obj4.Use<CustomFilterCollection>();
+                x.For<CustomFilterCollection>().Use<CustomFilterCollection>();
 
-                var obj5 = ((Registry)x).For<AdministeredSiteCollection>();
-                obj5.Use<AdministeredSiteCollection>();
+                x.For<AdministeredSiteCollection>().Use<AdministeredSiteCollection>();
 
 				SetEditionMediatorCreationLogic(x);
 			});
