@@ -49,10 +49,10 @@ namespace BrameVel.WinFormGui.Controls
                 TimeSpan diff = now.Subtract(lastBlink);
                 // Example with lastBlink at 0: a call at 300 ms hides the dot, a call at 1200 ms
                 // shows it, and a call at 2100 ms hides it and starts a new cycle at 2100.
-                bool b1 = (diff.TotalMilliseconds < (500));
-                bool b2 = (diff.TotalMilliseconds > (2000));
-                showCircle = !b1 && !b2;
-                if (b2) {
+                bool inHiddenPart = (diff.TotalMilliseconds < (500));
+                bool cycleOver = (diff.TotalMilliseconds > (2000));
+                showCircle = !inHiddenPart && !cycleOver;
+                if (cycleOver) {
                     lastBlink = now;
                 }
             }

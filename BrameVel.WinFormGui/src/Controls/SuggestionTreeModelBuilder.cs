@@ -108,18 +108,18 @@ namespace BrameVel.WinFormGui.Controls {
                 ISuggNode root = modelHandler.CreateSuggNode();
                 root.Tag = lst;
 
-                string key2 = key;
+                string label = key;
                 // For example, the key "Home\r\nExtra" gives the label "Home". TopItemChars below
                 // still counts the whole untruncated key.
-                if (key2.Length > maxKeyLength) key2 = key.Substring(0, maxKeyLength);
-                int pos = key2.IndexOfAny(newLineMarker);
+                if (label.Length > maxKeyLength) label = key.Substring(0, maxKeyLength);
+                int pos = label.IndexOfAny(newLineMarker);
                 if (pos >= 0) {
-                    key2 = key2.Substring(0, pos);
+                    label = label.Substring(0, pos);
                 }
                 // Seven pages with the key "Home" give "(07) Home". Counts above 99 simply widen,
                 // as in "(123) Home".
-                root.Text = string.Format(CultureInfo.InvariantCulture, "({0:00}) {1}", lst.Count, key2);
-                root.GroupValue = key2;
+                root.Text = string.Format(CultureInfo.InvariantCulture, "({0:00}) {1}", lst.Count, label);
+                root.GroupValue = label;
                 root.TopItemChars = key.Length;
                 if (options.ShowTopItemWords) root.TopItemWords = WordCounter(key);
                 if (options.ShowTopItemWidth) root.TopItemWidth = WidthComputer(key);
