@@ -149,11 +149,11 @@ namespace BrameVel.WinFormGui.Controls {
     private CrawlOptionsController.CrawlOptionsRow AddOrUpdateCrawlOption(Func<string> propertyNameGetter, object value) {
       // The label is read once now, and the getter is also stored on the row so the label can be
       // read again later.
-      var obj = new CrawlOptionsController.CrawlOptionsRow { PropertyName = propertyNameGetter.Invoke() };
-      obj.Value = value;
-      obj.SetPropertyNameFunction(propertyNameGetter);
-      AddOrUpdateCrawlOption(obj);
-      return obj;
+      var row = new CrawlOptionsController.CrawlOptionsRow { PropertyName = propertyNameGetter.Invoke() };
+      row.Value = value;
+      row.SetPropertyNameFunction(propertyNameGetter);
+      AddOrUpdateCrawlOption(row);
+      return row;
     }
     
     public bool IsSomethingDisposed() {

@@ -311,10 +311,10 @@ namespace BrameVel.WinFormGui.Controls
                 case ProjectOperation.Rename:
                     // The name is kept after editing starts so that IsProjectNameValid can exempt
                     // the unchanged name during this edit.
-                    string tmp = prj.Name;
+                    string oldName = prj.Name;
                     int colName = this.view.GetNameColumnIndex();
                     this.view.StartEditCell(rowIndex, colName);
-                    this.editedCellOldValue = tmp;
+                    this.editedCellOldValue = oldName;
                     break;
             }
         }
