@@ -399,8 +399,8 @@ namespace BrameVel.WinFormGui.Controls.DataGridViewExStuff
                 if (headerText != null)
                 {
                     //count the number of lines
-                    var tmp = col.HeaderText.Count(c => c.Equals(newLineMarker)) + 1;
-                    maxNumberOfRowsFromHeader = Math.Max(maxNumberOfRowsFromHeader, tmp);
+                    var headerLineCount = col.HeaderText.Count(c => c.Equals(newLineMarker)) + 1;
+                    maxNumberOfRowsFromHeader = Math.Max(maxNumberOfRowsFromHeader, headerLineCount);
                     //CAUTION: if you tick the "Wrap" checkbox in excel, the lines will be diplayed well
                     //but if you drag the line frontier to resize the line
                     //then your lines will disappear (the height won't be automatch)
@@ -446,8 +446,8 @@ namespace BrameVel.WinFormGui.Controls.DataGridViewExStuff
                         // lines. Other types keep the default height.
                         if (colType == typeof(string))
                         {
-                            var tmp = val.ToString().Count(c => c.Equals(newLineMarker)) + 1;
-                            maxNumberOfRow = Math.Max(maxNumberOfRow, tmp);
+                            var valueLineCount = val.ToString().Count(c => c.Equals(newLineMarker)) + 1;
+                            maxNumberOfRow = Math.Max(maxNumberOfRow, valueLineCount);
                         }
                     }
                     if (val != null)
