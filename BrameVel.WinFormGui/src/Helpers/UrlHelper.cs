@@ -32,9 +32,8 @@ namespace BrameVel.WinFormGui.Helpers
 
             try
             {
-                var temp = new Uri(address);
-                Uri getUri = AbsoluteLinkBuilder.GetAbsoluteUri(temp, address);
-                return getUri;
+                var uri = new Uri(address);
+                return AbsoluteLinkBuilder.GetAbsoluteUri(uri, address);
             }
             catch (UriFormatException)
             {
