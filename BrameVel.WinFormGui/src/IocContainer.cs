@@ -120,9 +120,7 @@ namespace BrameVel.WinFormGui
 
 		public static IProjectsHandler GetProjectsHandler()
 		{
-			IProjectsHandler instance = ObjectFactory.GetInstance<IProjectsHandler>();
-
-			return instance;
+			return ObjectFactory.GetInstance<IProjectsHandler>();
 		}
 
 		public static IFSNameHelper GetFileSystemNameHelper()

@@ -481,9 +481,7 @@ namespace BrameVel.WinFormGui
             // Read through the shared context rather than the bar's own Invoke, unlike
             // GetTrackBarValue. It therefore relies on syncCtx belonging to the thread that owns
             // the bar.
-            int val = SynchronizationContextTrait.SafeSendReturnValue<int>(syncCtx, getValueCallback);
-
-            return val;
+            return SynchronizationContextTrait.SafeSendReturnValue<int>(syncCtx, getValueCallback);
         }
 
         /// <summary>
@@ -530,9 +528,7 @@ namespace BrameVel.WinFormGui
                 return progressBar.Maximum;
             };
 
-            int max = SynchronizationContextTrait.SafeSendReturnValue<int>(syncCtx, getValueCallback);
-
-            return max;
+            return SynchronizationContextTrait.SafeSendReturnValue<int>(syncCtx, getValueCallback);
         }
 
         public static void ProgressBarSetVisible(ProgressBar progressBar, bool visible)

@@ -294,8 +294,7 @@ namespace BrameVel.WinFormGui.Controls
                 PreservePreviousPropertyValue(prevProperty);
             }
             
-            QuerableProperty aProp = view.PropertySelectedValue;
-            return aProp;
+            return view.PropertySelectedValue;
         }
 
         private ExpressionOperator ReadCurrentExpressionOperator()
@@ -304,8 +303,7 @@ namespace BrameVel.WinFormGui.Controls
             if (view.OperatorSelectedIndex == -1)
                 view.OperatorSelectedIndex = 0;
 
-            ExpressionOperator anOp = view.OperatorSelectedValue;
-            return anOp;
+            return view.OperatorSelectedValue;
         }
 
         /// <summary>

@@ -667,8 +667,7 @@ namespace BrameVel.WinFormGui.Controls
             const bool noInteractiveLogin = false;
             // The grid is passed as the owner window together with the constant, and the returned
             // holder is handed back unchanged.
-            GscTokenHolder holder = GOAuthHelper.GetGwtAccessToken(this, noInteractiveLogin);
-            return holder;
+            return GOAuthHelper.GetGwtAccessToken(this, noInteractiveLogin);
         }
 
         SearchAnalyticsCriteria IDataGridViewExView.AskSearchAnalyticsCriteria(
@@ -1523,8 +1522,7 @@ namespace BrameVel.WinFormGui.Controls
         {
             // Returns the DataSource itself, cast to ICollection<T>. A null DataSource gives null,
             // and any other element type throws.
-            ICollection<T> dataSource = (ICollection<T>)this.DataSource;
-            return dataSource;
+            return (ICollection<T>)this.DataSource;
         }
 
         object IDataGridViewExView.GetOwnerView()
@@ -1547,8 +1545,7 @@ namespace BrameVel.WinFormGui.Controls
             // Expects an IList DataSource with at least one item; the runtime type of the first
             // item stands for every row.
             IList dataSource = (IList)this.DataSource;
-            Type type = dataSource[0].GetType();
-            return type;
+            return dataSource[0].GetType();
         }
         #endregion
 

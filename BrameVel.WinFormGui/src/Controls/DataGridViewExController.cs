@@ -258,8 +258,7 @@ namespace BrameVel.WinFormGui.Controls
 			// are typed to the actual grid items.
 			MethodInfo storeMethod = mi.MakeGenericMethod(new[] { elementType });
 			object[] par = new object[] { filePath, exportParams.ExportType };
-			object o = storeMethod.Invoke(this, par);
-			return o;
+			return storeMethod.Invoke(this, par);
 		}
 
 		private object ExportToFormatGeneric<T>(string filePath, ExportType exportType)

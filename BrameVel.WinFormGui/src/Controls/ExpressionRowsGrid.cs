@@ -192,9 +192,7 @@ namespace BrameVel.WinFormGui.Controls
             {
                 cell.Value = default(QuerableProperty);
             }
-            var prop = (QuerableProperty) cell.Value;
-
-            return prop;
+            return (QuerableProperty) cell.Value;
         }
 
         public IList<ExpressionRow> GetExpressionList()

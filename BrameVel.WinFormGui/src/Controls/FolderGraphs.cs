@@ -61,8 +61,7 @@ namespace BrameVel.WinFormGui.Controls
         private static Color GetColor(int i)
         {
             int colorIndex = i % colors.Length;
-            Color result = colors[colorIndex];
-            return result;
+            return colors[colorIndex];
         }
 
         /// <summary>

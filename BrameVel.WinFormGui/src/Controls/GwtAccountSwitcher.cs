@@ -90,8 +90,7 @@ namespace BrameVel.WinFormGui.Controls
             // cmbAccount.SelectedItem may not be of this type
             if (this.cmbAccount.SelectedIndex == -1) return null;
 
-            var token = this.cmbAccount.Items[this.cmbAccount.SelectedIndex] as GscTokenHolder;
-            return token;
+            return this.cmbAccount.Items[this.cmbAccount.SelectedIndex] as GscTokenHolder;
         }
 
         #endregion

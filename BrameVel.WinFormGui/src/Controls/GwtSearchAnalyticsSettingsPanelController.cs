@@ -250,8 +250,7 @@ namespace BrameVel.WinFormGui.Controls
         {
             // If the item is not a UrlDescr, the cast yields null and reading Text throws.
             UrlDescr selUrlDesc = this.view.GetComboPropertyItemAt(index) as UrlDescr;
-            var selProp = selUrlDesc.Text;
-            return selProp;
+            return selUrlDesc.Text;
         }
 
         public void SetDateRangeInUI(SearchAnalyticsCriteria.EnumDateRange dateRange)

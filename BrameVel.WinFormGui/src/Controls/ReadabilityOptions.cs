@@ -123,8 +123,7 @@ namespace BrameVel.WinFormGui.Controls
         {
             get
             {
-                PathFilterSyntaxType syntaxType = Helpers.LocalizedEnumComboHelper.GetSelectedValue<PathFilterSyntaxType>(this.cmbPathFilterSyntaxType);
-                return syntaxType;
+                return Helpers.LocalizedEnumComboHelper.GetSelectedValue<PathFilterSyntaxType>(this.cmbPathFilterSyntaxType);
             }
             set
             {

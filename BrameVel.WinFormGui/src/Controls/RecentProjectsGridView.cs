@@ -154,8 +154,7 @@ namespace BrameVel.WinFormGui.Controls
 			// Returns the column's position in the Columns collection, which can differ from its
 			// DisplayIndex if columns are reordered.
 			// Mono's GetFirstColumn finds no column: the first visible one in display order is taken here.
-			int index = gridRecentProjects.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).First().Index;
-			return index;
+			return gridRecentProjects.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).First().Index;
 		}
 
 		/// <summary>

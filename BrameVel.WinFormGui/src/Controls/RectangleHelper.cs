@@ -38,8 +38,7 @@ namespace BrameVel.WinFormGui.Controls
             float x = width < canvasRect.Width ? (canvasRect.Width - width) / 2f : 0f;
             float y = height < canvasRect.Height ? (canvasRect.Height - height) / 2f : 0f;
 
-            RectangleF rv = new RectangleF(x, y, width, height);
-            return rv;
+            return new RectangleF(x, y, width, height);
         }
 
         /// <summary>
@@ -97,8 +96,7 @@ namespace BrameVel.WinFormGui.Controls
                 }
             }
 
-            RectangleF rv = new RectangleF(x, y, width, height);
-            return rv;
+            return new RectangleF(x, y, width, height);
         }
 
         /// <summary>
@@ -110,8 +108,7 @@ namespace BrameVel.WinFormGui.Controls
         {
             // Math.Round rounds halves to even, so 187.5 becomes 188 and 2.5 becomes 2. Each value
             // is rounded on its own.
-            Rectangle rv = new Rectangle((int)Math.Round(rectF.X, 0), (int)Math.Round(rectF.Y, 0), (int)Math.Round(rectF.Width, 0), (int)Math.Round(rectF.Height, 0));
-            return rv;
+            return new Rectangle((int)Math.Round(rectF.X, 0), (int)Math.Round(rectF.Y, 0), (int)Math.Round(rectF.Width, 0), (int)Math.Round(rectF.Height, 0));
         }
     }
 }

@@ -164,8 +164,7 @@ namespace BrameVel.WinFormGui.Controls
             // Storage is delegated to the DBBuilder held by TheApp.Instance, and the record it
             // returns is passed back unchanged.
             DBBuilder schema = TheApp.Instance.TheDbBuilder;
-            PageScreenshot sc = schema.StoreBitmap(bitmap, size, htmlFullSize, uri, fetchTIme);
-            return sc;
+            return schema.StoreBitmap(bitmap, size, htmlFullSize, uri, fetchTIme);
         }        
 
         /// <summary>

@@ -521,8 +521,7 @@ namespace BrameVel.WinFormGui.Controls
 
         public string GetNodeText(CrawledPage page)
         {
-            string s = page.PathDecodedBeautified;
-            return s;
+            return page.PathDecodedBeautified;
         }
 
         /// <summary>
@@ -838,8 +837,7 @@ namespace BrameVel.WinFormGui.Controls
             if (node == null)
                 return null;
             // An authority key also resolves to a node, and that node's Page may be null.
-            CrawledPage result = node.Page;
-            return result;
+            return node.Page;
         }
 
         /// <summary>

@@ -184,8 +184,7 @@ namespace BrameVel.WinFormGui.Controls {
 			if (counter == null)
 				return null;
 
-			var page = counter.Page;
-			return page;
+			return counter.Page;
 		}
 
 		/// <summary>
@@ -247,8 +246,7 @@ namespace BrameVel.WinFormGui.Controls {
 		/// The grid's data source is cast directly, so a source that is not an IList throws here.
 		/// </summary>
 		public IList GetCrawledPages () {
-			IList pages = (IList)grid.DataSource;
-			return pages;
+			return (IList)grid.DataSource;
 		}
 
 		public void ShowMessageNoMuchToExport () {

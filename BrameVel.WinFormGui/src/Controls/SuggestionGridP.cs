@@ -214,8 +214,7 @@ namespace BrameVel.WinFormGui.Controls
             if (grid.CurrentRow == null)
                 return null;
 
-            CrawledPage p = grid.CurrentRow.DataBoundItem as CrawledPage;
-            return p;
+            return grid.CurrentRow.DataBoundItem as CrawledPage;
         }
 
         #endregion
@@ -294,8 +293,7 @@ namespace BrameVel.WinFormGui.Controls
         public System.Collections.IList GetCrawledPages()
         {
             // Returns the whole bound list, capped rows included. An unbound grid gives null.
-            System.Collections.IList pages = (System.Collections.IList)grid.DataSource;
-            return pages;
+            return (System.Collections.IList)grid.DataSource;
         }
 
         #endregion

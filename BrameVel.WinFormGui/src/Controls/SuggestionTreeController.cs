@@ -338,8 +338,7 @@ namespace BrameVel.WinFormGui.Controls
 
         public CrawledPage GetSelectedPage()
         {
-            CrawledPage ret = view.GetSelectedPage();
-            return ret;
+            return view.GetSelectedPage();
         }
         //---
         public void TabularView()

@@ -374,8 +374,7 @@ namespace BrameVel.WinFormGui.Controls
             if (img == null) return null;
             CrawledPage page = img.SourcePage;
             if (page == null) return null;
-            Uri uri = page.GetPageFullUri();
-            return uri;
+            return page.GetPageFullUri();
         }
 
         public void CopyPageURL()
@@ -705,9 +704,7 @@ namespace BrameVel.WinFormGui.Controls
             // used.
             if (UseDestination)
             {
-                CrawledPage cp = funcTransformDst(img);
-
-                return cp;
+                return funcTransformDst(img);
             }
             else
             {

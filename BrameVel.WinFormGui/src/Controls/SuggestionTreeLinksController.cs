@@ -408,9 +408,7 @@ namespace BrameVel.WinFormGui.Controls
 
             TableExporter<ISuggNodeLink> tableExporter = new TableExporter<ISuggNodeLink>(tableExportable);
 
-            object res = tableExporter.ExportToFormat(filePath, exportType);
-
-            return res;
+            return tableExporter.ExportToFormat(filePath, exportType);
         }
 
         /// <summary>

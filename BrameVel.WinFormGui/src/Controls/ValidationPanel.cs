@@ -390,8 +390,7 @@ namespace BrameVel.WinFormGui.Controls
             if (row == null) return null;
 
             // Returns null when the bound item is not a ValidationDescriptor.
-            ValidationDescriptor ret = dataGrid.Rows[row.Index].DataBoundItem as ValidationDescriptor;
-            return ret;
+            return dataGrid.Rows[row.Index].DataBoundItem as ValidationDescriptor;
         } 
 
         

@@ -169,8 +169,7 @@ namespace BrameVel.WinFormGui.ViewState {
             }
             string fullTypeName = type.ToString();
             string[] splittedTypeName = fullTypeName.Split('.');
-            string name = splittedTypeName[splittedTypeName.Length - 1];
-            return name;
+            return splittedTypeName[splittedTypeName.Length - 1];
         }
 
         /// <summary>
