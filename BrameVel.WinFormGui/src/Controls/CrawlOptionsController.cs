@@ -111,10 +111,10 @@ namespace BrameVel.WinFormGui.Controls
 				set
 				{
 					// Both events carry the same name, computed once from a lambda over Value.
-					string oChanging = propertyValueStr;
-					OnPropertyChanging(new PropertyChangingEventArgs(oChanging));
+					string valuePropertyName = propertyValueStr;
+					OnPropertyChanging(new PropertyChangingEventArgs(valuePropertyName));
 					this.value = value;
-					OnPropertyChanged(new PropertyChangedEventArgs(oChanging));
+					OnPropertyChanged(new PropertyChangedEventArgs(valuePropertyName));
 				}
 			}
 			#endregion

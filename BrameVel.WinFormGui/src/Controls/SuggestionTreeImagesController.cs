@@ -651,15 +651,15 @@ namespace BrameVel.WinFormGui.Controls
             {
                 if (ret[0] is IForceableHeader && ret[1] is IForceableHeader)
                 {
-                    string h0 = ret[0].HeaderText;
-                    string h1 = ret[1].HeaderText;
-                    if (h0 == null && h1 != null)
+                    string firstHeader = ret[0].HeaderText;
+                    string secondHeader = ret[1].HeaderText;
+                    if (firstHeader == null && secondHeader != null)
                     {
-                        int slashPos = h1.IndexOf('/');
+                        int slashPos = secondHeader.IndexOf('/');
                         if (slashPos != -1)
                         {
-                            string newHeader0 = h1.Substring(0, slashPos).Trim();
-                            string newHeader1 = h1.Substring(slashPos+1).Trim();
+                            string newHeader0 = secondHeader.Substring(0, slashPos).Trim();
+                            string newHeader1 = secondHeader.Substring(slashPos+1).Trim();
                             ((IForceableHeader)ret[0]).ForceHeader(newHeader0);
                             ((IForceableHeader)ret[1]).ForceHeader(newHeader1);
                         }

@@ -144,7 +144,7 @@ namespace BrameVel.WinFormGui.Controls.DataGridViewExStuff
             };
             // Fields "*" is the field mask, so every property of each target cell is replaced,
             // formatting included, not just its value.
-            var request1 = new Request
+            var updateCellsRequest = new Request
             {
                 UpdateCells = new UpdateCellsRequest
                 {
@@ -154,8 +154,8 @@ namespace BrameVel.WinFormGui.Controls.DataGridViewExStuff
             };
 
             var excelToken = ExportTableToGoogleSheet(deleg, delegParams, !append);
-            request1.UpdateCells.Rows = excelToken;
-            batchUpdateRequest.Requests.Add(request1);
+            updateCellsRequest.UpdateCells.Rows = excelToken;
+            batchUpdateRequest.Requests.Add(updateCellsRequest);
             // Widths are set on sheet columns 0 to Count-1. These match the cell positions because
             // the data always starts at ColumnIndex 0.
             for (int i = 0; i <= columns.Count - 1; i++)
@@ -174,7 +174,7 @@ namespace BrameVel.WinFormGui.Controls.DataGridViewExStuff
                 {
                     PixelSize = colInt.ColumnWidth
                 };
-                var request2 = new Request
+                var columnWidthRequest = new Request
                 {
                     UpdateDimensionProperties = new UpdateDimensionPropertiesRequest
                     {
@@ -183,7 +183,7 @@ namespace BrameVel.WinFormGui.Controls.DataGridViewExStuff
                         Fields = "pixelSize"
                     }
                 };
-                batchUpdateRequest.Requests.Add(request2);
+                batchUpdateRequest.Requests.Add(columnWidthRequest);
             }
             // All requests go in one BatchUpdate call, and Execute blocks until the API answers.
             sheetsService.Spreadsheets.BatchUpdate(batchUpdateRequest, spreadsheetId).Execute();
