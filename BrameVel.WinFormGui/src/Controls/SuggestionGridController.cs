@@ -148,19 +148,19 @@ namespace BrameVel.WinFormGui.Controls {
 			if (list == null || list.Count==0) {
 				view.ShowMessageNoMuchToExport();
 			} else {
-				var l = new List<CrawledPage>(list.Count);
+				var pages = new List<CrawledPage>(list.Count);
 				// The first item's type decides how the whole list is read, so every item must be
 				// a CrawledPage, or every one a CrawledPageCounter.
 				if (list[0] is CrawledPage) {
 					foreach (CrawledPage page in list)
-						l.Add(page);
+						pages.Add(page);
 				} else {
 					foreach (CrawledPageCounter c in list) {
 						CrawledPage page = c.Page;
-						l.Add(page);
+						pages.Add(page);
 					}
 				}
-				TheApp.Instance.Commands.Invoke(CommandType.ViewTabular, crawlSession, null, StartProjectFormController.StartMode.LoadProject, null, text, l, totPages, null);
+				TheApp.Instance.Commands.Invoke(CommandType.ViewTabular, crawlSession, null, StartProjectFormController.StartMode.LoadProject, null, text, pages, totPages, null);
 			}
 		}
 

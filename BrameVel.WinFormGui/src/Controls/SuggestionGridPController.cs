@@ -115,19 +115,19 @@ namespace BrameVel.WinFormGui.Controls {
 			if (list == null || list.Count == 0) {
 				view.ShowMessageNoMuchToExport();
 			} else {
-				var l = new List<CrawledPage>(list.Count);
+				var pages = new List<CrawledPage>(list.Count);
 				// All items must share the first item's type, and the command always receives a
 				// List<CrawledPage>.
 				if (list[0] is CrawledPage) {
 					foreach (CrawledPage page in list)
-						l.Add(page);
+						pages.Add(page);
 				} else {
 					foreach (CrawledPageCounter c in list) {
 						CrawledPage page = c.Page;
-						l.Add(page);
+						pages.Add(page);
 					}
 				}
-				TheApp.Instance.Commands.Invoke(CommandType.ViewTabular, crawlSession, null, StartProjectFormController.StartMode.LoadProject, null, text, l, totPages, null);
+				TheApp.Instance.Commands.Invoke(CommandType.ViewTabular, crawlSession, null, StartProjectFormController.StartMode.LoadProject, null, text, pages, totPages, null);
 			}
 		}
 		/// <summary>
