@@ -98,8 +98,8 @@ namespace BrameVel.WinFormGui.Controls
         {
             for (int i = 0; i < cmbLanguage.Items.Count; i++)
             {
-                var ln = ((Forms.Readability.LanguageItem)cmbLanguage.Items[i]).TwoLetterISOLanguageName;
-                if (String.Compare(ln, language, true) == 0)
+                var languageCode = ((Forms.Readability.LanguageItem)cmbLanguage.Items[i]).TwoLetterISOLanguageName;
+                if (String.Compare(languageCode, language, true) == 0)
                 {
                     controller.Skip = true;
                     cmbLanguage.SelectedIndex = i;

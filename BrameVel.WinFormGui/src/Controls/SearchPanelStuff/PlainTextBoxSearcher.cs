@@ -43,14 +43,14 @@ namespace BrameVel.WinFormGui.Controls.SearchPanelStuff {
 			if(index == -1) { //look in the beginning of the text
 				if(searchBackward) {
 					if(startIndexResolved != text.Length - 1) {
-						int ln = (text.Length - 1) - startIndexResolved;
-						index = text.LastIndexOf(LookFor, text.Length - 1, ln, stringComparison);
+						int tailCount = (text.Length - 1) - startIndexResolved;
+						index = text.LastIndexOf(LookFor, text.Length - 1, tailCount, stringComparison);
 						loopedAround = true;
 					}
 				} else {
 					if(startIndexResolved != 0) {
-						int l = startIndexResolved;
-						index = text.IndexOf(LookFor, 0, l, stringComparison);
+						int headCount = startIndexResolved;
+						index = text.IndexOf(LookFor, 0, headCount, stringComparison);
 						loopedAround = true;
 					}
 				}
