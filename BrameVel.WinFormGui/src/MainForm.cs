@@ -1358,13 +1358,13 @@ namespace BrameVel.WinFormGui
                         while ( Splash.Instance == null ) Thread.Sleep( 250 ) ;
                         // The same instance is used through its feedback interface and, after the
                         // cast, to connect it to the splash form.
-                        var tmpSplashView = SplashController.Instance ;
-                        SplashController tmpSplashController = (SplashController)tmpSplashView ;
-                        tmpSplashController.View = Splash.Instance;
+                        var splashView = SplashController.Instance ;
+                        SplashController splashController = (SplashController)splashView ;
+                        splashController.View = Splash.Instance;
 
                         do {
                             string pendingOps = string.Format( CultureInfo.CurrentCulture , Strings.SplashXItemsPendingMask , DBBuilder.UnsavedItems ) ;
-                            tmpSplashView.SetFeedback( Strings.SplashSavingCrawlDataOnDisk + " " + pendingOps );
+                            splashView.SetFeedback( Strings.SplashSavingCrawlDataOnDisk + " " + pendingOps );
                             Thread.Sleep( 250 );
                         } while ( DBBuilder.UnsavedItems != 0 ) ;
                     } finally {
@@ -1375,23 +1375,23 @@ namespace BrameVel.WinFormGui
                 //****************************************************
                 // Check if there is any pending deletion operation
                 //****************************************************
-                SessionDeletionService tmpSdService = TheApp.Instance.SessionDeletionHelper;
+                SessionDeletionService deletionService = TheApp.Instance.SessionDeletionHelper;
                 // Waits for a running session deletion, polling once a second and pumping messages
                 // so the splash keeps repainting.
-                if ( tmpSdService.Deleting ) {
+                if ( deletionService.Deleting ) {
                     try {
                         Splash.ShowSplashScreen();
                         System.Windows.Forms.Application.DoEvents();
                         while ( SplashController.Instance == null ) Thread.Sleep( 250 );
                         while ( Splash.Instance == null ) Thread.Sleep( 250 );
-                        var tmpSplashView = SplashController.Instance;
-                        SplashController tmpSplashController = (SplashController)tmpSplashView;
-                        tmpSplashController.View = Splash.Instance;
+                        var splashView = SplashController.Instance;
+                        SplashController splashController = (SplashController)splashView;
+                        splashController.View = Splash.Instance;
                         do {
-                            tmpSplashView.SetFeedback( Strings.SplashDeletingSession );
+                            splashView.SetFeedback( Strings.SplashDeletingSession );
                             Thread.Sleep( 1000 );
                             System.Windows.Forms.Application.DoEvents();
-                        } while (tmpSdService.Deleting);
+                        } while (deletionService.Deleting);
                     } finally {
                         SplashController.CloseForm();
                     }
