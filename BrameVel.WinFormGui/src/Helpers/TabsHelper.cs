@@ -162,169 +162,167 @@ namespace BrameVel.WinFormGui.Helpers
                     return CreateNewDocument(viewIndex, padCommand);
 
                 case CommandType.ViewTabular:
-                    var f = new ViewTabularForm();
-                    var c = (ViewTabularFormController)f.Controller;
-                    c.SetStartingData(parameter);
-                    c.SetSpecializedLocalText();
-                    c.DataLoadsAsynchronically = true;
-                    RegisterTabFormEvents(f);
-                    MyDockableDoc doc = CreateNewDocument(f, padCommand);
-                    return doc;
+                    var viewTabular = new ViewTabularForm();
+                    var viewTabularControl = (ViewTabularFormController)viewTabular.Controller;
+                    viewTabularControl.SetStartingData(parameter);
+                    viewTabularControl.SetSpecializedLocalText();
+                    viewTabularControl.DataLoadsAsynchronically = true;
+                    RegisterTabFormEvents(viewTabular);
+                    return CreateNewDocument(viewTabular, padCommand);
 
                 case CommandType.ManageSessions:
-                    var f2 = new ManageSessionsForm();
-                    var c2 = (ManageSessionsFormController)f2.Controller;
-                    c2.SetStartingData(parameter);
-                    c2.DataLoadsAsynchronically = true;
-                    RegisterTabFormEvents(f2);
-                    return CreateNewDocument(f2, padCommand);
+                    var manageSessions = new ManageSessionsForm();
+                    var manageSessionsControl = (ManageSessionsFormController)manageSessions.Controller;
+                    manageSessionsControl.SetStartingData(parameter);
+                    manageSessionsControl.DataLoadsAsynchronically = true;
+                    RegisterTabFormEvents(manageSessions);
+                    return CreateNewDocument(manageSessions, padCommand);
 
                 case CommandType.ViewStoredRobotsTxt:
-                    var f3 = new ViewRobotsTxtForm();
-                    var c3 = (ViewRobotsTxtFormController)f3.Controller;
-                    c3.SetStartingData(parameter);
-                    c3.DataLoadsAsynchronically = true;
-                    c3.SetSpecializedLocalText();
-                    RegisterTabFormEvents(f3);
-                    return CreateNewDocument(f3, padCommand);
+                    var viewRobotsTxt = new ViewRobotsTxtForm();
+                    var viewRobotsTxtControl = (ViewRobotsTxtFormController)viewRobotsTxt.Controller;
+                    viewRobotsTxtControl.SetStartingData(parameter);
+                    viewRobotsTxtControl.DataLoadsAsynchronically = true;
+                    viewRobotsTxtControl.SetSpecializedLocalText();
+                    RegisterTabFormEvents(viewRobotsTxt);
+                    return CreateNewDocument(viewRobotsTxt, padCommand);
 
                 case CommandType.HtmlSuggestions:
-                    var f4 = new HtmlSuggestionsForm();
-                    var c4 = (HtmlSuggestionsFormController)f4.Controller;
+                    var htmlSuggestions = new HtmlSuggestionsForm();
+                    var htmlSuggestionsControl = (HtmlSuggestionsFormController)htmlSuggestions.Controller;
                     // The suggestion and inspector views register their page selectors on the form
                     // in addition to passing the starting data to the controller.
-                    f4.RegisterPageSelectors();
-                    c4.SetStartingData(parameter);
-                    c4.DataLoadsAsynchronically = true;
-                    c4.SetSpecializedLocalText();
-                    RegisterTabFormEvents(f4);
-                    return CreateNewDocument(f4, padCommand);
+                    htmlSuggestions.RegisterPageSelectors();
+                    htmlSuggestionsControl.SetStartingData(parameter);
+                    htmlSuggestionsControl.DataLoadsAsynchronically = true;
+                    htmlSuggestionsControl.SetSpecializedLocalText();
+                    RegisterTabFormEvents(htmlSuggestions);
+                    return CreateNewDocument(htmlSuggestions, padCommand);
 
                 case CommandType.UrlSuggestions:
-                    var f5 = new UrlSuggestionsForm();
-                    var c5 = (UrlSuggestionsFormController)f5.Controller;
-                    f5.RegisterPageSelectors();
-                    c5.SetStartingData(parameter);
-                    c5.DataLoadsAsynchronically = true;
-                    c5.SetSpecializedLocalText();
-                    RegisterTabFormEvents(f5);
-                    return CreateNewDocument(f5, padCommand);
+                    var urlSuggestions = new UrlSuggestionsForm();
+                    var urlSuggestionsControl = (UrlSuggestionsFormController)urlSuggestions.Controller;
+                    urlSuggestions.RegisterPageSelectors();
+                    urlSuggestionsControl.SetStartingData(parameter);
+                    urlSuggestionsControl.DataLoadsAsynchronically = true;
+                    urlSuggestionsControl.SetSpecializedLocalText();
+                    RegisterTabFormEvents(urlSuggestions);
+                    return CreateNewDocument(urlSuggestions, padCommand);
 
                 case CommandType.GASuggestions:
-                    var f6 = new GASuggestionsForm();
-                    var c6 = (GASuggestionsFormController)f6.Controller;
-                    f6.RegisterPageSelectors();
-                    c6.SetStartingData(parameter);
-                    c6.DataLoadsAsynchronically = true;
-                    c6.SetSpecializedLocalText();
-                    RegisterTabFormEvents(f6);
-                    return CreateNewDocument(f6, padCommand);
+                    var gaSuggestions = new GASuggestionsForm();
+                    var gaSuggestionsControl = (GASuggestionsFormController)gaSuggestions.Controller;
+                    gaSuggestions.RegisterPageSelectors();
+                    gaSuggestionsControl.SetStartingData(parameter);
+                    gaSuggestionsControl.DataLoadsAsynchronically = true;
+                    gaSuggestionsControl.SetSpecializedLocalText();
+                    RegisterTabFormEvents(gaSuggestions);
+                    return CreateNewDocument(gaSuggestions, padCommand);
 
                 case CommandType.PerfSuggestions:
-                    var f7 = new PerfSuggestionsForm();
-                    var c7 = (PerfSuggestionsFormController)f7.Controller;
-                    f7.RegisterPageSelectors();
-                    c7.SetStartingData(parameter);
-                    c7.DataLoadsAsynchronically = true;
-                    RegisterTabFormEvents(f7);
-                    return CreateNewDocument(f7, padCommand);
+                    var perfSuggestions = new PerfSuggestionsForm();
+                    var perfSuggestionsControl = (PerfSuggestionsFormController)perfSuggestions.Controller;
+                    perfSuggestions.RegisterPageSelectors();
+                    perfSuggestionsControl.SetStartingData(parameter);
+                    perfSuggestionsControl.DataLoadsAsynchronically = true;
+                    RegisterTabFormEvents(perfSuggestions);
+                    return CreateNewDocument(perfSuggestions, padCommand);
 
                 case CommandType.InternationalSuggestions:                  
-                    var f8 = new InternationalSuggestionsForm();
-                    f8.RegisterPageSelectors();
-                    var c8 = (InternationalSuggestionsFormController)f8.Controller;
-                    c8.SetStartingData(parameter);
-                    c8.DataLoadsAsynchronically = true;
-                    RegisterTabFormEvents(f8);
-                    return CreateNewDocument(f8, padCommand);
+                    var internationalSuggestions = new InternationalSuggestionsForm();
+                    internationalSuggestions.RegisterPageSelectors();
+                    var internationalSuggestionsControl = (InternationalSuggestionsFormController)internationalSuggestions.Controller;
+                    internationalSuggestionsControl.SetStartingData(parameter);
+                    internationalSuggestionsControl.DataLoadsAsynchronically = true;
+                    RegisterTabFormEvents(internationalSuggestions);
+                    return CreateNewDocument(internationalSuggestions, padCommand);
 
                 case CommandType.FilterCustom:
-                    FilterCustomForm f9 = new FilterCustomForm();
+                    FilterCustomForm filterCustom = new FilterCustomForm();
                     // The controller is read with as here, so a controller of another type gives
                     // null and the next call throws NullReferenceException.
-                    FilterCustomFormController c9 = f9.Controller as FilterCustomFormController;
-                    c9.SetStartingData(parameter);
-                    c9.DataLoadsAsynchronically = true;
-                    RegisterTabFormEvents(f9);
-                    return CreateNewDocument(f9, padCommand);
+                    FilterCustomFormController filterCustomControl = filterCustom.Controller as FilterCustomFormController;
+                    filterCustomControl.SetStartingData(parameter);
+                    filterCustomControl.DataLoadsAsynchronically = true;
+                    RegisterTabFormEvents(filterCustom);
+                    return CreateNewDocument(filterCustom, padCommand);
 
                 case CommandType.DataExtraction:
-                    DataExtractionForm f10 = new DataExtractionForm();
-                    DataExtractionFormController c10 = f10.Controller as DataExtractionFormController;
-                    c10.SetStartingData(parameter);
-                    c10.DataLoadsAsynchronically = true;
-                    RegisterTabFormEvents(f10);
-                    return CreateNewDocument(f10, padCommand);
+                    DataExtractionForm dataExtraction = new DataExtractionForm();
+                    DataExtractionFormController dataExtractionControl = dataExtraction.Controller as DataExtractionFormController;
+                    dataExtractionControl.SetStartingData(parameter);
+                    dataExtractionControl.DataLoadsAsynchronically = true;
+                    RegisterTabFormEvents(dataExtraction);
+                    return CreateNewDocument(dataExtraction, padCommand);
 
                 case CommandType.LinksInspection:
-                    LinksInspectorForm f11 = new LinksInspectorForm();
-                    LinksInspectorFormController c11 = f11.Controller as LinksInspectorFormController;
-                    f11.RegisterPageSelectors();
-                    c11.SetStartingData(parameter);
-                    c11.DataLoadsAsynchronically = true;
-                    RegisterTabFormEvents(f11);
-                    return CreateNewDocument(f11, padCommand);
+                    LinksInspectorForm linksInspector = new LinksInspectorForm();
+                    LinksInspectorFormController linksInspectorControl = linksInspector.Controller as LinksInspectorFormController;
+                    linksInspector.RegisterPageSelectors();
+                    linksInspectorControl.SetStartingData(parameter);
+                    linksInspectorControl.DataLoadsAsynchronically = true;
+                    RegisterTabFormEvents(linksInspector);
+                    return CreateNewDocument(linksInspector, padCommand);
 
                 case CommandType.ImagesInspection:
-                    ImagesInspectorForm f12 = new ImagesInspectorForm();
-                    ImagesInspectorFormController c12 = f12.Controller as ImagesInspectorFormController;
-                    f12.RegisterPageSelectors();
-                    c12.SetStartingData(parameter);
-                    c12.DataLoadsAsynchronically = true;
-                    RegisterTabFormEvents(f12);
-                    return CreateNewDocument(f12, padCommand);
+                    ImagesInspectorForm imagesInspector = new ImagesInspectorForm();
+                    ImagesInspectorFormController imagesInspectorControl = imagesInspector.Controller as ImagesInspectorFormController;
+                    imagesInspector.RegisterPageSelectors();
+                    imagesInspectorControl.SetStartingData(parameter);
+                    imagesInspectorControl.DataLoadsAsynchronically = true;
+                    RegisterTabFormEvents(imagesInspector);
+                    return CreateNewDocument(imagesInspector, padCommand);
 
                 case CommandType.Readability:
-                    ReadabilityForm f13 = new ReadabilityForm();
-                    ReadabilityFormController c13 = f13.Controller as ReadabilityFormController;
-                    c13.SetStartingData(parameter);
-                    c13.DataLoadsAsynchronically = true;
-                    RegisterTabFormEvents(f13);
-                    return CreateNewDocument(f13, padCommand);
+                    ReadabilityForm readability = new ReadabilityForm();
+                    ReadabilityFormController readabilityControl = readability.Controller as ReadabilityFormController;
+                    readabilityControl.SetStartingData(parameter);
+                    readabilityControl.DataLoadsAsynchronically = true;
+                    RegisterTabFormEvents(readability);
+                    return CreateNewDocument(readability, padCommand);
 
                 // The screenshot forms take the starting data directly, with no controller in
                 // between.
                 case CommandType.ScreenshotsBySession:
-                    ScreenshotsBySessionForm f14 = new ScreenshotsBySessionForm();
-                    f14.SetStartingData(parameter);
-                    f14.DataLoadsAsynchronically = true;
-                    RegisterTabFormEvents(f14);
-                    return CreateNewDocument(f14, padCommand);
+                    ScreenshotsBySessionForm screenshotsBySession = new ScreenshotsBySessionForm();
+                    screenshotsBySession.SetStartingData(parameter);
+                    screenshotsBySession.DataLoadsAsynchronically = true;
+                    RegisterTabFormEvents(screenshotsBySession);
+                    return CreateNewDocument(screenshotsBySession, padCommand);
 
                 // Three screenshot commands share one form; the form itself receives only the
                 // parameter, while the command type goes to the document wrapper.
                 case CommandType.ScreenshotsByDomain:
                 case CommandType.ScreenshotsByPage: 
                 case CommandType.ScreenshotsAllHomePages:
-                    ScreenshotsByDomainForm f15 = new ScreenshotsByDomainForm();
-                    f15.SetStartingData(parameter);
-                    f15.DataLoadsAsynchronically = true;
-                    RegisterTabFormEvents(f15);
-                    return CreateNewDocument(f15, padCommand);
+                    ScreenshotsByDomainForm screenshotsByDomain = new ScreenshotsByDomainForm();
+                    screenshotsByDomain.SetStartingData(parameter);
+                    screenshotsByDomain.DataLoadsAsynchronically = true;
+                    RegisterTabFormEvents(screenshotsByDomain);
+                    return CreateNewDocument(screenshotsByDomain, padCommand);
 
                 case CommandType.SitemapCreate:
-                    SitemapCreate f16 = new SitemapCreate();
-                    SitemapCreateController c16 = f16.Controller as SitemapCreateController;
-                    c16.SetStartingData(parameter);
-                    c16.DataLoadsAsynchronically = true;
-                    c16.SetSpecializedLocalText();
-                    RegisterTabFormEvents(f16);
-                    return CreateNewDocument(f16, padCommand);
+                    SitemapCreate sitemapCreate = new SitemapCreate();
+                    SitemapCreateController sitemapCreateControl = sitemapCreate.Controller as SitemapCreateController;
+                    sitemapCreateControl.SetStartingData(parameter);
+                    sitemapCreateControl.DataLoadsAsynchronically = true;
+                    sitemapCreateControl.SetSpecializedLocalText();
+                    RegisterTabFormEvents(sitemapCreate);
+                    return CreateNewDocument(sitemapCreate, padCommand);
 
                 case CommandType.StartPage:
-                    StartPageForm f19 = new StartPageForm();
-                    StartPageFormController c19 = (StartPageFormController)f19.Controller;
-                    c19.SetStartingData(parameter);
-                    c19.DataLoadsAsynchronically = true;
-                    RegisterTabFormEvents(f19);
-                    MyDockableDoc doc19 = CreateNewDocument(f19, padCommand);
-                    return doc19;
+                    StartPageForm startPage = new StartPageForm();
+                    StartPageFormController startPageControl = (StartPageFormController)startPage.Controller;
+                    startPageControl.SetStartingData(parameter);
+                    startPageControl.DataLoadsAsynchronically = true;
+                    RegisterTabFormEvents(startPage);
+                    return CreateNewDocument(startPage, padCommand);
 
                 case CommandType.Lab:
                     // The Lab command opens a DummyForm with no controller and no starting data.
-                    DockContent form0 = new DummyForm();
-                    RegisterTabFormEvents(form0);
-                    return CreateNewDocument(form0, padCommand);
+                    DockContent dummyForm = new DummyForm();
+                    RegisterTabFormEvents(dummyForm);
+                    return CreateNewDocument(dummyForm, padCommand);
 
 
                 default:
