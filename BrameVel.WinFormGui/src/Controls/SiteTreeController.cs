@@ -352,15 +352,15 @@ namespace BrameVel.WinFormGui.Controls
                 string[] pieces = realPath.Split(slash);
                 int pieceNo = pieces.Length;
                 string accumKey = string.Empty;
-                string accumKey2 = string.Empty;
-                // Each pass extends accumKey by one segment. accumKey2 keeps the previous prefix,
+                string parentKey = string.Empty;
+                // Each pass extends accumKey by one segment. parentKey keeps the previous prefix,
                 // which is the parent folder's key.
-                for (int iter2 = 0; iter2 < pieceNo; iter2++)
+                for (int pieceIndex = 0; pieceIndex < pieceNo; pieceIndex++)
                 {
-                    accumKey2 = accumKey;
+                    parentKey = accumKey;
 
-                    string piece = pieces[iter2];
-                    if ((qmIndex != -1) && (iter2 == (pieceNo - 1)))
+                    string piece = pieces[pieceIndex];
+                    if ((qmIndex != -1) && (pieceIndex == (pieceNo - 1)))
                         piece += query;
                     accumKey += @"/" + piece;
 
@@ -369,7 +369,7 @@ namespace BrameVel.WinFormGui.Controls
                     // An intermediate segment whose folder already exists only adds this page to
                     // that folder's totals. The last segment always gets a new node, so a page
                     // "/a" loaded after folder "/a" still appears.
-                    if ((iter2 < (pieceNo - 1)) && (dicFolders.ContainsKey(pieceKeyAuthority)))
+                    if ((pieceIndex < (pieceNo - 1)) && (dicFolders.ContainsKey(pieceKeyAuthority)))
                     {
                         ICrawlNode folderNode = dicFolders[pieceKeyAuthority];
                         FolderDescriptor folderInner = folderNode.Folder;
@@ -401,8 +401,8 @@ namespace BrameVel.WinFormGui.Controls
                     ICrawlNode parentNode = null;
                     // First-level segments, and any segment whose parent folder is not registered,
                     // hang directly under the authority node.
-                    if (String.IsNullOrEmpty(accumKey2) ||
-                        (!dicFolders.TryGetValue(authority + accumKey2, out parentNode)))
+                    if (String.IsNullOrEmpty(parentKey) ||
+                        (!dicFolders.TryGetValue(authority + parentKey, out parentNode)))
                     {
                         parentNode = authorityNode;
                     }

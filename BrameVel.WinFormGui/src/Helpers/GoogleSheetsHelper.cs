@@ -122,7 +122,7 @@ namespace BrameVel.WinFormGui.Helpers
                 string clientId = TheApp.Instance.AppState.ApiKeys.GCPCredentials.Credentials.GetAccessID();
                 string clientSecret = TheApp.Instance.AppState.ApiKeys.GCPCredentials.Credentials.GetSecretKey();
 
-                var clientSecret2 = new ClientSecrets
+                var clientSecrets = new ClientSecrets
                 {
                     ClientId = clientId,
                     ClientSecret = clientSecret
@@ -132,7 +132,7 @@ namespace BrameVel.WinFormGui.Helpers
                 // Blocks on the async broker, which reuses a token saved under the "user" key or
                 // starts interactive consent.
                 credential = GoogleWebAuthorizationBroker.AuthorizeAsync(
-                        clientSecret2,
+                        clientSecrets,
                         scopes,
                         "user",
                         CancellationToken.None,

@@ -459,8 +459,8 @@ namespace BrameVel.WinFormGui.Controls.DataGridViewExStuff
                             // System.Drawing.Image; otherwise it is already a Bitmap.
                             if (TheApp.Instance.Eto)
                             {
-                                var etoimg = TheApp.Instance.CommonUIHelper.GetBitmapByteArray(val);
-                                img = etoimg.GetImageFromByteArray();
+                                var imageBytes = TheApp.Instance.CommonUIHelper.GetBitmapByteArray(val);
+                                img = imageBytes.GetImageFromByteArray();
                             }
                             else
                             {
