@@ -1139,15 +1139,15 @@ namespace BrameVel.WinFormGui.Controls {
                 shadow.Dispose();
                 shadow = null;
             }
-            // labelsFont may be the same object as minLabelsFont. diffobjs records that, so the
+            // labelsFont may be the same object as minLabelsFont. sharedFont records that, so the
             // shared font is not disposed a second time.
-            bool diffobjs = false;
+            bool sharedFont = false;
             if (labelsFont != null) {
-                diffobjs = labelsFont == minLabelsFont;
+                sharedFont = labelsFont == minLabelsFont;
                 labelsFont.Dispose();
                 labelsFont = null;
             }
-            if (minLabelsFont != null && !diffobjs) {
+            if (minLabelsFont != null && !sharedFont) {
                 minLabelsFont.Dispose();
                 minLabelsFont = null;
             }

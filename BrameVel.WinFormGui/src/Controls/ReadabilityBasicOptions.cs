@@ -57,10 +57,10 @@ namespace BrameVel.WinFormGui.Controls
         private void AppLanguageChanged(object sender, EventArgs e)
         {
             controller.Skip = true;
-            var inx = cmbLanguage.SelectedIndex;
+            var selectedIndex = cmbLanguage.SelectedIndex;
             cmbLanguage.Items.Clear();
             ChangeLanguage();
-            cmbLanguage.SelectedIndex = inx;
+            cmbLanguage.SelectedIndex = selectedIndex;
             controller.Skip = false;
         }
 

@@ -56,9 +56,9 @@ namespace BrameVel.WinFormGui.Controls
 		private void txtLookFor_TextChanged(object sender, EventArgs e)
 		{
 			// Both buttons are enabled only while there is text to look for.
-			bool hasSomthing = !string.IsNullOrEmpty(this.txtLookFor.Text);
-			this.btnFindPrevious.Enabled = hasSomthing;
-			this.btnFindNext.Enabled = hasSomthing;
+			bool hasText = !string.IsNullOrEmpty(this.txtLookFor.Text);
+			this.btnFindPrevious.Enabled = hasText;
+			this.btnFindNext.Enabled = hasText;
 
 			// Remove selections
 			this.Searcher.RemoveSelection();

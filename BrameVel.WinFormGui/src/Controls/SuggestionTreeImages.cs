@@ -761,10 +761,9 @@ namespace BrameVel.WinFormGui.Controls
             {
                 if (alsoInList)
                 {
-                    IEnumerable<ImgDescriptor> aimg = sugg.Tag as List<ImgDescriptor>;
-                    var imgc = aimg;
-                    if (imgc != null && imgc.Count() != 0)
-                        img = imgc.First();
+                    IEnumerable<ImgDescriptor> images = sugg.Tag as List<ImgDescriptor>;
+                    if (images != null && images.Count() != 0)
+                        img = images.First();
                 }
                 if (img == null)
                     return null;

@@ -161,12 +161,12 @@ namespace BrameVel.WinFormGui.Controls {
                 view.SortableBind(list);
                 int currErrsCount = res.ErrorsCount;
                 int currWrnsCount = res.WarningsCount;
-                int curInfor = res.InfosCount;
+                int currInfosCount = res.InfosCount;
                 int currSubmitted = 0;
                 int currBoundedCount = list.Count;
                 int currErrsAndWarnsCount = currErrsCount + currWrnsCount;
                 string pageType = CrawledPage.GetPageTypeText(page.PageType);
-                view.PopulateStrip(currBoundedCount, currErrsAndWarnsCount, currErrsCount, currWrnsCount, curInfor, currSubmitted, pageType);
+                view.PopulateStrip(currBoundedCount, currErrsAndWarnsCount, currErrsCount, currWrnsCount, currInfosCount, currSubmitted, pageType);
             }
         }
 
