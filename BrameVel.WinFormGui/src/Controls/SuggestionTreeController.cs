@@ -394,8 +394,8 @@ namespace BrameVel.WinFormGui.Controls
                 Rows = rows
             };
 
-            var expor = new TableExporter<ISuggNode>(exportable);
-            return expor.ExportToFormat(filePath, exportType, null, null, false);
+            var exporter = new TableExporter<ISuggNode>(exportable);
+            return exporter.ExportToFormat(filePath, exportType, null, null, false);
         }
 
         /// <summary>
@@ -410,8 +410,8 @@ namespace BrameVel.WinFormGui.Controls
                 Columns = colsToExport,
                 Rows = rows
             };
-            var expor = new TableExporter<ISuggNode>(exportable);
-            expor.ExportTableToExcelSheet(worksheet, rowOffset, colOffset, null, null);
+            var exporter = new TableExporter<ISuggNode>(exportable);
+            exporter.ExportTableToExcelSheet(worksheet, rowOffset, colOffset, null, null);
         }
 
         private List<IColumnExporter<ISuggNode>> GetVisibleColumnsToExport()
@@ -427,8 +427,8 @@ namespace BrameVel.WinFormGui.Controls
                 var ty = column.ItsType;
                 if (ty != typeof(string) && ty != typeof(int)) continue;
 
-                var colExporr = view.CreateDataBoundColumnExporter(column);
-                ret.Add(colExporr);
+                var columnExporter = view.CreateDataBoundColumnExporter(column);
+                ret.Add(columnExporter);
             }
 
             IForceableHeader firstHeader, secondHeader;

@@ -156,20 +156,19 @@ namespace BrameVel.WinFormGui.Helpers
 			// A present, unexpired token is reused as is; a missing but unexpired token returns
 			// null, which makes the caller prompt for a code.
 			if (!string.IsNullOrEmpty(tokHolder.AccessTokenEnc) && !tokHolder.TokenExpired) {
-				string at = tokHolder.GetAccessToken();
-				return at;
+				return tokHolder.GetAccessToken();
 			}
 
 			// refresh
 			if (tokHolder.TokenExpired) {
-				string at = tokHolder.GetRefreshToken();
-				if (!string.IsNullOrEmpty(at)) {
+				string refreshToken = tokHolder.GetRefreshToken();
+				if (!string.IsNullOrEmpty(refreshToken)) {
 					GwtOAuthRequestBuilder rb = new GwtOAuthRequestBuilder();
 
 					string resp;
 					try {
 						IWebProxy proxy = TheApp.Instance.AppState.ProxySettings.GetProxy();
-						resp = rb.RefreshAccessTokenJSon(at, proxy);
+						resp = rb.RefreshAccessTokenJSon(refreshToken, proxy);
 					}
 					catch (WebException exc) {
 						throw new ApplicationException(exc.Message, exc);

@@ -110,12 +110,11 @@ namespace BrameVel.WinFormGui.Helpers
       float total = val1 + val2;
       // val1 and val2 always sum to one here, so the sweep is val1 times 360: 0.25 gives 90
       // degrees, filled clockwise from 270 (the top, since y grows downward) to 0 (the right).
-      float percent1 = (total == 0) ? 0 : (val1 / total) * 360;
-      float percent2 = percent1;
+      float sweepAngle = (total == 0) ? 0 : (val1 / total) * 360;
 
       float radius = diameter / 2f;
       PointF center = new System.Drawing.PointF(radius, radius);
-      PointF center2 = PointOnCircle(radius, 360 - percent2, center);
+      PointF center2 = PointOnCircle(radius, 360 - sweepAngle, center);
       
       var bmp = new Bitmap(diameter, diameter);
 
@@ -123,7 +122,7 @@ namespace BrameVel.WinFormGui.Helpers
       using (var gr = System.Drawing.Graphics.FromImage(bmp))
       {
         gr.FillPie(Brushes.LightGray, r, 0, 360);
-        gr.FillPie(brush, r, 360 - percent2, percent2);
+        gr.FillPie(brush, r, 360 - sweepAngle, sweepAngle);
 
         //border
         gr.DrawEllipse(Pens.Black, 0, 0, diameter-1, diameter-1);
