@@ -739,8 +739,7 @@ namespace BrameVel.WinFormGui.Controls
         public CrawledPage GetSelectedPage(bool alsoInList)
         {
             ImgDescriptor img = GetSelectedImage(true);
-            CrawledPage result = controller.TreePagePicker?.GetSelectedPage(img);
-            return result;
+            return controller.TreePagePicker?.GetSelectedPage(img);
         }
 
         /// <summary>
@@ -798,8 +797,7 @@ namespace BrameVel.WinFormGui.Controls
                 return null;
             // Uses the leaf-only lookup, so right-clicking a group node selects it but returns
             // null.
-            ImgDescriptor img_ = GetSelectedImage();
-            return img_;
+            return GetSelectedImage();
         }
 
         bool ISuggestionTreeImagesView<T>.IsFirstLevelNode(float mouseX, float mouseY)

@@ -65,8 +65,7 @@ namespace BrameVel.WinFormGui.Helpers
             // GDI+ needs the stream for the bitmap's lifetime; a MemoryStream holds nothing native.
             var ms = new MemoryStream(imageData);
             {
-                var newImage = new Bitmap(ms);
-                return newImage;
+                return new Bitmap(ms);
             }
         }
 

@@ -184,9 +184,7 @@ namespace BrameVel.WinFormGui.Helpers
 
             // Counts the rows the API returns for column A; for example, three returned rows give
             // 4.
-            var candidateRow = values.Count() + 1;
-
-            return candidateRow;
+            return values.Count() + 1;
         }
 
 
@@ -295,9 +293,7 @@ namespace BrameVel.WinFormGui.Helpers
             // GetSpreadsheetId uses.
             request.Fields = "id";
 
-            var file = request.Execute();
-
-            return file;
+            return request.Execute();
         }
 
 

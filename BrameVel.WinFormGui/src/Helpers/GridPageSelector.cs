@@ -41,8 +41,7 @@ namespace BrameVel.WinFormGui.Helpers
     public virtual CrawledPage GetSelectedPage()
     {
       T curr = GridToolsHelper.GetCurrentRowItem<T>(grid);
-      var page = funcTransform(curr);
-      return page;
+      return funcTransform(curr);
     }
 
     public event EventHandler<CrawledPageEventArgs> PageNodeSelected;

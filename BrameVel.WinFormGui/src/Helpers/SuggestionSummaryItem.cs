@@ -150,8 +150,7 @@ namespace BrameVel.WinFormGui.Helpers
     {
       // Any adapter other than TabPageAdapterWinForms makes this cast throw InvalidCastException.
       TabPage tabPage = ((TabPageAdapterWinForms)tabPageWrapper).Tab;
-      var item = new SuggestionSummaryItem(tabPage, count, totValidPages, alertLevel);
-      return item;
+      return new SuggestionSummaryItem(tabPage, count, totValidPages, alertLevel);
     }
 
   }

@@ -135,8 +135,7 @@ namespace BrameVel.WinFormGui.Helpers
       if (pane == null)
         return null;
 
-      DockPaneStripBase tabsStrip = (DockPaneStripBase)this.piTsc.GetValue(pane, null);
-      return tabsStrip;
+      return (DockPaneStripBase)this.piTsc.GetValue(pane, null);
 
     }
 
@@ -208,8 +207,7 @@ namespace BrameVel.WinFormGui.Helpers
       int wdt = 13;
       // The close box is a 13-by-13 square offset 10 right and 4 down from the tab's corner: a tab
       // at (100, 2) gives a box at (110, 6).
-      Rectangle xRec = new Rectangle(tabRec.X + dx, tabRec.Y + dy, wdt, wdt);
-      return xRec;
+      return new Rectangle(tabRec.X + dx, tabRec.Y + dy, wdt, wdt);
     }
 
     void tsc_MouseLeave(object sender, EventArgs e)
@@ -270,9 +268,7 @@ namespace BrameVel.WinFormGui.Helpers
       {
         IDockContent doc = docs[tabIdx];
 
-        MyDockableDoc myDoc = doc as MyDockableDoc;
-
-        return myDoc;
+        return doc as MyDockableDoc;
       }
 
       return null;
@@ -294,8 +290,7 @@ namespace BrameVel.WinFormGui.Helpers
           .GetValue(this.tsc, null)).Cast<object>().ElementAt(tabIdx);
       Rectangle tabRec = (Rectangle)this.miGetTabRectangle.Invoke(this.tsc, new object[] { tab });
 
-      Rectangle xRec = GetTabXRect(tabRec);
-      return xRec;
+      return GetTabXRect(tabRec);
     }
     void miCloseTab_Click(object sender, EventArgs e)
     {

@@ -60,8 +60,7 @@ namespace BrameVel.WinFormGui.Helpers
         IPageSelector selector = tabPage.Tag as IPageSelector;
         if (selector != null)
         {
-          CrawledPage curr = selector.GetSelectedPage();
-          return curr;
+          return selector.GetSelectedPage();
         }
       }
 
@@ -74,8 +73,7 @@ namespace BrameVel.WinFormGui.Helpers
           ip = (tabControl as Forms.IView).Controller as IPageSelector;
         if (ip != null)
         {
-          CrawledPage curr = ip.GetSelectedPage();
-          return curr;
+          return ip.GetSelectedPage();
         }
 
       }
