@@ -57,8 +57,8 @@ namespace BrameVel.WinFormGui.Controls
             // until binding is done.
             if (InvokeRequired)
             {
-                var e = new BindItDelegate(BindIt);
-                Invoke(e, new object[] { list });
+                var bindItCallback = new BindItDelegate(BindIt);
+                Invoke(bindItCallback, new object[] { list });
             }
             else
             {

@@ -67,18 +67,18 @@ namespace BrameVel.WinFormGui.Controls.DataGridViewExStuff
                 CsvRow row = new CsvRow();
                 foreach (var col in columns)
                 {
-                    string s = col.HeaderText;
-                    if (s != null)
+                    string headerText = col.HeaderText;
+                    if (headerText != null)
                     {
                         // A multi-line header collapses to one line, with every whitespace run
                         // turned into one space: "Page \r\n Title" becomes "Page Title". Headers
                         // without a newline keep their spacing.
-                        if (s.IndexOf('\n') != -1)
+                        if (headerText.IndexOf('\n') != -1)
                         {
-                            s = String.Join(" ", s.Split(new char[] { '\r', '\n', ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries));
+                            headerText = String.Join(" ", headerText.Split(new char[] { '\r', '\n', ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries));
                         }
                     }
-                    row.Add(s);
+                    row.Add(headerText);
                 }
                 writer.WriteRow(row);
                 foreach (T obj in rows)
@@ -319,12 +319,12 @@ namespace BrameVel.WinFormGui.Controls.DataGridViewExStuff
                         string textLanguage = (string)delegParams[2];
                         string languageName = null;
                         bool colDetectedLanguage = j == colIndex;
-                        var c = deleg(colorize, colDetectedLanguage, textLanguage, col.Tag, val, ref languageName);
-                        if (c != null)
+                        var cellColor = deleg(colorize, colDetectedLanguage, textLanguage, col.Tag, val, ref languageName);
+                        if (cellColor != null)
                         {
                             // The cell is already in cellDatas, but it is the same object, so
                             // setting its format now still reaches the request.
-                            format.BackgroundColor = new Google.Apis.Sheets.v4.Data.Color { Blue = c.B / 255.0f, Red = c.R / 255.0f, Green = c.G / 255.0f };
+                            format.BackgroundColor = new Google.Apis.Sheets.v4.Data.Color { Blue = cellColor.B / 255.0f, Red = cellColor.R / 255.0f, Green = cellColor.G / 255.0f };
                             cell.UserEnteredFormat = format;
                         }
                     }
@@ -493,11 +493,11 @@ namespace BrameVel.WinFormGui.Controls.DataGridViewExStuff
                                 string textLanguage = (string)delegParams[2];
                                 string languageName = null;
                                 bool colDetectedLanguage = i == colIndex;
-                                var c = deleg(colorize, colDetectedLanguage, textLanguage, col.Tag, val, ref languageName);
-                                if (c != null)
+                                var cellColor = deleg(colorize, colDetectedLanguage, textLanguage, col.Tag, val, ref languageName);
+                                if (cellColor != null)
                                 {
                                     worksheet.Cells[excelRow, excelCol].Style.Fill.PatternType = ExcelFillStyle.Solid;
-                                    worksheet.Cells[excelRow, excelCol].Style.Fill.BackgroundColor.SetColor(c.ToColor());
+                                    worksheet.Cells[excelRow, excelCol].Style.Fill.BackgroundColor.SetColor(cellColor.ToColor());
                                 }
                             }
                         }
