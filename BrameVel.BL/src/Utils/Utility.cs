@@ -421,37 +421,36 @@ namespace BrameVel.BL.Utils
 			if (parentNode.NodeType == HtmlNodeType.Document)
 				return -1;
 
-			HtmlNode parent = parentNode;
-			int num = 0;
-			int num2 = 0;
+			int elementIndex = 0;
+			int sameNameCount = 0;
 
-			foreach (HtmlNode current in parent.ChildNodes)
+			foreach (HtmlNode current in parentNode.ChildNodes)
 			{
 				if (current.NodeType == HtmlNodeType.Element && current.Name == element.Name)
 				{
-					num2++;
+					sameNameCount++;
 					if (current == element)
 					{
-						num = num2;
+						elementIndex = sameNameCount;
 					}
-					if (num != 0 && num2 > num)
+					if (elementIndex != 0 && sameNameCount > elementIndex)
 					{
-						return num;
+						return elementIndex;
 					}
 				}
 			}
 
-			if (num == 0)
+			if (elementIndex == 0)
 			{
 				throw new ArgumentException("Couldn't find element within parent");
 			}
 
-			if (num == 1 && num2 == 1)
+			if (elementIndex == 1 && sameNameCount == 1)
 			{
 				return -1;
 			}
 
-			return num;
+			return elementIndex;
 		}
 	}
 }
