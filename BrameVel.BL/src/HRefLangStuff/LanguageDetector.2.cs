@@ -67,8 +67,7 @@ namespace BrameVel.BL.HRefLangStuff
                 // The top candidate's ISO 639-3 code is used as the key into a table keyed by
                 // Wikipedia codes. The lookup ignores case, and any code not present as a key
                 // gives null rather than an exception.
-                string twoLettersIsoLanguageCodeFromWikiLanguageCode = GetTwoLettersIsoLanguageCodeFromWikiLanguageCode(mostCertainLanguage.Item1.Iso639_3);
-                return twoLettersIsoLanguageCodeFromWikiLanguageCode;
+                return GetTwoLettersIsoLanguageCodeFromWikiLanguageCode(mostCertainLanguage.Item1.Iso639_3);
             }
             return null;
         }
