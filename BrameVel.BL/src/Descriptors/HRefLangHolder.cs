@@ -191,13 +191,13 @@ namespace BrameVel.BL.Descriptors
                 urlValue = new UrlValue(descriptor.Url);
                 holder.urlDic[descriptor.Url] = urlValue;
             }
-            var descriptors2 = (urlValue != null) ? urlValue.Descriptors : null;
-            if (descriptors2 != null)
+            var urlDescriptors = (urlValue != null) ? urlValue.Descriptors : null;
+            if (urlDescriptors != null)
             { 
-                var urlDesc = descriptors2.Find(x => string.Compare(x.HRefLang, descriptor.HRefLang, StringComparison.InvariantCultureIgnoreCase) == 0);
+                var urlDesc = urlDescriptors.Find(x => string.Compare(x.HRefLang, descriptor.HRefLang, StringComparison.InvariantCultureIgnoreCase) == 0);
                 if (urlDesc == null)
                 {
-                    descriptors2.Add(descriptor);
+                    urlDescriptors.Add(descriptor);
                 }
                 else
                 {
