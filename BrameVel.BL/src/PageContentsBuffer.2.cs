@@ -65,8 +65,7 @@ namespace BrameVel.BL
             {
                 return null;
             }
-            byte[] bytes = pageContent.GetUncompressedBytes();
-            return bytes;
+            return pageContent.GetUncompressedBytes();
         }
 
         private int ComputeMaxTop()
@@ -106,8 +105,7 @@ namespace BrameVel.BL
             // Example: 200 units per URL and 10240 URLs left give 2000 MB, assuming the per-URL
             // size is in KB as the conversion here implies.
             double sizeInMB = session.MaximumDownloadSizePerUrl * urlsAfter / 1024d;
-            int maxBytesInMb = FindBiggestBufferSizeInMbQuick(sizeInMB);
-            return maxBytesInMb;
+            return FindBiggestBufferSizeInMbQuick(sizeInMB);
         }
 
         private int FindBiggestBufferSizeInMbQuick(double sizeInMB)

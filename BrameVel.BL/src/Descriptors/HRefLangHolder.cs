@@ -365,8 +365,7 @@ namespace BrameVel.BL.Descriptors
                     }
 
                 }
-                var list = generic_hrefLangs.Keys.ToList().OrderBy(x=> x).ToList();
-                return list;
+                return generic_hrefLangs.Keys.ToList().OrderBy(x=> x).ToList();
             }
         }
 

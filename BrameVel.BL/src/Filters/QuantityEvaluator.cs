@@ -34,8 +34,7 @@ namespace BrameVel.BL.Filters {
                 return false;
             }
 
-            var result = compareFunc.Invoke(propValue, (long)exprRow.GetPreparedValue());
-            return result;
+            return compareFunc.Invoke(propValue, (long)exprRow.GetPreparedValue());
         }
     }
 }

@@ -161,8 +161,7 @@ namespace BrameVel.BL.GWT
 
 		private static string GetEncodedProperty(string property)
 		{
-			var encodedProperty = HttpUtility.UrlEncode(property);
-			return encodedProperty;
+			return HttpUtility.UrlEncode(property);
 		}
 
 		private void ForceCanonicalPathAndQuery(Uri uri)

@@ -453,8 +453,7 @@ namespace BrameVel.BL.GWT
                 }
             }
 
-            IList<SearchAnalyticsRow> result = SearchAnalyticsRow.FromJsonCollection(json);
-            return result;
+            return SearchAnalyticsRow.FromJsonCollection(json);
         }
 
         /// <summary>

@@ -127,8 +127,7 @@ namespace BrameVel.BL.Links
                 return EnumLinkType.Menu;
             } 
             // Returns Unknown, the default, when no keyword from the trie is found.
-            EnumLinkType result = trie.AllSubstringValues(idOrClassName, true).FirstOrDefault(e => e != EnumLinkType.Unknown);
-            return result;
+            return trie.AllSubstringValues(idOrClassName, true).FirstOrDefault(e => e != EnumLinkType.Unknown);
         }
 
         /// <summary>

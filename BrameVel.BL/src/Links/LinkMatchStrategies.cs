@@ -14,8 +14,7 @@ namespace BrameVel.BL.Links
         }
         public virtual bool Matches(Uri linkUrl)
         {
-            bool ret = domainComparator.Matches(linkUrl.Host, hostToMatch);
-            return ret;
+            return domainComparator.Matches(linkUrl.Host, hostToMatch);
         }
     }
     /// <summary>

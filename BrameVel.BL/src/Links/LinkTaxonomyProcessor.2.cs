@@ -185,8 +185,7 @@ namespace BrameVel.BL.Links
 
             // The winner is the marker with the highest enum value, so the order of EnumLinkType
             // members decides precedence.
-            EnumLinkType max = markers.Max();
-            return max;
+            return markers.Max();
         }
 
         /// <summary>

@@ -16,8 +16,7 @@ namespace BrameVel.BL.Readability
 			{
 				// Throws if Page is null; Url and Title are read from the page each time, not
 				// stored.
-				var result = Page.GetPageFullUri().ToString();
-				return result;
+				return Page.GetPageFullUri().ToString();
 			}
 		}
 

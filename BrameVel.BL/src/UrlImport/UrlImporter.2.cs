@@ -64,8 +64,7 @@ namespace BrameVel.BL.UrlImport {
                 throw new ArgumentNullException();
             }
 
-            var rows = CsvRow.ReadValues(stream, csvDescriptor);
-            return rows;
+            return CsvRow.ReadValues(stream, csvDescriptor);
         }
 
         public static UrlListResult GetUrlListFromCsvStream(Stream stream, LinksCsvDescriptor csvDescriptor, Func<string, Uri> funcStringToUri, string[] paramsToSkip) {
