@@ -41,7 +41,7 @@ namespace BrameVel.BL.Filters
         /// current culture is; the Long and Int defaults are the same text.
         /// </summary>
         private static readonly string LongDefaultValue = ((Int64)0).ToString(CultureInfo.InvariantCulture);
-        private static readonly string IntDefaultValue = ((int)0).ToString(CultureInfo.InvariantCulture);
+        private static readonly string IntDefaultValue = 0.ToString(CultureInfo.InvariantCulture);
         private QuerablePropertyBag() { }
 
         /// <summary>

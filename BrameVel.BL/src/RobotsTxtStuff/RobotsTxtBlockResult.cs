@@ -21,7 +21,7 @@ namespace BrameVel.BL.RobotsTxtStuff
             RobotsTxtBlockResult other = obj as RobotsTxtBlockResult;
             if (other == null)
                 return false;
-            if (((object)other) == ((object)this))
+            if (other == this)
                 return true;
             return this.AbsoluteUrl == other.AbsoluteUrl;
         }
