@@ -58,12 +58,12 @@ namespace BrameVel.BL.Images
     /// </summary>
     protected virtual void OnPercentageChanged(ProgressionEventArgs e, int nrImgTagsFound)
     {
-      var ee = (ImageFinderProgressionEventArgs)e;
-      ee.ImgTagsFoundCount = nrImgTagsFound;
+      var imageFinderArgs = (ImageFinderProgressionEventArgs)e;
+      imageFinderArgs.ImgTagsFoundCount = nrImgTagsFound;
 
-      var hi = PercentageChanged;
-      if (hi != null)
-    hi(this, ee);
+      var handler = PercentageChanged;
+      if (handler != null)
+    handler(this, imageFinderArgs);
     }
     /// <summary>
     /// One entry per tag occurrence with a resolvable URI, in page order, so the same image on two

@@ -268,12 +268,12 @@ namespace BrameVel.BL.Links
         /// </summary>
         public static List<LinkDescriptor> GetPageMatchingLinks(PageHolder pageHolder, ILinkMatchStrategy linkMatchStrategy, out int pageLinkCount)
         {
-            var a = PageHolder.GetPageLinks(pageHolder, false, out pageLinkCount, linkMatchStrategy);
-            if (a == null || a.Count == 0)
+            var links = PageHolder.GetPageLinks(pageHolder, false, out pageLinkCount, linkMatchStrategy);
+            if (links == null || links.Count == 0)
             {
                 return null;
             }
-            return a;
+            return links;
         }
 
         /// <summary>
