@@ -57,14 +57,14 @@ namespace BrameVel.BL
             current += increment;
 
             // With a total of zero the ratio stays 0, so no event is ever produced.
-            double perventage = total != 0 ? (double)current / (double)total : 0;
+            double percentage = total != 0 ? (double)current / (double)total : 0;
 
-            if (perventage > 1)
-                perventage = 1;
+            if (percentage > 1)
+                percentage = 1;
 
             // Example: 37 of 12000 records is 0.00308, giving 3; the ratio is clamped to 1 first,
             // so extra calls cannot push this past 1000.
-            int percentage1000 = (int)(perventage * 1000);
+            int percentage1000 = (int)(percentage * 1000);
             bool hasPercentageChanged = percentage1000 > lastPercentage1000;
             if (hasPercentageChanged)
                 lastPercentage1000 = percentage1000;
@@ -74,7 +74,7 @@ namespace BrameVel.BL
             DateTime now = DateTime.Now;
             // Reaching 1 skips the time check, so completion is reported even right after another
             // event, but only the first time 1000 is reached.
-            if (launchEvent && perventage < 1)
+            if (launchEvent && percentage < 1)
             {
                 double ts = now.Subtract(lastEvent).TotalMilliseconds;
                 if (ts < 100)
@@ -83,7 +83,7 @@ namespace BrameVel.BL
             if (launchEvent)
             {
                 lastEvent = now;
-                return builder.Build(perventage, total, current);
+                return builder.Build(percentage, total, current);
             }
             return null;
         }
