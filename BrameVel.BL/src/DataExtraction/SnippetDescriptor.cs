@@ -52,25 +52,25 @@ namespace BrameVel.BL.DataExtraction
             HtmlNode currentNode = ((HtmlNodeNavigator)nav).CurrentNode;
             if (nav.NodeType == XPathNodeType.Attribute)
             {
-                string text;
+                string snippetValue;
                 switch (extractAction)
                 {
                     case ExpressionAction.OuterHtml:
-                        text = HtmlDecoder.HtmlTextToUnicode(nav.OuterXml.Trim(), false);
+                        snippetValue = HtmlDecoder.HtmlTextToUnicode(nav.OuterXml.Trim(), false);
                         break;
                     case ExpressionAction.InnerHtml:
-                        text = HtmlDecoder.HtmlTextToUnicode(nav.InnerXml.Trim(), false);
+                        snippetValue = HtmlDecoder.HtmlTextToUnicode(nav.InnerXml.Trim(), false);
                         break;
                     default:
                         // Any action other than the two HTML modes returns the attribute's typed
                         // value as a string.
-                        text = (string)nav.TypedValue;
+                        snippetValue = (string)nav.TypedValue;
                         break;
                 }
                 return new SnippetDescriptor
                 {
                     ExtractAction = extractAction,
-                    Datum = text,
+                    Datum = snippetValue,
                     LineNumber = currentNode.Line,
                     LinePosition = currentNode.LinePosition
                 };
@@ -86,26 +86,26 @@ namespace BrameVel.BL.DataExtraction
             {
                 return new SnippetDescriptor();
             }
-            string text;
+            string snippetValue;
             switch (extractAction)
             {
                 case ExpressionAction.OuterHtml:
-                    text = HtmlDecoder.HtmlTextToUnicode(snippetNode.OuterHtml.Trim(), false);
+                    snippetValue = HtmlDecoder.HtmlTextToUnicode(snippetNode.OuterHtml.Trim(), false);
                     break;
                 case ExpressionAction.InnerHtml:
-                    text = HtmlDecoder.HtmlTextToUnicode(snippetNode.InnerHtml.Trim(), false);
+                    snippetValue = HtmlDecoder.HtmlTextToUnicode(snippetNode.InnerHtml.Trim(), false);
                     break;
                 default:
                     HtmlToText htmlToText = new HtmlToText();
                     // The default mode renders the node as plain text using the shared format
                     // settings held by PageHolder.
-                    text = htmlToText.ConvertNode(snippetNode, PageHolder.html2InnerTextFormatInfo, -1);
+                    snippetValue = htmlToText.ConvertNode(snippetNode, PageHolder.html2InnerTextFormatInfo, -1);
                     break;
             }
             return new SnippetDescriptor
             {
                 ExtractAction = extractAction,
-                Datum = text,
+                Datum = snippetValue,
                 LineNumber = snippetNode.Line,
                 LinePosition = snippetNode.LinePosition
             };

@@ -564,11 +564,11 @@ namespace BrameVel.BL.Filters
             var tagEnd = string.Format(CultureInfo.InvariantCulture, "</{0}>", tagName);
             using (var reader = new StringReader(html))
             {
-                string text;
+                string line;
                 int lineNumber = 0;
-                while ((text = reader.ReadLine()) != null)
+                while ((line = reader.ReadLine()) != null)
                 {
-                    int pos = text.IndexOf(tagEnd, StringComparison.InvariantCultureIgnoreCase);
+                    int pos = line.IndexOf(tagEnd, StringComparison.InvariantCultureIgnoreCase);
                     if (pos >= 0)
                     {
                         return new Point() { X = lineNumber + 1, Y = pos + 1 };
