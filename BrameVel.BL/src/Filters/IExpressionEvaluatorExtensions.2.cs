@@ -99,11 +99,10 @@ namespace BrameVel.BL.Filters
 
 					return headingTags;
 				case QuerableProperty.H1TagsNr:
-					var headingDescriptors1 = pageHolder.HeadingDescriptors;
 					// The count goes out as a single value, so a page without any h1 still gives
 					// "0" and never an empty list.
 					int noh1 = 0;
-					foreach (var headingDescriptor in headingDescriptors1)
+					foreach (var headingDescriptor in pageHolder.HeadingDescriptors)
 					{
 						if (headingDescriptor.HeadingType == BL.Descriptors.Heading.H1)
 						{
@@ -112,9 +111,8 @@ namespace BrameVel.BL.Filters
 					}
 					return new List<string>() { noh1.ToString(CultureInfo.InvariantCulture) };
 				case QuerableProperty.H2TagsNr:
-					var headingDescriptors2 = pageHolder.HeadingDescriptors;
 					int noh2 = 0;
-					foreach (var headingDescriptor in headingDescriptors2)
+					foreach (var headingDescriptor in pageHolder.HeadingDescriptors)
 					{
 						if (headingDescriptor.HeadingType == BL.Descriptors.Heading.H2)
 						{
@@ -123,9 +121,8 @@ namespace BrameVel.BL.Filters
 					}
 					return new List<string>() { noh2.ToString(CultureInfo.InvariantCulture) };
 				case QuerableProperty.H3TagsNr:
-					var headingDescriptors3 = pageHolder.HeadingDescriptors;
 					int noh3 = 0;
-					foreach (var headingDescriptor in headingDescriptors3)
+					foreach (var headingDescriptor in pageHolder.HeadingDescriptors)
 					{
 						if (headingDescriptor.HeadingType == BL.Descriptors.Heading.H3)
 						{
@@ -134,9 +131,8 @@ namespace BrameVel.BL.Filters
 					}
 					return new List<string>() { noh3.ToString(CultureInfo.InvariantCulture) };
 				case QuerableProperty.H4TagsNr:
-					var headingDescriptors4 = pageHolder.HeadingDescriptors;
 					int noh4 = 0;
-					foreach (var headingDescriptor in headingDescriptors4)
+					foreach (var headingDescriptor in pageHolder.HeadingDescriptors)
 					{
 						if (headingDescriptor.HeadingType == BL.Descriptors.Heading.H4)
 						{
@@ -145,9 +141,8 @@ namespace BrameVel.BL.Filters
 					}
 					return new List<string>() { noh4.ToString(CultureInfo.InvariantCulture) };
 				case QuerableProperty.H5TagsNr:
-					var headingDescriptors5 = pageHolder.HeadingDescriptors;
 					int noh5 = 0;
-					foreach (var headingDescriptor in headingDescriptors5)
+					foreach (var headingDescriptor in pageHolder.HeadingDescriptors)
 					{
 						if (headingDescriptor.HeadingType == BL.Descriptors.Heading.H5)
 						{
@@ -156,9 +151,8 @@ namespace BrameVel.BL.Filters
 					}
 					return new List<string>() { noh5.ToString(CultureInfo.InvariantCulture) };
 				case QuerableProperty.H6TagsNr:
-					var headingDescriptors6 = pageHolder.HeadingDescriptors;
 					int noh6 = 0;
-					foreach (var headingDescriptor in headingDescriptors6)
+					foreach (var headingDescriptor in pageHolder.HeadingDescriptors)
 					{
 						if (headingDescriptor.HeadingType == BL.Descriptors.Heading.H6)
 						{
@@ -181,8 +175,7 @@ namespace BrameVel.BL.Filters
 					return outboundList;
 				case QuerableProperty.AnchorsText:
 					var anchorsList = new List<string>() { };
-					var pageLinks1 = pageHolder.PageLinks;
-					foreach (var pageLink in pageLinks1)
+					foreach (var pageLink in pageHolder.PageLinks)
 					{
 						// Each anchor text is added as it stands. A null anchor text stays in the
 						// list, and the comparers skip nulls.

@@ -115,9 +115,8 @@ namespace BrameVel.BL.Filters
                 // zero. For example, a page with two h1 headings gives "2" and a page with none
                 // gives "0".
                 case QuerableProperty.H1Count:
-                    List<HeadingDescriptor> headings1 = pageHolder.HeadingDescriptors;
                     int h1nr = 0;
-                    foreach (var heading in headings1)
+                    foreach (var heading in pageHolder.HeadingDescriptors)
                     {
                         if (heading.HeadingType == Heading.H1)
                         {
@@ -127,9 +126,8 @@ namespace BrameVel.BL.Filters
                     return new List<string> { h1nr.ToString(CultureInfo.InvariantCulture) };
 
                 case QuerableProperty.H2Count:
-                    List<HeadingDescriptor> headings2 = pageHolder.HeadingDescriptors;
                     int h2nr = 0;
-                    foreach (var heading in headings2)
+                    foreach (var heading in pageHolder.HeadingDescriptors)
                     {
                         if (heading.HeadingType == Heading.H2)
                         {
@@ -139,9 +137,8 @@ namespace BrameVel.BL.Filters
                     return new List<string> { h2nr.ToString(CultureInfo.InvariantCulture) };
 
                 case QuerableProperty.H3Count:
-                    List<HeadingDescriptor> headings3 = pageHolder.HeadingDescriptors;
                     int h3nr = 0;
-                    foreach (var heading in headings3)
+                    foreach (var heading in pageHolder.HeadingDescriptors)
                     {
                         if (heading.HeadingType == Heading.H3)
                         {
@@ -151,9 +148,8 @@ namespace BrameVel.BL.Filters
                     return new List<string> { h3nr.ToString(CultureInfo.InvariantCulture) };
 
                 case QuerableProperty.H4Count:
-                    List<HeadingDescriptor> headings4 = pageHolder.HeadingDescriptors;
                     int h4nr = 0;
-                    foreach (var heading in headings4)
+                    foreach (var heading in pageHolder.HeadingDescriptors)
                     {
                         if (heading.HeadingType == Heading.H4)
                         {
@@ -162,9 +158,8 @@ namespace BrameVel.BL.Filters
                     }
                     return new List<string> { h4nr.ToString(CultureInfo.InvariantCulture) };
                 case QuerableProperty.H5Count:
-                    List<HeadingDescriptor> headings5 = pageHolder.HeadingDescriptors;
                     int h5nr = 0;
-                    foreach (var heading in headings5)
+                    foreach (var heading in pageHolder.HeadingDescriptors)
                     {
                         if (heading.HeadingType == Heading.H5)
                         {
@@ -173,9 +168,8 @@ namespace BrameVel.BL.Filters
                     }
                     return new List<string> { h5nr.ToString(CultureInfo.InvariantCulture) };
                 case QuerableProperty.H6Count:
-                    List<HeadingDescriptor> headings6 = pageHolder.HeadingDescriptors;
                     int h6nr = 0;
-                    foreach (var heading in headings6)
+                    foreach (var heading in pageHolder.HeadingDescriptors)
                     {
                         if (heading.HeadingType == Heading.H6)
                         {
