@@ -1192,9 +1192,9 @@ namespace BrameVel.BL.GWT
                     Type = unindex ? "URL_DELETED" : "URL_UPDATED"
                 };
 
-                var request1 = new UrlNotificationsResource.PublishRequest(giaService, urlNotification);
+                var publishRequest = new UrlNotificationsResource.PublishRequest(giaService, urlNotification);
 
-                request.Queue<PublishUrlNotificationResponse>(request1, (response, error, i, message) =>
+                request.Queue<PublishUrlNotificationResponse>(publishRequest, (response, error, i, message) =>
                 {
                     // Only the response is kept; the error argument is not recorded.
                     notificationResponses.Add(response);

@@ -369,11 +369,11 @@ namespace BrameVel.BL.HRefLangStuff
                 // Cultures whose country part is not a code in the table are dropped.
                 if (region == null) continue;
 
-                var lang1 = parts[0];
+                var languageCode = parts[0];
                 // Cultures with a language code of three or more letters are left out, so the
                 // parser's exact name match can only succeed for two-letter languages, which is
                 // also the only length it accepts without HasErrors.
-                if (lang1.Length != 2) continue;
+                if (languageCode.Length != 2) continue;
 
                 // Each culture lands under the one region its country part names; the parser
                 // matches these entries by Name, ignoring case.
