@@ -327,7 +327,7 @@ namespace BrameVel.BL.XmlSitemaps
             // reaches the tallies below.
             if (string.IsNullOrEmpty(sitemapUrl.LocString))
               continue;
-            SitemapValidationDescriptor vd2 = new SitemapValidationDescriptor(sitemapUri)
+            SitemapValidationDescriptor invalidAbsUrlIssue = new SitemapValidationDescriptor(sitemapUri)
             {
               Message = string.Format(System.Globalization.CultureInfo.CurrentCulture,
                 BLStrings.XmlValidatorLocInvalidAbsUrl, sitemapUrl.LocString),
@@ -337,7 +337,7 @@ namespace BrameVel.BL.XmlSitemaps
               FirstOccurrenceLinePosition = sitemapUrl.LocPosition.Value,
               Count = -1
             };
-            this.OnValidationIssue(new BrameVel.Spider.ItemEventArgs<ValidationDescriptor>(vd2));
+            this.OnValidationIssue(new BrameVel.Spider.ItemEventArgs<ValidationDescriptor>(invalidAbsUrlIssue));
           }
           else
           {
@@ -350,7 +350,7 @@ namespace BrameVel.BL.XmlSitemaps
             // domain error.
             if (!BrameVel.Spider.Helper.LinkHelper.HaveSameAuthAndSchema(sitemapUrl.Loc, sitemapUri))
             {
-              SitemapValidationDescriptor vd3 = new SitemapValidationDescriptor(sitemapUri)
+              SitemapValidationDescriptor outOfDomainIssue = new SitemapValidationDescriptor(sitemapUri)
               {
                 Message = string.Format(System.Globalization.CultureInfo.CurrentCulture,
                   BLStrings.XmlValidatorLocOutOfDomainAuth, sitemapUrl.Loc),
@@ -360,13 +360,13 @@ namespace BrameVel.BL.XmlSitemaps
                 FirstOccurrenceLinePosition = sitemapUrl.LocPosition.Value,
                 Count = -1
               };
-              this.OnValidationIssue(new BrameVel.Spider.ItemEventArgs<ValidationDescriptor>(vd3));
+              this.OnValidationIssue(new BrameVel.Spider.ItemEventArgs<ValidationDescriptor>(outOfDomainIssue));
             }
 
             else if (!BrameVel.Spider.XmlSitemap.IsWithinSitemapPath(sitemapUrl.Loc,
               sitemapUri, comparer))
             {
-              SitemapValidationDescriptor vd4 = new SitemapValidationDescriptor(sitemapUri)
+              SitemapValidationDescriptor outOfFolderIssue = new SitemapValidationDescriptor(sitemapUri)
               {
                 Message = string.Format(System.Globalization.CultureInfo.CurrentCulture,
                   BLStrings.XmlValidatorLocOutOfFolder, sitemapUrl.Loc),
@@ -376,30 +376,30 @@ namespace BrameVel.BL.XmlSitemaps
                 FirstOccurrenceLinePosition = sitemapUrl.LocPosition.Value,
                 Count = -1
               };
-              this.OnValidationIssue(new BrameVel.Spider.ItemEventArgs<ValidationDescriptor>(vd4));
+              this.OnValidationIssue(new BrameVel.Spider.ItemEventArgs<ValidationDescriptor>(outOfFolderIssue));
             }
 
             // These four rules run for every parsed loc; PerformValidationRule returns null when
             // the rule finds nothing.
-            SitemapValidationDescriptor vd5 = SitemapValidationDescriptor.PerformValidationRule(sitemapUrl, 
+            SitemapValidationDescriptor percentEncodingIssue = SitemapValidationDescriptor.PerformValidationRule(sitemapUrl, 
               SitemapValidationDescriptor.EnumIssueType.PathToBePercentEncoded, sitemapUri);
-            if (vd5 != null)
-              this.OnValidationIssue(new BrameVel.Spider.ItemEventArgs<ValidationDescriptor>(vd5));
+            if (percentEncodingIssue != null)
+              this.OnValidationIssue(new BrameVel.Spider.ItemEventArgs<ValidationDescriptor>(percentEncodingIssue));
 
-            SitemapValidationDescriptor vd6 = SitemapValidationDescriptor.PerformValidationRule(sitemapUrl, 
+            SitemapValidationDescriptor punyCodeIssue = SitemapValidationDescriptor.PerformValidationRule(sitemapUrl, 
               SitemapValidationDescriptor.EnumIssueType.IdnToBePunyCoded, sitemapUri);
-            if (vd6 != null)
-              this.OnValidationIssue(new BrameVel.Spider.ItemEventArgs<ValidationDescriptor>(vd6));
+            if (punyCodeIssue != null)
+              this.OnValidationIssue(new BrameVel.Spider.ItemEventArgs<ValidationDescriptor>(punyCodeIssue));
 
-            SitemapValidationDescriptor vd7 = SitemapValidationDescriptor.PerformValidationRule(sitemapUrl,
+            SitemapValidationDescriptor hashInUrlIssue = SitemapValidationDescriptor.PerformValidationRule(sitemapUrl,
               SitemapValidationDescriptor.EnumIssueType.NoHashInUrlIfNotPrettyUrl, sitemapUri);
-            if (vd7 != null)
-              this.OnValidationIssue(new BrameVel.Spider.ItemEventArgs<ValidationDescriptor>(vd7));
+            if (hashInUrlIssue != null)
+              this.OnValidationIssue(new BrameVel.Spider.ItemEventArgs<ValidationDescriptor>(hashInUrlIssue));
 
-            SitemapValidationDescriptor vd8 = SitemapValidationDescriptor.PerformValidationRule(sitemapUrl,
+            SitemapValidationDescriptor trailingSlashIssue = SitemapValidationDescriptor.PerformValidationRule(sitemapUrl,
               SitemapValidationDescriptor.EnumIssueType.RootPathNeedsTrailingSlash, sitemapUri);
-            if (vd8 != null)
-              this.OnValidationIssue(new BrameVel.Spider.ItemEventArgs<ValidationDescriptor>(vd8));
+            if (trailingSlashIssue != null)
+              this.OnValidationIssue(new BrameVel.Spider.ItemEventArgs<ValidationDescriptor>(trailingSlashIssue));
 
             System.Uri key = sitemapUrl.Loc;
             SitemapValidationDescriptor val;
@@ -460,7 +460,7 @@ namespace BrameVel.BL.XmlSitemaps
         // Strictly more than 50,000 parsed locs is an error: 50,001 is flagged and 50,000 is not.
         if (cntLocs > limitUrls)
         {
-          SitemapValidationDescriptor vd9 = new SitemapValidationDescriptor(sitemapUri)
+          SitemapValidationDescriptor maxUrlsIssue = new SitemapValidationDescriptor(sitemapUri)
           {
             Message = string.Format(System.Globalization.CultureInfo.CurrentCulture,
               BLStrings.XmlValidatorSitemapExceedingMaxUrlsLimit, cntLocs, limitUrls),
@@ -470,12 +470,12 @@ namespace BrameVel.BL.XmlSitemaps
             FirstOccurrenceLinePosition = -1,
             Count = -1
           };
-          this.OnValidationIssue(new BrameVel.Spider.ItemEventArgs<ValidationDescriptor>(vd9));
+          this.OnValidationIssue(new BrameVel.Spider.ItemEventArgs<ValidationDescriptor>(maxUrlsIssue));
         }
         // Each hint is one summary issue that carries its tally in Count and has no position.
         if (cntPriority05 > 0)
         {
-          SitemapValidationDescriptor vd10 = new SitemapValidationDescriptor(sitemapUri)
+          SitemapValidationDescriptor defPriorityHint = new SitemapValidationDescriptor(sitemapUri)
           {
             Message = string.Format(System.Globalization.CultureInfo.CurrentCulture,
               BLStrings.XmlValidatorHintDefPriority, cntPriority05, 0.5),
@@ -485,11 +485,11 @@ namespace BrameVel.BL.XmlSitemaps
             FirstOccurrenceLinePosition = -1,
             Count = cntPriority05
           };
-          this.OnValidationIssue(new BrameVel.Spider.ItemEventArgs<ValidationDescriptor>(vd10));
+          this.OnValidationIssue(new BrameVel.Spider.ItemEventArgs<ValidationDescriptor>(defPriorityHint));
         }
         if (cntPriority0 > 0)
         {
-          SitemapValidationDescriptor vd11 = new SitemapValidationDescriptor(sitemapUri)
+          SitemapValidationDescriptor zeroPriorityHint = new SitemapValidationDescriptor(sitemapUri)
           {
             Message = string.Format(System.Globalization.CultureInfo.CurrentCulture,
               BLStrings.XmlValidatorHintZeroPriority, cntPriority0, 0.1),
@@ -499,11 +499,11 @@ namespace BrameVel.BL.XmlSitemaps
             FirstOccurrenceLinePosition = -1,
             Count = cntPriority0
           };
-          this.OnValidationIssue(new BrameVel.Spider.ItemEventArgs<ValidationDescriptor>(vd11));
+          this.OnValidationIssue(new BrameVel.Spider.ItemEventArgs<ValidationDescriptor>(zeroPriorityHint));
         }
         if (cntPriorityOmittable > 0)
         {
-          SitemapValidationDescriptor vd12 = new SitemapValidationDescriptor(sitemapUri)
+          SitemapValidationDescriptor priorityOmittableHint = new SitemapValidationDescriptor(sitemapUri)
           {
             Message = string.Format(System.Globalization.CultureInfo.CurrentCulture,
               BLStrings.XmlValidatorHintPriorityOmittable, cntPriorityOmittable),
@@ -513,11 +513,11 @@ namespace BrameVel.BL.XmlSitemaps
             FirstOccurrenceLinePosition = -1,
             Count = cntPriorityOmittable
           };
-          this.OnValidationIssue(new BrameVel.Spider.ItemEventArgs<ValidationDescriptor>(vd12));
+          this.OnValidationIssue(new BrameVel.Spider.ItemEventArgs<ValidationDescriptor>(priorityOmittableHint));
         }
         if (cntChangeFreqOmittable > 0)
         {
-          SitemapValidationDescriptor vd13 = new SitemapValidationDescriptor(sitemapUri)
+          SitemapValidationDescriptor changeFreqOmittableHint = new SitemapValidationDescriptor(sitemapUri)
           {
             Message = string.Format(System.Globalization.CultureInfo.CurrentCulture,
               BLStrings.XmlValidatorHintChangeFrequencyOmittable,
@@ -528,7 +528,7 @@ namespace BrameVel.BL.XmlSitemaps
             FirstOccurrenceLinePosition = -1,
             Count = cntChangeFreqOmittable
           };
-          this.OnValidationIssue(new BrameVel.Spider.ItemEventArgs<ValidationDescriptor>(vd13));
+          this.OnValidationIssue(new BrameVel.Spider.ItemEventArgs<ValidationDescriptor>(changeFreqOmittableHint));
         }
 
         // Reached only when every entry was read without a stop.
