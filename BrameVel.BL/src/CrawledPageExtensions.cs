@@ -39,17 +39,17 @@ namespace BrameVel.BL
             if (pagePath.Length == 0 || pagePath[0] != '/')
                 throw new ArgumentException();
 
-            var p = MyVirtualPathUtility.GetPageAbsolutePath(pagePath);
+            var absolutePath = MyVirtualPathUtility.GetPageAbsolutePath(pagePath);
 
             // Starts at -1 so the leading root slash is not counted: "/" gives 0 and
             // "/a/b/page.html" has three slashes, giving 2.
-            var o = -1;
+            var depth = -1;
 
-            for (var i = 0; i < p.Length;)
-                if (p[i++] == '/')
-                    o++;
+            for (var i = 0; i < absolutePath.Length;)
+                if (absolutePath[i++] == '/')
+                    depth++;
 
-            return o;
+            return depth;
         }
 
         public static int GetPageUrlTokens(this CrawledPage page)

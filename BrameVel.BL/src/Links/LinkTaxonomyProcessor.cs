@@ -133,16 +133,16 @@ namespace BrameVel.BL.Links
 			// skipped after index 0, so the path has no trailing space.
 			for (int i = colList.Count - 1; i >= 0; i--)
 			{
-				var p  = colList[i];
-				var el = p.GetCssPathToken();
+				var element = colList[i];
+				var cssToken = element.GetCssPathToken();
 
-				tok.Append(el);
+				tok.Append(cssToken);
 				if (i != 0)
 				{
 					tok.Append(" ");
 				}
 
-				EnumLinkType marker = p.GetLinkType();
+				EnumLinkType marker = element.GetLinkType();
 
 				if (marker != EnumLinkType.Unknown)
 				{
