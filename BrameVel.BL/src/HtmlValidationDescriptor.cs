@@ -112,7 +112,7 @@ namespace BrameVel.BL
                 // the first row's type, and a plain ValidationDescriptor row could not be read.
                 if (truncated && errorsCount > 0)
                 {
-                    var ut = new HtmlValidationDescriptor()
+                    var truncatedNotice = new HtmlValidationDescriptor()
                     {
                         Message = BLStrings.HtmlValidatorValidationTruncated,
                         Severity = SeverityType.Info,
@@ -120,7 +120,7 @@ namespace BrameVel.BL
                         FirstOccurrenceLinePosition = -1,
                         Count = -1,
                     };
-                    list.Add(ut);
+                    list.Add(truncatedNotice);
                     ++infosCount;
                 }
 

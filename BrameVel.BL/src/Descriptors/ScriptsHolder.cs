@@ -34,10 +34,10 @@ namespace BrameVel.BL.Descriptors
                 result.BlockingScripts = new List<ScriptDescriptor>();
                 return result;
             }
-            HtmlNode fh = dom.DocumentNode;
-            HtmlNode head = fh.SelectSingleNode("/html[1]/head[1]");
+            HtmlNode documentNode = dom.DocumentNode;
+            HtmlNode head = documentNode.SelectSingleNode("/html[1]/head[1]");
             // Looks for base inside the first head, passing the document node as the fallback.
-            HtmlNode baseNode = PageData.SelectSingleNodeWithFallback(head, "base[1]", fh);
+            HtmlNode baseNode = PageData.SelectSingleNodeWithFallback(head, "base[1]", documentNode);
             Uri baseUri = pageUri;
             if (baseNode != null)
             {
