@@ -643,11 +643,11 @@ namespace BrameVel.BL.GWT
                     }
                     catch (Exception ex)
                     {
-                        // On a failure other than cancellation, every URL in the sub-batch is
-                        // reported with the failure verdict and skipped, without counting toward
-                        // urlsQueried. A TaskCanceledException reports nothing and leaves
-                        // urlOffset unchanged.
-                        if (ex.GetType() != typeof(TaskCanceledException))
+                        // On a failure other than the caller's cancellation, a timeout included,
+                        // every URL in the sub-batch is reported with the failure verdict and
+                        // skipped, without counting toward urlsQueried. A TaskCanceledException
+                        // after the caller cancelled reports nothing and leaves urlOffset unchanged.
+                        if (ex.GetType() != typeof(TaskCanceledException) || !cancelToken.IsCancellationRequested)
                         {
                             List<GSCUrlInspectionRow> tmpList = new List<GSCUrlInspectionRow>(subChunk.Count());
                             for (int i = 0; i < subChunk.Count; i++)
@@ -1036,8 +1036,9 @@ namespace BrameVel.BL.GWT
                     catch (Exception ex)
                     {
                         // The failure handling and offset bookkeeping match the inspection loop:
-                        // failed sub-batches are reported and skipped, and cancelled ones are not.
-                        if (ex.GetType() != typeof(TaskCanceledException))
+                        // failed sub-batches are reported and skipped, and ones the caller
+                        // cancelled are not.
+                        if (ex.GetType() != typeof(TaskCanceledException) || !cancelToken.IsCancellationRequested)
                         {
                             List<GIndexingAPIRow> tmpList = new List<GIndexingAPIRow>(subChunk.Count());
                             for (int i = 0; i < subChunk.Count; i++)

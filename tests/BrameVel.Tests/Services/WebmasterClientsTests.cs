@@ -10,14 +10,20 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
+using BrameVel.BL;
 using BrameVel.BL.BWT;
 using BrameVel.BL.ConfigObjects;
 using BrameVel.BL.GWT;
 using BrameVel.BL.Mozscape;
 using BrameVel.ServiceStandIns;
+using Google.Apis.Auth.OAuth2;
+using Google.Apis.SearchConsole.v1;
+using Google.Apis.Services;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -138,6 +144,39 @@ namespace BrameVel.Tests.Services
             Assert.Null(error);
             Assert.Equal(urls, rows.Keys.OrderBy(k => k.Length));
             Assert.Contains(server.Received, l => l.Contains("url-metrics") && l.Contains("AccessID=member-1") && l.Contains("about.html"));
+        }
+
+        [Fact]
+        public void GscUrlInspection_ABatchThatTimesOut_IsReportedAsFailed()
+        {
+            var silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            try
+            {
+                var service = new WebmasterToolsService();
+                UseSearchConsoleAt(service, new Uri("http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port + "/")).HttpClient.Timeout = TimeSpan.FromSeconds(1);
+                var reported = new List<GSCUrlInspectionRow>();
+                service.UrlInspectionProgress += (s, e) => reported.AddRange(e.Results);
+
+                service.GetGSCUrlInspectionRowsBatch(new[] { new UrlToInspect { Url = Site + "about.html", Site = Site } }, new object(), new Ref<bool>(false), (s, e) => { }, CancellationToken.None).Wait();
+
+                Assert.Equal(BLStrings.FailedToQueryGoogleIndexingAPIService, Assert.Single(reported).Verdict);
+            }
+            finally
+            {
+                silent.Stop();
+            }
+        }
+
+        /// <summary>
+        /// Gives the service a Search Console client on the address, signed in with a token of the
+        /// stand-in.
+        /// </summary>
+        private SearchConsoleService UseSearchConsoleAt(WebmasterToolsService service, Uri address)
+        {
+            var gsc = new SearchConsoleService(new BaseClientService.Initializer { BaseUri = address.ToString(), HttpClientInitializer = GoogleCredential.FromAccessToken(ServiceAccountToken()) });
+            typeof(WebmasterToolsService).GetField("gscService", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(service, gsc);
+            return gsc;
         }
 
         /// <summary>
