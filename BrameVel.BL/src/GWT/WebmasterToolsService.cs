@@ -527,7 +527,7 @@ namespace BrameVel.BL.GWT
 
             SearchAnalyticsQueryResponse r = await publishRequest.ExecuteAsync();
             IList<SearchAnalyticsRow> rows = new List<SearchAnalyticsRow>();
-            foreach (ApiDataRow row in r.Rows)
+            foreach (ApiDataRow row in r.Rows ?? new List<ApiDataRow>())
             {
                 rows.Add(new SearchAnalyticsRow() { Clicks = (float)row.Clicks.Value, CTR = (float)row.Ctr.Value, Impressions = (float)row.Impressions.Value, Keys = row.Keys, Position = (float)row.Position.Value });
             }

@@ -147,6 +147,23 @@ namespace BrameVel.Tests.Services
         }
 
         [Fact]
+        public void GscSearchAnalyticsThroughTheLibrary_AQueryThatMatchesNoData_GivesNoRows()
+        {
+            var service = new WebmasterToolsService();
+            UseSearchConsoleAt(service, server.Address);
+            var criteria = new SearchAnalyticsCriteria
+            {
+                Property = Site, Start = new DateTime(2026, 11, 1), End = new DateTime(2026, 11, 30), RowLimit = 100,
+                QueryFilters = new List<SearchAnalyticsCriteria.Filter>
+                {
+                    new SearchAnalyticsCriteria.Filter { Dimension = SearchAnalyticsCriteria.EnumDimension.Page, Operator = SearchAnalyticsCriteria.EnumOperator.contains, Expression = "no-such-page" }
+                }
+            };
+
+            Assert.Empty(service.GetSearchAnalyticsData2(criteria).Result);
+        }
+
+        [Fact]
         public void GscUrlInspection_ABatchThatTimesOut_IsReportedAsFailed()
         {
             var silent = new TcpListener(IPAddress.Loopback, 0);
