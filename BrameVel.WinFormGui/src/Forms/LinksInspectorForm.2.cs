@@ -124,19 +124,19 @@ namespace BrameVel.WinFormGui.Forms
             tabLinksByHostName.Enter +=
                 (sender, e) =>
                 {
-                    controller.Reports.ElementAt(0).SuggTree.PrepareIfNeeded();
+                    controller.Reports.ElementAt(1).SuggTree.PrepareIfNeeded();
                 };
 
             tabLinksByAnchorText.Enter +=
                 (sender, e) =>
                 {
-                    controller.Reports.ElementAt(0).SuggTree.PrepareIfNeeded();
+                    controller.Reports.ElementAt(2).SuggTree.PrepareIfNeeded();
                 };
 
             tabLinksByLinkType.Enter +=
                 (sender, e) =>
                 {
-                    controller.Reports.ElementAt(0).SuggTree.PrepareIfNeeded();
+                    controller.Reports.ElementAt(3).SuggTree.PrepareIfNeeded();
                 };
 
             // Filling this combo raises SelectedIndexChanged, but processEvents is still false
