@@ -19,6 +19,7 @@ namespace BrameVel.WinFormGui.Forms
                 {
                     components.Dispose();
                 }
+                ObjectModel.TheApp.Instance.EditionChanged -= controller.Instance_EditionChanged;
             }
             base.Dispose(disposing);
         }

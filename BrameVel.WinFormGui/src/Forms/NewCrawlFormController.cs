@@ -58,7 +58,7 @@ namespace BrameVel.WinFormGui.Forms
             TheApp.Instance.RaiseVSSHelpEvent(CommandType.NewCrawl.ToString());
         }
 
-        private void Instance_EditionChanged(object sender, BrameVel.Spider.ItemEventArgs<BrameVel.WinFormGui.EditionMediators.IEditionMediator> e)
+        internal void Instance_EditionChanged(object sender, BrameVel.Spider.ItemEventArgs<BrameVel.WinFormGui.EditionMediators.IEditionMediator> e)
         {
             // A null argument, as passed from NewCrawlForm_Load, falls back to the edition
             // mediator from the container, so the same code serves the initial setup and later

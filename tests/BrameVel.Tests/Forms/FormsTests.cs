@@ -294,6 +294,22 @@ namespace BrameVel.Tests.Forms
         }
 
         [Fact]
+        public void NewCrawlDialog_ClosedWithoutFetch_NoLongerListensToEditionChanges()
+        {
+            UiThread.Run(() =>
+            {
+                NewCrawlFormController controller;
+                using (var form = new NewCrawlForm())
+                {
+                    controller = new NewCrawlFormController(form);
+                    controller.NewCrawlForm_Load();
+                }
+                var handlers = (Delegate)typeof(TheApp).GetField("EditionChanged", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(TheApp.Instance);
+                Assert.DoesNotContain(handlers == null ? new Delegate[0] : handlers.GetInvocationList(), d => d.Target == controller);
+            });
+        }
+
+        [Fact]
         public void ReadabilityCells_AreRedForAnotherLanguage_AndShadedAlongEachScoreRange()
         {
             UiThread.Run(() =>
