@@ -43,7 +43,7 @@ namespace BrameVel.WinFormGui.Forms
         /// and thread count to the edition defaults, which overwrites any values the user has
         /// entered.
         /// </summary>
-        private void Instance_EditionChanged(object sender, ItemEventArgs<EditionMediators.IEditionMediator> e)
+        internal void Instance_EditionChanged(object sender, ItemEventArgs<EditionMediators.IEditionMediator> e)
         {
             var editionMediator = ((e == null) || (e.Item == null)) ? IocContainer.GetEditionMediator() : e.Item;
             view.MaxUrlNumberMaximum = editionMediator.MaxUrlNumber;
