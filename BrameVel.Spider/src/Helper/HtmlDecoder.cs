@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -1857,14 +1858,9 @@ namespace BrameVel.Spider.Helper
                 return null;
             }
 
-            // HttpEncoder.Current is a process-wide static setting. Assigning it here changes the
-            // encoder for every other HttpUtility caller in the AppDomain, and it is reassigned on
-            // every call.
-            HttpEncoder.Current = HttpEncoder.Default;
-
             // The standard decoder runs first and resolves the references it knows. Only the names
             // it leaves untouched are still present for the trie search below.
-            var result = HttpUtility.HtmlDecode(htmlText);
+            var result = DefaultEncoder.Decode(htmlText);
 
             // The collapse runs before the extra references are replaced. As a result, whitespace
             // that those references produce is not collapsed. For example, "a &NewLine;&NewLine;
@@ -1904,5 +1900,21 @@ namespace BrameVel.Spider.Helper
 
         }
         #endregion
+
+        /// <summary>
+        /// Decodes by the rules of HttpEncoder.Default without assigning the process-wide
+        /// HttpEncoder.Current, so an encoder set elsewhere in the AppDomain stays in place.
+        /// </summary>
+        private sealed class DefaultEncoder : HttpEncoder
+        {
+            internal static string Decode(string value)
+            {
+                using (var writer = new StringWriter())
+                {
+                    new DefaultEncoder().HtmlDecode(value, writer);
+                    return writer.ToString();
+                }
+            }
+        }
     } //eof class
 } //eof namespace

@@ -5,6 +5,7 @@
  */
 using System;
 using System.Linq;
+using System.Web.Util;
 using BrameVel.Spider;
 using BrameVel.Spider.Helper;
 using HtmlAgilityPack;
@@ -59,6 +60,23 @@ namespace BrameVel.Tests.Spider
         public void HtmlTextToUnicode_DecodesNamesTheFrameworkDoesNotKnow()
         {
             Assert.Equal("a \u2605 [b] & c", HtmlDecoder.HtmlTextToUnicode("a &bigstar; &lbrack;b&rsqb; &amp; c"));
+        }
+
+        [Fact]
+        public void HtmlTextToUnicode_LeavesTheEncoderSetElsewhereInPlace()
+        {
+            var previous = HttpEncoder.Current;
+            var custom = new HttpEncoder();
+            HttpEncoder.Current = custom;
+            try
+            {
+                Assert.Equal("a & b", HtmlDecoder.HtmlTextToUnicode("a &amp; b"));
+                Assert.Same(custom, HttpEncoder.Current);
+            }
+            finally
+            {
+                HttpEncoder.Current = previous;
+            }
         }
     }
 }
