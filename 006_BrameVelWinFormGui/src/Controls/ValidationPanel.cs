@@ -309,33 +309,39 @@ namespace BrameVel.WinFormGui.Controls
       bool selectedInfo = this.tsBtnInfo.CheckState == CheckState.Checked;
       List<ValidationDescriptor> filtered;
 
-      // With all three filters on, the grid is bound straight to the live list and is not given a
-      // copy.
+      // With all three filters on, the grid is bound to a copy of the whole list, taken under its
+      // lock as AddIssue may still be appending to it from the validator thread.
       if (selectedErrors && selectedWarnings && selectedInfo)
       {
-        filtered = this.list;
+        lock (this.list)
+        {
+          filtered = new List<ValidationDescriptor>(this.list);
+        }
       }
       else
       {
         filtered = new List<ValidationDescriptor>();
         if (this.list != null)
         {
-          foreach (ValidationDescriptor descriptor in list)
+          lock (this.list)
           {
-            if (selectedErrors && descriptor.Severity == ValidationDescriptor.SeverityType.Error)
+            foreach (ValidationDescriptor descriptor in list)
             {
-              filtered.Add(descriptor);
-            }
-            else
-              if (selectedWarnings && descriptor.Severity == ValidationDescriptor.SeverityType.Warning)
+              if (selectedErrors && descriptor.Severity == ValidationDescriptor.SeverityType.Error)
               {
                 filtered.Add(descriptor);
               }
               else
-                if (selectedInfo && descriptor.Severity == ValidationDescriptor.SeverityType.Information)
+                if (selectedWarnings && descriptor.Severity == ValidationDescriptor.SeverityType.Warning)
                 {
                   filtered.Add(descriptor);
                 }
+                else
+                  if (selectedInfo && descriptor.Severity == ValidationDescriptor.SeverityType.Information)
+                  {
+                    filtered.Add(descriptor);
+                  }
+            }
           }
         }
       }

@@ -79,11 +79,14 @@ namespace BrameVel.WinFormGui.Controls
             this.addWarnings = this.view.IsBtnWarningsStateChecked();
             this.addInfo = this.view.IsBtnInfosStateChecked();
             List<ValidationDescriptor> sortableTable;
-            // With every severity shown, the full list is bound as is, so the view and this
-            // controller share one list instance.
+            // With every severity shown, a copy of the full list is bound, taken under its lock
+            // as AddIssue may still be appending to it.
             if (this.addErrors && this.addWarnings && this.addInfo)
             {
-                sortableTable = this.list;
+                lock (this.list)
+                {
+                    sortableTable = new List<ValidationDescriptor>(this.list);
+                }
             }
             else
             {

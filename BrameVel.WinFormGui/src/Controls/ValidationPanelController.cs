@@ -90,10 +90,11 @@ namespace BrameVel.WinFormGui.Controls {
             addInfo = view.IsBtnInfosStateChecked();
 
             List<BrameVel.BL.ValidationDescriptor> dataSource;
-            // With all three toggles on, the master list itself is bound, so later additions go
-            // into the same instance. Otherwise a filtered copy is built; for example, with errors
-            // and warnings on but information off, every information issue is dropped.
-            if (addErrors && addWarnings && addInfo) dataSource = list;
+            // With all three toggles on, a copy of the whole master list is bound, taken under its
+            // lock as AddIssue may still be appending to it. Otherwise a filtered copy is built; for
+            // example, with errors and warnings on but information off, every information issue is
+            // dropped.
+            if (addErrors && addWarnings && addInfo) lock (list) dataSource = new List<BrameVel.BL.ValidationDescriptor>(list);
             else {
                 dataSource = new List<BrameVel.BL.ValidationDescriptor>();
                 List<BrameVel.BL.ValidationDescriptor> source = list;
