@@ -472,8 +472,8 @@ namespace BrameVel.WinFormGui.Tools
             // Get URL of selected page
             Uri currUri = pageHolder.Page.GetPageFullUri();
 
-            // The full page URI is matched as a regular expression by the links inspection.
-            LinkFinderParams findParams = new LinkFinderParams() { UrlToMatch = currUri, MatchType = EnumMatchType.Regex };
+            // The links inspection matches the full page URI exactly.
+            LinkFinderParams findParams = new LinkFinderParams() { UrlToMatch = currUri, MatchType = EnumMatchType.MatchBoth };
 
             CommandEventArgs commandArgs = new CommandEventArgs(CommandType.LinksInspection, pageHolder.Page.Session) 
             { 
