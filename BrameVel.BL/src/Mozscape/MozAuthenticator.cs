@@ -61,9 +61,8 @@ namespace BrameVel.BL.Mozscape
                 // '/' and '='.
                 var encryptedBytes = hmacsha1.ComputeHash(Encoding.ASCII.GetBytes(stringtoSign));
                 var Base64EncString = Convert.ToBase64String(encryptedBytes);
-                // Resets the process-wide HttpEncoder to the default before encoding.
-                HttpEncoder.Current = HttpEncoder.Default;
-                encoded = HttpUtility.UrlEncode(Base64EncString);
+                // Encoded by the default rules, leaving the process-wide HttpEncoder.Current as it is.
+                encoded = DefaultEncoder.UrlEncode(Base64EncString);
             }
 
             // Concatenate the various name/value pairs into the query string.
@@ -73,6 +72,19 @@ namespace BrameVel.BL.Mozscape
                 AccessID,
                 ttlTime,
                 encoded);
+        }
+
+        /// <summary>
+        /// URL-encodes by the rules of HttpEncoder.Default without assigning the process-wide
+        /// HttpEncoder.Current, so an encoder set elsewhere in the AppDomain stays in place.
+        /// </summary>
+        private sealed class DefaultEncoder : HttpEncoder
+        {
+            internal static string UrlEncode(string value)
+            {
+                byte[] bytes = Encoding.UTF8.GetBytes(value);
+                return Encoding.ASCII.GetString(new DefaultEncoder().UrlEncode(bytes, 0, bytes.Length));
+            }
         }
     }
 }

@@ -15,6 +15,7 @@ using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Web.Util;
 using BrameVel.BL;
 using BrameVel.BL.BWT;
 using BrameVel.BL.ConfigObjects;
@@ -144,6 +145,26 @@ namespace BrameVel.Tests.Services
             Assert.Null(error);
             Assert.Equal(urls, rows.Keys.OrderBy(k => k.Length));
             Assert.Contains(server.Received, l => l.Contains("url-metrics") && l.Contains("AccessID=member-1") && l.Contains("about.html"));
+        }
+
+        [Fact]
+        public void MozSignature_LeavesTheEncoderSetElsewhereInPlace()
+        {
+            var credentials = new MozCredentials();
+            credentials.SetAccessID("member-1");
+            credentials.SetSecretKey("secret");
+            var previous = HttpEncoder.Current;
+            var custom = new HttpEncoder();
+            HttpEncoder.Current = custom;
+            try
+            {
+                Assert.Matches("^AccessID=member-1&Expires=[0-9]+&Signature=[^+/=]+$", new MozAuthenticator { Credentials = credentials }.CalculateSignatureAuthenticationString());
+                Assert.Same(custom, HttpEncoder.Current);
+            }
+            finally
+            {
+                HttpEncoder.Current = previous;
+            }
         }
 
         [Fact]
