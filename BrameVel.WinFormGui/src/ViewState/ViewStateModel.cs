@@ -28,11 +28,11 @@ namespace BrameVel.WinFormGui.ViewState {
         /// </summary>
         /// <returns></returns>
         public virtual TreeModel ParseViewStateGraph() {
-            LosFormatter formatter = new LosFormatter();
             object root;
             try {
-                // Mono's LosFormatter reads only its own token numbering, not the view state sites send
-                root = Type.GetType("Mono.Runtime") == null ? formatter.Deserialize(viewStateAsString) : ViewStateReader.Deserialize(viewStateAsString);
+                // Not LosFormatter: Mono's reads only its own token numbering, not the view state sites
+                // send, and the framework's turns binary-serialized values of the page into objects
+                root = ViewStateReader.Deserialize(viewStateAsString);
             } catch (ArgumentException error) {
                 ErrorMessage = error.Message;
                 return model;

@@ -1,8 +1,9 @@
 /*
  * Reads an ASP.NET view state in the format the .NET Framework's ObjectStateFormatter writes (the
- * one sites send), for Mono, whose LosFormatter numbers its tokens its own way and reads only its
- * own output. It gives the same graph: Pair, Triplet, ArrayList, HybridDictionary, IndexedString,
- * arrays and plain values; binary-serialized objects stay bytes. Like the framework's formatter it
+ * one sites send), on every runtime: Mono's LosFormatter numbers its tokens its own way and reads
+ * only its own output. It gives the same graph: Pair, Triplet, ArrayList, HybridDictionary,
+ * IndexedString, arrays and plain values; binary-serialized objects stay bytes, where the
+ * framework's formatter would turn them into objects. Like the framework's formatter it
  * throws ArgumentException for data it cannot read; a null value gives null.
  */
 using System;
