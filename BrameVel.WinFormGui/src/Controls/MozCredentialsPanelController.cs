@@ -350,10 +350,10 @@ namespace BrameVel.WinFormGui.Controls
             {
                 view.SetTestButtonEnabled(true);
                 view.SetTestProgressBarVisibility(false);
-            }
 
-            var message = Strings.MessageSuccessExclamative;
-            view.ShowInfoMessageBox(Strings.MessageTitleInformation, message);
+                var message = Strings.MessageSuccessExclamative;
+                view.ShowInfoMessageBox(Strings.MessageTitleInformation, message);
+            }
         }
         
         private void OnError(Exception ex) {
