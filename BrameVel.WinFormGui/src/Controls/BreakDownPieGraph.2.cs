@@ -138,6 +138,8 @@ namespace BrameVel.WinFormGui.Controls {
         /// </summary>
         public void GraphBreakDown() {
             this.zgc.Visible = true;
+            // The slices of an earlier breakdown go first, so only this one's are shown.
+            zgc.Clear();
             if(parameters.TitleFunc != null) {
                 zgc.Title = parameters.TitleFunc();
             }                

@@ -179,6 +179,8 @@ namespace BrameVel.WinFormGui.Controls
 			// Read again on every graphing, so the SliceColors of parameters set later are used.
 			sliceColors = parameters.SliceColors;
 			zgc.Visible = true;
+			// The slices of an earlier breakdown go first, so only this one's are shown.
+			zgc.Clear();
 			if (parameters.TitleFunc != null)
 			{
 				zgc.Title = parameters.TitleFunc();

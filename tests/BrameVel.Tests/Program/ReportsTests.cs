@@ -3,7 +3,8 @@
  * (crawled once through Crawl › New crawl): each report opens from its Site analysis menu item on
  * the crawled session and computes its figures from it (images stored, so their sizes are known),
  * and a real click on a link of the HTML suggestions' summary opens that report's tab;
- * readability and links inspection compute through their Compute link, data extraction applies an
+ * readability and links inspection compute through their Compute link (a second Compute of the
+ * links inspection leaves none of the first's anchor texts in its pie), data extraction applies an
  * XPath expression, a custom filter made in the editor opens the tabular view filtered, and GA
  * suggestions stay closed to the Community edition. Rep › View stored robots txt lists the
  * robots.txt of a linked host that does not resolve with its status. A page selected in the
@@ -301,6 +302,34 @@ namespace BrameVel.Tests.Jobs
                 Assert.Contains("/about", toHome);
                 Assert.Contains("/it", toHome);
                 Assert.DoesNotContain("/", toHome);
+            });
+        }
+
+        [Fact]
+        public void LinksInspection_ASecondCompute_LeavesNoSliceOfTheFirstInTheAnchorTextPie()
+        {
+            program.Run(() =>
+            {
+                var form = Report<LinksInspectorForm>("miLinksInspection");
+                var controller = (LinksInspectorFormController)form.Controller;
+                InApp.WaitUntil(() => InApp.Field(controller, "pagesList") != null && !controller.LoadingData);
+                var pie = (Control)InApp.Field(form, "pieAnchorText");
+                var compute = InApp.Control<Button>(form, "btnCompute");
+                string site = Environment.GetEnvironmentVariable("BV_REPORTS_SITE");
+                var slices = new List<int>();
+                // the site's links, many anchor texts; then, by URL exact, the one link to /about
+                foreach (string url in new[] { site, site + "about" })
+                {
+                    object before = InApp.Ui(() => InApp.Field(pie, "breakDown"));
+                    InApp.Ui(() => InApp.Control<TextBox>(form, "txtUrlToMatch").Text = url);
+                    InApp.Post(compute.PerformClick);
+                    InApp.WaitUntil(() => InApp.Field(pie, "breakDown") != before && compute.Enabled);
+                    slices.Add(InApp.Ui(() => ((IList)InApp.Field(InApp.Field(InApp.Field(pie, "zgc"), "pieChart"), "texts")).Count));
+                    InApp.Ui(() => InApp.Control<ComboBox>(form, "cmbUrlMatchType").SelectedIndex = 2);
+                }
+
+                Assert.True(slices[0] > 1, "the first compute shows " + slices[0] + " slices");
+                Assert.Equal(1, slices[1]);
             });
         }
 
