@@ -19,7 +19,10 @@ namespace BrameVel.WinFormGui.Forms
                 {
                     components.Dispose();
                 }
-                ObjectModel.TheApp.Instance.EditionChanged -= controller.Instance_EditionChanged;
+                if (controller != null)
+                {
+                    ObjectModel.TheApp.Instance.EditionChanged -= controller.Instance_EditionChanged;
+                }
             }
             base.Dispose(disposing);
         }
