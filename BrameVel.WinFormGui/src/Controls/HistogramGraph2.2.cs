@@ -373,6 +373,11 @@ namespace BrameVel.WinFormGui.Controls
 
             // Find Y Scale Major, which will be drawed with real grid int the Graph
             double yMax = values.Max();
+            // A maximum of zero would make the bar scale divide by zero, so it is treated as 1.
+            if (yMax == 0)
+            {
+                yMax = 1;
+            }
             int yScaleMajor = GetYScaleMajor(yMax);
 
             // Calc real yMax value, which the top of the min grid value
