@@ -351,18 +351,18 @@ namespace BrameVel.WinFormGui.Controls
 
     public void SetContent(PageHolder pageHolder)
     {
+      // Choosing the same page again, or null twice in a row, returns early, so the panel keeps
+      // what it shows for that page.
+      if (pageHolder == null && this.pageHolder == null ||
+          pageHolder != null && this.pageHolder != null && pageHolder.Page == this.pageHolder.Page)
+        return;
+
       ResetUIState();
 
       SafeGui.SetEnable(this, false);
       SafeGui.SetToolStripItemText(this, tsTxtSize, string.Empty);
       SafeGui.SetToolStripItemVisible(this, tsLblPageUrls, false);
       SafeGui.SetToolStripItemVisible(this, tsTxtPageUrls, false);
-
-      // Choosing the same page again, or null twice in a row, returns early. ResetUIState and the
-      // disable above have already run, so the panel is still cleared.
-      if (pageHolder == null && this.pageHolder == null ||
-          pageHolder != null && this.pageHolder != null && pageHolder.Page == this.pageHolder.Page)
-        return;
 
       if (dataGrid.IsDisposed)
         return;

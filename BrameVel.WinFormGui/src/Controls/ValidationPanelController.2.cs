@@ -118,23 +118,23 @@ namespace BrameVel.WinFormGui.Controls
         }
 
         /// <summary>
-        /// The grid is cleared and controls disabled before any early return, so a page that cannot
+        /// For a new page the grid is cleared and controls disabled first, so a page that cannot
         /// be validated leaves an empty, disabled panel.
         /// </summary>
         public void SetContent(PageHolder pageHolder)
         {
+            // Selecting the same page again, or null twice, keeps the stored holder and sitemap
+            // URI, and what the panel shows, and skips revalidation.
+            if (pageHolder == null && this.pageHolder == null || pageHolder != null && this.pageHolder != null && pageHolder.Page == this.pageHolder.Page)
+            {
+                return;
+            }
             // some ui-staff anyway
             this.list = new List<ValidationDescriptor>();
             this.view.SortableBind(this.list);
             this.view.ResetUIState();
             this.view.EnableIt(false);
             this.view.ShowHideSitemapControls(false);
-            // Selecting the same page again, or null twice, keeps the stored holder and sitemap
-            // URI and skips revalidation.
-            if (pageHolder == null && this.pageHolder == null || pageHolder != null && this.pageHolder != null && pageHolder.Page == this.pageHolder.Page)
-            {
-                return;
-            }
 
             // The view may be torn down while a selection change is still being delivered.
             if (this.view.IsSomethingDisposed())
