@@ -951,7 +951,8 @@ namespace BrameVel.BL.GWT
             var status = await this.GetGoogleIndexStatus(urlTocheck, cancelToken);
             GIndexingAPIRow row = new GIndexingAPIRow();
             row.Url = urlTocheck;
-            row.Verdict = String.Format("{0} ({1})", status.LatestUpdate.NotifyTime, status.LatestUpdate.Type);
+            var latest = status.LatestUpdate ?? status.LatestRemove;
+            row.Verdict = String.Format("{0} ({1})", latest.NotifyTime, latest.Type);
 
             return row;
         }
@@ -1023,9 +1024,11 @@ namespace BrameVel.BL.GWT
 
                             GIndexingAPIRow row = new GIndexingAPIRow();
                             row.Url = urlsToCheck.ElementAt(urlOffset + i);
-                            // A metadata result gives "time (type)". Otherwise the error gives
+                            // A metadata result gives "time (type)" of its latest update, or of its
+                            // removal when it has only that. Otherwise the error gives
                             // "code - message", and with neither the verdict is null.
-                            row.Verdict = (status != null) ? String.Format("{0} ({1})", status.LatestUpdate.NotifyTime, status.LatestUpdate.Type) : (error != null) ? String.Format("{0} - {1}", error.Code, error.Message) : null;
+                            var latest = (status != null) ? status.LatestUpdate ?? status.LatestRemove : null;
+                            row.Verdict = (status != null) ? String.Format("{0} ({1})", latest.NotifyTime, latest.Type) : (error != null) ? String.Format("{0} - {1}", error.Code, error.Message) : null;
                             tmpList.Add(row);
                         }
                         OnIndexingAPIProgess(tmpList);
@@ -1164,9 +1167,10 @@ namespace BrameVel.BL.GWT
             try
             {
                 var status = await publishRequest.ExecuteAsync(cancelToken);
-                // The returned time and type come from the latest update the service records after
-                // this publish.
-                return new IndexUpdateResponse() { NotifyTime = status.UrlNotificationMetadata.LatestUpdate.NotifyTime, Type = status.UrlNotificationMetadata.LatestUpdate.Type };
+                // The returned time and type come from the latest update, or the latest removal when
+                // unindex is set, that the service records after this publish.
+                var latest = unindex ? status.UrlNotificationMetadata.LatestRemove : status.UrlNotificationMetadata.LatestUpdate;
+                return new IndexUpdateResponse() { NotifyTime = latest.NotifyTime, Type = latest.Type };
             }
             catch (Exception ex)
             {
@@ -1209,7 +1213,8 @@ namespace BrameVel.BL.GWT
                 List<IndexUpdateResponse> respList = new List<IndexUpdateResponse>();
                 foreach (PublishUrlNotificationResponse status in statusList)
                 {
-                    IndexUpdateResponse resp = new IndexUpdateResponse() { NotifyTime = status.UrlNotificationMetadata.LatestUpdate.NotifyTime, Type = status.UrlNotificationMetadata.LatestUpdate.Type };
+                    var latest = unindex ? status.UrlNotificationMetadata.LatestRemove : status.UrlNotificationMetadata.LatestUpdate;
+                    IndexUpdateResponse resp = new IndexUpdateResponse() { NotifyTime = latest.NotifyTime, Type = latest.Type };
                     respList.Add(resp);
                 }
 

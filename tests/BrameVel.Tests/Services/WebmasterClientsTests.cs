@@ -19,10 +19,12 @@ using System.Web.Util;
 using BrameVel.BL;
 using BrameVel.BL.BWT;
 using BrameVel.BL.ConfigObjects;
+using BrameVel.BL.GIA;
 using BrameVel.BL.GWT;
 using BrameVel.BL.Mozscape;
 using BrameVel.ServiceStandIns;
 using Google.Apis.Auth.OAuth2;
+using Google.Apis.Indexing.v3;
 using Google.Apis.SearchConsole.v1;
 using Google.Apis.Services;
 using Newtonsoft.Json.Linq;
@@ -204,6 +206,23 @@ namespace BrameVel.Tests.Services
             {
                 silent.Stop();
             }
+        }
+
+        [Fact]
+        public void GoogleIndexing_AUrlThatIsOnlyUnindexed_ReportsItsRemoval()
+        {
+            var service = new WebmasterToolsService();
+            service.SetGCPCredentials(200, null, null, null, WebmasterToolsService.CredType.UseServiceAccount);
+            var gia = new IndexingService(new BaseClientService.Initializer { BaseUri = server.Address.ToString(), HttpClientInitializer = GoogleCredential.FromAccessToken(ServiceAccountToken()) });
+            typeof(WebmasterToolsService).GetField("giaService", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(service, gia);
+            string url = Site + "about.html";
+            var reported = new List<GIndexingAPIRow>();
+            service.IndexingAPIProgress += (s, e) => reported.AddRange(e.Results);
+
+            Assert.Equal("URL_DELETED", service.GoogleAddUpdateIndex(url, CancellationToken.None, true).Result.Type);
+            Assert.Equal("URL_DELETED", Assert.Single(service.GoogleAddUpdateIndexBatch(new[] { url }, CancellationToken.None, true).Result).Type);
+            service.GetGIndexingAPIRowsBatch(new[] { url }, new object(), new Ref<bool>(false), (s, e) => { }, CancellationToken.None).Wait();
+            Assert.EndsWith("(URL_DELETED)", Assert.Single(reported).Verdict);
         }
 
         /// <summary>
