@@ -69,7 +69,7 @@ namespace BrameVel.BL.GWT
 			var filters = new List<SearchAnalyticsCriteria.Filter>();
 			// Only non-default choices become filters, so All and Worldwide leave the query
 			// unfiltered for that dimension.
-			if (saeCriteria.Device != SearchAnalyticsCriteria.EnumDevice.All)
+			if (saeCriteria.Device != SearchAnalyticsCriteria.EnumDevice.AllDevices)
 			{
 				filters.Add(new SearchAnalyticsCriteria.Filter()
 				{

@@ -10,7 +10,7 @@ namespace BrameVel.BL.Readability.SyllableCounters
         /// <summary>
         /// Static, so every instance shares one cache.
         /// </summary>
-        private static Dictionary<string, int> dic;
+        private static Dictionary<string, int> dic = new Dictionary<string, int>();
         public int Count(string word)
         {
             return SyllableCount(word);
