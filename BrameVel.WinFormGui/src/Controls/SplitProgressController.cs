@@ -32,7 +32,7 @@ namespace BrameVel.WinFormGui.Controls {
 			// A tab with no progress display passes null; a SplitProgress that is never shown then
 			// takes the calls.
 			this.view = view ?? new SplitProgress();
-			pbLoad = view.GetTextProgerssBarView().Controller;
+			pbLoad = this.view.GetTextProgerssBarView().Controller;
 
 			//initialization:
 			this.SetMaximum(1000);

@@ -48,7 +48,7 @@ namespace BrameVel.WinFormGui.Controls.DataGridViewExStuff
 
         public object GetValue(T item)
         {
-            return cellValueProvider.GetValue(item);
+            return cellValueProvider.GetValue(item, ColType);
         }
 
         #endregion

@@ -17,7 +17,7 @@ namespace BrameVel.WinFormGui.Controls.DataGridViewExStuff.CellValueProviders
 
         #region ICellValueProvider<T> Members
 
-        public object GetValue(T item)
+        public object GetValue(T item, System.Type type)
         {
             return pi.GetValue(item, null);
         }

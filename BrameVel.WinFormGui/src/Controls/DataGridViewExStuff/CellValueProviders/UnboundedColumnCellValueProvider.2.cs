@@ -25,7 +25,7 @@ namespace BrameVel.WinFormGui.Controls.DataGridViewExStuff.CellValueProviders
             this.func = func;
         }
 
-        public object GetValue(T item)
+        public object GetValue(T item, Type type)
         {
             var url = urlProvider.GetItemUrlEncoded(item);
             R probe;
